@@ -1,0 +1,31 @@
+namespace LoveDance.Client.Network.Mall
+{
+	/// <summary>
+	/// Byte-backed, with MALL_OK as 0 and MALL_UNKNOWN as 19. MALL_MAX is 20 and closes the range,
+	/// acting as a count rather than a result. New codes go before MALL_MAX so that it stays last.
+	/// </summary>
+	public enum MallReturnType : byte
+	{
+		MALL_OK,
+		MALL_PARAM_ERROR,
+		MALL_NOTOPEN,
+		MALL_NOTSELL,
+		MALL_BILL_CASH_NOTENOUGH,
+		MALL_BILL_CHANGE_NOTENOUGH,
+		MALL_BILL_MONEY_NOTENOUGH,
+		MALL_BILL_INCONFORMITY,
+		MALL_PAYTYPE_INCONFORMITY,
+		MALL_ITEMKIST_EMPOTY,
+		MALL_ITEMGRID_NOTENOUGH,
+		MALL_ITEM_UNIQUEEXIST,
+		MALL_ITEM_NOTRENEW,
+		MALL_ITEM_MAILTOOMUCH,
+		MALL_ITEM_COUNTERROR,
+		MALL_ITEM_SEXERROR,
+		MALL_ITEM_FRIENDERROR,
+		MALL_ITEM_SAMEERROR,
+		MALL_ITEM_CANNOTBUYBADGECARD,
+		MALL_UNKNOWN,
+		MALL_MAX
+	}
+}

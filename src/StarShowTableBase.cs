@@ -1,0 +1,46 @@
+using UnityEngine;
+using LoveDance.Client.Common;
+using LoveDance.Client.Common.StarShow;
+using LoveDance.Client.Common.Messengers;
+using LoveDance.Client.Common.Config;
+using LoveDance.Client.Sound;
+using LoveDance.Client.Data.Dress;
+using LoveDance.Client.Data.Item;
+using LoveDance.Client.Logic.Dress;
+using LoveDance.Client.Logic.Prefab;
+using LoveDance.Client.Logic.StarShow;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Send;
+using LoveDance.Client.Network.StarGift.Send;
+using LoveDance.Client.Datas.Account;
+using LoveDance.Client.Datas.StarGift;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Data.Voice;
+using LoveDance.Client.Logic.Error;
+
+/// <summary>
+/// 明星秀Tab继承类
+/// </summary>
+public abstract class StarShowTableBase : NetMonoBehaviour
+{
+    /// <summary>
+    /// Set in the inspector; it tells which tab this page belongs to.
+    /// </summary>
+    [SerializeField]
+    private StarShowTabType m_TabType;
+
+    public StarShowTabType TabType { get { return m_TabType; } }
+
+    /// <summary>
+    /// 显示数据
+    /// </summary>
+    public abstract void OnShow(object data);
+
+    /// <summary>
+    /// 隐藏数据
+    /// </summary>
+    public virtual void OnHide()
+    {
+
+    }
+}
