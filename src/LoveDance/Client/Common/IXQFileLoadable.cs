@@ -1,0 +1,10 @@
+namespace LoveDance.Client.Common
+{
+    /// <summary>
+    /// Anything that reads itself from a static data stream.
+    /// </summary>
+    public interface IXQFileLoadable
+    {
+        bool Load(XQFileStream file);
+    }
+}
