@@ -1,0 +1,318 @@
+// Stand-in for Unity's UnityEngine.Transform: the hierarchy (parent, children, Find by path,
+// foreach over children) and local and world position, rotation and scale.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1,
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform m_Parent;
+		internal readonly List<Transform> m_Children = new List<Transform>();
+		Vector3 m_LocalPosition = Vector3.zero;
+		Quaternion m_LocalRotation = Quaternion.identity;
+		Vector3 m_LocalScale = Vector3.one;
+
+		internal List<Transform> ChildList
+		{
+			get { return m_Children; }
+		}
+
+		// Hierarchy ----------------------------------------------------------------------------
+
+		public Transform parent
+		{
+			get { return m_Parent; }
+			set { SetParent(value, true); }
+		}
+
+		public void SetParent(Transform p)
+		{
+			SetParent(p, true);
+		}
+
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			Vector3 pos = position;
+			Quaternion rot = rotation;
+			Vector3 scale = lossyScale;
+			SetParentQuiet(p);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+				Vector3 ps = m_Parent != null ? m_Parent.lossyScale : Vector3.one;
+				m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+			}
+			if (m_GameObject != null)
+			{
+				m_GameObject.RefreshLifeCycle();
+			}
+		}
+
+		static float Div(float a, float b)
+		{
+			return b == 0f ? a : a / b;
+		}
+
+		internal void SetParentQuiet(Transform p)
+		{
+			if (m_Parent != null)
+			{
+				m_Parent.m_Children.Remove(this);
+			}
+			m_Parent = p;
+			if (p != null)
+			{
+				p.m_Children.Add(this);
+			}
+		}
+
+		public Transform root
+		{
+			get
+			{
+				Transform t = this;
+				while (t.m_Parent != null)
+				{
+					t = t.m_Parent;
+				}
+				return t;
+			}
+		}
+
+		public int childCount
+		{
+			get { return m_Children.Count; }
+		}
+
+		public Transform GetChild(int index)
+		{
+			return m_Children[index];
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return m_Children.ToArray().GetEnumerator();
+		}
+
+		/// <summary>Finds a child by name, or by a path of names such as "a/b".</summary>
+		public Transform Find(string name)
+		{
+			Transform t = this;
+			foreach (string part in name.Split('/'))
+			{
+				if (part.Length == 0)
+				{
+					continue;
+				}
+				Transform next = null;
+				foreach (Transform child in t.m_Children)
+				{
+					if (child.name == part)
+					{
+						next = child;
+						break;
+					}
+				}
+				if (next == null)
+				{
+					return null;
+				}
+				t = next;
+			}
+			return t;
+		}
+
+		public Transform FindChild(string name)
+		{
+			return Find(name);
+		}
+
+		public bool IsChildOf(Transform p)
+		{
+			for (Transform t = this; t != null; t = t.m_Parent)
+			{
+				if (t == p)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public void DetachChildren()
+		{
+			foreach (Transform child in m_Children.ToArray())
+			{
+				child.parent = null;
+			}
+		}
+
+		public int GetSiblingIndex()
+		{
+			return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0;
+		}
+
+		public void SetAsLastSibling()
+		{
+			if (m_Parent != null)
+			{
+				m_Parent.m_Children.Remove(this);
+				m_Parent.m_Children.Add(this);
+			}
+		}
+
+		public void SetAsFirstSibling()
+		{
+			if (m_Parent != null)
+			{
+				m_Parent.m_Children.Remove(this);
+				m_Parent.m_Children.Insert(0, this);
+			}
+		}
+
+		// Local values -------------------------------------------------------------------------
+
+		public Vector3 localPosition
+		{
+			get { return m_LocalPosition; }
+			set { m_LocalPosition = value; }
+		}
+
+		public Quaternion localRotation
+		{
+			get { return m_LocalRotation; }
+			set { m_LocalRotation = value; }
+		}
+
+		public Vector3 localScale
+		{
+			get { return m_LocalScale; }
+			set { m_LocalScale = value; }
+		}
+
+		public Vector3 localEulerAngles
+		{
+			get { return m_LocalRotation.eulerAngles; }
+			set { m_LocalRotation = Quaternion.Euler(value); }
+		}
+
+		// World values ---------------------------------------------------------------------------
+
+		public Vector3 position
+		{
+			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
+			set { m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
+			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
+		}
+
+		public Vector3 lossyScale
+		{
+			get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
+		}
+
+		public Vector3 forward
+		{
+			get { return rotation * Vector3.forward; }
+			set { rotation = Quaternion.LookRotation(value); }
+		}
+
+		public Vector3 right
+		{
+			get { return rotation * Vector3.right; }
+		}
+
+		public Vector3 up
+		{
+			get { return rotation * Vector3.up; }
+		}
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 world = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + m_LocalPosition;
+			return m_Parent == null ? world : m_Parent.TransformPoint(world);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			Vector3 local = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
+			Vector3 v = Quaternion.Inverse(m_LocalRotation) * (local - m_LocalPosition);
+			return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
+		}
+
+		public Vector3 TransformDirection(Vector3 d)
+		{
+			return rotation * d;
+		}
+
+		public Vector3 InverseTransformDirection(Vector3 d)
+		{
+			return Quaternion.Inverse(rotation) * d;
+		}
+
+		public void Translate(Vector3 translation)
+		{
+			Translate(translation, Space.Self);
+		}
+
+		public void Translate(Vector3 translation, Space relativeTo)
+		{
+			position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
+		}
+
+		public void Rotate(Vector3 eulers)
+		{
+			Rotate(eulers, Space.Self);
+		}
+
+		public void Rotate(Vector3 eulers, Space relativeTo)
+		{
+			Quaternion q = Quaternion.Euler(eulers);
+			if (relativeTo == Space.Self)
+			{
+				m_LocalRotation = m_LocalRotation * q;
+			}
+			else
+			{
+				rotation = q * rotation;
+			}
+		}
+
+		public void Rotate(float x, float y, float z)
+		{
+			Rotate(new Vector3(x, y, z), Space.Self);
+		}
+
+		public void LookAt(Vector3 worldPosition)
+		{
+			Vector3 dir = worldPosition - position;
+			if (dir != Vector3.zero)
+			{
+				rotation = Quaternion.LookRotation(dir);
+			}
+		}
+
+		public void LookAt(Transform target)
+		{
+			LookAt(target.position);
+		}
+	}
+}
