@@ -596,7 +596,7 @@ namespace LoveDance.Client.Common{
 
 
 
-    public enum DownLoadTipsSetting : byte
+    public enum AutoDownLoadNetWorkSetting : byte
     {
         OnlyWifi,
         AllNetWorkType,

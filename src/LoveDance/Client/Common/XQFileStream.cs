@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using LoveDance.Client.Data;
 
 namespace LoveDance.Client.Common
 {
@@ -146,13 +147,6 @@ namespace LoveDance.Client.Common
             float value = BitConverter.ToSingle(m_Buffer, m_Pos);
             m_Pos += 4;
             return value;
-        }
-
-        public Vector2 ReadVector2()
-        {
-            float x = ReadFloat();
-            float y = ReadFloat();
-            return new Vector2(x, y);
         }
 
         /// <summary>

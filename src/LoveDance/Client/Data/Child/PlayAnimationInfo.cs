@@ -5,7 +5,7 @@ namespace LoveDance.Client.Data.Child
     /// <summary>
     /// 宠物玩耍动作表
     /// </summary>
-    public class PlayAnimationInfo : IPlayAnimationInfo
+    public class PlayAnimationInfo : IPlayAnimationInfo, IStaticDataBase
     {
         public PlayAnimationInfo()
         { 

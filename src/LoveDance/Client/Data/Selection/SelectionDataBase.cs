@@ -4,7 +4,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.Ranking;
-using LoveDance.Client.Root;
 using UnityEngine;
 
 namespace LoveDance.Client.Data.Selection 

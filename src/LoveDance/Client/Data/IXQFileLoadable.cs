@@ -1,4 +1,6 @@
-namespace LoveDance.Client.Common
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Data
 {
     /// <summary>
     /// Anything that reads itself from a static data stream.

@@ -1,4 +1,4 @@
-namespace LoveDance.Client.Common
+namespace LoveDance.Client.Data
 {
     /// <summary>
     /// A table row kept by its uint ID.
