@@ -1,0 +1,79 @@
+// Stand-in for NGUI's NGUITools: helpers for building UI in code.
+using UnityEngine;
+
+public static class NGUITools
+{
+	/// <summary>A copy of prefab under parent, at the parent's origin, on the parent's layer.</summary>
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		if (go != null && parent != null)
+		{
+			Transform t = go.transform;
+			t.parent = parent.transform;
+			t.localPosition = Vector3.zero;
+			t.localRotation = Quaternion.identity;
+			t.localScale = Vector3.one;
+			go.layer = parent.layer;
+		}
+		return go;
+	}
+
+	/// <summary>A new child of go showing spriteName from atlas, drawn above go's other widgets.</summary>
+	public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName)
+	{
+		GameObject child = new GameObject("Sprite");
+		Transform t = child.transform;
+		t.parent = go.transform;
+		t.localPosition = Vector3.zero;
+		t.localRotation = Quaternion.identity;
+		t.localScale = Vector3.one;
+		child.layer = go.layer;
+		int depth = 0;
+		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
+		{
+			depth = Mathf.Max(depth, w.depth + 1);
+		}
+		UISprite sprite = child.AddComponent<UISprite>();
+		sprite.atlas = atlas;
+		sprite.spriteName = spriteName;
+		sprite.depth = depth;
+		return sprite;
+	}
+
+	/// <summary>Gives go a box collider around its widgets, so it can take clicks.</summary>
+	public static BoxCollider AddWidgetCollider(GameObject go)
+	{
+		BoxCollider box = go.GetComponent<BoxCollider>();
+		if (box == null) box = go.AddComponent<BoxCollider>();
+		Transform t = go.transform;
+		Vector3 min = Vector3.zero;
+		Vector3 max = Vector3.zero;
+		bool any = false;
+		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>())
+		{
+			foreach (Vector3 corner in w.localCorners)
+			{
+				Vector3 p = t.InverseTransformPoint(w.cachedTransform.TransformPoint(corner));
+				min = any ? Vector3.Min(min, p) : p;
+				max = any ? Vector3.Max(max, p) : p;
+				any = true;
+			}
+		}
+		box.center = (min + max) * 0.5f;
+		box.size = new Vector3(max.x - min.x, max.y - min.y, 0f);
+		return box;
+	}
+
+	/// <summary>The first T on go or on one of its parents.</summary>
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		if (go == null) return null;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			T comp = t.GetComponent<T>();
+			if (comp != null) return comp;
+		}
+		return null;
+	}
+}

@@ -1,0 +1,30 @@
+// Stand-in for PlayMaker's PlayMakerFSM: the component that runs an FSM on an object. Keeps the FSM's
+// variables and the events sent to it (see Fsm).
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+public class PlayMakerFSM : MonoBehaviour
+{
+	Fsm mFsm = new Fsm();
+
+	public Fsm Fsm
+	{
+		get { return mFsm; }
+	}
+
+	public string FsmName
+	{
+		get { return mFsm.Name; }
+		set { mFsm.Name = value; }
+	}
+
+	public FsmVariables FsmVariables
+	{
+		get { return mFsm.Variables; }
+	}
+
+	public void SendEvent(string eventName)
+	{
+		mFsm.Event(eventName);
+	}
+}
