@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Text;
-using PlayMaker;
 
 using LoveDance.Client;
 using LoveDance.Client.Common;

@@ -8,7 +8,6 @@ using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DiamondLeague;
-using PlayMaker;
 using UnityEngine;
 
 /// <summary> 竞钻联赛奖励选择框 </summary>

@@ -15,6 +15,7 @@ public class HUDText : MonoBehaviour
 
 	public UIFont font;
 
+	[System.NonSerialized]
 	List<Entry> mList = new List<Entry>();
 
 	public List<Entry> entries

@@ -6,6 +6,7 @@ using UnityEngine;
 
 public class UIAtlas : MonoBehaviour
 {
+	[System.Serializable]
 	public class Sprite
 	{
 		public string name = "";

@@ -4,4 +4,10 @@ using UnityEngine;
 public class UIDragPanelContents : MonoBehaviour
 {
 	public UIDraggablePanel draggablePanel;
+
+	/// <summary>With no panel given, the draggable panel it sits under.</summary>
+	void Start()
+	{
+		if (draggablePanel == null) draggablePanel = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
+	}
 }

@@ -12,6 +12,23 @@ public class UIFont : MonoBehaviour
 		Colored,
 	}
 
+	static UIFont sStandIn;
+
+	/// <summary>The font of labels no prefab gave one.</summary>
+	internal static UIFont standIn
+	{
+		get
+		{
+			if (sStandIn == null)
+			{
+				GameObject go = new GameObject("Font");
+				DontDestroyOnLoad(go);
+				sStandIn = go.AddComponent<UIFont>();
+			}
+			return sStandIn;
+		}
+	}
+
 	public Vector2 CalculatePrintedSize(string text, bool encoding, SymbolStyle symbolStyle)
 	{
 		return PrintedSize(text, encoding);

@@ -5,12 +5,24 @@ using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
 	public string normalSprite;
 	public string hoverSprite;
 	public string pressedSprite;
 
+	UISprite mTarget;
 	bool mEnabled = true;
+
+	/// <summary>The sprite drawn; with none given, the button's own (one is added if it has none).</summary>
+	public UISprite target
+	{
+		get
+		{
+			if (mTarget == null) mTarget = GetComponentInChildren<UISprite>();
+			if (mTarget == null) mTarget = gameObject.AddComponent<UISprite>();
+			return mTarget;
+		}
+		set { mTarget = value; }
+	}
 
 	public bool isEnabled
 	{

@@ -13,7 +13,7 @@ public class UILabel : UIWidget
 	}
 
 	string mText = "";
-	[SerializeField] UIFont mFont;
+	UIFont mFont;
 	int mLineWidth;
 	bool mEncoding = true;
 	UIFont.SymbolStyle mSymbols = UIFont.SymbolStyle.Uncolored;
@@ -27,9 +27,14 @@ public class UILabel : UIWidget
 		set { mText = value == null ? "" : value; }
 	}
 
+	/// <summary>The label's font; one given by no prefab is a shared stand-in font (all measure alike).</summary>
 	public UIFont font
 	{
-		get { return mFont; }
+		get
+		{
+			if (mFont == null) mFont = UIFont.standIn;
+			return mFont;
+		}
 		set { mFont = value; }
 	}
 

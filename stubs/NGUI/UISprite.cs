@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	[SerializeField] UIAtlas mAtlas;
+	UIAtlas mAtlas;
 	string mSpriteName = "";
 	float mFillAmount = 1f;
 

@@ -57,7 +57,7 @@ public abstract class UITweener : MonoBehaviour
 			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
 		}
 
-		if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
+		if (style == Style.Once && (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f))
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			OnUpdate(mFactor, true);
