@@ -1,0 +1,8 @@
+// Stand-in for Unity's UnityEngine.PrimitiveType (Unity's values).
+namespace UnityEngine
+{
+	public enum PrimitiveType
+	{
+		Plane = 4,
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.Shader: a named shader (nothing is drawn).
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+	}
+}

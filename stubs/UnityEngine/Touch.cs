@@ -1,0 +1,19 @@
+// Stand-in for Unity's UnityEngine.Touch and UnityEngine.TouchPhase: one finger on the screen.
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled,
+	}
+
+	public struct Touch
+	{
+		public TouchPhase phase;
+		public Vector2 position;
+		public Vector2 deltaPosition;
+	}
+}
