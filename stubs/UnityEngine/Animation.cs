@@ -84,7 +84,7 @@ namespace UnityEngine
 			return clip != null && Play(clip.name);
 		}
 
-		/// <summary>Stops the other clips of its layer; the clip goes on from its time (a clip that ended is rewound).</summary>
+		/// <summary>Stops the other clips of its layer; the clip goes on from its time.</summary>
 		public bool Play(string animation)
 		{
 			AnimationState state = this[animation];
@@ -98,11 +98,6 @@ namespace UnityEngine
 				{
 					StopState(m_States[i]);
 				}
-			}
-			if (state.enabled && !state.playing)
-			{
-				// Ended on its own: Unity has rewound it.
-				StopState(state);
 			}
 			state.enabled = true;
 			return true;
@@ -145,7 +140,7 @@ namespace UnityEngine
 		public bool IsPlaying(string name)
 		{
 			AnimationState state = this[name];
-			return state != null && state.playing;
+			return state != null && state.enabled;
 		}
 	}
 }

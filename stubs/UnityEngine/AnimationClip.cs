@@ -1,13 +1,11 @@
-// Stand-in for Unity's UnityEngine.AnimationClip: a named clip with its length, frame rate, wrap
-// mode and curves (nothing moves).
+// Stand-in for Unity's UnityEngine.AnimationClip: a named clip with its length, frame rate and wrap
+// mode (nothing moves, so its curves only set its length).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
-		List<AnimationCurve> m_Curves = new List<AnimationCurve>();
 		float m_Length;
 
 		public WrapMode wrapMode;
@@ -21,7 +19,6 @@ namespace UnityEngine
 
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
 		{
-			m_Curves.Add(curve);
 			m_Length = Math.Max(m_Length, curve.lastKeyTime);
 		}
 	}

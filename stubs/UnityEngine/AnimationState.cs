@@ -1,25 +1,43 @@
 // Stand-in for Unity's UnityEngine.AnimationState: one clip of an Animation, whether it plays and
 // where it is. Its time runs on with the engine's Time while it plays.
+using System;
+
 namespace UnityEngine
 {
+	// Serializable so that an Instantiate of its Animation copies it.
+	[Serializable]
 	public sealed class AnimationState
 	{
+		string m_Name;
+		AnimationClip m_Clip;
 		float m_Time;
 		float m_Since;
 		float m_Speed = 1f;
 		bool m_Enabled;
 
-		public readonly string name;
-		public readonly AnimationClip clip;
 		public WrapMode wrapMode;
 		public int layer;
 		public float weight;
 
+		AnimationState()
+		{
+		}
+
 		internal AnimationState(string name, AnimationClip clip)
 		{
-			this.name = name;
-			this.clip = clip;
+			m_Name = name;
+			m_Clip = clip;
 			wrapMode = clip.wrapMode;
+		}
+
+		public string name
+		{
+			get { return m_Name; }
+		}
+
+		public AnimationClip clip
+		{
+			get { return m_Clip; }
 		}
 
 		public float length
@@ -27,9 +45,34 @@ namespace UnityEngine
 			get { return clip.length; }
 		}
 
-		public float time
+		// Where the clip is, counting the time it has played since m_Since.
+		float Raw
 		{
 			get { return m_Enabled ? m_Time + (Time.time - m_Since) * m_Speed : m_Time; }
+		}
+
+		// A clip that does not repeat or hold stops and rewinds once past its end, as in Unity.
+		void Settle()
+		{
+			if (!m_Enabled || wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever)
+			{
+				return;
+			}
+			float t = Raw;
+			if (m_Speed >= 0f ? t >= length : t <= 0f)
+			{
+				m_Enabled = false;
+				m_Time = 0f;
+			}
+		}
+
+		public float time
+		{
+			get
+			{
+				Settle();
+				return Raw;
+			}
 			set
 			{
 				m_Time = value;
@@ -53,31 +96,18 @@ namespace UnityEngine
 			set { time = value * length; }
 		}
 
+		/// <summary>Whether it plays (a clip past its end has stopped).</summary>
 		internal bool enabled
 		{
-			get { return m_Enabled; }
+			get
+			{
+				Settle();
+				return m_Enabled;
+			}
 			set
 			{
 				time = time;
 				m_Enabled = value;
-			}
-		}
-
-		/// <summary>Playing and not past the end of a clip that does not repeat or hold.</summary>
-		internal bool playing
-		{
-			get
-			{
-				if (!m_Enabled)
-				{
-					return false;
-				}
-				if (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever)
-				{
-					return true;
-				}
-				float t = time;
-				return m_Speed >= 0f ? t < length : t > 0f;
 			}
 		}
 	}

@@ -6,10 +6,17 @@ namespace UnityEngine
 {
 	public class Material : Object
 	{
-		Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+		// Colour properties by name (two lists, which the engine stand-in copies on Instantiate).
+		List<string> m_ColorNames = new List<string>();
+		List<Color> m_Colors = new List<Color>();
 
 		public Shader shader;
 		public int renderQueue;
+
+		// For a placeholder or a copy made by the engine stand-in.
+		Material()
+		{
+		}
 
 		public Material(Shader shader)
 		{
@@ -21,15 +28,24 @@ namespace UnityEngine
 		{
 			get
 			{
-				Color c;
-				return m_Colors.TryGetValue("_Color", out c) ? c : Color.white;
+				int i = m_ColorNames.IndexOf("_Color");
+				return i >= 0 ? m_Colors[i] : Color.white;
 			}
 			set { SetColor("_Color", value); }
 		}
 
 		public void SetColor(string propertyName, Color color)
 		{
-			m_Colors[propertyName] = color;
+			int i = m_ColorNames.IndexOf(propertyName);
+			if (i >= 0)
+			{
+				m_Colors[i] = color;
+			}
+			else
+			{
+				m_ColorNames.Add(propertyName);
+				m_Colors.Add(color);
+			}
 		}
 
 		/// <summary>There are no shader sources here, so every property the game names is taken as present.</summary>

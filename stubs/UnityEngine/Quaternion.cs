@@ -47,6 +47,43 @@ namespace UnityEngine
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
+		/// <summary>The rotation that turns z toward forward, keeping y toward world up.</summary>
+		public static Quaternion LookRotation(Vector3 forward)
+		{
+			if (forward.sqrMagnitude < 1e-12f)
+			{
+				return identity;
+			}
+			Vector3 f = forward / forward.magnitude;
+			Vector3 r = Vector3.Cross(Vector3.up, f);
+			// Looking straight up or down: any right will do; take x.
+			r = r.sqrMagnitude < 1e-12f ? Vector3.right : r / r.magnitude;
+			Vector3 u = Vector3.Cross(f, r);
+			// Columns of the rotation matrix are r, u, f.
+			float m00 = r.x, m01 = u.x, m02 = f.x;
+			float m10 = r.y, m11 = u.y, m12 = f.y;
+			float m20 = r.z, m21 = u.z, m22 = f.z;
+			float trace = m00 + m11 + m22;
+			float s;
+			if (trace > 0f)
+			{
+				s = (float)Math.Sqrt(trace + 1f) * 2f;
+				return new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, s / 4f);
+			}
+			if (m00 > m11 && m00 > m22)
+			{
+				s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
+				return new Quaternion(s / 4f, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+			}
+			if (m11 > m22)
+			{
+				s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
+				return new Quaternion((m01 + m10) / s, s / 4f, (m12 + m21) / s, (m02 - m20) / s);
+			}
+			s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
+			return new Quaternion((m02 + m20) / s, (m12 + m21) / s, s / 4f, (m10 - m01) / s);
+		}
+
 		/// <summary>Angles in degrees in [0, 360), read back from the rotation matrix (y x z order).</summary>
 		public Vector3 eulerAngles
 		{
@@ -88,7 +125,7 @@ namespace UnityEngine
 			{
 				deg += 360.0;
 			}
-			return (float)deg;
+			return (float)(deg + 0.0);
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)

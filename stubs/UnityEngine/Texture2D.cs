@@ -5,6 +5,11 @@ namespace UnityEngine
 	{
 		Color[] m_Pixels;
 
+		// For a placeholder or a copy made by the engine stand-in.
+		Texture2D()
+		{
+		}
+
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			m_Width = width;
