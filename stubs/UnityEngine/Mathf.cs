@@ -44,6 +44,7 @@ namespace UnityEngine
 		/// <summary>From a to b by t, t clamped to 0..1.</summary>
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+		public static float Exp(float power) { return (float)Math.Exp(power); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
