@@ -41,6 +41,52 @@ namespace UnityEngine
 			set { m_GameObject.tag = value; }
 		}
 
+		// The shortcuts Unity gives to an object's parts.
+		public Renderer renderer
+		{
+			get { return m_GameObject.GetComponent<Renderer>(); }
+		}
+
+		public Collider collider
+		{
+			get { return m_GameObject.GetComponent<Collider>(); }
+		}
+
+		public Rigidbody rigidbody
+		{
+			get { return m_GameObject.GetComponent<Rigidbody>(); }
+		}
+
+		public Camera camera
+		{
+			get { return m_GameObject.GetComponent<Camera>(); }
+		}
+
+		public Animation animation
+		{
+			get { return m_GameObject.GetComponent<Animation>(); }
+		}
+
+		public Light light
+		{
+			get { return m_GameObject.GetComponent<Light>(); }
+		}
+
+		public AudioSource audio
+		{
+			get { return m_GameObject.GetComponent<AudioSource>(); }
+		}
+
+		public ParticleSystem particleSystem
+		{
+			get { return m_GameObject.GetComponent<ParticleSystem>(); }
+		}
+
+		public ParticleEmitter particleEmitter
+		{
+			get { return m_GameObject.GetComponent<ParticleEmitter>(); }
+		}
+
 		public bool CompareTag(string tag)
 		{
 			return m_GameObject.tag == tag;

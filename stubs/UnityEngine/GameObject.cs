@@ -109,6 +109,65 @@ namespace UnityEngine
 			m_ActiveSelf = value;
 		}
 
+		// The shortcuts Unity gives to an object's parts.
+		public Renderer renderer
+		{
+			get { return this.GetComponent<Renderer>(); }
+		}
+
+		public Collider collider
+		{
+			get { return this.GetComponent<Collider>(); }
+		}
+
+		public Rigidbody rigidbody
+		{
+			get { return this.GetComponent<Rigidbody>(); }
+		}
+
+		public Camera camera
+		{
+			get { return this.GetComponent<Camera>(); }
+		}
+
+		public Animation animation
+		{
+			get { return this.GetComponent<Animation>(); }
+		}
+
+		public Light light
+		{
+			get { return this.GetComponent<Light>(); }
+		}
+
+		public AudioSource audio
+		{
+			get { return this.GetComponent<AudioSource>(); }
+		}
+
+		public ParticleSystem particleSystem
+		{
+			get { return this.GetComponent<ParticleSystem>(); }
+		}
+
+		public ParticleEmitter particleEmitter
+		{
+			get { return this.GetComponent<ParticleEmitter>(); }
+		}
+
+		/// <summary>A plain object with a mesh renderer and, but for a plane or quad, a collider.</summary>
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			GameObject go = new GameObject(type.ToString());
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>();
+			if (type != PrimitiveType.Plane)
+			{
+				go.AddComponent<BoxCollider>();
+			}
+			return go;
+		}
+
 		public bool CompareTag(string tag)
 		{
 			return this.tag == tag;

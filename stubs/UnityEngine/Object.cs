@@ -114,6 +114,16 @@ namespace UnityEngine
 			EngineLoop.ScheduleDestroy(obj, Time.time + t);
 		}
 
+		public static void DestroyObject(Object obj)
+		{
+			Destroy(obj, 0f);
+		}
+
+		public static void DestroyObject(Object obj, float t)
+		{
+			Destroy(obj, t);
+		}
+
 		public static void DestroyImmediate(Object obj)
 		{
 			DestroyImmediate(obj, false);

@@ -37,6 +37,18 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			float len = (float)System.Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
+			if (len < 1e-6f)
+			{
+				return identity;
+			}
+			double half = angle * System.Math.PI / 360.0;
+			float s = (float)System.Math.Sin(half) / len;
+			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)System.Math.Cos(half));
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
