@@ -55,10 +55,8 @@ public static class NGUITools
 			foreach (Vector3 corner in w.localCorners)
 			{
 				Vector3 p = t.InverseTransformPoint(w.cachedTransform.TransformPoint(corner));
-				if (!any || p.x < min.x) min.x = p.x;
-				if (!any || p.y < min.y) min.y = p.y;
-				if (!any || p.x > max.x) max.x = p.x;
-				if (!any || p.y > max.y) max.y = p.y;
+				min = any ? Vector3.Min(min, p) : p;
+				max = any ? Vector3.Max(max, p) : p;
 				any = true;
 			}
 		}

@@ -34,8 +34,7 @@ public class SpringPosition : MonoBehaviour
 
 	void Update()
 	{
-		Vector3 before = transform.localPosition;
-		Vector3 pos = before + (target - before) * (1f - (float)System.Math.Exp(-strength * Time.deltaTime));
+		Vector3 pos = Vector3.Lerp(transform.localPosition, target, 1f - Mathf.Exp(-strength * Time.deltaTime));
 		if ((pos - target).magnitude < 0.01f)
 		{
 			transform.localPosition = target;
