@@ -172,24 +172,6 @@ public enum EClothEffectPickType : byte
     LevelUp = 1,
 }
 
-/// <summary>
-/// Max (10) is one past the last target and can serve as a count.
-/// </summary>
-public enum EItemTips_jump : byte
-{
-    None = 0,
-    Mall = 1,
-    Activity = 2,
-    Quest = 3,
-    MagicArray = 4,
-    ClothDecompose = 5,
-    StarMentor = 6,
-    StarShow = 7,
-    LanternShop = 8,
-    ChildExplore = 9,
-    Max = 10,
-}
-
 public enum EOSU_OPERATOR_TYPE : byte
 {
     EOSU_OPERATOR_TYPE_CLICK = 0,
