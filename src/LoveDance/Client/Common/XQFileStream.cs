@@ -149,6 +149,13 @@ namespace LoveDance.Client.Common
             return value;
         }
 
+        public Vector2 ReadVector2()
+        {
+            float x = ReadFloat();
+            float y = ReadFloat();
+            return new Vector2(x, y);
+        }
+
         /// <summary>
         /// A ushort byte count, then the UTF-8 bytes.
         /// </summary>
