@@ -50,6 +50,7 @@ namespace LoveDance.Client.Common
         public bool Open(byte[] bytes)
         {
             Close();
+            m_bReadFailed = false;
             if (bytes != null && bytes.Length > 0)
             {
                 m_Buffer = bytes;

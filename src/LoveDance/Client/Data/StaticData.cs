@@ -5,6 +5,7 @@ using LoveDance.Client.Common.Helper;
 using LoveDance.Client.Data.StarLevel;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Data.Transform;
+using LoveDance.Client.Data.Vehicle;
 using UnityEngine;
 
 namespace LoveDance.Client.Data
@@ -20,6 +21,7 @@ namespace LoveDance.Client.Data
         private static StarLevelMgr s_StarLevelMgr = new StarLevelMgr();
         private static CTitleManager s_TitleDataMgr = new CTitleManager();
         private static CTransfomrInfoMgr s_TransfomrInfoMgr = new CTransfomrInfoMgr();
+        private static VehicleInfoMgr s_VehicleMgr = new VehicleInfoMgr();
 
         public static StarLevelMgr StarLevelMgr
         {
@@ -34,6 +36,11 @@ namespace LoveDance.Client.Data
         public static CTransfomrInfoMgr TransfomrInfoMgr
         {
             get { return s_TransfomrInfoMgr; }
+        }
+
+        public static VehicleInfoMgr VehicleMgr
+        {
+            get { return s_VehicleMgr; }
         }
 
         /// <summary>
@@ -54,6 +61,7 @@ namespace LoveDance.Client.Data
             LoadTable(dataDir, "xq_title.dat", TitleDataMgr.Load);
             LoadTable(dataDir, "xq_transform.dat", TransfomrInfoMgr.Load);
             LoadTable(dataDir, "xq_clotheffecttransform.dat", TransfomrInfoMgr.LoadEffectTransfrom);
+            LoadTable(dataDir, "xq_vehicle.dat", VehicleMgr.LoadVehicleDataInfo);
         }
 
         /// <summary>
