@@ -52,11 +52,16 @@ namespace LoveDance.Client.Data
         }
 
         /// <summary>
-        /// Loads every table from dataDir (ending with a separator); the start calls it once with
-        /// DataDir before anything looks a table up.
+        /// Loads every table from dataDir (ending with a separator) into new managers; the start
+        /// calls it once with DataDir before anything looks a table up.
         /// </summary>
         public static void LoadStaticData(string dataDir)
         {
+            s_StarLevelMgr = new StarLevelMgr();
+            s_TitleDataMgr = new CTitleManager();
+            s_TransfomrInfoMgr = new CTransfomrInfoMgr();
+            s_VehicleMgr = new VehicleInfoMgr();
+
             LoadTable(dataDir, "xq_starlevelconsume.dat", StarLevelMgr.Load);
             LoadTable(dataDir, "xq_title.dat", TitleDataMgr.Load);
             LoadTable(dataDir, "xq_transform.dat", TransfomrInfoMgr.Load);
