@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Attire;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Source;

@@ -2,7 +2,7 @@ using UnityEngine;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Activity;
 

@@ -10,7 +10,7 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Adventure;
 
 using LoveDance.Client.Data.Chat;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Item;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Common;

@@ -7,7 +7,7 @@ using LoveDance.Client.Data.Amusement;
 
 using LoveDance.Client.Logic.ThemeCheck;
 using LoveDance.Client.Logic.VIP;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Transform;
 
 using LoveDance.Client.Common;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Data.Amusement;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Transform;
 using LoveDance.Client.Loader;

@@ -13,7 +13,6 @@ using LoveDance.Client.Network.SystemSetting.SystemManager;
 using LoveDance.Client.Data;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Logic.Vehicle;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.NetProcessor;
 using LoveDance.Client.Data.Tips;

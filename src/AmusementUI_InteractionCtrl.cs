@@ -14,7 +14,7 @@ using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.Common_TeachMap;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Logic.CoupleCloth;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Teach;
 using LoveDance.Client.Network.SystemSetting.SystemManager;
 using LoveDance.Client.Network.TeachMap;

@@ -4,7 +4,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Network.Chat;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Chat;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 
 /// <summary>
 /// One entry in the skin grid: shows name, frame art, and locked, current and chosen marks.

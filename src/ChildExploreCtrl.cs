@@ -5,7 +5,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Data.Child;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Logic.Tips;

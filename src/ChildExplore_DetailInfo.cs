@@ -7,7 +7,6 @@ using UnityEngine;
 using LoveDance.Client;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Child;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Child;

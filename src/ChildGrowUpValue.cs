@@ -1,4 +1,4 @@
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Child;
 using UnityEngine;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Child;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Data.Item;

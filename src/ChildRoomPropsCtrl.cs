@@ -2,7 +2,7 @@ using LoveDance.Client.Network.Item;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Network;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.Tips;

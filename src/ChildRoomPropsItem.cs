@@ -1,6 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Network.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.Tips;

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Data.Child;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using UnityEngine;
 using LoveDance.Client.Logic.Child;

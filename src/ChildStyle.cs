@@ -5,7 +5,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.Child;
-using LoveDance.Client.Data.StaticData;
 
 /// <summary>
 /// 小孩动作play类

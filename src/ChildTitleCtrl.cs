@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Loader;

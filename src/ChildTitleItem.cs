@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 /// <summary>
 /// Sets one clothing attribute tag icon, plus the tip label and the level-up mark.
 /// </summary>

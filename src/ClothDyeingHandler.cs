@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Tips;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.MiShu;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Reward;

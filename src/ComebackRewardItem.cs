@@ -1,7 +1,7 @@
 using UnityEngine;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Data.Source;

@@ -8,7 +8,7 @@ using LoveDance.Client.Framework;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Network.Room;
 using LoveDance.Client.Network;

@@ -6,7 +6,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Data.UICommon;
 using LoveDance.Client.Data.BigEmoji;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Network.Chat;

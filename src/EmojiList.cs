@@ -2,7 +2,7 @@ using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.BigEmoji;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Chat;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Chat;

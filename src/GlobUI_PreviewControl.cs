@@ -5,7 +5,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Prefab;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Network.Loving;
 using LoveDance.Client.Logic.Restaurant;

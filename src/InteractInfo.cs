@@ -3,7 +3,7 @@ using System.Collections;
 using LoveDance.Client.Data.Amusement;
 using LoveDance.Client.Logic.GlobData;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Player.GrownUp;
 using LoveDance.Client.Logic.MediaPlayer;

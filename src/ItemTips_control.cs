@@ -5,7 +5,7 @@ using System;
 using UnityEngine;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Data.Tips;

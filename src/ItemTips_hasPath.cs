@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 
 /// <summary>
 /// 物品tip，带有引导路径

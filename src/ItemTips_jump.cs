@@ -4,7 +4,7 @@ using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Mall;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Logic.ClothDecompose;
 using LoveDance.Client.Network.SystemSetting;

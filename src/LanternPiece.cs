@@ -2,7 +2,6 @@ using UnityEngine;
 
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;

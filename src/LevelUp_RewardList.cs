@@ -1,6 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using System.Collections.Generic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Logic.Guide;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using UnityEngine;
 
 public class LightEffectCheckbox : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.LuckyToFlip;
 

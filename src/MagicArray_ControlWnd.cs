@@ -3,7 +3,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic.Tips;

@@ -11,7 +11,7 @@ using LoveDance.Client.Logic.MagicArray;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.DataManager;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Common;

@@ -5,7 +5,7 @@ using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.MagicArray;
 using LoveDance.Client.Network.Item;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Network.MagicArray;
 using LoveDance.Client.Logic.Tips;
 

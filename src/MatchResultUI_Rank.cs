@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Data.Transform;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common.UI;
 using LoveDance.Client.Network.Gene;
 using LoveDance.Client.Logic.FashionValue;

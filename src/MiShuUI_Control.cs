@@ -2,7 +2,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.MiShu;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;

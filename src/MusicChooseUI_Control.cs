@@ -11,7 +11,7 @@ using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Room;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Scene;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Model;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Model;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using UnityEngine;
 

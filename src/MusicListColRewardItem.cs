@@ -3,7 +3,7 @@ using LoveDance.Client.Loader;
 using LoveDance.Client.Common;
 using LoveDance.Client.Glob;
 using LoveDance.Client.Network;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Setting;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.Item;

@@ -3,7 +3,6 @@ using LoveDance.Client.Geass;
 using UI.JumpLink;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.QQVipLogic;

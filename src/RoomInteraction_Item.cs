@@ -6,7 +6,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Amusement;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 
 /// <summary>

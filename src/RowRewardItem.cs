@@ -4,7 +4,6 @@ using Protocol;
 using System.Collections;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Notice;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Tips.TipsFunc;

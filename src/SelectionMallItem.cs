@@ -1,7 +1,6 @@
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Role;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Tips.TipsFunc;
 using LoveDance.Client.Data.Selection;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Selection;

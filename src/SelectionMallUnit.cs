@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Logic.Selection;
 using LoveDance.Client.Common;

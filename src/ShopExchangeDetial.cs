@@ -12,7 +12,7 @@ using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Network.Mall;
 using LoveDance.Client.Network.StarShow;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Data.Setting;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Pose;
 using LoveDance.Client.Logic.Pose;
 using LoveDance.Client.Network.SystemSetting;

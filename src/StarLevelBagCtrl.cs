@@ -10,7 +10,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Data.StarLevel;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.StarLevel;
 
 public class StarLevelBagCtrl : MonoBehaviour,IUISearchHandler,IUpdatePageHandler {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 
 /// <summary>
 /// Close-button window for the child cutscene; the fade widget and finish call are handed to the

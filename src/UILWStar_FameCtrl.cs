@@ -7,7 +7,7 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.LWStar;
 using LoveDance.Client.Logic.Loading;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 
 #endregion

@@ -2,7 +2,7 @@
 
 using LoveDance.Client.Data.LWStar;
 using LoveDance.Client.Data.SkillObj;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Common;

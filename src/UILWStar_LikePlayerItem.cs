@@ -3,7 +3,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Logic;

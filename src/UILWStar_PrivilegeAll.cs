@@ -1,7 +1,7 @@
 #region Using
 
 using LoveDance.Client.Data.LWStar;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.LWStar;
 
 #endregion

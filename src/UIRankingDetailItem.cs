@@ -4,7 +4,7 @@ using LoveDance.Client.Logic.SocialSystem;
 using LoveDance.Client.Data.ClientTable;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Zone;
 using LoveDance.Client.Logic.Item;

@@ -1,7 +1,7 @@
 using LoveDance.Client.Common;
 using UnityEngine;
 using LoveDance.Client.Data.Title;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Title;
 using LoveDance.Client.Network;
 using LoveDance.Client.Loader;

@@ -11,7 +11,6 @@ using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Vehicle;
 
 //-----------------------------------------------------------------

@@ -7,7 +7,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Wedding;
 using LoveDance.Client.Loader;

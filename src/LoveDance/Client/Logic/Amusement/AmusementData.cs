@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Network.Amusement;

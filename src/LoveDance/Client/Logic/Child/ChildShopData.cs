@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Network.Mall;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Scene;
 using LoveDance.Client.Data.Avatar;
 using LoveDance.Client.Logic.UIHandler.Scene.Mediator;

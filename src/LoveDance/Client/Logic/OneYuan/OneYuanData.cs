@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Network.OneYuan;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.Item;

@@ -3,7 +3,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Reward;
 using LoveDance.Client.Data.Selection;
-using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Loader.ResourceLoader;

@@ -1,6 +1,6 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Selection;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Selection;
 using System;
