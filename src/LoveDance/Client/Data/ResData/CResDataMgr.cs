@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.FSM;
-using LoveDance.Client.Sound;
 using LoveDance.Client.Data.Child;
 
 namespace LoveDance.Client.Data.ResData { 
