@@ -1,0 +1,33 @@
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Data.Setting
+{
+	/// <summary>
+	/// Switches of this client build: recharge is offered, resources are not downloaded over WWW
+	/// (everything ships in the run folder), and no initial child equipment resource is configured.
+	/// </summary>
+	public class SystemSetting
+	{
+		private static bool s_OpenCharge = true;
+		private static bool s_WWWDownLoadOpen = false;
+
+		public static bool IsOpenCharge()
+		{
+			return s_OpenCharge;
+		}
+
+		public static bool IsWWWDownLoadOpen
+		{
+			get { return s_WWWDownLoadOpen; }
+		}
+
+		/// <summary>
+		/// The resource of the equipment a child of this sex wears in the slot before it has any;
+		/// null when none is configured.
+		/// </summary>
+		public static string GetInitChildEquipResStr(ChildItemType type, bool isBoy)
+		{
+			return null;
+		}
+	}
+}
