@@ -41,6 +41,21 @@ namespace LoveDance.Client.Data.Item
         }
 
         /// <summary>
+        /// Reads one reward written "id,count,validtime"; text whose id does not parse leaves the
+        /// reward as it was.
+        /// </summary>
+        public void LoadByString(string str)
+        {
+            List<CItemReward> list = CreateRewardList(str, '|', ',');
+            if (list.Count > 0)
+            {
+                ItemId = list[0].ItemId;
+                Count = list[0].Count;
+                Matune = list[0].Matune;
+            }
+        }
+
+        /// <summary>
         /// Parses entries joined by itemSeparator, each "id,count,validtime" with fieldSeparator;
         /// a missing count is 1 and a missing valid time -1. Entries whose id does not parse are
         /// skipped; null or empty text gives an empty list.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.Common;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Data.MiShu

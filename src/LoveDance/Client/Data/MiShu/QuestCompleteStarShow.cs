@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.StarShow;
 
 namespace LoveDance.Client.Data.MiShu
 {
