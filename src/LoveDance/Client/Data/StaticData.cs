@@ -6,15 +6,16 @@ using LoveDance.Client.Data.StarLevel;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Data.Transform;
 using LoveDance.Client.Data.Vehicle;
+using LoveDance.Client.Data.Wedding;
 using UnityEngine;
 
 namespace LoveDance.Client.Data
 {
     /// <summary>
     /// The static data managers, one of each, and the loading of their tables. LoadStaticData reads
-    /// every table file from the data folder (Application.dataPath + "/StaticData/" in the run
-    /// folder, where Assets/StaticData is copied); a file that is missing or cut short is logged
-    /// through its manager's or loader's error path and leaves that manager as its Load left it.
+    /// every table file from the data folder (DataDir: Assets/StaticData, copied into the run
+    /// folder); a file that is missing or cut short is logged through its manager's or loader's
+    /// error path and leaves that manager as its Load left it.
     /// </summary>
     public static class StaticData
     {
@@ -22,6 +23,7 @@ namespace LoveDance.Client.Data
         private static CTitleManager s_TitleDataMgr = new CTitleManager();
         private static CTransfomrInfoMgr s_TransfomrInfoMgr = new CTransfomrInfoMgr();
         private static VehicleInfoMgr s_VehicleMgr = new VehicleInfoMgr();
+        private static WeddingRoomDataMgr s_WeddingRoomMgr = new WeddingRoomDataMgr();
 
         public static StarLevelMgr StarLevelMgr
         {
@@ -43,6 +45,11 @@ namespace LoveDance.Client.Data
             get { return s_VehicleMgr; }
         }
 
+        public static WeddingRoomDataMgr WeddingRoomMgr
+        {
+            get { return s_WeddingRoomMgr; }
+        }
+
         /// <summary>
         /// The shipped data folder: StaticData under the run folder's Assets.
         /// </summary>
@@ -61,12 +68,14 @@ namespace LoveDance.Client.Data
             s_TitleDataMgr = new CTitleManager();
             s_TransfomrInfoMgr = new CTransfomrInfoMgr();
             s_VehicleMgr = new VehicleInfoMgr();
+            s_WeddingRoomMgr = new WeddingRoomDataMgr();
 
             LoadTable(dataDir, "xq_starlevelconsume.dat", StarLevelMgr.Load);
             LoadTable(dataDir, "xq_title.dat", TitleDataMgr.Load);
             LoadTable(dataDir, "xq_transform.dat", TransfomrInfoMgr.Load);
             LoadTable(dataDir, "xq_clotheffecttransform.dat", TransfomrInfoMgr.LoadEffectTransfrom);
             LoadTable(dataDir, "xq_vehicle.dat", VehicleMgr.LoadVehicleDataInfo);
+            LoadTable(dataDir, "xq_weddingroom.dat", WeddingRoomMgr.Load);
         }
 
         /// <summary>
@@ -87,17 +96,6 @@ namespace LoveDance.Client.Data
                 Debug.LogError("StaticData: " + fileName + " load data failed!");
             }
             file.Close();
-        }
-
-        /// <summary>
-        /// Runs a loader that reads the file's bytes itself.
-        /// </summary>
-        private static void LoadWithLoader(string dataDir, string fileName, StaticDataLoader loader)
-        {
-            IEnumerator itor = loader.Load(dataDir, null, null, null, null, fileName);
-            while (itor.MoveNext())
-            {
-            }
         }
     }
 }
