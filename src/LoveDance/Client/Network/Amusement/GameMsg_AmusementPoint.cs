@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MNet;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Network.Amusement

@@ -1,4 +1,3 @@
-using MNet;
 
 namespace LoveDance.Client.Network.AntiAddictionTip
 {

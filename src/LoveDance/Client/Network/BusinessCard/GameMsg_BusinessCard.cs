@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using MNet;
 
 //新的前缀
 using LoveDance.Client.Common;

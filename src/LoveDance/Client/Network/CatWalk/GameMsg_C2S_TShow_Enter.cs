@@ -1,4 +1,3 @@
-using MNet;
 //新的前缀
 using LoveDance.Client.Common;
 

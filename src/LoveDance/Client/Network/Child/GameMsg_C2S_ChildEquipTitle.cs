@@ -1,5 +1,3 @@
-using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
-using AMFSerializer;
 
 
 namespace LoveDance.Client.Network.Child

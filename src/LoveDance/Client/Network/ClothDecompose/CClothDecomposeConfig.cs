@@ -1,4 +1,3 @@
-using AMFSerializer;
 using LoveDance.Client.Common;
 namespace LoveDance.Client.Network.ClothDecompose
 {

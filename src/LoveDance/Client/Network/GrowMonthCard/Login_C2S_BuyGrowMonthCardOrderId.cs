@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.GrowMonthCard
 {
@@ -32,7 +31,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
         /// Layout is an int error code, then the order ID string. The string is read even when the
         /// error code is nonzero.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nError = DataIn.GetInt();
             m_nOrderId = DataIn.GetPerfixString();
@@ -65,7 +64,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
         /// 32-bit int, while the order reply delivers it as a string, so the caller has to convert
         /// it.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutInt(m_nCardType);
             DataOut.PutInt(m_nOrderId);
@@ -89,7 +88,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_bResult = DataIn.GetBool();
             return true;
@@ -110,7 +109,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nError = DataIn.GetInt();
             return true;
@@ -161,7 +160,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
         /// later read. Only nOpenDays is unsigned; the reward and count fields are signed 32-bit.
         /// Nothing here keeps nUseBuyNum at or below nMaxBuyNum.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             nPrice = DataIn.GetInt();
             m_nCardtype = DataIn.GetInt();
@@ -208,7 +207,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_bIsReward = DataIn.GetBool();
             return true;
@@ -228,7 +227,7 @@ namespace LoveDance.Client.Network.GrowMonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nError = DataIn.GetInt();
             return true;

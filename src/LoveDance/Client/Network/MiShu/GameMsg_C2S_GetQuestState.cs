@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MiShu
 {
@@ -17,7 +16,7 @@ namespace LoveDance.Client.Network.MiShu
         /// Wire layout is a ushort count followed by one ushort per quest ID. The count is cast to
         /// ushort, so keep the list within 65535 IDs.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             int nCount__ = m_QuestIDList.Count;
             DataOut.PutUShort((ushort)nCount__);

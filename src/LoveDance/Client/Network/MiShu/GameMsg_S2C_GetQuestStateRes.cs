@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MiShu
 {
@@ -17,7 +16,7 @@ namespace LoveDance.Client.Network.MiShu
         /// Reply layout is a ushort count, then that many pairs of a ushort quest ID and a ushort
         /// state.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             ushort nCount = DataIn.GetUShort();
             for (ushort i = 0 ; i < nCount ; ++i)

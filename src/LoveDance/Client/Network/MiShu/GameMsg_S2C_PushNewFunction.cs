@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MiShu
 {
@@ -18,7 +17,7 @@ namespace LoveDance.Client.Network.MiShu
         /// Layout is a ushort count, that many PushFunctionInfo records, then the description
         /// string. Records vary in length, so all of them must be decoded before the string.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_PushFuncList = new List<PushFunctionInfo>();
             PushFunctionInfo pInfo = null;

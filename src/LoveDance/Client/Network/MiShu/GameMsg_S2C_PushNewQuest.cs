@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MiShu
 {
@@ -14,7 +13,7 @@ namespace LoveDance.Client.Network.MiShu
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             // The list is rebuilt on every decode, so it holds only this message's IDs.
             m_PushQuestList = new List<ushort>();

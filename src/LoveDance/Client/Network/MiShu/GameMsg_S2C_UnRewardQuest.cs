@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MiShu
 {
@@ -14,7 +13,7 @@ namespace LoveDance.Client.Network.MiShu
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             // The count is kept in m_nQuestCount while idList is appended to. They agree only when
             // a fresh instance is decoded once.

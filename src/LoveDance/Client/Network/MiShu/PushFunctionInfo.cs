@@ -1,4 +1,3 @@
-using netMaster;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.MiShu;
 

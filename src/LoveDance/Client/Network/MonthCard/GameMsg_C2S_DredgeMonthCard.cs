@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -15,7 +14,7 @@ namespace LoveDance.Client.Network.MonthCard
         /// <summary>
         /// The request has no body, so the message type alone asks for the purchase.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             return true;
         }

@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -14,7 +13,7 @@ namespace LoveDance.Client.Network.MonthCard
         /// <summary>
         /// Nothing is written, so the message type alone carries the claim request.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             return true;
         }

@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -12,7 +11,7 @@ namespace LoveDance.Client.Network.MonthCard
 
         }
 
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             return true;
         }

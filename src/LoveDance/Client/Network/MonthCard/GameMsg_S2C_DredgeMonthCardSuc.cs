@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 using LoveDance;
 
 namespace LoveDance.Client.Network.MonthCard
@@ -26,7 +25,7 @@ namespace LoveDance.Client.Network.MonthCard
         /// rewards, then bound currency and money. The two trailing ints can only be read after
         /// every reward record.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_MonthCardState = DataIn.GetByte();
             m_StartTime = DataIn.GetInt();

@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -12,7 +11,7 @@ namespace LoveDance.Client.Network.MonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             // The body is only the gift byte, the same field the purchase and status replies carry
             // as m_GetGift.

@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -13,7 +12,7 @@ namespace LoveDance.Client.Network.MonthCard
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             // The body is one error byte, read as is with no range check.
             m_errorTypes = DataIn.GetByte();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -23,7 +22,7 @@ namespace LoveDance.Client.Network.MonthCard
         /// This matches the purchase reply but has no gift byte between the end time and the reward
         /// count. Decoding one with the other's layout misreads every later field.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_MonthCardState = DataIn.GetByte();
             m_StartTime = DataIn.GetInt();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MonthCard
 {
@@ -32,7 +31,7 @@ namespace LoveDance.Client.Network.MonthCard
         /// the rule text and three ints. A change to that shared prefix has to be made in every
         /// month-card reply that carries it.
         /// </summary>
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             m_MonthCardState = DataIn.GetByte();
             m_StartTime = DataIn.GetInt();

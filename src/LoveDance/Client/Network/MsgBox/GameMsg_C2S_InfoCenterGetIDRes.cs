@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MsgBox
 {
@@ -21,7 +20,7 @@ namespace LoveDance.Client.Network.MsgBox
         /// Layout is a ushort count, then one uint per ID. The count is cast to ushort, so keep the
         /// list within 65535 IDs.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort((ushort)m_listIDs.Count);
             for(int index=0;index<m_listIDs.Count;++index)

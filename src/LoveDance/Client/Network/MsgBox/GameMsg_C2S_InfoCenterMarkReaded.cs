@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MsgBox
 {
@@ -21,7 +20,7 @@ namespace LoveDance.Client.Network.MsgBox
         /// Same layout as the ID request: a ushort count, then uint IDs. Keep the list within 65535
         /// entries.
         /// </summary>
-        public override bool doEncode(netMaster.NetWriteBuffer DataOut)
+        public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutUShort((ushort)m_listIDs.Count);
             for (int index = 0; index < m_listIDs.Count; ++index)

@@ -1,4 +1,3 @@
-using xManager;
 
 namespace LoveDance.Client.Network.MsgBox
 {
@@ -15,7 +14,7 @@ namespace LoveDance.Client.Network.MsgBox
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             //消息类型（1 为新增消息，2为删除消息 ，3 为全部标记为已读）
             m_nMsgType = DataIn.GetByte();

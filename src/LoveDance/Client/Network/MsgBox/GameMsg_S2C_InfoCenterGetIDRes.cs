@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using xManager;
 
 namespace LoveDance.Client.Network.MsgBox
 {
@@ -17,7 +16,7 @@ namespace LoveDance.Client.Network.MsgBox
 
         }
 
-        public override bool doDecode(netMaster.NetReadBuffer DataIn)
+        public override bool doDecode(NetReadBuffer DataIn)
         {
             // Only error 1 ends the message early, leaving the list empty. Any other value, 0
             // included, is followed by a ushort count and that many full records.

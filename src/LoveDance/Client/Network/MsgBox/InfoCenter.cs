@@ -1,5 +1,3 @@
-using xManager;
-using netMaster;
 
 namespace LoveDance.Client.Network.MsgBox
 {

@@ -42,18 +42,6 @@ namespace LoveDance.Client.Network.Selection
 		public SelectionPlayerInfo() { }
 		
 	}
-	/// <summary>
-	/// 个人杯的类型
-	/// </summary>
-	public enum SelectionRankingType
-	{ 
-		Selection_SelectionRankingType_None = 0,
-		Selection_RankingType_General = 1,//总制榜
-		Selection_RankingType_Fans,//魅力榜
-		Selection_RankingType_Cool,//型性榜
-		Selection_RankingType_Intellect,//智慧榜
-		Selection_RankingType_Demure//端庄榜
-	}
 	public class SelectionFriendsInfo
 	{
 		public SelectionFriendsInfo()

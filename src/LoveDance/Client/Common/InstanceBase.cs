@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Common
+{
+    public class InstanceBase<T> where T : new()
+    {
+    }
+}

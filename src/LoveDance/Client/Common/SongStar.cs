@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Common
+{
+    public enum SongStar : byte
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace LoveDance.Client.Network.Activity
+{
+    public class GameMsg_C2S_GetPlayerReturnRewardDay : GameMsgBase
+    {
+        public GameMsg_C2S_GetPlayerReturnRewardDay()
+            : base(GameMsgType.MSG_C2S_GetPlayerReturnRewardDay)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Amusement
+{
+    public class AsmusementCollisionConfig
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace LoveDance.Client.Network.CatWalk
+{
+    public class GameMsg_C2S_TShow_EnterBackroom : GameMsgBase
+    {
+        public GameMsg_C2S_TShow_EnterBackroom()
+            : base(GameMsgType.MSG_C2S_TShow_EnterBackroom)
+        {
+        }
+    }
+}

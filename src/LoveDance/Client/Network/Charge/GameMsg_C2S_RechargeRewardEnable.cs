@@ -1,0 +1,10 @@
+namespace LoveDance.Client.Network.Charge
+{
+    public class GameMsg_C2S_RechargeRewardEnable : GameMsgBase
+    {
+        public GameMsg_C2S_RechargeRewardEnable()
+            : base(GameMsgType.MSG_C2S_RechargeRewardEnable)
+        {
+        }
+    }
+}

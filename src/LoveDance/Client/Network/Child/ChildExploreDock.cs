@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Child
+{
+    public class ChildExploreDock
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.DanceGroup
+{
+    public class DanceGroupShopExchangeInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Friend
+{
+    public enum FriendFollowError : byte
+    {
+    }
+}

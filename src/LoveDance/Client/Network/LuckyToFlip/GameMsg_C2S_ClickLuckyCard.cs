@@ -1,0 +1,10 @@
+namespace LoveDance.Client.Network.LuckyToFlip
+{
+    public class GameMsg_C2S_ClickLuckyCard : GameMsgBase
+    {
+        public GameMsg_C2S_ClickLuckyCard()
+            : base(GameMsgType.MSG_C2S_ClickLuckyCard)
+        {
+        }
+    }
+}

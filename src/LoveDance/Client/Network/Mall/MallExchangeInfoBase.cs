@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Mall
+{
+    public class MallExchangeInfoBase
+    {
+    }
+}

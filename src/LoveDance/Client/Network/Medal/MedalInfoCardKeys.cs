@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Medal
+{
+    public class MedalInfoCardKeys
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Music
+{
+    public class CMusicInfoManager
+    {
+    }
+}

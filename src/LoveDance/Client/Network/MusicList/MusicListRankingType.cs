@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.MusicList
+{
+    public enum MusicListRankingType : byte
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.Room
+{
+    public class HeartBeatMarkInfo
+    {
+    }
+}

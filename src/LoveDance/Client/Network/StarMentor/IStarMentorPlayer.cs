@@ -1,0 +1,6 @@
+namespace LoveDance.Client.Network.StarMentor
+{
+    public interface IStarMentorPlayer
+    {
+    }
+}
