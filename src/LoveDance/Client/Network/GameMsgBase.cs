@@ -12,6 +12,14 @@ namespace LoveDance.Client.Network
             m_MsgType = msgType;
         }
 
+        /// <summary>
+        /// For callers that pass the type as a number.
+        /// </summary>
+        public GameMsgBase(int msgType)
+            : this((GameMsgType)msgType)
+        {
+        }
+
         public GameMsgType getMsgType()
         {
             return m_MsgType;

@@ -1,3 +1,5 @@
+using LoveDance.Client.Common;
+
 namespace LoveDance.Client.Network.Amusement
 {
     public class AmusementActionParam
@@ -29,7 +31,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.Pose; }
+            get { return (byte)AmusementActionType.Pose; }
         }
 
         /// <summary>
@@ -54,7 +56,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.StopPose; }
+            get { return (byte)AmusementActionType.StopPose; }
         }
 
         public override void DoDecode(NetReadBuffer DataIn)
@@ -77,7 +79,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.UseItem; }
+            get { return (byte)AmusementActionType.UseDevice; }
         }
 
         /// <summary>
@@ -109,7 +111,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.StopUseItem; }
+            get { return (byte)AmusementActionType.LeaveDevice; }
         }
 
         public override void DoDecode(NetReadBuffer DataIn)
@@ -129,7 +131,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.Invite; }
+            get { return (byte)AmusementActionType.InviteDevice; }
         }
 
         /// <summary>
@@ -159,7 +161,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.GetRequest; }
+            get { return (byte)AmusementActionType.RequestDevice; }
         }
 
         /// <summary>
@@ -191,7 +193,7 @@ namespace LoveDance.Client.Network.Amusement
 
         public override byte ActionType
         {
-            get { return (byte)eAmusementActionType.Response; }
+            get { return (byte)AmusementActionType.ResponseDevice; }
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using LoveDance.Client.Main;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Network.Couple

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using LoveDance.Client.Common;
 using System.Collections.Generic;
-using LoveDance.Client.GameData;
 namespace LoveDance.Client.Network.Friend
 {
     /// <summary>

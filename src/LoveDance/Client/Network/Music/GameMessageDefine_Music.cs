@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using LoveDance.Client.Common;
-using LoveDance.Client.UI;
 
 namespace LoveDance.Client.Network.Music
 {
