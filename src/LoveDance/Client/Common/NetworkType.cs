@@ -1,6 +1,11 @@
 namespace LoveDance.Client.Common
 {
+    /// <summary>
+    /// The device's network, as the platform reports it by number.
+    /// </summary>
     public enum NetworkType
     {
+        _None = 0,
+        _Wifi = 1,
     }
 }

@@ -1,6 +1,13 @@
 namespace LoveDance.Client.Common
 {
+    /// <summary>
+    /// Difficulty of a song, stored and sent as a byte.
+    /// </summary>
     public enum SongLevel : byte
     {
+        None = 0,
+        Easy = 1,
+        Normal = 2,
+        Hard = 3,
     }
 }

@@ -7,9 +7,9 @@ namespace LoveDance.Client.Network
 {
     /// <summary>
     /// The one registry that turns a received message type into a message object. Every message
-    /// class of the game that reads itself (overrides doDecode) stands under its type: through its
-    /// static CreateMsg where it has one, else through its parameterless constructor. The table is
-    /// built from the game's own classes on first use.
+    /// class of the game stands under its type: through its static CreateMsg where it has one,
+    /// else through its parameterless constructor. The table is built from the game's own classes
+    /// on first use.
     /// </summary>
     public static class GameMsgFactory
     {
@@ -40,8 +40,11 @@ namespace LoveDance.Client.Network
 
         private static Dictionary<GameMsgType, CallbackReturn<GameMsgBase>> BuildCreators()
         {
-            Dictionary<GameMsgType, CallbackReturn<GameMsgBase>> creators = new Dictionary<GameMsgType, CallbackReturn<GameMsgBase>>();
-            List<CallbackReturn<GameMsgBase>> fallbacks = new List<CallbackReturn<GameMsgBase>>();
+            // Three ranks: a class's own CreateMsg, then a class that reads a body (overrides
+            // doDecode), then a class with an empty body. Under one type the higher rank wins,
+            // and within a rank the first class by name.
+            List<CallbackReturn<GameMsgBase>>[] ranks = new List<CallbackReturn<GameMsgBase>>[] {
+                new List<CallbackReturn<GameMsgBase>>(), new List<CallbackReturn<GameMsgBase>>(), new List<CallbackReturn<GameMsgBase>>() };
 
             Type[] types = typeof(GameMsgBase).Assembly.GetTypes();
             Array.Sort(types, delegate(Type a, Type b) { return string.CompareOrdinal(a.FullName, b.FullName); });
@@ -55,26 +58,28 @@ namespace LoveDance.Client.Network
                 MethodInfo factory = type.GetMethod("CreateMsg", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (factory != null && factory.ReturnType == typeof(GameMsgBase))
                 {
-                    CallbackReturn<GameMsgBase> creator = (CallbackReturn<GameMsgBase>)Delegate.CreateDelegate(typeof(CallbackReturn<GameMsgBase>), factory);
-                    creators[creator().getMsgType()] = creator;
+                    ranks[0].Add((CallbackReturn<GameMsgBase>)Delegate.CreateDelegate(typeof(CallbackReturn<GameMsgBase>), factory));
                     continue;
                 }
 
-                MethodInfo decode = type.GetMethod("doDecode", new Type[] { typeof(NetReadBuffer) });
                 ConstructorInfo ctor = type.GetConstructor(Type.EmptyTypes);
-                if (ctor != null && decode != null && decode.DeclaringType != typeof(GameMsgBase))
+                if (ctor != null)
                 {
-                    fallbacks.Add(delegate() { return (GameMsgBase)ctor.Invoke(null); });
+                    MethodInfo decode = type.GetMethod("doDecode", new Type[] { typeof(NetReadBuffer) });
+                    ranks[decode.DeclaringType != typeof(GameMsgBase) ? 1 : 2].Add(delegate() { return (GameMsgBase)ctor.Invoke(null); });
                 }
             }
 
-            // A CreateMsg stands before a plain constructor under the same type.
-            foreach (CallbackReturn<GameMsgBase> creator in fallbacks)
+            Dictionary<GameMsgType, CallbackReturn<GameMsgBase>> creators = new Dictionary<GameMsgType, CallbackReturn<GameMsgBase>>();
+            foreach (List<CallbackReturn<GameMsgBase>> rank in ranks)
             {
-                GameMsgType msgType = creator().getMsgType();
-                if (!creators.ContainsKey(msgType))
+                foreach (CallbackReturn<GameMsgBase> creator in rank)
                 {
-                    creators[msgType] = creator;
+                    GameMsgType msgType = creator().getMsgType();
+                    if (!creators.ContainsKey(msgType))
+                    {
+                        creators[msgType] = creator;
+                    }
                 }
             }
             return creators;

@@ -1,5 +1,8 @@
 namespace LoveDance.Client.Network.Activity
 {
+    /// <summary>
+    /// Asks for the activeness values and rewards.
+    /// </summary>
     public class GameMsg_C2S_GetActivenessData : GameMsgBase
     {
         public GameMsg_C2S_GetActivenessData()

@@ -1,10 +1,21 @@
 namespace LoveDance.Client.Network.Vehicle
 {
+    /// <summary>
+    /// Error 0 is success.
+    /// </summary>
     public class GameMsg_S2C_RequestCancelVehicleRes : GameMsgBase
     {
+        public byte m_nErrorType;
+
         public GameMsg_S2C_RequestCancelVehicleRes()
             : base(GameMsgType.MSG_S2C_RequestCancelVehicleRes)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nErrorType = DataIn.GetByte();
+            return true;
         }
     }
 }
