@@ -29,11 +29,6 @@ namespace LoveDance.Client.Network
             get { return m_bError; }
         }
 
-        public int Remaining
-        {
-            get { return m_nEnd - m_nPos; }
-        }
-
         private bool Take(int size)
         {
             if (m_bError || size < 0 || m_nEnd - m_nPos < size)
@@ -57,11 +52,6 @@ namespace LoveDance.Client.Network
         public bool GetBool()
         {
             return GetByte() != 0;
-        }
-
-        public short GetShort()
-        {
-            return (short)GetUShort();
         }
 
         public ushort GetUShort()
@@ -89,18 +79,6 @@ namespace LoveDance.Client.Network
             uint value = (uint)(m_Data[m_nPos] | (m_Data[m_nPos + 1] << 8) | (m_Data[m_nPos + 2] << 16) | (m_Data[m_nPos + 3] << 24));
             m_nPos += 4;
             return value;
-        }
-
-        public long GetLong()
-        {
-            return (long)GetULong();
-        }
-
-        public ulong GetULong()
-        {
-            uint low = GetUInt();
-            uint high = GetUInt();
-            return ((ulong)high << 32) | low;
         }
 
         public float GetFloat()
@@ -195,19 +173,9 @@ namespace LoveDance.Client.Network
         }
 
         // Element readers, for GetList, GetArray and GetDictionary.
-        public static byte GetByte(NetReadBuffer buffer)
-        {
-            return buffer.GetByte();
-        }
-
         public static bool GetBool(NetReadBuffer buffer)
         {
             return buffer.GetBool();
-        }
-
-        public static ushort GetUShort(NetReadBuffer buffer)
-        {
-            return buffer.GetUShort();
         }
 
         public static int GetInt(NetReadBuffer buffer)
@@ -218,11 +186,6 @@ namespace LoveDance.Client.Network
         public static uint GetUInt(NetReadBuffer buffer)
         {
             return buffer.GetUInt();
-        }
-
-        public static float GetFloat(NetReadBuffer buffer)
-        {
-            return buffer.GetFloat();
         }
 
         public static string GetPerfixString(NetReadBuffer buffer)

@@ -73,11 +73,6 @@ namespace LoveDance.Client.Network
             }
         }
 
-        public int Length
-        {
-            get { return (int)m_Stream.Length; }
-        }
-
         public byte[] ToArray()
         {
             return m_Stream.ToArray();
