@@ -1,4 +1,82 @@
 using UnityEngine;
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+
+/// <summary>
+/// Base of every window. UIMgr opens a window by its UIFlag and drives it: OnShowWnd with the data
+/// it was opened with, OnRefreshWnd when UIMgr comes back to it after the window opened from it
+/// closes, and OnHideWnd before it is hidden or closed. A window class names its own UIID; a plain
+/// UIWnd keeps the flag UIMgr opened it by.
+/// </summary>
+public class UIWnd : MonoBehaviour
+{
+    private UIFlag m_UIID = UIFlag.none;
+    private UIFlag m_PreWndID = UIFlag.none;
+    private List<Callback> m_HideWndHandlers = new List<Callback>();
+
+    public virtual UIFlag UIID
+    {
+        get { return m_UIID; }
+    }
+
+    public virtual UIType UIWndType
+    {
+        get { return UIType.Normal; }
+    }
+
+    /// <summary>
+    /// The window UIMgr shows again when this one closes; none when it was opened from nowhere.
+    /// </summary>
+    public UIFlag PreWndID
+    {
+        get { return m_PreWndID; }
+        set { m_PreWndID = value; }
+    }
+
+    /// <summary>
+    /// UIMgr gives a window the flag it was opened by.
+    /// </summary>
+    public void SetUIID(UIFlag flag)
+    {
+        m_UIID = flag;
+    }
+
+    protected virtual void Awake()
+    {
+    }
+
+    protected virtual void OnEnable()
+    {
+    }
+
+    protected virtual void OnDisable()
+    {
+    }
+
+    public virtual void OnShowWnd(WndData wndData)
+    {
+    }
+
+    public virtual void OnRefreshWnd()
+    {
+    }
+
+    /// <summary>
+    /// Tells every hide handler, in the order they were added.
+    /// </summary>
+    public virtual void OnHideWnd()
+    {
+        for (int i = 0; i < m_HideWndHandlers.Count; ++i)
+        {
+            m_HideWndHandlers[i]();
+        }
+    }
+
+    public void AddHideWndHanlder(Callback handler)
+    {
+        m_HideWndHandlers.Add(handler);
+    }
+}
 
 /// <summary>
 /// Holds an arbitrary payload for a window; callers cast ExData to the type they expect.
