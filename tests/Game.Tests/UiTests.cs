@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using UnityEngine;
+using Xunit;
+
+public class UiTests
+{
+    // Notes the engine's life cycle calls on the window it is put on.
+    public class LifeLog : MonoBehaviour
+    {
+        public static List<string> Calls = new List<string>();
+        void OnEnable() { Calls.Add("OnEnable"); }
+        void OnDisable() { Calls.Add("OnDisable"); }
+        void OnDestroy() { Calls.Add("OnDestroy"); }
+    }
+
+    public UiTests()
+    {
+        UIMgr.DestoryAllUI();
+        EngineLoop.RunFrame();
+        LifeLog.Calls.Clear();
+    }
+
+    [Fact]
+    public void WindowShowsHidesAndClosesByItsFlag()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        UIWnd world = UIMgr.GetUIWnd(UIFlag.ui_world);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.Equal(UIFlag.ui_world, world.UIID);
+        world.gameObject.AddComponent<LifeLog>();
+        world.AddHideWndHanlder(() => LifeLog.Calls.Add("OnHideWnd"));
+
+        UIMgr.HideUI(UIFlag.ui_world);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world));
+        UIMgr.ShowUISync(UIFlag.ui_world, null);
+        Assert.Same(world, UIMgr.GetUIWnd(UIFlag.ui_world));
+
+        UIMgr.CloseUI(world);
+        EngineLoop.RunFrame();
+        Assert.True(UIMgr.GetUIWnd(UIFlag.ui_world) == null);
+        Assert.Equal(new[] { "OnEnable", "OnHideWnd", "OnDisable", "OnEnable", "OnHideWnd", "OnDisable", "OnDestroy" }, LifeLog.Calls);
+    }
+}
