@@ -79,11 +79,11 @@ public class CParserServerInfo
 
         for(int i = 0; i < m_ServerList.Count; i++)
         {
-            if(m_ServerList[i].m_ServerSign == (int)ServerSign.Comend)
+            if(m_ServerList[i].m_ServerSign == (int)ServerInfoItem.ServerSign.Commend)
             {
                 comendServerInfoList.Add(m_ServerList[i]);
             }
-            else if(m_ServerList[i].m_ServerSign == (int)ServerSign.Hot)
+            else if(m_ServerList[i].m_ServerSign == (int)ServerInfoItem.ServerSign.Hot)
             {
                 hotServerInfoList.Add(m_ServerList[i]);
             }

@@ -249,7 +249,7 @@ public class DownLoadControl : MonoBehaviour
 				{
 					m_WaitConfigWWWResList.Add(strResVer);
 
-					WWWDownLoader.InsertDownLoad(strResVer, CommonValue.NetVerDir + strResVer, DownLoadAssetType.ServerConfig, DownloadConfigFinish, null, DownLoadOrderType.Immediate);
+					WWWDownLoader.InsertDownLoad(strResVer, CommonValue.NetVerDir + strResVer, DownLoadAssetType.AssetConfig, DownloadConfigFinish, null, DownLoadOrderType.Head);
 				}
 		        else
                 {
@@ -327,7 +327,7 @@ public class DownLoadControl : MonoBehaviour
 					{ 
 						// If any config needs an update, LoadResVersion waits for the player to
 						// confirm.
-						GameExitControl.ShowYesBox(GameExitBoxType.ReDownLoadAssetBundle, LoadResVersion);
+						GameExitControl.ShowYesBox(GameExitBoxType.NetUpdate, LoadResVersion);
 					}
 					else
 					{ 

@@ -183,7 +183,7 @@ public class ServerInfoItem : DragpanelItem
     /// Byte values that the server sends in "section". Hot is 2 and Normal is 3 by implicit
     /// numbering.
     /// </summary>
-    enum ServerSign : byte
+    internal enum ServerSign : byte
     {
         [ServerStateSpriteAttribute("xf_tj")]
         Commend = 1,
