@@ -1,13 +1,10 @@
 using System;
 using UnityEngine;
-using LoveDance.Client.Geass;
-using UI.JumpLink;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.QQVipLogic;
 using LoveDance.Client.Network;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 using System.Collections;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;

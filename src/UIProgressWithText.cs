@@ -1,4 +1,3 @@
-using EventUtils;
 using UnityEngine;
 
 /// <summary>

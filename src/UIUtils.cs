@@ -1,7 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
-using ValteVex;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 

@@ -4,7 +4,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.NewGuideMange;
 using LoveDance.Client.Network.NewGuide;
 
 /// <summary>

@@ -125,7 +125,7 @@ namespace LoveDance.Client.Loader
                 s_Running.Remove(pack);
 
                 pack.WWWError = www.error;
-                pack.AssetText = string.IsNullOrEmpty(www.error) ? www.text : null;
+                pack.AssetText = string.IsNullOrEmpty(www.error) ? System.Text.Encoding.UTF8.GetString(www.bytes) : null;
                 pack.m_IsDone = true;
                 www.Dispose();
 
