@@ -41,4 +41,35 @@ public class UiTests
         Assert.True(UIMgr.GetUIWnd(UIFlag.ui_world) == null);
         Assert.Equal(new[] { "OnEnable", "OnHideWnd", "OnDisable", "OnEnable", "OnHideWnd", "OnDisable", "OnDestroy" }, LifeLog.Calls);
     }
+
+    [Fact]
+    public void ClosingAWindowShowsTheOneItWasOpenedFrom()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        UIMgr.ShowUISync(UIFlag.ui_cattreasure, UIFlag.ui_world, null, UIFlag.ui_world);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_cattreasure));
+
+        UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_cattreasure));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_cattreasure));
+    }
+
+    [Fact]
+    public void SwitchingShowsOneWindowInPlaceOfAllOthers()
+    {
+        System.Collections.IEnumerator show = UIMgr.ShowUIAsync(UIFlag.ui_world, null);
+        while (show.MoveNext()) { }
+        UIMgr.ShowUISync(UIFlag.ui_mall);
+        System.Collections.IEnumerator sw = UIMgr.SwitchUIAsync(UIFlag.ui_room, null);
+        while (sw.MoveNext()) { }
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_room));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world) || UIMgr.IsUIShowing(UIFlag.ui_mall));
+
+        UIWnd room = UIMgr.GetUIWnd(UIFlag.ui_room);
+        System.Collections.IEnumerator destroy = UIMgr.DestoryAllUIAsync();
+        while (destroy.MoveNext()) { }
+        EngineLoop.RunFrame();
+        Assert.True(room == null);
+    }
 }
