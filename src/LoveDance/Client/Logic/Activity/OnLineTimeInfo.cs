@@ -1,0 +1,18 @@
+namespace LoveDance.Client.Logic.Activity
+{
+    /// <summary>
+    /// The online-time reward activity: whether it runs, which reward step the player is on, and
+    /// the seconds left until that reward can be taken.
+    /// </summary>
+    public class OnLineTimeInfo
+    {
+        public bool m_ActivityOpen = false;
+        public int m_CurIndex = 0;
+        public float m_CurTimeRemain = 0f;
+
+        public bool CanGetReward()
+        {
+            return m_CurTimeRemain <= 0f;
+        }
+    }
+}

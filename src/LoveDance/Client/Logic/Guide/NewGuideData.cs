@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using UnityEngine;
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic.MusicList;
+using LoveDance.Client.Network.NewGuide;
+
+namespace LoveDance.Client.Logic.Guide
+{
+    /// <summary>
+    /// What the guide knows of the functions that open with the player's level: which are
+    /// unlocked, the ones the last level-up opened (UnlockInfo, shown by the unlock notice), the
+    /// camera of the world window and where a function's icon sits in it.
+    /// </summary>
+    public static class NewGuideData
+    {
+        public static Camera m_WorldUICarema = null;
+
+        public static LevelUnlockInfo UnlockInfo = null;
+
+        /// <summary>
+        /// The icon of a function in the world window, set by the window that shows the icons.
+        /// </summary>
+        public static CallbackReturn<Transform, int> GetFuncTragetFunc = null;
+
+        private static Dictionary<uint, bool> s_UnlockStates = new Dictionary<uint, bool>();
+
+        /// <summary>
+        /// A function the server has not told about is locked.
+        /// </summary>
+        public static bool GetUnlockState(UnlockFuncType funcType)
+        {
+            bool unlocked = false;
+            s_UnlockStates.TryGetValue((uint)funcType, out unlocked);
+            return unlocked;
+        }
+
+        public static void SetUnlockState(uint funcType, bool unlocked)
+        {
+            s_UnlockStates[funcType] = unlocked;
+        }
+
+        public static bool MusicListIsOpened()
+        {
+            return GetUnlockState(UnlockFuncType.MusicList) && MusicListData.IsOpen;
+        }
+    }
+}
