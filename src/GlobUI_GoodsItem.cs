@@ -7,7 +7,6 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.BusinessCard;
-using LoveDance.Client.Logic.Tutorial;
 
 
 /// <summary>

@@ -7,7 +7,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Network.Loving;
 using LoveDance.Client.Logic.Restaurant;
 using LoveDance.Client.Network.Agent;
 using LoveDance.Client.Logic.Tips;

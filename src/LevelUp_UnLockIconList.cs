@@ -6,7 +6,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Party;
 using LoveDance.Client.Network.StarActivity;
 using System;
 using LoveDance.Client.Network.Couple;

@@ -7,7 +7,6 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.World;
 using LoveDance.Client.Network.Mall;
 using Object = UnityEngine.Object; 
 

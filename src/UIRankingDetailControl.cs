@@ -15,7 +15,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Network.Ranking;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.PushSoData;
 
 #region 排行榜详细类
 

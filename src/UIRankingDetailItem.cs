@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Network.Selection;
-using LoveDance.Client.Logic.SocialSystem;
 using LoveDance.Client.Data.ClientTable;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Common;

@@ -2,7 +2,6 @@ using UnityEngine;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Keb.UI;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Data.Mall;
