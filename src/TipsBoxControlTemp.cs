@@ -333,6 +333,11 @@ public class TipsBoxControlTemp : MonoBehaviour {
         }
     }
 
+    public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback)
+    {
+        ShowYesNoTipsBox(strTips, strYes, yesCallback, noCallback, new PayTypeParams[0]);
+    }
+
     public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback, params PayTypeParams[] argus)
     {
         if (s_TipsBoxControl != null)
