@@ -72,4 +72,11 @@ public class UiTests
         EngineLoop.RunFrame();
         Assert.True(room == null);
     }
+
+    [Fact]
+    public void TipTextsComeFromTheShippedTable()
+    {
+        Assert.Equal("OK", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("All_OkYes"));
+        Assert.Equal("No_Such_Tip", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("No_Such_Tip", 1));
+    }
 }
