@@ -19,7 +19,7 @@ namespace LoveDance.Client.Logic.MsgBox
         public MsgBoxInfoType m_Type;                 // 类型
 
         public bool m_bRead = false;    // 是否已读
-        public UIFlag m_UIFlag = UIFlag.None;
+        public UIFlag m_UIFlag = UIFlag.none;
         public System.Object m_WndData = null;
 
         public string m_strTxt;            // 正文
