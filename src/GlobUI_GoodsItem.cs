@@ -1,13 +1,12 @@
 using System;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.BusinessCard;
-using LoveDance.Client.Logic.Tutorial;
 
 
 /// <summary>

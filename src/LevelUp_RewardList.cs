@@ -1,12 +1,11 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using System.Collections.Generic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Party;
 using LoveDance.Client.Network.StarActivity;
 using System;
 using LoveDance.Client.Network.Couple;

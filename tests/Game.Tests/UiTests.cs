@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using UnityEngine;
+using Xunit;
+
+public class UiTests
+{
+    // Notes the engine's life cycle calls on the window it is put on.
+    public class LifeLog : MonoBehaviour
+    {
+        public static List<string> Calls = new List<string>();
+        void OnEnable() { Calls.Add("OnEnable"); }
+        void OnDisable() { Calls.Add("OnDisable"); }
+        void OnDestroy() { Calls.Add("OnDestroy"); }
+    }
+
+    public UiTests()
+    {
+        UIMgr.DestoryAllUI();
+        EngineLoop.RunFrame();
+        LifeLog.Calls.Clear();
+    }
+
+    [Fact]
+    public void WindowShowsHidesAndClosesByItsFlag()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        UIWnd world = UIMgr.GetUIWnd(UIFlag.ui_world);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.Equal(UIFlag.ui_world, world.UIID);
+        world.gameObject.AddComponent<LifeLog>();
+        world.AddHideWndHanlder(() => LifeLog.Calls.Add("OnHideWnd"));
+
+        UIMgr.HideUI(UIFlag.ui_world);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world));
+        UIMgr.ShowUISync(UIFlag.ui_world, null);
+        Assert.Same(world, UIMgr.GetUIWnd(UIFlag.ui_world));
+
+        UIMgr.CloseUI(world);
+        EngineLoop.RunFrame();
+        Assert.True(UIMgr.GetUIWnd(UIFlag.ui_world) == null);
+        Assert.Equal(new[] { "OnEnable", "OnHideWnd", "OnDisable", "OnEnable", "OnHideWnd", "OnDisable", "OnDestroy" }, LifeLog.Calls);
+    }
+
+    [Fact]
+    public void ClosingAWindowShowsTheOneItWasOpenedFrom()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        UIMgr.ShowUISync(UIFlag.ui_cattreasure, UIFlag.ui_world, null, UIFlag.ui_world);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_cattreasure));
+
+        UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_cattreasure));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_cattreasure));
+    }
+
+    [Fact]
+    public void SwitchingShowsOneWindowInPlaceOfAllOthers()
+    {
+        System.Collections.IEnumerator show = UIMgr.ShowUIAsync(UIFlag.ui_world, null);
+        while (show.MoveNext()) { }
+        UIMgr.ShowUISync(UIFlag.ui_mall);
+        System.Collections.IEnumerator sw = UIMgr.SwitchUIAsync(UIFlag.ui_room, null);
+        while (sw.MoveNext()) { }
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_room));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world) || UIMgr.IsUIShowing(UIFlag.ui_mall));
+
+        UIWnd room = UIMgr.GetUIWnd(UIFlag.ui_room);
+        System.Collections.IEnumerator destroy = UIMgr.DestoryAllUIAsync();
+        while (destroy.MoveNext()) { }
+        EngineLoop.RunFrame();
+        Assert.True(room == null);
+    }
+
+    [Fact]
+    public void TipTextsComeFromTheShippedTable()
+    {
+        Assert.Equal("OK", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("All_OkYes"));
+        Assert.Equal("No_Such_Tip", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("No_Such_Tip", 1));
+    }
+}
