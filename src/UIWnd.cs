@@ -6,9 +6,9 @@ using LoveDance.Client.Common;
 /// Base of every window. UIMgr opens a window by its UIFlag and drives it: OnShowWnd with the data
 /// it was opened with, OnRefreshWnd when UIMgr comes back to it after the window opened from it
 /// closes, and OnHideWnd before it is hidden or closed. A window class names its own UIID; a plain
-/// UIWnd keeps the flag UIMgr opened it by.
+/// UIWnd keeps the flag UIMgr opened it by. Its NetObserver receives messages while it is enabled.
 /// </summary>
-public class UIWnd : MonoBehaviour
+public class UIWnd : NetMonoBehaviour
 {
     private UIFlag m_UIID = UIFlag.none;
     private UIFlag m_PreWndID = UIFlag.none;
@@ -45,12 +45,14 @@ public class UIWnd : MonoBehaviour
     {
     }
 
-    protected virtual void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
     }
 
-    protected virtual void OnDisable()
+    protected override void OnDisable()
     {
+        base.OnDisable();
     }
 
     public virtual void OnShowWnd(WndData wndData)
