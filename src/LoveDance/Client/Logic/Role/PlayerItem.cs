@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.Item;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Item;
+
+namespace LoveDance.Client.Logic.Role
+{
+    /// <summary>
+    /// 角色的物品：各栏的物品和身上穿着的服饰
+    /// </summary>
+    public class PlayerItem
+    {
+        private Dictionary<Item_Column, List<CItemBase>> m_Columns = new Dictionary<Item_Column, List<CItemBase>>();
+        private Dictionary<ItemCloth_Type, CEquipItem> m_Equips = new Dictionary<ItemCloth_Type, CEquipItem>();
+
+        /// <summary>
+        /// 从服务器的物品数据建立：物品个数，然后每个物品的栏、格子、物品ID、数量、有效期、是否穿着、服饰光效。
+        /// 物品表中没有的物品被跳过。
+        /// </summary>
+        public void DoDecode(NetReadBuffer DataIn)
+        {
+            m_Columns.Clear();
+            m_Equips.Clear();
+            if (DataIn == null)
+            {
+                return;
+            }
+
+            ushort count = DataIn.GetUShort();
+            for (ushort i = 0; i < count; i++)
+            {
+                byte column = DataIn.GetByte();
+                ushort index = DataIn.GetUShort();
+                uint itemType = DataIn.GetUInt();
+                ushort itemCount = DataIn.GetUShort();
+                int matune = DataIn.GetInt();
+                bool equiped = DataIn.GetBool();
+                uint effectId = DataIn.GetUInt();
+
+                CItemBase item = CItemBase.CreateItem(ItemDataMgr.GetByID(itemType));
+                if (item == null)
+                {
+                    continue;
+                }
+                item.m_nColumn = column;
+                item.m_nIndex = index;
+                item.m_nCount = itemCount;
+                item.m_nMatune = matune;
+
+                CEquipItem equip = item as CEquipItem;
+                if (equip != null)
+                {
+                    equip.m_bEquiped = equiped;
+                    equip.m_EffectId = effectId;
+                }
+                AddItem(item);
+            }
+        }
+
+        /// <summary>
+        /// 放入物品所在的栏，穿着的服饰同时成为该部位的当前装备
+        /// </summary>
+        public void AddItem(CItemBase item)
+        {
+            List<CItemBase> list = null;
+            if (!m_Columns.TryGetValue((Item_Column)item.m_nColumn, out list))
+            {
+                list = new List<CItemBase>();
+                m_Columns.Add((Item_Column)item.m_nColumn, list);
+            }
+            list.Add(item);
+
+            CEquipItem equip = item as CEquipItem;
+            if (equip != null && equip.IsEquiped && equip.IsCloth())
+            {
+                m_Equips[(ItemCloth_Type)equip.GetClothPos()] = equip;
+            }
+        }
+
+        public List<CItemBase> GetItemList(Item_Column column)
+        {
+            List<CItemBase> list = null;
+            if (!m_Columns.TryGetValue(column, out list))
+            {
+                list = new List<CItemBase>();
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 任一栏中第一个该物品ID的物品
+        /// </summary>
+        public CItemBase GetItemByType(uint itemType)
+        {
+            foreach (List<CItemBase> list in m_Columns.Values)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    if (list[i].ItemType == itemType)
+                    {
+                        return list[i];
+                    }
+                }
+            }
+            return null;
+        }
+
+        public CItemBase GetItemByAllColumn(uint itemType)
+        {
+            return GetItemByType(itemType);
+        }
+
+        /// <summary>
+        /// 所有栏中该物品ID的未过期物品总数
+        /// </summary>
+        public uint GetAllItemTotalCount(uint itemType)
+        {
+            uint total = 0;
+            foreach (List<CItemBase> list in m_Columns.Values)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    if (list[i].ItemType == itemType && list[i].IsValid())
+                    {
+                        total += list[i].m_nCount;
+                    }
+                }
+            }
+            return total;
+        }
+
+        public CEquipItem GetCurrentEquip(ItemCloth_Type clothType)
+        {
+            CEquipItem equip = null;
+            m_Equips.TryGetValue(clothType, out equip);
+            return equip;
+        }
+
+        /// <summary>
+        /// 所有未过期的坐骑
+        /// </summary>
+        public List<CItemBase> GetVehicleList()
+        {
+            List<CItemBase> vehicles = new List<CItemBase>();
+            foreach (List<CItemBase> list in m_Columns.Values)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    if (list[i].IsVehicle() && list[i].IsValid())
+                    {
+                        vehicles.Add(list[i]);
+                    }
+                }
+            }
+            return vehicles;
+        }
+
+        /// <summary>
+        /// 身上服饰的时尚值之和
+        /// </summary>
+        public int GetEquipFashion()
+        {
+            int fashion = 0;
+            foreach (CEquipItem equip in m_Equips.Values)
+            {
+                fashion += (int)ItemDataMgr.GetFashionValueById(equip.ItemType);
+            }
+            return fashion;
+        }
+
+        /// <summary>
+        /// 列出的服饰是否都永久地穿在身上
+        /// </summary>
+        public bool HasEquipLastingCloth(List<uint> clothIDList)
+        {
+            for (int i = 0; i < clothIDList.Count; i++)
+            {
+                bool found = false;
+                foreach (CEquipItem equip in m_Equips.Values)
+                {
+                    if (equip.ItemType == clothIDList[i] && equip.m_nMatune == (int)CItemBase.MATUNE.Permanent)
+                    {
+                        found = true;
+                        break;
+                    }
+                }
+                if (!found)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 身上穿着的服饰，按部位
+        /// </summary>
+        public Dictionary<ItemCloth_Type, CEquipItem> Equips
+        {
+            get { return m_Equips; }
+        }
+    }
+}
