@@ -112,6 +112,9 @@ namespace LoveDance.Client.Common
     {
         Stand = 0,
         Move = 1,
+        STAND = Stand,
+        RUN = Move,
+        ANIMOVE_STATE_NORMAL = Stand,
     }
 
     public enum AnimationType : byte

@@ -1,0 +1,270 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data.Vehicle;
+using LoveDance.Client.Loader;
+
+/// <summary>
+/// 角色的表现方式：动画、能否移动、坐骑上的动作。由PlayerBase.CurrentStyle切换，
+/// 每种PlayerStyleType对应一个子类，没有子类的类型用这个基类。
+/// </summary>
+public class PlayerStyle
+{
+	public const string STAND = "Stand";
+	public const string MOVE = "Move";
+
+	private PlayerBase m_OwnerPlayer = null;
+	private AnimationCell m_OwnerAni = null;
+	private PlayerStyleType m_StyleType = PlayerStyleType.None;
+	private AniMoveState m_MoveState = AniMoveState.Stand;
+
+	private VehicleInfo m_VehicleInfo = null;
+
+	private static Dictionary<PlayerStyleType, Type> s_StyleTypes = null;
+
+	/// <summary>
+	/// 按类型创建风格：找到StyleType为该类型的子类，找不到时用基类
+	/// </summary>
+	public static PlayerStyle Create(PlayerStyleType styleType)
+	{
+		if (s_StyleTypes == null)
+		{
+			s_StyleTypes = new Dictionary<PlayerStyleType, Type>();
+			foreach (Type t in typeof(PlayerStyle).Assembly.GetTypes())
+			{
+				if (t.IsSubclassOf(typeof(PlayerStyle)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+				{
+					PlayerStyle sample = (PlayerStyle)Activator.CreateInstance(t);
+					s_StyleTypes[sample.StyleType] = t;
+				}
+			}
+		}
+		Type styleClass = null;
+		PlayerStyle style = null;
+		if (s_StyleTypes.TryGetValue(styleType, out styleClass))
+		{
+			style = (PlayerStyle)Activator.CreateInstance(styleClass);
+		}
+		else
+		{
+			style = new PlayerStyle();
+		}
+		style.m_StyleType = styleType;
+		return style;
+	}
+
+	public virtual PlayerStyleType StyleType
+	{
+		get { return m_StyleType; }
+	}
+
+	/// <summary>
+	/// 这种表现下角色能否自己移动
+	/// </summary>
+	public virtual bool CanMove
+	{
+		get { return false; }
+	}
+
+	/// <summary>
+	/// 这种表现需要的动画是否已加载
+	/// </summary>
+	protected virtual bool IsExistAni
+	{
+		get { return true; }
+	}
+
+	public PlayerBase OwnerPlayer
+	{
+		get { return m_OwnerPlayer; }
+	}
+
+	public AnimationCell OwnerAni
+	{
+		get { return m_OwnerAni; }
+	}
+
+	/// <summary>
+	/// 是否在坐骑上（自己的或别人的）
+	/// </summary>
+	public bool HasVehicle
+	{
+		get { return m_VehicleInfo != null; }
+	}
+
+	/// <summary>
+	/// 装到角色上：先OnAwake，动画已加载时加动画，能移动时加移动脚本
+	/// </summary>
+	public void Attach(PlayerBase player)
+	{
+		m_OwnerPlayer = player;
+		if (player.RoleBody != null)
+		{
+			m_OwnerAni = new AnimationCell(player.RoleBody);
+		}
+		OnAwake();
+		if (IsExistAni)
+		{
+			InitAnimation();
+			AddWalkAnimation();
+		}
+		if (CanMove)
+		{
+			AddMovingScript();
+		}
+	}
+
+	public virtual void OnAwake()
+	{
+	}
+
+	protected virtual void InitAnimation()
+	{
+	}
+
+	/// <summary>
+	/// 站立和移动的动画，飞行时用飞行的动画
+	/// </summary>
+	public virtual void AddWalkAnimation()
+	{
+		if (m_OwnerAni == null || m_OwnerPlayer == null)
+		{
+			return;
+		}
+		bool isBoy = m_OwnerPlayer.RoleAttr == null || m_OwnerPlayer.RoleAttr.IsBoy;
+		string standName = isBoy ? AnimationLoader.StandWorldBoy : AnimationLoader.StandWorldGirl;
+		string moveName = (m_OwnerPlayer.PlayerMoveType == PlayerMoveType.Fly ? "Fly_World_" : "Run_World_") + (isBoy ? "Boy" : "Girl");
+		m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(standName), STAND, UnityEngine.WrapMode.Loop, 1);
+		m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(moveName), MOVE, UnityEngine.WrapMode.Loop, 1);
+		PlayMoveAnimation(m_MoveState);
+	}
+
+	public virtual void RemoveWalkAnimation()
+	{
+		if (m_OwnerAni != null && m_OwnerAni.Animation != null)
+		{
+			m_OwnerAni.Animation.Stop();
+		}
+	}
+
+	public virtual void AddMovingScript()
+	{
+	}
+
+	public virtual void RemoveMovingScript()
+	{
+	}
+
+	public virtual void OnUpdate()
+	{
+	}
+
+	/// <summary>
+	/// 被换下时：去掉移动脚本和动画
+	/// </summary>
+	public virtual void BeRemoved()
+	{
+		if (CanMove)
+		{
+			RemoveMovingScript();
+		}
+		RemoveWalkAnimation();
+	}
+
+	/// <summary>
+	/// 播放站立或移动的动画，在坐骑上时播放坐骑上的动画
+	/// </summary>
+	public void PlayMoveAnimation(AniMoveState moveState)
+	{
+		m_MoveState = moveState;
+		if (m_OwnerAni == null)
+		{
+			return;
+		}
+		if (m_VehicleInfo != null)
+		{
+			m_OwnerAni.CrossFade(moveState == AniMoveState.Stand ? m_VehicleInfo.m_strStandbyAniName : m_VehicleInfo.m_strMovingAniName);
+		}
+		else
+		{
+			m_OwnerAni.CrossFade(moveState == AniMoveState.Stand ? STAND : MOVE);
+		}
+	}
+
+	/// <summary>
+	/// 移动方式（走或飞）改变后换上对应的移动动画
+	/// </summary>
+	public void ChangeMoveAnimation()
+	{
+		RemoveWalkAnimation();
+		AddWalkAnimation();
+	}
+
+	/// <summary>
+	/// 坐上坐骑：加载并加上坐骑上的站立和移动动画
+	/// </summary>
+	public IEnumerator AddVehicleAnimationWithInfo(uint ownerID, int vehiclePos, VehicleInfo info)
+	{
+		if (info == null)
+		{
+			yield break;
+		}
+		m_VehicleInfo = info;
+
+		IEnumerator itor = AnimationLoader.LoadSingleAnimation(info.m_strStandbyAniName);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		itor = AnimationLoader.LoadSingleAnimation(info.m_strMovingAniName);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		if (m_OwnerAni != null)
+		{
+			m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(info.m_strStandbyAniName), info.m_strStandbyAniName, UnityEngine.WrapMode.Loop, 2);
+			m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(info.m_strMovingAniName), info.m_strMovingAniName, UnityEngine.WrapMode.Loop, 2);
+		}
+		PlayMoveAnimation(m_MoveState);
+	}
+
+	/// <summary>
+	/// 坐上别人的坐骑或下来（vehicleID为0）
+	/// </summary>
+	public void ChangeOtherVehicleAnimation(uint vehicleID, int vehiclePos, uint ownerID)
+	{
+		if (vehicleID == 0)
+		{
+			RemoveVehicleAnimation();
+			return;
+		}
+		VehicleInfo info = StaticData.VehicleMgr.GetVehicleInfoByID(vehicleID);
+		if (info != null && m_OwnerPlayer != null)
+		{
+			m_OwnerPlayer.StartCoroutine(AddVehicleAnimationWithInfo(ownerID, vehiclePos, info));
+		}
+	}
+
+	/// <summary>
+	/// 下坐骑：去掉坐骑上的动画，回到站立或移动动画
+	/// </summary>
+	public void RemoveVehicleAnimation()
+	{
+		if (m_VehicleInfo != null)
+		{
+			if (m_OwnerAni != null)
+			{
+				m_OwnerAni.DestroyClip(m_VehicleInfo.m_strStandbyAniName);
+				m_OwnerAni.DestroyClip(m_VehicleInfo.m_strMovingAniName);
+			}
+			AnimationLoader.ReleaseSingleAnimation(m_VehicleInfo.m_strStandbyAniName);
+			AnimationLoader.ReleaseSingleAnimation(m_VehicleInfo.m_strMovingAniName);
+		}
+		m_VehicleInfo = null;
+		PlayMoveAnimation(m_MoveState);
+	}
+}
