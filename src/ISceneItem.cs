@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// 场景中可以使用的物件（游乐园设备等）
+/// </summary>
+public interface ISceneItem
+{
+    AmusementDevice DeviceType { get; }
+
+    int ItemIndex { get; }
+
+    Transform Trans { get; }
+
+    GameObject Go { get; }
+
+    GameObject ShowObj { get; }
+
+    Transform TransCoupleEffect { get; }
+
+    Vector3 CameraRotate { get; }
+
+    ISceneItemOperation[] Operations { get; }
+
+    byte InviteType { get; set; }
+
+    bool IsTransport { get; }
+
+    bool NeedKinematic { get; }
+
+    bool HideTitle { get; }
+}

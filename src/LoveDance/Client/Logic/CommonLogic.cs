@@ -1,0 +1,55 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic.Role;
+using LoveDance.Client.Network.Item;
+
+namespace LoveDance.Client.Logic
+{
+    /// <summary>
+    /// 常用的主角查询
+    /// </summary>
+    public static class CommonLogic
+    {
+        public static Sex_Type GetMainPlayerSexType()
+        {
+            return GetPlayerSexType(CommonLogicData.MainPlayer);
+        }
+
+        public static Sex_Type GetPlayerSexType(PlayerBase player)
+        {
+            if (player == null || player.RoleAttr == null)
+            {
+                return Sex_Type.None;
+            }
+            return player.RoleAttr.SexType;
+        }
+
+        public static PlayerItem GetMainPlayerItem()
+        {
+            PlayerBase player = CommonLogicData.MainPlayer;
+            return player != null ? player.RoleItem : null;
+        }
+
+        /// <summary>
+        /// 主角拥有该物品的总数
+        /// </summary>
+        public static uint GetAllItemTotalCount(uint itemType)
+        {
+            PlayerItem item = GetMainPlayerItem();
+            return item != null ? item.GetAllItemTotalCount(itemType) : 0;
+        }
+
+        public static CItemBase GetItemByType(uint itemType)
+        {
+            PlayerItem item = GetMainPlayerItem();
+            return item != null ? item.GetItemByType(itemType) : null;
+        }
+
+        /// <summary>
+        /// 角色是否骑着坐骑
+        /// </summary>
+        public static bool IsPlayerHasVehicle(PlayerBase player)
+        {
+            return player != null && player.RoleStyle != null && player.RoleStyle.HasVehicle;
+        }
+    }
+}
