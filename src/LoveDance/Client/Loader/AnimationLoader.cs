@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using UnityEngine;
 
 namespace LoveDance.Client.Loader

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Data;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
 
