@@ -1,0 +1,173 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using LoveDance.Client.Common;
+using LoveDance.Client.Common.Messengers;
+using LoveDance.Client.Data.Item;
+using LoveDance.Client.Network.Item;
+using LoveDance.Client.Network.SystemSetting;
+using UnityEngine;
+using Xunit;
+
+public class LogicTests
+{
+	static CItemInfo Item(byte itemClass, byte sub, byte detail)
+	{
+		CItemInfo info = new CItemInfo();
+		info.m_anType = new byte[] { itemClass, sub, detail };
+		return info;
+	}
+
+	[Fact]
+	public void ItemsAreClassifiedByTheirThreeTypeBytes()
+	{
+		CItemInfo cap = Item(CItemInfo.ITEM_CLASS_EQUIP, CItemInfo.EQUIP_CLOTH, (byte)ItemCloth_Type.ItemCloth_Type_Cap);
+		Assert.True(cap.IsEquip() && cap.IsCloth());
+		Assert.False(cap.IsVehicle() || cap.IsBadge() || cap.IsExpandable() || cap.IsOther());
+		Assert.Equal(ItemCloth_Type.ItemCloth_Type_Cap, (ItemCloth_Type)cap.GetClothPos());
+
+		CItemInfo vehicle = Item(CItemInfo.ITEM_CLASS_EQUIP, CItemInfo.EQUIP_VEHICLE, 0);
+		Assert.True(vehicle.IsVehicle());
+		Assert.Equal(ItemCloth_Type.ItemCloth_Type_Begin, (ItemCloth_Type)vehicle.GetClothPos());
+
+		CItemInfo food = Item(CItemInfo.ITEM_CLASS_CHILD, CItemInfo.CHILD_PROPS, CItemInfo.CHILD_PROPS_FOOD);
+		Assert.True(food.IsChildProps() && food.IsChildFoodProps());
+		Assert.False(food.IsExpandable() || food.IsChildPlayProps() || food.IsChildCloth() || food.IsOther());
+
+		CItemInfo childHair = Item(CItemInfo.ITEM_CLASS_CHILD, CItemInfo.CHILD_CLOTH, (byte)ChildItemType.ItemType_Hair);
+		Assert.Equal(ChildItemType.ItemType_Hair, (ChildItemType)childHair.GetChildType());
+		Assert.True(Item(9, 0, 0).IsOther());
+	}
+
+	[Fact]
+	public void ItemsMadeFromInfoAreEquipsOnlyForEquipmentAndExpireAtZero()
+	{
+		Assert.Null(CItemBase.CreateItem(null));
+		CItemBase cap = CItemBase.CreateItem(Item(CItemInfo.ITEM_CLASS_EQUIP, CItemInfo.EQUIP_CLOTH, (byte)ItemCloth_Type.ItemCloth_Type_Cap));
+		Assert.IsType<CEquipItem>(cap);
+		Assert.Equal((byte)ItemCloth_Type.ItemCloth_Type_Cap, ((CEquipItem)cap).GetClothPos());
+
+		CItemBase potion = CItemBase.CreateItem(Item(CItemInfo.ITEM_CLASS_EXPANDABLE, 1, 0));
+		Assert.IsNotType<CEquipItem>(potion);
+		Assert.True(potion.IsExpandable() && potion.IsValid());
+		Assert.Equal((int)CItemBase.MATUNE.Permanent, potion.Matune);
+		potion.Matune = 0;
+		Assert.False(potion.IsValid());
+	}
+
+	[Fact]
+	public void ServerTimesAreSecondsSince1970InUtcShownAsLocalTime()
+	{
+		DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		Assert.Equal(epoch, CommonFunc.GetDateTimeByUnsignedInt32From1970(0).ToUniversalTime());
+		Assert.Equal(DateTimeKind.Local, CommonFunc.GetDateTimeByUnsignedInt32From1970(0).Kind);
+		Assert.Equal(new DateTime(2020, 2, 29, 12, 0, 0, DateTimeKind.Utc), CommonFunc.GetDateTimeByInt32From1970(1582977600).ToUniversalTime());
+
+		// Past 2038 only the unsigned form goes on; the signed one reads the same bits as before 1970.
+		uint late = 0x80000000;
+		Assert.Equal(new DateTime(2038, 1, 19, 3, 14, 8, DateTimeKind.Utc), CommonFunc.GetDateTimeByUnsignedInt32From1970(late).ToUniversalTime());
+		Assert.Equal(new DateTime(1901, 12, 13, 20, 45, 52, DateTimeKind.Utc), CommonFunc.GetDateTimeByInt32From1970(unchecked((int)late)).ToUniversalTime());
+		Assert.Equal(late, CommonFunc.Int2UInt(unchecked((int)late)));
+		Assert.Equal(CommonFunc.GetDateTimeByUnsignedInt32From1970(late), CommonFunc.ConvertSecondToDateTime(late));
+	}
+
+	[Fact]
+	public void FunctionsStayClosedUntilTheirSwitchIsOpened()
+	{
+		SystemManager sys = SystemManager.SysMgr;
+		Assert.False(sys.GetFunctionState(FunctionSwitch.Voice));
+
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			PSpeechLogic.PlaySpeech("http://127.0.0.1/voice");
+			Assert.DoesNotContain("startPlay", log.ToString());
+
+			sys.SetFunctionState(FunctionSwitch.Voice, true);
+			Assert.True(sys.GetFunctionState(FunctionSwitch.Voice));
+			Assert.False(sys.GetFunctionState(FunctionSwitch.Recharge));
+			PSpeechLogic.PlaySpeech("http://127.0.0.1/voice");
+			Assert.Contains("startPlay", log.ToString());
+		}
+		finally
+		{
+			Console.SetOut(console);
+			sys.SetFunctionState(FunctionSwitch.Voice, false);
+		}
+	}
+
+	[Fact]
+	public void MessengerDeliversToListenersOfTheSameSignatureUntilRemoved()
+	{
+		List<string> got = new List<string>();
+		Callback<int> onInt = delegate(int n) { got.Add("int " + n); };
+		Callback onPlain = delegate() { got.Add("plain"); };
+		Callback<uint, byte, string, bool, int> onFive = delegate(uint a, byte b, string c, bool d, int e) { got.Add("five " + a + b + c + d + e); };
+
+		Messenger<int>.AddListener("LogicTests_Int", onInt);
+		Messenger.AddListener("LogicTests_Plain", onPlain);
+		Messenger<uint, byte, string, bool, int>.AddListener("LogicTests_Five", onFive);
+
+		Messenger<int>.Broadcast("LogicTests_Int", 7);
+		Messenger.Broadcast("LogicTests_Plain");
+		Messenger<uint, byte, string, bool, int>.Broadcast("LogicTests_Five", 1u, (byte)2, "3", true, 5);
+		Messenger<string>.Broadcast("LogicTests_Int", "wrong signature", MessengerMode.DONT_REQUIRE_LISTENER);
+		Messenger.Broadcast("LogicTests_Nobody", MessengerMode.DONT_REQUIRE_LISTENER);
+		Assert.Equal(new[] { "int 7", "plain", "five 123True5" }, got.ToArray());
+
+		Messenger<int>.RemoveListener("LogicTests_Int", onInt);
+		Messenger.RemoveListener("LogicTests_Plain", onPlain);
+		Messenger<uint, byte, string, bool, int>.RemoveListener("LogicTests_Five", onFive);
+		Messenger<int>.Broadcast("LogicTests_Int", 8);
+		Messenger.Broadcast("LogicTests_Plain");
+		Assert.Equal(3, got.Count);
+	}
+
+	class Stepper : MonoBehaviour
+	{
+		public List<string> steps = new List<string>();
+
+		public IEnumerator Count(string name)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				steps.Add(name + i);
+				yield return null;
+			}
+		}
+	}
+
+	[Fact]
+	public void CoroutineHelperRunsOneRoutineAtATimeOverFramesAndStops()
+	{
+		GameObject go = new GameObject("stepper");
+		Stepper mono = go.AddComponent<Stepper>();
+		CoroutineHelper<string> helper = new CoroutineHelper<string>(mono, mono.Count);
+
+		helper.StartCoroutine("a", true);
+		Assert.True(helper.IsRunning);
+		TestUtil.Frames(1);
+		helper.StartCoroutine("b", false);
+		TestUtil.Frames(5);
+		Assert.False(helper.IsRunning);
+		Assert.Equal(new[] { "a0", "a1", "a2" }, mono.steps.ToArray());
+
+		mono.steps.Clear();
+		helper.StartCoroutine("c", true);
+		TestUtil.Frames(1);
+		helper.StartCoroutine("d", true);
+		TestUtil.Frames(5);
+		Assert.Equal(new[] { "c0", "c1", "d0", "d1", "d2" }, mono.steps.ToArray());
+
+		mono.steps.Clear();
+		helper.StartCoroutine("e");
+		helper.StopCoroutine();
+		TestUtil.Frames(3);
+		Assert.Equal(new[] { "e0" }, mono.steps.ToArray());
+		Assert.False(helper.IsRunning);
+		UnityEngine.Object.DestroyImmediate(go);
+	}
+}
