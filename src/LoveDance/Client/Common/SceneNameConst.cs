@@ -1,0 +1,11 @@
+namespace LoveDance.Client.Common
+{
+    /// <summary>
+    /// 场景编号，与RoomType中同一场景的值相同
+    /// </summary>
+    public enum SceneNameConst
+    {
+        SCENE_AMUSEMENT = RoomType.TYPE_AMUSEMENT,
+        SCENE_CATWALKROOM = 7,
+    }
+}
