@@ -1,3 +1,5 @@
+using LoveDance.Client.Network.Wedding;
+
 namespace LoveDance.Client.Logic.Wedding
 {
     /// <summary>

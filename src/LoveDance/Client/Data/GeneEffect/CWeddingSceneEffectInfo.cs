@@ -1,0 +1,11 @@
+namespace LoveDance.Client.Data.GeneEffect
+{
+    /// <summary>
+    /// 婚礼场景特效表的一行：祝福值达到m_BlessValue时显示的特效
+    /// </summary>
+    public class CWeddingSceneEffectInfo
+    {
+        public uint m_BlessValue;
+        public string m_EffectName = string.Empty;
+    }
+}
