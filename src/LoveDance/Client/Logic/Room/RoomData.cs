@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+
+namespace LoveDance.Client.Logic.Room
+{
+    /// <summary>
+    /// 当前舞蹈房间：房间设置、选的歌，房间里的舞者和观众以及他们在场景中的角色
+    /// </summary>
+    public static class RoomData
+    {
+        private static List<RoomPlayer> s_Dancers = new List<RoomPlayer>();
+        private static List<RoomPlayer> s_Audiences = new List<RoomPlayer>();
+        private static Dictionary<uint, PlayerBase> s_RoomPlayers = new Dictionary<uint, PlayerBase>();
+
+        public static CreateRoomType RoomType = CreateRoomType.Normal;
+        public static bool IsHost = false;
+        public static bool IsSingle = false;
+        public static bool IsCreatingRoom = false;
+        public static bool HasQuit = false;
+        public static bool HasInMatch = false;
+
+        public static int ChoosedScene = 0;
+        public static int ChoosedSongID = 0;
+        public static SongMode ChoosedSongMode = SongMode.None;
+        public static SongLevel ChoosedSongLevel;
+
+        /// <summary>
+        /// 比赛开始后实际跳的模式
+        /// </summary>
+        public static SongMode PlaySongMode = SongMode.None;
+
+        /// <summary>
+        /// 离开房间的原因（RoomQuitType），显示离开提示用
+        /// </summary>
+        public static byte QuitType = 0;
+
+        /// <summary>
+        /// 主角在房间中的信息
+        /// </summary>
+        public static RoomPlayer Me
+        {
+            get { return GetPlayerInfoByID(RoleRoomType.Dancer, CommonLogicData.MainPlayerID) ?? GetPlayerInfoByID(RoleRoomType.Audience, CommonLogicData.MainPlayerID); }
+        }
+
+        public static Dictionary<uint, PlayerBase> RoomPlayers
+        {
+            get { return s_RoomPlayers; }
+        }
+
+        /// <summary>
+        /// 选的模式是否是超级模式
+        /// </summary>
+        public static bool IsSuperMode()
+        {
+            return ChoosedSongMode == SongMode.SuperTaiko || ChoosedSongMode == SongMode.SuperTradition
+                || ChoosedSongMode == SongMode.SuperOsu || ChoosedSongMode == SongMode.SuperAudition;
+        }
+
+        public static void AddPlayerInfo(RoomPlayer info)
+        {
+            List<RoomPlayer> list = info.RoleType == RoleRoomType.Dancer ? s_Dancers : s_Audiences;
+            list.RemoveAll(delegate(RoomPlayer p) { return p.RoleID == info.RoleID; });
+            list.Add(info);
+        }
+
+        public static void AddRoomPlayer(uint roleID, PlayerBase player)
+        {
+            s_RoomPlayers[roleID] = player;
+        }
+
+        public static RoomPlayer GetPlayerInfoByID(RoleRoomType roleType, uint roleID)
+        {
+            List<RoomPlayer> list = roleType == RoleRoomType.Dancer ? s_Dancers : s_Audiences;
+            return list.Find(delegate(RoomPlayer p) { return p.RoleID == roleID; });
+        }
+
+        public static RoomPlayer GetPlayerInfoByPos(RoleRoomType roleType, int pos)
+        {
+            List<RoomPlayer> list = roleType == RoleRoomType.Dancer ? s_Dancers : s_Audiences;
+            return list.Find(delegate(RoomPlayer p) { return p.RolePos == pos; });
+        }
+
+        public static PlayerBase GetRoomPlayerByID(uint roleID)
+        {
+            PlayerBase player = null;
+            s_RoomPlayers.TryGetValue(roleID, out player);
+            return player;
+        }
+
+        /// <summary>
+        /// 该位置上舞者的角色
+        /// </summary>
+        public static PlayerBase GetRoomPlayerByPos(int pos)
+        {
+            RoomPlayer info = GetPlayerInfoByPos(RoleRoomType.Dancer, pos);
+            return info != null ? GetRoomPlayerByID(info.RoleID) : null;
+        }
+
+        public static void ShowClothEffect(bool show)
+        {
+            foreach (PlayerBase player in s_RoomPlayers.Values)
+            {
+                if (player != null)
+                {
+                    player.ShowClothEffect(show);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 离开房间时的提示键
+        /// </summary>
+        public static string QuitTips()
+        {
+            return "RoomQuit_" + QuitType;
+        }
+
+        /// <summary>
+        /// 舞台场景的名字
+        /// </summary>
+        public static string RoomSceneName()
+        {
+            return "Stage" + ChoosedScene;
+        }
+
+        /// <summary>
+        /// 一局结束后回到房间：比赛状态清掉，玩家留下
+        /// </summary>
+        public static void ResetRoom()
+        {
+            HasInMatch = false;
+            PlaySongMode = SongMode.None;
+        }
+
+        /// <summary>
+        /// 离开房间：玩家和设置都清掉
+        /// </summary>
+        public static void DestroyRoom()
+        {
+            foreach (PlayerBase player in s_RoomPlayers.Values)
+            {
+                if (player != null && !CommonLogicData.IsMainPlayer(player.RoleAttr.RoleID))
+                {
+                    player.DestroyPlayerImmediate();
+                }
+            }
+            s_RoomPlayers.Clear();
+            s_Dancers.Clear();
+            s_Audiences.Clear();
+            ResetRoom();
+            IsHost = false;
+            HasQuit = false;
+            IsCreatingRoom = false;
+            QuitType = 0;
+        }
+    }
+}
