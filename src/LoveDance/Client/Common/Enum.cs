@@ -60,6 +60,10 @@ namespace LoveDance.Client.Common
         ResponseDevice,  //回应设备请求
         Pose,            //选择动作
         StopPose,        //终止动作
+        AA_USE_ITEM = UseDevice,
+        AA_STOP_ITEM = LeaveDevice,
+        AA_POSE = Pose,
+        AA_STOP_POSE = StopPose,
     }
 
     public enum AmusementEvent : byte
@@ -77,6 +81,13 @@ namespace LoveDance.Client.Common
         PendulumRide = 6,
         SwingCarousel = 7,
         ChaBei = 8,
+        MOVE_ELEVATOR_DOWN = 9,
+        MOVE_ELEVATOR_UP = 10,
+        SKIP_JUMP = 11,
+        AIR_TURBINE = 12,
+        MERRY_GO_ROUND = MerryGoRound,
+        PUSH_SWING = PushSwing,
+        UNDERSEA_BOAT = UnderseaBoat,
     }
 
     /// <summary>
