@@ -39,6 +39,11 @@ public abstract class MovementMotor : MonoBehaviour
 	/// </summary>
 	public abstract void AutoMove(Vector3 target, float dis, OnFinished finish);
 
+	public void AutoMove(Vector3 target, float dis)
+	{
+		AutoMove(target, dis, null);
+	}
+
 	public abstract void StopAutoMove();
 
 	/// <summary>
@@ -49,6 +54,11 @@ public abstract class MovementMotor : MonoBehaviour
 	public void SetFollowTarget(Transform target, float moveDis, float stopDis)
 	{
 		SetFollowTarget(target, moveDis, stopDis, null);
+	}
+
+	public void SetFollowTarget(Transform target)
+	{
+		SetFollowTarget(target, 0f, 0f, null);
 	}
 
 	public abstract void ChangeMoveSpeed(float speed);

@@ -244,6 +244,11 @@ public class PlayerBase : MonoBehaviour
 		return CreatePhysics(true, PhysicsType.Player);
 	}
 
+	public IEnumerator CreatePhysics(bool bTitled)
+	{
+		return CreatePhysics(bTitled, PhysicsType.Player);
+	}
+
 	/// <summary>
 	/// 建立身体：轴心、身体、碰撞体，穿上身上的服饰、服饰光效、基因特效和坐骑，再装上表现方式
 	/// </summary>

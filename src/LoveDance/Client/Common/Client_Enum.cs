@@ -1143,6 +1143,7 @@ namespace LoveDance.Client.Common{
         Win,
         Lose,
         Touch,
+        Hold,
     }
     public enum ChildSynType : byte
     {

@@ -8,10 +8,11 @@ namespace LoveDance.Client.Common
         NONE = 0,
         Type_DressUp = 1,
         VEHICLE = 2,
-        ChildAll = 3,
-        Child_Food = 4,
-        Child_Play = 5,
-        Child_Study = 6,
-        Child_NONE = 7,  // 儿童商品分类的上限
+        ChildAll = 3,  // 儿童商品的各分类从这里开始
+        Child_Hair = 4,
+        Child_Face = 5,
+        Child_Cloths = 6,
+        Child_Props = 7,
+        Child_NONE = 8,  // 儿童商品分类的上限
     }
 }

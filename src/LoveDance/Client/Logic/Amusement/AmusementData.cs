@@ -7,20 +7,17 @@ using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data.Amusement;
-using LoveDance.Client.Resource;
+using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Logic.CatWalk;
 using LoveDance.Client.Logic.Scene;
-using LoveDance.Client.Logic.Player;
 using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Lantern;
-using LoveDance.Client.Logic.Theme;
 using LoveDance.Client.Data.Pose;
 using LoveDance.Client.Logic.ThemeCheck;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Network.CatWalk;
 using LoveDance.Client.Logic.CoupleCloth;
-using LoveDance.Client.Logic.TransForm;
 
 namespace LoveDance.Client.Logic.Amusement
 {

@@ -160,12 +160,12 @@ namespace LoveDance.Client.Logic.Role
         /// <summary>
         /// 身上服饰的时尚值之和
         /// </summary>
-        public int GetEquipFashion()
+        public uint GetEquipFashion()
         {
-            int fashion = 0;
+            uint fashion = 0;
             foreach (CEquipItem equip in m_Equips.Values)
             {
-                fashion += (int)ItemDataMgr.GetFashionValueById(equip.ItemType);
+                fashion += (uint)ItemDataMgr.GetFashionValueById(equip.ItemType);
             }
             return fashion;
         }

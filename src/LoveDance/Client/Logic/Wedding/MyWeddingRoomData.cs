@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LD_Client_Ctrl;
 using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Tips;
@@ -11,14 +10,10 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Network.Player;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Network.ErrCode;
-using LoveDance.Client.Network.Font;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Loader.UI;
-using LoveDance.Client.Loader.Prefab;
 
 namespace LoveDance.Client.Logic.Wedding
 {
