@@ -5,7 +5,6 @@ using LoveDance.Client.Logic.GlobData;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Player.GrownUp;
 using LoveDance.Client.Logic.MediaPlayer;
 using LoveDance.Client.Network.Vehicle;
 

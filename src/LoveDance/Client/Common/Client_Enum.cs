@@ -1075,6 +1075,7 @@ namespace LoveDance.Client.Common{
         NotDo,
         Doing,
         Complete,
+        None = NotDo,
     }
     public enum ChildGoodsType : byte
     {

@@ -5,7 +5,7 @@ using LoveDance.Client.Network;
 namespace LoveDance.Client.Common
 {
     /// <summary>
-    /// 创建角色：按简要属性和服务器的物品、基因数据建立PlayerBase，或复制已有的角色。
+    /// 创建角色（NewPlayer）：按简要属性和服务器的物品、基因数据建立PlayerBase，或复制已有的角色。
     /// 创建出的角色还没有身体，调用CreatePhysics后才显示。
     /// </summary>
     public static class PlayerManager
@@ -39,7 +39,7 @@ namespace LoveDance.Client.Common
             PlayerBase player = targetObject.GetComponent<PlayerBase>();
             if (player == null)
             {
-                player = targetObject.AddComponent<PlayerBase>();
+                player = targetObject.AddComponent<NewPlayer>();
             }
             player.InitLogic(briefAttr, itemBuf, geneBuf);
             player.IsToShow = bVisible;
@@ -66,7 +66,7 @@ namespace LoveDance.Client.Common
             PlayerBase player = targetGO.GetComponent<PlayerBase>();
             if (player == null)
             {
-                player = targetGO.AddComponent<PlayerBase>();
+                player = targetGO.AddComponent<NewPlayer>();
             }
             player.CopyLogic(srcPlayer);
             if (roleItem != null)

@@ -1,0 +1,10 @@
+/// <summary>
+/// 场景中的玩家角色：在PlayerBase之外还带着出门的孩子
+/// </summary>
+public class NewPlayer : PlayerBase
+{
+	/// <summary>
+	/// 跟在身边的孩子，没有带孩子时为空
+	/// </summary>
+	public NewChild BringChild = null;
+}

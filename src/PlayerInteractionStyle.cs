@@ -1,0 +1,151 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using LoveDance.Client.Common;
+using LoveDance.Client.Loader;
+
+/// <summary>
+/// 角色做动作（互动、展示）时的表现：按名字加载并播放动作，动作可以带特效
+/// </summary>
+public class PlayerInteractionStyle : PlayerStyle
+{
+    /// <summary>
+    /// 本表现加载过的动作，被换下时释放
+    /// </summary>
+    private List<string> m_LoadedAnis = new List<string>();
+    private GameObject m_Effect = null;
+    private string m_EffectName = null;
+
+    public override PlayerStyleType StyleType
+    {
+        get
+        {
+            return PlayerStyleType.Interaction;
+        }
+    }
+
+    public IEnumerator LoadAnimation(string clipName, string aniName, WrapMode wrapMode, bool bPlay)
+    {
+        return LoadAnimation(clipName, aniName, wrapMode, bPlay, true);
+    }
+
+    /// <summary>
+    /// 加载动作片段clipName，以aniName加到身上；bPlay时加好后播放
+    /// </summary>
+    public IEnumerator LoadAnimation(string clipName, string aniName, WrapMode wrapMode, bool bPlay, bool bShowLoading)
+    {
+        IEnumerator itor = AnimationLoader.LoadSingleAnimation(clipName);
+        while (itor.MoveNext())
+        {
+            yield return null;
+        }
+        if (!m_LoadedAnis.Contains(clipName))
+        {
+            m_LoadedAnis.Add(clipName);
+        }
+        if (OwnerAni != null)
+        {
+            OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), aniName, wrapMode, 3);
+            if (bPlay)
+            {
+                PlaySingleAnimation(aniName);
+            }
+        }
+    }
+
+    public IEnumerator LoadAnimations(List<string> aniNames, WrapMode wrapMode)
+    {
+        for (int i = 0; i < aniNames.Count; i++)
+        {
+            IEnumerator itor = LoadAnimation(aniNames[i], aniNames[i], wrapMode, false, false);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 从头播放一个已加上的动作
+    /// </summary>
+    public void PlaySingleAnimation(string aniName)
+    {
+        if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
+        {
+            OwnerAni.Rewind(aniName);
+            OwnerAni.CrossFade(aniName);
+        }
+    }
+
+    /// <summary>
+    /// 加载动作和它的特效
+    /// </summary>
+    public IEnumerator PrepareAnimationWithEffect(string clipName, string effectName, bool bShowLoading)
+    {
+        IEnumerator itor = LoadAnimation(clipName, clipName, WrapMode.Once, false, bShowLoading);
+        while (itor.MoveNext())
+        {
+            yield return null;
+        }
+        if (!string.IsNullOrEmpty(effectName))
+        {
+            ReleaseEffect();
+            itor = EffectLoader.LoadEffectSync(effectName);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            m_EffectName = effectName;
+        }
+    }
+
+    /// <summary>
+    /// 播放动作，同时在角色身上放出特效
+    /// </summary>
+    public void PlayAnimationWithEffect(string clipName, string effectName, bool bLoop)
+    {
+        PlaySingleAnimation(clipName);
+        if (string.IsNullOrEmpty(effectName) || OwnerPlayer == null)
+        {
+            return;
+        }
+        if (m_Effect != null)
+        {
+            Object.Destroy(m_Effect);
+        }
+        GameObject source = EffectLoader.GetEffectSource(effectName);
+        m_Effect = source != null ? (GameObject)Object.Instantiate(source) : new GameObject(effectName);
+        m_Effect.transform.parent = OwnerPlayer.cachedTransform;
+        m_Effect.transform.localPosition = Vector3.zero;
+        m_Effect.transform.localRotation = Quaternion.identity;
+    }
+
+    public override void BeRemoved()
+    {
+        base.BeRemoved();
+        ReleaseEffect();
+        for (int i = 0; i < m_LoadedAnis.Count; i++)
+        {
+            if (OwnerAni != null)
+            {
+                OwnerAni.DestroyClip(m_LoadedAnis[i]);
+            }
+            AnimationLoader.ReleaseSingleAnimation(m_LoadedAnis[i]);
+        }
+        m_LoadedAnis.Clear();
+    }
+
+    private void ReleaseEffect()
+    {
+        if (m_Effect != null)
+        {
+            Object.Destroy(m_Effect);
+            m_Effect = null;
+        }
+        if (m_EffectName != null)
+        {
+            EffectLoader.ReleaseEffect(m_EffectName);
+            m_EffectName = null;
+        }
+    }
+}
