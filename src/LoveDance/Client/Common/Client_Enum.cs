@@ -1134,6 +1134,7 @@ namespace LoveDance.Client.Common{
         Dance,
         UseProps,
         UseRoomProps,
+        A = Amusement,
     }
     public enum ChildStateType : byte
     {
