@@ -1146,6 +1146,11 @@ namespace LoveDance.Client.Common{
         Lose,
         Touch,
         Hold,
+        Idle,
+        Bend,
+        HandsUp,
+        Jump,
+        Wave,
     }
     public enum ChildSynType : byte
     {

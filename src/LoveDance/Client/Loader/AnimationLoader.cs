@@ -45,9 +45,16 @@ namespace LoveDance.Client.Loader
             s_Clips.Release(aniName, null);
         }
 
-        public static IEnumerator LoadChildAnimation(string aniName)
+        /// <summary>
+        /// 加载孩子的一组动画
+        /// </summary>
+        public static IEnumerator LoadChildAnimation(List<string> aniNames)
         {
-            return LoadSingleAnimation(aniName);
+            for (int i = 0; i < aniNames.Count; i++)
+            {
+                s_Clips.Load(aniNames[i]);
+            }
+            yield break;
         }
 
         public static IEnumerator LoadRoomSceneAnimation()

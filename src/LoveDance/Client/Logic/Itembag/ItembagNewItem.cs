@@ -44,11 +44,6 @@ namespace LoveDance.Client.Logic.Itembag
             }
         }
 
-        public bool IsNewItem(Item_Column column, ushort index)
-        {
-            return NewItems.Contains(Key(column, index));
-        }
-
         public void Save()
         {
             PlayerPrefs.SetString(SAVE_KEY, string.Join(";", NewItems.ToArray()));
