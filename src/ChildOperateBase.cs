@@ -10,7 +10,6 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.ScriptSerializable;
 using System.Collections;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using LoveDance.Client.Common.VarEnum;
 
 
 namespace LoveDance.Client.Common

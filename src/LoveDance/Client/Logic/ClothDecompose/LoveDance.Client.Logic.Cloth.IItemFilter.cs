@@ -1,5 +1,3 @@
-using LoveDance.Client.Datas;
-using LoveDance.Client.Datas.Timeshaft;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Mall;

@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Activity;
 using LoveDance.Client.Network;
 
 namespace LoveDance.Client.Logic.Couple

@@ -1,5 +1,4 @@
 using System;
-using LoveDance.Client.Framework;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.AntiAddictionNew;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LoveDance.Client.Framework;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.GrowMonthCard;
 

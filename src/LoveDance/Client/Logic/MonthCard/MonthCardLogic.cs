@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.Framework;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.MonthCard;
 using LoveDance.Client.Logic;

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.Reward;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Loader.ResourceLoader;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.Tips;

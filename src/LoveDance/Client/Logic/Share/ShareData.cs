@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Logic.Photo;
 using LoveDance.Client.Network.Share;
 using System.Collections.Generic;
 namespace LoveDance.Client.Logic.Share
