@@ -8,7 +8,7 @@ namespace LoveDance.Client.Common
     /// <summary>
     /// 常用的工具函数
     /// </summary>
-    public static class CommonFunc
+    public static partial class CommonFunc
     {
         private static readonly DateTime s_UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
@@ -116,6 +116,15 @@ namespace LoveDance.Client.Common
         #endregion
 
         #region 文字
+        /// <summary>
+        /// 给WWW用的地址：本地文件加上file://，已有协议的不变
+        /// </summary>
+        public static string GetCorrectWWWDir(string dir, string fileName)
+        {
+            string path = string.IsNullOrEmpty(dir) ? fileName : System.IO.Path.Combine(dir, fileName);
+            return path.Contains("://") ? path : "file://" + path;
+        }
+
         public static Encoding GetCharsetEncoding()
         {
             return Encoding.UTF8;
