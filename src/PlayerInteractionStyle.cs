@@ -66,6 +66,14 @@ public class PlayerInteractionStyle : PlayerStyle
     }
 
     /// <summary>
+    /// 加载情侣动作：男女各自的一组动作
+    /// </summary>
+    public IEnumerator PrepareCoupleAnimation(bool isBoy, Object owner, List<string> aniNames)
+    {
+        return LoadAnimations(aniNames, WrapMode.Loop);
+    }
+
+    /// <summary>
     /// 从头播放一个已加上的动作
     /// </summary>
     public void PlaySingleAnimation(string aniName)

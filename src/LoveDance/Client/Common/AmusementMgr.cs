@@ -82,9 +82,32 @@ namespace LoveDance.Client.Common
             NetworkMgr.SendMsg(request);
         }
 
+        /// <summary>
+        /// 进入或离开拍照模式
+        /// </summary>
+        public static void ShowPhotoMode(bool show)
+        {
+            LoveDance.Client.Logic.Amusement.AmusementData.IsPhotoMode = show;
+        }
+
         public static CAmusementInteractionInfo GetAmusementInteractInfoByID(byte actionId)
         {
             return StaticData.AmusementMgr.GetAmusementInteractInfoByID(actionId);
+        }
+
+        public static AmusementSceneData GetCrossLineAmusementSceneByID(int sceneID)
+        {
+            return StaticData.AmusementMgr.GetCrossLineAmusementSceneByID(sceneID);
+        }
+
+        public static AmusementSceneData GetNoCrossLineAmusementSceneByID(int sceneID)
+        {
+            return StaticData.AmusementMgr.GetNoCrossLineAmusementSceneByID(sceneID);
+        }
+
+        public static AmusementVIPRoomStyle GetVIPRoomStyleInfoByID(uint vipRank)
+        {
+            return StaticData.AmusementMgr.GetVIPRoomStyleInfoByID(vipRank);
         }
     }
 }
