@@ -7,6 +7,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
+using Billing;
 using UnityEngine;
 using Xunit;
 
@@ -169,5 +170,30 @@ public class LogicTests
 		Assert.Equal(new[] { "e0" }, mono.steps.ToArray());
 		Assert.False(helper.IsRunning);
 		UnityEngine.Object.DestroyImmediate(go);
+	}
+
+	[Fact]
+	public void PurchasesGoToTheBillingStandInWhichAnswersUnpaid()
+	{
+		List<string> paid = new List<string>();
+		PCommonLogic.RegisterMessageCallback(delegate(string method) { paid.Add(method); });
+		int asked = BillingService.Requests.Count;
+
+		PCommonLogic.CallPlatformMethod("Recharge", new string[] { "42" });
+		PCommonLogic.CallPlatformMethod("ShowAccountCenter", null);
+		Assert.Equal(asked + 1, BillingService.Requests.Count);
+		Assert.Equal("Recharge 42", BillingService.Requests[asked]);
+		Assert.Empty(paid);
+
+		BillingService.AnswerForTest(PaymentAnswer.Paid);
+		try
+		{
+			PCommonLogic.CallPlatformMethod("BuyGrowMonthCardOrderId", new string[] { "{}" });
+			Assert.Equal(new[] { "BuyGrowMonthCardOrderId" }, paid.ToArray());
+		}
+		finally
+		{
+			BillingService.AnswerForTest(PaymentAnswer.Unpaid);
+		}
 	}
 }

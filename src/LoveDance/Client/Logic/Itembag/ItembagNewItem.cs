@@ -1,15 +1,19 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Logic.Itembag
 {
     /// <summary>
-    /// 背包中标为新得到的物品（按栏和格子），保存在本地，下次登录仍标为新
+    /// 背包中标为新得到的物品（按栏和格子），保存在运行目录的ItembagNewItem.txt里，下次登录仍标为新
     /// </summary>
     public class ItembagNewItem
     {
-        private const string SAVE_KEY = "ItembagNewItem";
+        private static string SaveFile
+        {
+            get { return Path.Combine(Application.persistentDataPath, "ItembagNewItem.txt"); }
+        }
 
         private List<string> m_NewItems = null;
 
@@ -20,10 +24,9 @@ namespace LoveDance.Client.Logic.Itembag
                 if (m_NewItems == null)
                 {
                     m_NewItems = new List<string>();
-                    string saved = PlayerPrefs.GetString(SAVE_KEY, string.Empty);
-                    if (!string.IsNullOrEmpty(saved))
+                    if (File.Exists(SaveFile))
                     {
-                        m_NewItems.AddRange(saved.Split(';'));
+                        m_NewItems.AddRange(File.ReadAllLines(SaveFile));
                     }
                 }
                 return m_NewItems;
@@ -46,8 +49,7 @@ namespace LoveDance.Client.Logic.Itembag
 
         public void Save()
         {
-            PlayerPrefs.SetString(SAVE_KEY, string.Join(";", NewItems.ToArray()));
-            PlayerPrefs.Save();
+            File.WriteAllLines(SaveFile, NewItems.ToArray());
         }
     }
 }
