@@ -7,7 +7,6 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.World;
 using LoveDance.Client.Network.Mall;
 using Object = UnityEngine.Object; 
 
@@ -332,6 +331,11 @@ public class TipsBoxControlTemp : MonoBehaviour {
             string strYes = SystemTips.GetTipsContent("All_OkYes");
             s_TipsBoxControl.ShowYesNoBox(strTips, strYes, yesCallback, noCallback);
         }
+    }
+
+    public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback)
+    {
+        ShowYesNoTipsBox(strTips, strYes, yesCallback, noCallback, new PayTypeParams[0]);
     }
 
     public static void ShowYesNoTipsBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback, params PayTypeParams[] argus)
