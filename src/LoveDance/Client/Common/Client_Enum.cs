@@ -1075,6 +1075,7 @@ namespace LoveDance.Client.Common{
         NotDo,
         Doing,
         Complete,
+        None = NotDo,
     }
     public enum ChildGoodsType : byte
     {
@@ -1133,6 +1134,7 @@ namespace LoveDance.Client.Common{
         Dance,
         UseProps,
         UseRoomProps,
+        A = Amusement,
     }
     public enum ChildStateType : byte
     {
@@ -1143,6 +1145,12 @@ namespace LoveDance.Client.Common{
         Win,
         Lose,
         Touch,
+        Hold,
+        Idle,
+        Bend,
+        HandsUp,
+        Jump,
+        Wave,
     }
     public enum ChildSynType : byte
     {
