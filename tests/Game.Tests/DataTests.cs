@@ -36,6 +36,11 @@ public class DataTests
         string errors = LoadCapturingErrors(StaticData.DataDir);
 
         Assert.Equal(string.Empty, errors);
+        Assert.Equal("White Shirt", StaticData.ItemDataMgr.GetByID(10002).m_strName);
+        Assert.True(ItemDataMgr.GetByID(10002).IsCloth());
+        Assert.True(ItemDataMgr.GetByID(40001).IsVehicle());
+        Assert.Equal("M Coin", ItemDataMgr.GetByNumType(LoveDance.Client.Common.ItemNumerical_Type.MCoin).m_strName);
+        Assert.Null(ItemDataMgr.GetByID(99999));
         Assert.Equal("Rising Star", StaticData.TitleDataMgr.GetTitleInfoByID(102).m_strName);
         Assert.Equal("Red Scooter", StaticData.VehicleMgr.GetVehicleInfoByItemType(40001).m_strVehicleName);
         Assert.Equal(5u, StaticData.StarLevelMgr.GetMaxStarLevel(1));

@@ -8,16 +8,18 @@ namespace LoveDance.Client.Data.Item
     /// The item table. Its file holds three tables back to back:
     /// items: a ushort count, then per item its id uint, three class bytes, name, icon, atlas,
     /// intro and animation strings, sex byte, valid time int, cloth effect uint, cloth colour
-    /// byte, effect level ushort and a ushort count of the part bytes it takes off;
+    /// byte, effect level ushort, a ushort count of the part bytes it takes off and its fashion
+    /// value uint;
     /// numerical items: a ushort count of (numerical type byte, item id uint), the item that shows
     /// a currency or value;
     /// child props: a ushort count of ChildPropInfo rows.
     /// </summary>
-    public class ItemDataMgr : StaticDataMgrBase
+    public class CItemDataMgr : StaticDataMgrBase
     {
         private Dictionary<uint, CItemInfo> m_ItemDic = new Dictionary<uint, CItemInfo>();
         private Dictionary<ItemNumerical_Type, uint> m_NumericalItemDic = new Dictionary<ItemNumerical_Type, uint>();
         private Dictionary<uint, ChildPropInfo> m_ChildPropsDic = new Dictionary<uint, ChildPropInfo>();
+        private Dictionary<uint, uint> m_FashionValueDic = new Dictionary<uint, uint>();
 
         public bool Load(XQFileStream file)
         {
@@ -29,14 +31,17 @@ namespace LoveDance.Client.Data.Item
             m_ItemDic.Clear();
             m_NumericalItemDic.Clear();
             m_ChildPropsDic.Clear();
+            m_FashionValueDic.Clear();
 
             ushort count = file.ReadUShort();
             for (int i = 0; i < count && file.IsOpen(); i++)
             {
                 CItemInfo info = LoadItem(file);
+                uint fashionValue = file.ReadUInt();
                 if (file.IsOpen())
                 {
                     m_ItemDic[info.m_nType] = info;
+                    m_FashionValueDic[info.m_nType] = fashionValue;
                 }
             }
 
@@ -98,6 +103,24 @@ namespace LoveDance.Client.Data.Item
         {
             CItemInfo info = GetByID(itemId);
             return info != null ? info.m_strName : string.Empty;
+        }
+
+        /// <summary>
+        /// The name and the count, e.g. "Rose x3"; the valid time is not shown.
+        /// </summary>
+        public string GetItemNameAndCount(uint itemId, ushort count, int matune)
+        {
+            return GetItemName(itemId) + " x" + count;
+        }
+
+        /// <summary>
+        /// 0 for an id not in the table.
+        /// </summary>
+        public uint GetFashionValueById(uint itemId)
+        {
+            uint fashionValue = 0;
+            m_FashionValueDic.TryGetValue(itemId, out fashionValue);
+            return fashionValue;
         }
 
         /// <summary>
