@@ -9,6 +9,7 @@ using LoveDance.Client.Data.CoupleCloth;
 using LoveDance.Client.Data.DiamondLeague;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Pose;
+using LoveDance.Client.Data.ResData;
 using LoveDance.Client.Data.StarLevel;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Data.Transform;
@@ -35,6 +36,7 @@ namespace LoveDance.Client.Data
         private static CTransfomrInfoMgr s_TransfomrInfoMgr = new CTransfomrInfoMgr();
         private static ChildDataMgr s_ChildDataMgr = new ChildDataMgr();
         private static PoseInfoMgr s_PoseMgr = new PoseInfoMgr();
+        private static CResDataMgr s_ResDataMgr = new CResDataMgr();
         private static DiamondLeagueDataMgr s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
         private static CoupleClothMgr s_CouplrClothDataMgr = new CoupleClothMgr();
         private static AmusementDataMgr s_AmusementMgr = new AmusementDataMgr();
@@ -80,6 +82,11 @@ namespace LoveDance.Client.Data
             get { return s_PoseMgr; }
         }
 
+        public static CResDataMgr ResDataMgr
+        {
+            get { return s_ResDataMgr; }
+        }
+
         public static DiamondLeagueDataMgr DiamondLeagueDataMgr
         {
             get { return s_DiamondLeagueDataMgr; }
@@ -122,6 +129,7 @@ namespace LoveDance.Client.Data
             s_TransfomrInfoMgr = new CTransfomrInfoMgr();
             s_ChildDataMgr = new ChildDataMgr();
             s_PoseMgr = new PoseInfoMgr();
+            s_ResDataMgr = new CResDataMgr();
             s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
             s_CouplrClothDataMgr = new CoupleClothMgr();
             s_AmusementMgr = new AmusementDataMgr();
@@ -136,6 +144,7 @@ namespace LoveDance.Client.Data
             LoadTable(dataDir, "xq_clotheffecttransform.dat", TransfomrInfoMgr.LoadEffectTransfrom);
             LoadTable(dataDir, "Child.bytes", ChildDataMgr.Load);
             LoadTable(dataDir, "xq_pose.dat", PoseMgr.Load);
+            LoadTable(dataDir, "xq_resdata.dat", ResDataMgr.Load);
             LoadWithLoader(dataDir, "xq_diamondleague.dat", new DiamondLeagueDataLoader());
             LoadWithLoader(dataDir, "diamondleaguerules.txt", new DiamondLeagueRulesLoader());
             LoadWithLoader(dataDir, "xq_coupleclothes.dat", new CoupleClothDataLoader());
