@@ -1,8 +1,10 @@
+using System.Collections.Generic;
+
 namespace LoveDance.Client.Network.Ranking
 {
     /// <summary>
-    /// The reward of a range of ranks: ranks m_LevelStart to m_LevelEnd get the bound currency
-    /// and money given.
+    /// The reward of a range of ranks: ranks m_LevelStart to m_LevelEnd get the bound currency,
+    /// the money and the items given.
     /// </summary>
     public class CRankingRewardsInfo
     {
@@ -10,5 +12,6 @@ namespace LoveDance.Client.Network.Ranking
         public ushort m_LevelEnd;
         public int m_nBindMBill;
         public int m_Money;
+        public List<RewardItemElem> m_RewardInfoList;
     }
 }
