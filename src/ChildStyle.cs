@@ -65,7 +65,7 @@ public class ChildStyle : MonoBehaviour {
             {
                 // The config map is cached on first use, so later changes to ChildDataMgr are not
                 // picked up.
-                m_ChildStateAniDic = ChildDataMgr.StateAniListDic;
+                m_ChildStateAniDic = StaticData.ChildDataMgr.StateAniListDic;
             }
             return m_ChildStateAniDic;
         }

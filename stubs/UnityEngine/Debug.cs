@@ -25,6 +25,11 @@ namespace UnityEngine
 			Console.Error.WriteLine("Error: " + Text(message));
 		}
 
+		public static void LogError(object message, Object context)
+		{
+			Console.Error.WriteLine("Error: " + Text(message));
+		}
+
 		static string Text(object message)
 		{
 			return message == null ? "Null" : message.ToString();

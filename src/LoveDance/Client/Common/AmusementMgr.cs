@@ -95,12 +95,12 @@ namespace LoveDance.Client.Common
             return StaticData.AmusementMgr.GetAmusementInteractInfoByID(actionId);
         }
 
-        public static AmusementSceneData GetCrossLineAmusementSceneByID(int sceneID)
+        public static AmusementSceneData GetCrossLineAmusementSceneByID(uint sceneID)
         {
             return StaticData.AmusementMgr.GetCrossLineAmusementSceneByID(sceneID);
         }
 
-        public static AmusementSceneData GetNoCrossLineAmusementSceneByID(int sceneID)
+        public static AmusementSceneData GetNoCrossLineAmusementSceneByID(uint sceneID)
         {
             return StaticData.AmusementMgr.GetNoCrossLineAmusementSceneByID(sceneID);
         }

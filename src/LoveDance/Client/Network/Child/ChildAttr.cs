@@ -5,7 +5,7 @@ namespace LoveDance.Client.Network.Child
 {
     /// <summary>
     /// One child as the server describes it. Wire order: id, name, sex, level, experience, meals
-    /// eaten, fatigue, mood, the role that has it out (0 for none), title, then a ushort count of
+    /// eaten, fatigue, mood, the role that has it out (0 for none), the role whose child it is, title, then a ushort count of
     /// (slot byte, item id) pairs for the clothes it wears.
     /// </summary>
     public class ChildAttr
@@ -19,6 +19,7 @@ namespace LoveDance.Client.Network.Child
         public uint FatigueValue;
         public uint MoodVlaue;
         public uint BringOutID;
+        public uint ParentsID;
         public uint CurTitle;
         public Dictionary<ChildItemType, uint> CurBodyClothDic = new Dictionary<ChildItemType, uint>();
 
@@ -41,8 +42,19 @@ namespace LoveDance.Client.Network.Child
             FatigueValue = other.FatigueValue;
             MoodVlaue = other.MoodVlaue;
             BringOutID = other.BringOutID;
+            ParentsID = other.ParentsID;
             CurTitle = other.CurTitle;
             CurBodyClothDic = new Dictionary<ChildItemType, uint>(other.CurBodyClothDic);
+        }
+
+        /// <summary>
+        /// The item the child wears in that slot, 0 for none.
+        /// </summary>
+        public uint GetItemIDByType(ChildItemType type)
+        {
+            uint itemId = 0;
+            CurBodyClothDic.TryGetValue(type, out itemId);
+            return itemId;
         }
 
         public void DoDecode(NetReadBuffer DataIn)
@@ -56,6 +68,7 @@ namespace LoveDance.Client.Network.Child
             FatigueValue = DataIn.GetUInt();
             MoodVlaue = DataIn.GetUInt();
             BringOutID = DataIn.GetUInt();
+            ParentsID = DataIn.GetUInt();
             CurTitle = DataIn.GetUInt();
 
             CurBodyClothDic.Clear();

@@ -1,3 +1,4 @@
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 
 namespace LoveDance.Client.Network.Mall
