@@ -41,8 +41,9 @@ namespace UnityEngine
 				}
 				else
 				{
-					// file:// URLs, and plain paths as Unity also takes them.
-					string path = uri != null && uri.IsFile ? uri.LocalPath : url;
+					// file:// URLs, and plain paths as Unity also takes them; a relative path is
+					// under the run folder.
+					string path = uri != null && uri.IsFile ? uri.LocalPath : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, url);
 					m_Bytes = File.ReadAllBytes(path);
 				}
 			}

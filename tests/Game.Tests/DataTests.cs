@@ -85,7 +85,7 @@ public class DataTests
         typeof(ServerSetting).GetField("s_ServerSetting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ServerSetting.InitServerSetting(UnityEngine.Application.dataPath + "/");
         Assert.Equal("127.0.0.1", ServerSetting.ServerIP);
-        Assert.Equal(9001, ServerSetting.ServerPort);
+        Assert.Equal(7750, ServerSetting.ServerPort);
 
         FieldInfo instance = typeof(PlayerSetting).GetField("s_PlayerSetting", BindingFlags.NonPublic | BindingFlags.Static);
         FieldInfo confDir = typeof(PlayerSetting).GetField("s_ConfDir", BindingFlags.NonPublic | BindingFlags.Static);
