@@ -7,9 +7,12 @@ using LoveDance.Client.Data.Chat;
 using LoveDance.Client.Data.Child;
 using LoveDance.Client.Data.CoupleCloth;
 using LoveDance.Client.Data.DiamondLeague;
+using LoveDance.Client.Data.Dyeing;
+using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Pose;
 using LoveDance.Client.Data.ResData;
+using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Data.StarLevel;
 using LoveDance.Client.Data.Title;
 using LoveDance.Client.Data.Transform;
@@ -41,6 +44,17 @@ namespace LoveDance.Client.Data
         private static CoupleClothMgr s_CouplrClothDataMgr = new CoupleClothMgr();
         private static AmusementDataMgr s_AmusementMgr = new AmusementDataMgr();
         private static WeddingRoomDataMgr s_WeddingRoomMgr = new WeddingRoomDataMgr();
+        private static ClothDyeDataMgr s_ClothDyeDataMgr = new ClothDyeDataMgr();
+        private static EffectDyeDataMgr s_EffectDyeDataMgr = new EffectDyeDataMgr();
+        private static CEffectInfoMgr s_EffectInfoMgr = new CEffectInfoMgr();
+        private static SelectionTimeMgr s_SelectionTimeMgr = new SelectionTimeMgr();
+        private static SelectionVipMgr s_SelectionVipMgr = new SelectionVipMgr();
+        private static SelectionPraiseCountMgr s_SelectionPraiseCountMgr = new SelectionPraiseCountMgr();
+        private static SelectionGiftMgr s_SelectionGiftMgr = new SelectionGiftMgr();
+        private static SelectionPraiseRankingRewardMgr s_SelectionPraiseRankingRewardMgr = new SelectionPraiseRankingRewardMgr();
+        private static SelectionPresentRankingRewardMgr s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
+        private static SelectionMallExchangeMgr s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
+        private static SelectionExtraMgr s_SelectionExtraMgr = new SelectionExtraMgr();
 
         public static CItemDataMgr ItemDataMgr
         {
@@ -107,6 +121,61 @@ namespace LoveDance.Client.Data
             get { return s_WeddingRoomMgr; }
         }
 
+        public static ClothDyeDataMgr ClothDyeDataMgr
+        {
+            get { return s_ClothDyeDataMgr; }
+        }
+
+        public static EffectDyeDataMgr EffectDyeDataMgr
+        {
+            get { return s_EffectDyeDataMgr; }
+        }
+
+        public static CEffectInfoMgr EffectInfoMgr
+        {
+            get { return s_EffectInfoMgr; }
+        }
+
+        public static SelectionTimeMgr SelectionTimeMgr
+        {
+            get { return s_SelectionTimeMgr; }
+        }
+
+        public static SelectionVipMgr SelectionVipMgr
+        {
+            get { return s_SelectionVipMgr; }
+        }
+
+        public static SelectionPraiseCountMgr SelectionPraiseCountMgr
+        {
+            get { return s_SelectionPraiseCountMgr; }
+        }
+
+        public static SelectionGiftMgr SelectionGiftMgr
+        {
+            get { return s_SelectionGiftMgr; }
+        }
+
+        public static SelectionPraiseRankingRewardMgr SelectionPraiseRankingRewardMgr
+        {
+            get { return s_SelectionPraiseRankingRewardMgr; }
+        }
+
+        public static SelectionPresentRankingRewardMgr SelectionPresentRankingRewardMgr
+        {
+            get { return s_SelectionPresentRankingRewardMgr; }
+        }
+
+        public static SelectionMallExchangeMgr SelectionMallExchangeMgr
+        {
+            get { return s_SelectionMallExchangeMgr; }
+        }
+
+        public static SelectionExtraMgr SelectionExtraMgr
+        {
+            get { return s_SelectionExtraMgr; }
+        }
+
         /// <summary>
         /// The shipped data folder: StaticData under the run folder's Assets.
         /// </summary>
@@ -134,6 +203,17 @@ namespace LoveDance.Client.Data
             s_CouplrClothDataMgr = new CoupleClothMgr();
             s_AmusementMgr = new AmusementDataMgr();
             s_WeddingRoomMgr = new WeddingRoomDataMgr();
+            s_ClothDyeDataMgr = new ClothDyeDataMgr();
+            s_EffectDyeDataMgr = new EffectDyeDataMgr();
+            s_EffectInfoMgr = new CEffectInfoMgr();
+            s_SelectionTimeMgr = new SelectionTimeMgr();
+            s_SelectionVipMgr = new SelectionVipMgr();
+            s_SelectionPraiseCountMgr = new SelectionPraiseCountMgr();
+            s_SelectionGiftMgr = new SelectionGiftMgr();
+            s_SelectionPraiseRankingRewardMgr = new SelectionPraiseRankingRewardMgr();
+            s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
+            s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
+            s_SelectionExtraMgr = new SelectionExtraMgr();
 
             LoadTable(dataDir, "xq_item.dat", ItemDataMgr.Load);
             LoadTable(dataDir, "xq_chatmotion.dat", ChatDataMgr.Load);
@@ -150,6 +230,9 @@ namespace LoveDance.Client.Data
             LoadWithLoader(dataDir, "xq_coupleclothes.dat", new CoupleClothDataLoader());
             LoadTable(dataDir, "xq_amusement.dat", AmusementMgr.Load);
             LoadTable(dataDir, "xq_weddingroom.dat", WeddingRoomMgr.Load);
+            LoadWithLoader(dataDir, "xq_clothdye.dat", new ClothDyeDataLoader());
+            LoadWithLoader(dataDir, "xq_selection.dat", new SelectionDataLoader());
+            LoadTable(dataDir, "xq_effectinfo.dat", EffectInfoMgr.Load);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace LoveDance.Client.Logic.Selection
 		/// before this class is first touched; InitSelectionInfo replaces it with the current
 		/// period.
 		/// </summary>
-		public static SelectionTimeInfo m_TimeInfo = SelectionTimeMgr.SelectionTimeDic[1];
+		public static SelectionTimeInfo m_TimeInfo = StaticData.SelectionTimeMgr.SelectionTimeDic[1];
 		public static Dictionary<ItemCloth_Type, uint> m_CurSelectionClothList = null;
 		public static bool IsSignedUp
 		{
@@ -157,14 +157,14 @@ namespace LoveDance.Client.Logic.Selection
 			{
 				// m_VipInfo is only refreshed for VIPs, so it keeps the last VIP level's entry
 				// after VIP ends; the isVip check below keeps that stale entry from being used.
-				m_VipInfo = SelectionVipMgr.GetSelectionVipInfoByVipLevel(vipLevel);
+				m_VipInfo = StaticData.SelectionVipMgr.GetSelectionVipInfoByVipLevel(vipLevel);
 			}
 
 			if (isVip && m_VipInfo != null)
 			{
-				if (m_DailyPraiseCount <= SelectionExtraMgr.PraiseFreeLimit)
+				if (m_DailyPraiseCount <= StaticData.SelectionExtraMgr.PraiseFreeLimit)
 				{
-					PraiseFreeCount = (int)(SelectionExtraMgr.PraiseFreeLimit - m_DailyPraiseCount);
+					PraiseFreeCount = (int)(StaticData.SelectionExtraMgr.PraiseFreeLimit - m_DailyPraiseCount);
 					m_BuyPraiseCount = m_VipInfo.BuyPraiseLimit;
 				}
 				else
@@ -172,26 +172,26 @@ namespace LoveDance.Client.Logic.Selection
 					PraiseFreeCount = 0;
 					// Computed in int and then cast, so if usage passes the free and paid limits
 					// together, the result wraps to a very large uint.
-					m_BuyPraiseCount = (uint)((int)m_VipInfo.BuyPraiseLimit - (int)(m_DailyPraiseCount - SelectionExtraMgr.PraiseFreeLimit));
+					m_BuyPraiseCount = (uint)((int)m_VipInfo.BuyPraiseLimit - (int)(m_DailyPraiseCount - StaticData.SelectionExtraMgr.PraiseFreeLimit));
 				}
 
-				if (m_DailyRefreshCount <= SelectionExtraMgr.RefreshFreeLimit)
+				if (m_DailyRefreshCount <= StaticData.SelectionExtraMgr.RefreshFreeLimit)
 				{
-					RefreshFreeCount = (int)(SelectionExtraMgr.RefreshFreeLimit - m_DailyRefreshCount);
+					RefreshFreeCount = (int)(StaticData.SelectionExtraMgr.RefreshFreeLimit - m_DailyRefreshCount);
 					m_BuyRefreshCount = m_VipInfo.BuyRefreshLimit;
 				}
 				else
 				{
 					RefreshFreeCount = 0;
-					m_BuyRefreshCount = (uint)((int)m_VipInfo.BuyRefreshLimit - (int)(m_DailyRefreshCount - SelectionExtraMgr.RefreshFreeLimit));
+					m_BuyRefreshCount = (uint)((int)m_VipInfo.BuyRefreshLimit - (int)(m_DailyRefreshCount - StaticData.SelectionExtraMgr.RefreshFreeLimit));
 				}
 			}
 			else
 			{
 				// The unsigned subtraction wraps when usage exceeds the limit, and the int cast
 				// then turns it negative; the property clamps that to 0.
-				PraiseFreeCount = (int)(SelectionExtraMgr.PraiseFreeLimit - m_DailyPraiseCount);
-				RefreshFreeCount = (int)(SelectionExtraMgr.RefreshFreeLimit - m_DailyRefreshCount);
+				PraiseFreeCount = (int)(StaticData.SelectionExtraMgr.PraiseFreeLimit - m_DailyPraiseCount);
+				RefreshFreeCount = (int)(StaticData.SelectionExtraMgr.RefreshFreeLimit - m_DailyRefreshCount);
 				m_BuyPraiseCount = 0;
 				m_BuyRefreshCount = 0;
 			}
@@ -218,7 +218,7 @@ namespace LoveDance.Client.Logic.Selection
 
 		public static void InitSelectionInfo(uint period)
 		{
-			m_TimeInfo = SelectionTimeMgr.GetSelectionTimeInfoByPeriod(period);
+			m_TimeInfo = StaticData.SelectionTimeMgr.GetSelectionTimeInfoByPeriod(period);
 		}
 
 		/// <summary>
@@ -383,7 +383,7 @@ namespace LoveDance.Client.Logic.Selection
 		/// </summary>
 		public static void ShowReward()
 		{
-			Dictionary<uint, SelectionPraiseRewardParam> rewardDic = SelectionPraiseCountMgr.SelectionPraiseRewardDic;
+			Dictionary<uint, SelectionPraiseRewardParam> rewardDic = StaticData.SelectionPraiseCountMgr.SelectionPraiseRewardDic;
 			if (rewardDic.ContainsKey(m_DailyPraiseCount))
 			{
 				SelectionPraiseRewardParam param = null;

@@ -38,7 +38,7 @@ namespace LoveDance.Client.Logic.Selection
 				return;
 			}
 			DateTime now = CommonFunc.GetDateTimeByUnsignedInt32From1970(info.m_Time);
-			Dictionary<uint, SelectionTimeInfo> timeDic = SelectionTimeMgr.SelectionTimeDic;
+			Dictionary<uint, SelectionTimeInfo> timeDic = StaticData.SelectionTimeMgr.SelectionTimeDic;
 			SelectionTimeInfo curTimeInfo = null;
 			uint curPeriod = 0;
 			// Uses server time instead of the device clock. If periods overlap, the last match in
@@ -66,8 +66,8 @@ namespace LoveDance.Client.Logic.Selection
 			// Sign-up state follows from this list; see IsSignedUp.
 			SelectionData.m_CurSelectionClothList = info.m_RankingInfo.m_SelectionClothList;
 
-			SelectionData.m_BuyPraiseCost = SelectionExtraMgr.BuyPraiseCost;
-			SelectionData.m_BuyRefreshCost = SelectionExtraMgr.BuyRefreshCost;
+			SelectionData.m_BuyPraiseCost = StaticData.SelectionExtraMgr.BuyPraiseCost;
+			SelectionData.m_BuyRefreshCost = StaticData.SelectionExtraMgr.BuyRefreshCost;
 			SelectionDailyInfo dailyInfo = info.m_DailyInfo;
 			SelectionData.m_DailyPraiseCount = dailyInfo.m_nDayPraiseCount;
 			SelectionData.m_DailyRefreshCount = dailyInfo.m_nDayRefreshCount;
