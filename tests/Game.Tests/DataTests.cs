@@ -46,6 +46,11 @@ public class DataTests
         Assert.Equal(5u, StaticData.StarLevelMgr.GetMaxStarLevel(1));
         Assert.Equal(30003u, StaticData.StarLevelMgr.StarUpConsumeItemId);
         Assert.Null(StaticData.TitleDataMgr.GetTitleInfoByID(999));
+        Assert.Equal(1u, StaticData.SelectionTimeMgr.GetSelectionTimeInfoByPeriod(1).Period);
+        Assert.Equal(10u, StaticData.SelectionExtraMgr.PraiseFreeLimit);
+        Assert.Equal(10u, StaticData.SelectionExtraMgr.BuyPraiseCost.cost);
+        Assert.Null(StaticData.EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(99));
+        Assert.Equal("wedding_bless_1", StaticData.EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(499).m_EffectName);
     }
 
     [Fact]

@@ -4,7 +4,11 @@ using System.Collections.Generic;
 using System.IO;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
+using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
+using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Child;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
 using Billing;
@@ -195,5 +199,71 @@ public class LogicTests
 		{
 			BillingService.AnswerForTest(PaymentAnswer.Unpaid);
 		}
+	}
+
+	// A child as the server writes it (ChildAttr.DoDecode), wearing one suit.
+	static void PutChild(NetWriteBuffer body, uint id, string name, uint parentId, uint suitId)
+	{
+		body.PutUInt(id);
+		body.PutString(name);
+		body.PutByte((byte)Sex_Type.Male);
+		body.PutUShort(3);
+		body.PutUInt(120);
+		body.PutByte(1);
+		body.PutUInt(5);
+		body.PutUInt(60);
+		body.PutUInt(0);
+		body.PutUInt(parentId);
+		body.PutUInt(0);
+		body.PutUShort(1);
+		body.PutByte((byte)ChildItemType.ItemType_Suit);
+		body.PutUInt(suitId);
+	}
+
+	[Fact]
+	public void ChildLogicStoresTheChildrenOfTheHomeInfoReply()
+	{
+		NetMsgObserver observer = new NetMsgObserver();
+		ChildLogic.CreateLogic(observer).RegistNetMessage();
+		observer.Enable();
+		NetWriteBuffer frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)GameMsgType.MSG_S2C_GetHomeInfoRes);
+		frame.PutUShort(2);
+		PutChild(frame, 7, "Dou", 501, 70001);
+		PutChild(frame, 0, "none", 501, 0);
+
+		NetworkMgr.OnReceiveFrame(frame.ToArray());
+		observer.Disable();
+
+		ChildAttr child = Assert.Single(ChildData.ChildAttrList);
+		Assert.Equal("Dou", child.StrChildName);
+		Assert.Equal(501u, child.ParentsID);
+		Assert.Equal(70001u, child.GetItemIDByType(ChildItemType.ItemType_Suit));
+		Assert.Equal(0u, child.GetItemIDByType(ChildItemType.ItemType_Hair));
+	}
+
+	[Fact]
+	public void AChildIsBuiltOnItsParentOverFramesAndLeavesWithIt()
+	{
+		StaticData.LoadStaticData(StaticData.DataDir);
+		BriefAttr brief = new BriefAttr();
+		brief.m_nRoleID = 501;
+		PlayerBase parent = PlayerManager.CreateLogic(brief);
+		NetWriteBuffer body = new NetWriteBuffer();
+		PutChild(body, 7, "Dou", 501, 70001);
+		ChildAttr attr = new ChildAttr();
+		attr.DoDecode(new NetReadBuffer(body.ToArray()));
+		NewChild built = null;
+
+		ChildManager.CreatChildByMsg(attr, parent, GameLayer.Player, ChildStageState.Normal, false, true, delegate(NewChild c) { built = c; });
+		TestUtil.Frames(10);
+
+		Assert.NotNull(built);
+		Assert.Same(parent.transform, built.transform.parent);
+		Assert.Equal("Dou", built.ChildAttrData.StrChildName);
+		Assert.NotNull(built.ChildBones);
+		UnityEngine.Object.Destroy(parent.gameObject);
+		TestUtil.Frames(1);
+		Assert.True(built == null);
 	}
 }
