@@ -82,7 +82,7 @@ public class MusicListSelectSongGrid: MonoBehaviour
         // gives column 1, row 2. Otherwise it gives column 2, row 1. MaxPerLine must not be zero.
         int refIndex = index % m_SongGrid.MaxPerLine;
         int attachIndex = index / m_SongGrid.MaxPerLine;
-        if (m_SongGrid.GridMode == UIDraggableGrid.DraggableMode.Vertical)
+        if (m_SongGrid.GridMode == UIDraggableGrid.GridStyle.Vertical)
         {
             pos = new Vector3(attachIndex * m_SongGrid.CellWidth, -refIndex * m_SongGrid.CellHeight, 0f);
         }

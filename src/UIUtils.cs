@@ -39,7 +39,7 @@ public static class UIUtils
     /// <param name="label"></param>
     /// <param name="obj">文本内容</param>
     /// <returns></returns>
-    public static bool LabelShow<T>(UILabel label, T obj)
+    public static bool LabelShow<T>(this UILabel label, T obj)
     {
         if (label != null)
         {
@@ -447,7 +447,7 @@ public static class UIUtils
     /// </summary>
     /// <param name="btn"></param>
     /// <param name="enabled"></param>
-    public static bool SetButtonEnable(UIImageButton btn, bool enabled)
+    public static bool SetButtonEnable(this UIImageButton btn, bool enabled)
     {
         if (btn != null)
         {
