@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Common.Json;
+using LoveDance.Client.Data.Setting;
 using UnityEngine;
 using Xunit;
 
@@ -78,5 +80,26 @@ public class UiTests
     {
         Assert.Equal("OK", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("All_OkYes"));
         Assert.Equal("No_Such_Tip", LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("No_Such_Tip", 1));
+    }
+
+    [Fact]
+    public void PickingAServerInTheListMakesItTheGameServer()
+    {
+        CParserServerInfo servers = new CParserServerInfo();
+        servers.Parse((JsonNode_Object)JsonNode.Parse("{\"servers\":["
+            + "{\"id\":\"1\",\"state\":\"1\",\"name\":\"One\",\"ip\":\"127.0.0.1\",\"str\":\"\",\"section\":\"3\"},"
+            + "{\"id\":\"2\",\"state\":\"1\",\"name\":\"Two\",\"ip\":\"localhost\",\"str\":\"\",\"section\":\"3\"}]}"));
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/ServerInfoCtrl"));
+        go.SetActive(true);
+        go.GetComponentInChildren<LoginUI_Control>().InitServerList(servers);
+        go.GetComponent<ServerInfoCtrl>().Show(true, servers.GetServerList(), "One", 1);
+
+        ServerInfoItem[] rows = go.GetComponentsInChildren<ServerInfoItem>(true);
+        Assert.Equal(2, rows.Length);
+        rows[0].SendMessage("OnClick");
+        Assert.Equal("localhost", ServerSetting.ServerIP);
+        Assert.Equal(2, PlayerSetting.LastServerID);
+        Assert.False(go.activeSelf);
+        Object.Destroy(go);
     }
 }
