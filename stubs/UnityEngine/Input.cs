@@ -5,6 +5,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static int touchCount { get { return 0; } }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }

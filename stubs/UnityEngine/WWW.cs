@@ -76,6 +76,12 @@ namespace UnityEngine
 			get { return m_Done && m_Bytes != null ? m_Bytes : new byte[0]; }
 		}
 
+		/// <summary>The bytes as UTF-8 text, without a byte order mark.</summary>
+		public string text
+		{
+			get { return new System.Text.UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); }
+		}
+
 		public void Dispose()
 		{
 		}

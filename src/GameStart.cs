@@ -1,0 +1,354 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using LoveDance.Client.Common;
+using LoveDance.Client.Common.Json;
+using LoveDance.Client.Data;
+using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Loading;
+using LoveDance.Client.Logic.Prefab;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Child;
+
+/// <summary>
+/// The first scene's script. Start loads the settings and the static data, checks the download
+/// configs, puts the server list in the server picker and picks the player's last server (or the
+/// first), connects to it, creates the main player and opens the world window. As IUnityLogic it
+/// serves the logic's requests to the Unity side: roles, children, windows and scenes.
+/// </summary>
+public class GameStart : MonoBehaviour, IUnityLogic
+{
+    /// <summary>
+    /// The server list, beside the download configs.
+    /// </summary>
+    private const string SERVER_LIST = "serverlist.json";
+
+    private UIFlag m_MainUI = UIFlag.ui_world;
+
+    IEnumerator Start()
+    {
+        DontDestroyOnLoad(gameObject);
+        ServerSetting.InitServerSetting(Application.dataPath + "/");
+        PlayerSetting.InitPlayerSetting(Application.persistentDataPath + "/");
+        AutoChatSetting.InitAutoChatSetting(Application.persistentDataPath + "/");
+        StaticData.LoadStaticData(StaticData.DataDir);
+        CommonLogicData.UnityLogic = this;
+        gameObject.AddComponent<NetworkMgr>();
+        Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+
+        DownLoadControl.InitDownLoadControl();
+        IEnumerator itor = DownLoadControl.StartDownloadConfig();
+        while (itor.MoveNext())
+        {
+            yield return null;
+        }
+
+        WWW www = new WWW(ServerSetting.WWWDownLoadUrl + SERVER_LIST);
+        yield return www;
+        if (www.error != null)
+        {
+            Debug.LogError("GameStart: no server list: " + www.error);
+            yield break;
+        }
+        CParserServerInfo serverInfo = new CParserServerInfo();
+        serverInfo.Parse(JsonNode.Parse(www.text) as JsonNode_Object);
+        List<CParserServerInfo.ServerInfo> servers = serverInfo.GetServerList();
+        if (servers.Count == 0)
+        {
+            Debug.LogError("GameStart: the server list is empty");
+            yield break;
+        }
+        CParserServerInfo.ServerInfo lastServer = serverInfo.GetServerInfoById(PlayerSetting.LastServerID);
+        if (lastServer == null)
+        {
+            lastServer = servers[0];
+        }
+
+        GameObject picker = (GameObject)Instantiate(Resources.Load("UI/ServerInfoCtrl"));
+        picker.GetComponentInChildren<LoginUI_Control>().InitServerList(serverInfo);
+        ServerInfoCtrl serverCtrl = picker.GetComponent<ServerInfoCtrl>();
+        serverCtrl.Show(true, servers, lastServer.m_ServerName, lastServer.m_ServerId);
+        // No one is at the screen: the player's last server is picked, as a click on its row would.
+        serverCtrl.OnClickItem(lastServer);
+
+        if (!NetworkMgr.Connect(ServerSetting.ServerIP, ServerSetting.ServerPort))
+        {
+            yield break;
+        }
+
+        BriefAttr attr = new BriefAttr();
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(attr, true, null, null, true);
+        MainLogic.FirstEnterWorld = true;
+        UIMgr.ShowUISync(UIFlag.ui_world);
+    }
+
+    // Roles -------------------------------------------------------------------------------------
+
+    public PlayerBase CreateRoleLogic(BriefAttr briefAttr, bool bVisible, NetReadBuffer itemBuf, NetReadBuffer geneBuf)
+    {
+        return PlayerManager.CreateLogic(briefAttr, bVisible, itemBuf, geneBuf);
+    }
+
+    public PlayerBase CreateRoleLogic(BriefAttr briefAttr, bool bVisible, NetReadBuffer itemBuf, NetReadBuffer geneBuf, bool dontDestroyOnLoad)
+    {
+        return PlayerManager.CreateLogic(briefAttr, bVisible, itemBuf, geneBuf, dontDestroyOnLoad);
+    }
+
+    public PlayerBase CreateRoleLogic(GameObject targetObject, BriefAttr briefAttr, bool bVisible, NetReadBuffer itemBuf, NetReadBuffer geneBuf, bool dontDestroyOnLoad)
+    {
+        return PlayerManager.CreateLogic(targetObject, briefAttr, bVisible, itemBuf, geneBuf, dontDestroyOnLoad);
+    }
+
+    public PlayerBase CopyLogic(PlayerBase srcPlayer, GameObject targetGO)
+    {
+        return PlayerManager.CopyLogic(srcPlayer, targetGO, null);
+    }
+
+    public IEnumerator RevertMainPlayer(UIFlag uiFlag)
+    {
+        PlayerBase mainPlayer = CommonLogicData.MainPlayer;
+        if (mainPlayer != null)
+        {
+            mainPlayer.gameObject.SetActive(true);
+        }
+        return UIMgr.ShowUIAsync(uiFlag, null);
+    }
+
+    // Children ----------------------------------------------------------------------------------
+
+    public void CreatNewChild(PlayerBase newPlayer)
+    {
+        ChildManager.CreatNewChild(newPlayer);
+    }
+
+    public void CreatChildByMsg(ChildAttr getChildInfo, PlayerBase curPlayer, GameLayer layerType, ChildStageState state, bool creatTitle, bool isLeft)
+    {
+        ChildManager.CreatChildByMsg(getChildInfo, curPlayer, layerType, state, creatTitle, isLeft);
+    }
+
+    public void CreatChildByMsg(ChildAttr getChildInfo, PlayerBase curPlayer, GameLayer layerType, ChildStageState state, bool creatTitle, bool isLeft, Callback<NewChild> onCreateFinish)
+    {
+        ChildManager.CreatChildByMsg(getChildInfo, curPlayer, layerType, state, creatTitle, isLeft, onCreateFinish);
+    }
+
+    public void RemoveChild(PlayerBase curPlayer)
+    {
+        ChildManager.RemoveChild(curPlayer);
+    }
+
+    public void DisableChild(NewPlayer curPlayer, bool isShow)
+    {
+        ChildManager.DanceShowChild(curPlayer, isShow);
+    }
+
+    public List<NewPlayer> GetNewPlayByID(uint roleID)
+    {
+        return ChildManager.GetNewPlayByID(roleID);
+    }
+
+    public void ChangeOutChild(ChildAttr refreshAttr)
+    {
+        ChildManager.ChangeOutChild(refreshAttr);
+    }
+
+    public void RefreshChildCloth(ChildAttr refreshAttr)
+    {
+        ChildManager.RefreshChildCloth(refreshAttr);
+    }
+
+    public void ChangeChildStyleType(PlayerBase curPlayer, ChildStateType styleType)
+    {
+        ChildManager.ChangeChildStyleType(curPlayer, styleType);
+    }
+
+    public void RemoveChildByDivorced(uint roleID)
+    {
+        ChildManager.RemoveChildByDivorced(roleID);
+    }
+
+    // Windows -----------------------------------------------------------------------------------
+
+    public List<UIFlag> GetShowUIIDList()
+    {
+        List<UIFlag> shown = new List<UIFlag>();
+        foreach (UIFlag flag in System.Enum.GetValues(typeof(UIFlag)))
+        {
+            if (UIMgr.IsUIShowing(flag))
+            {
+                shown.Add(flag);
+            }
+        }
+        return shown;
+    }
+
+    public void ShowUISync(UIFlag showID, object exData)
+    {
+        UIMgr.ShowUISync(showID, exData);
+    }
+
+    public void ShowUISync(UIFlag showID, object exData, UIFlag hideID)
+    {
+        UIMgr.ShowUISync(showID, exData, hideID);
+    }
+
+    public void ShowUISync(UIFlag showID, UIFlag preID, object exData, UIFlag hideID)
+    {
+        UIMgr.ShowUISync(showID, preID, exData, hideID);
+    }
+
+    public IEnumerator ShowUIAsync(UIFlag showID, object exData)
+    {
+        return UIMgr.ShowUIAsync(showID, exData);
+    }
+
+    public IEnumerator PrepareUIAsync(UIFlag showID)
+    {
+        return UIMgr.PrepareUIAsync(showID);
+    }
+
+    public IEnumerator SwitchUIAsync(UIFlag showID, object exData)
+    {
+        return UIMgr.SwitchUIAsync(showID, exData);
+    }
+
+    public void HideUI(UIFlag hideID)
+    {
+        UIMgr.HideUI(hideID);
+    }
+
+    public IEnumerator DestoryAllUIAsync()
+    {
+        return UIMgr.DestoryAllUIAsync();
+    }
+
+    public void DestoryAllUI()
+    {
+        UIMgr.DestoryAllUI();
+    }
+
+    public bool IsInShowUI(UIFlag uiFlag)
+    {
+        return UIMgr.IsUIShowing(uiFlag);
+    }
+
+    public bool IsUIShowing(UIFlag flag)
+    {
+        return UIMgr.IsUIShowing(flag);
+    }
+
+    /// <summary>
+    /// Loaded but not on screen.
+    /// </summary>
+    public bool IsUICaching(UIFlag flag)
+    {
+        return UIMgr.GetUIWnd(flag) != null && !UIMgr.IsUIShowing(flag);
+    }
+
+    public void SetMainUI(UIFlag flag)
+    {
+        m_MainUI = flag;
+    }
+
+    public void ShowToast(string toast)
+    {
+        DynamicPrefabMgr.Instance.ToastTips.ShowToast(toast);
+    }
+
+    public void AddUICamera(GameObject go)
+    {
+        go.AddComponent<Camera>();
+    }
+
+    public Vector2 GetLastTouchPosition()
+    {
+        return Input.mousePosition;
+    }
+
+    // Scenes ------------------------------------------------------------------------------------
+
+    /// <summary>
+    /// Back to the world: every window goes, then the given one (else the main one) opens.
+    /// </summary>
+    public IEnumerator BackToWorld(UIFlag flag, BackToWorldData data)
+    {
+        IEnumerator itor = UIMgr.DestoryAllUIAsync();
+        while (itor.MoveNext())
+        {
+            yield return itor.Current;
+        }
+        itor = UIMgr.ShowUIAsync(flag != UIFlag.none ? flag : m_MainUI, data);
+        while (itor.MoveNext())
+        {
+            yield return itor.Current;
+        }
+    }
+
+    public IScenceType AddCompent(ScenceType type)
+    {
+        GameObject scene = new GameObject(type.ToString());
+        switch (type)
+        {
+            case ScenceType.Fairy_Scene:
+                return scene.AddComponent<FairyScene>();
+            default:
+                Debug.LogError("GameStart: no scene script of type " + type + " in this client");
+                Destroy(scene);
+                return null;
+        }
+    }
+
+    /// <summary>
+    /// This client loads no dance stage, so the player is never on one.
+    /// </summary>
+    public bool JudgeInStage()
+    {
+        return false;
+    }
+
+    public IEnumerator LoadMatch(byte[] stageInfo)
+    {
+        Debug.LogError("GameStart: this client loads no dance stage");
+        yield break;
+    }
+
+    public IEnumerator DownLoadMatch()
+    {
+        yield break;
+    }
+
+    public IEnumerator ShowSwitching(bool isShowProgress, int nPercentCount)
+    {
+        LoadingMgr.ShowLoading(true);
+        yield break;
+    }
+
+    public void HideSwitching()
+    {
+        LoadingMgr.ShowLoading(false);
+    }
+
+    public void OnSwitchLineCallback()
+    {
+        UIMgr.ShowUISync(m_MainUI);
+    }
+
+    // The device and the platform's services -----------------------------------------------------
+
+    public void IOSSavePhotos(string path, string filename)
+    {
+        PCommonLogic.CallPlatformMethod("SavePhoto", new string[] { path, filename });
+    }
+
+    public void MobclickAgentEvent(string eventName)
+    {
+        PCommonLogic.CallPlatformMethod("MobclickAgentEvent", new string[] { eventName });
+    }
+
+    /// <summary>
+    /// The engine here plays no animation events, so there is nothing to add one to.
+    /// </summary>
+    public void AddAnimationEvent(string clipName, Animation ani, GameObject bindGo, GameObject target, string funcName)
+    {
+    }
+}
