@@ -6,6 +6,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
+using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
@@ -265,5 +266,26 @@ public class LogicTests
 		UnityEngine.Object.Destroy(parent.gameObject);
 		TestUtil.Frames(1);
 		Assert.True(built == null);
+	}
+
+	[Fact]
+	public void AdventureLogicTakesThePlayersLevelAndPointsFromTheReply()
+	{
+		NetMsgObserver observer = new NetMsgObserver();
+		AdventureLogic.CreateLogic(observer).RegistNetMessage();
+		observer.Enable();
+		NetWriteBuffer frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)GameMsgType.MSG_S2C_Adventure_RequestPlayerInfoRes);
+		frame.PutInt(4);
+		frame.PutInt(230);
+		frame.PutInt(1);
+		frame.PutInt(2);
+
+		NetworkMgr.OnReceiveFrame(frame.ToArray());
+		observer.Disable();
+
+		Assert.Equal(4, AdventureData.m_PlayerInfo.Level);
+		Assert.Equal(230, AdventureData.m_PlayerInfo.m_nBonusPoint);
+		Assert.Equal((SuitType)2, AdventureData.m_PlayerInfo.m_nSuitType);
 	}
 }
