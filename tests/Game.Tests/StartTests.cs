@@ -13,6 +13,8 @@ public class StartTests
 	[Fact]
 	public void TheStartConnectsToThePickedServerCreatesTheMainPlayerAndOpensTheWorld()
 	{
+		EngineLoop.Reset();
+		NetworkMgr.Close();
 		TcpListener server = new TcpListener(IPAddress.Loopback, 7750);
 		server.Start();
 		try

@@ -85,6 +85,7 @@ public class UiTests
     [Fact]
     public void PickingAServerInTheListMakesItTheGameServer()
     {
+        TestUtil.UseFreshSettings();
         CParserServerInfo servers = new CParserServerInfo();
         servers.Parse((JsonNode_Object)JsonNode.Parse("{\"servers\":["
             + "{\"id\":\"1\",\"state\":\"1\",\"name\":\"One\",\"ip\":\"127.0.0.1\",\"str\":\"\",\"section\":\"3\"},"
