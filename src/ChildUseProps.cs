@@ -1,4 +1,3 @@
-using LoveDance.Client.Logic.Item;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Network.Item;
