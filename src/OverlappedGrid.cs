@@ -79,10 +79,10 @@ public class OverlappedGrid : MonoBehaviour {
         Loading = false;
     }
 
-    public void RefreshGrid<T>(IList<T> infoList, IUpdatePageHandler updatePageHandler)
+    public void RefreshGrid<T>(IList<T> infoList, object itemCtrl = null)
     {
-        // The page handler is also passed as the item controller.
-        RefreshGrid(infoList, updatePageHandler, updatePageHandler);
+        // The item controller is also the page handler when it is one.
+        RefreshGrid(infoList, itemCtrl, itemCtrl as IUpdatePageHandler);
     }
 
     public void RefreshGrid<T>(T[] infoArr, object itemCtrl, IUpdatePageHandler updatePageHandler)
