@@ -12,4 +12,19 @@ public class DragpanelItem : MonoBehaviour
     {
         return m_HasInit;
     }
+
+    /// <summary>
+    /// The drag contents that scroll this row with its panel; a row that has one gives it.
+    /// </summary>
+    public virtual UIDragPanelContents DragPanelContents
+    {
+        get { return null; }
+    }
+
+    /// <summary>
+    /// Called when the list hides the row to use it again.
+    /// </summary>
+    public virtual void OnHideItem()
+    {
+    }
 }

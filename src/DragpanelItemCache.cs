@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Rows of one list made from a prefab into a UISimpleGrid and used again: OccupyItem hands out
-/// the next free row, making one when all are in use, and ResetCache hides every row and frees
-/// them all. Rows made with a drag panel given scroll that panel.
+/// the next free row, making one when all are in use, and ResetCache hides every row (a
+/// DragpanelItem through its OnHideItem first) and frees them all. Rows made with a drag panel given scroll that panel.
 /// </summary>
 public class DragpanelItemCache<T> where T : Component
 {
@@ -88,6 +88,11 @@ public class DragpanelItemCache<T> where T : Component
         {
             if (m_ItemList[i] != null)
             {
+                DragpanelItem row = m_ItemList[i] as DragpanelItem;
+                if (row != null)
+                {
+                    row.OnHideItem();
+                }
                 m_ItemList[i].gameObject.SetActive(false);
             }
         }
