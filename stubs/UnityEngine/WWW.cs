@@ -41,8 +41,9 @@ namespace UnityEngine
 				}
 				else
 				{
-					// file:// URLs, and plain paths as Unity also takes them.
-					string path = uri != null && uri.IsFile ? uri.LocalPath : url;
+					// file:// URLs, and plain paths as Unity also takes them; a relative path is
+					// under the run folder.
+					string path = uri != null && uri.IsFile ? uri.LocalPath : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, url);
 					m_Bytes = File.ReadAllBytes(path);
 				}
 			}
@@ -73,6 +74,12 @@ namespace UnityEngine
 		public byte[] bytes
 		{
 			get { return m_Done && m_Bytes != null ? m_Bytes : new byte[0]; }
+		}
+
+		/// <summary>The bytes as UTF-8 text, without a byte order mark.</summary>
+		public string text
+		{
+			get { return new System.Text.UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); }
 		}
 
 		public void Dispose()
