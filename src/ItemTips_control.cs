@@ -10,10 +10,8 @@ using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.MagicArray;
-using LoveDance.Client.Logic.MagicArray;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Logic.Loading;
-using LoveDance.Client.Logic.StarMentor;
 using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Logic.Child;
 

@@ -6,12 +6,9 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Network.StarActivity;
 using System;
 using LoveDance.Client.Network.Couple;
-using LoveDance.Client.Network.Agent;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.Restaurant;
 
 /// <summary>
 /// Shows one pooled sprite for each newly unlocked feature, under a title.

@@ -1,12 +1,9 @@
 using UnityEngine;
 using LoveDance.Client.Network.Selection;
-using LoveDance.Client.Data.ClientTable;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Logic.Zone;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Data.Tips;
 
 /// <summary>

@@ -3,7 +3,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Model;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Logic.Cost;
 using LoveDance.Client.Network.Music;
 
 /// <summary>
