@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Json;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Logic.Tips;
 using UnityEngine;
 using Xunit;
 
@@ -102,5 +103,33 @@ public class UiTests
         Assert.Equal(2, PlayerSetting.LastServerID);
         Assert.False(go.activeSelf);
         Object.Destroy(go);
+    }
+
+    [Fact]
+    public void PromptsStackAndTheirButtonsAnswerTheCallbacks()
+    {
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        // The buttons send to the box as the prefab's inspector sets them.
+        foreach (string[] b in new[] { new[] { "m_OkButton", "OnClickOK" }, new[] { "m_YesButton", "OnClickYes" }, new[] { "m_NoButton", "OnClickNo" } })
+        {
+            UIButtonMessage msg = box.transform.Find(b[0]).GetComponent<UIButtonMessage>();
+            msg.target = box;
+            msg.functionName = b[1];
+        }
+        UILabel text = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        List<string> answers = new List<string>();
+
+        TipsBoxMgr.ShowYesNoTipsBox("First?", () => answers.Add("yes"), () => answers.Add("no"));
+        TipsBoxMgr.ShowOKTipsBox("Second", () => answers.Add("ok"));
+        Assert.True(box.activeSelf);
+        Assert.Equal("Second", text.text);
+
+        box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+        Assert.Equal("First?", text.text);
+        box.transform.Find("m_NoButton").gameObject.SendMessage("OnClick");
+        Assert.Equal(new[] { "ok", "no" }, answers);
+        Assert.False(box.activeSelf);
+        Object.Destroy(box);
+        EngineLoop.RunFrame();
     }
 }
