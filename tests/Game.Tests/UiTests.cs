@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Json;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Logic.Rank;
 using LoveDance.Client.Logic.Tips;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Ranking;
 using UnityEngine;
 using Xunit;
 
@@ -131,5 +134,42 @@ public class UiTests
         Assert.False(box.activeSelf);
         Object.Destroy(box);
         EngineLoop.RunFrame();
+    }
+
+    [Fact]
+    public void ARankingPageFromTheServerIsLookedUpByRank()
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_GetRankingDatasSuc);
+        frame.PutUShort(0);     // page
+        frame.PutUShort(1);     // total
+        frame.PutUShort(0);     // own rank: unranked
+        frame.PutUShort(1);     // one entry
+        frame.PutUShort(1);     // rank
+        frame.PutUInt(500);     // value
+        frame.PutUInt(7);       // role
+        frame.PutInt(0);        // server
+        frame.PutUInt(0);       // small role
+        frame.PutUShort(1);     // one person
+        frame.PutUInt(7);
+        frame.PutString("Ann");
+        frame.PutByte(2);
+        frame.PutByte(1);
+        frame.PutBool(true);
+        frame.PutUShort(3);
+        frame.PutUShort(0);
+        frame.PutUShort(0);     // no item block
+        frame.PutUShort(0);     // no gene block
+        NetMsgObserver observer = new NetMsgObserver();
+        observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRankingDatasSuc, delegate(GameMsgBase msg) { RankingData.Serialize(((GameMsg_S2C_GetRankingDatasSuc)msg).RankingDatas); });
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        CRankingDataInfo first = RankingData.GetRankingDataInfo(1);
+        Assert.Equal(500u, first.Value);
+        Assert.Equal("Ann", first.PersonInfos[0].Name);
+        Assert.Equal(3, first.PersonInfos[0].VIPLevel);
+        Assert.Null(RankingData.GetRankingDataInfo(2));
     }
 }
