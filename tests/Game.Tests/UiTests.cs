@@ -2,6 +2,10 @@ using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Json;
 using LoveDance.Client.Data.Setting;
+using LoveDance.Client.Logic.Rank;
+using LoveDance.Client.Logic.Tips;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Ranking;
 using UnityEngine;
 using Xunit;
 
@@ -102,5 +106,70 @@ public class UiTests
         Assert.Equal(2, PlayerSetting.LastServerID);
         Assert.False(go.activeSelf);
         Object.Destroy(go);
+    }
+
+    [Fact]
+    public void PromptsStackAndTheirButtonsAnswerTheCallbacks()
+    {
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        // The buttons send to the box as the prefab's inspector sets them.
+        foreach (string[] b in new[] { new[] { "m_OkButton", "OnClickOK" }, new[] { "m_YesButton", "OnClickYes" }, new[] { "m_NoButton", "OnClickNo" } })
+        {
+            UIButtonMessage msg = box.transform.Find(b[0]).GetComponent<UIButtonMessage>();
+            msg.target = box;
+            msg.functionName = b[1];
+        }
+        UILabel text = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        List<string> answers = new List<string>();
+
+        TipsBoxMgr.ShowYesNoTipsBox("First?", () => answers.Add("yes"), () => answers.Add("no"));
+        TipsBoxMgr.ShowOKTipsBox("Second", () => answers.Add("ok"));
+        Assert.True(box.activeSelf);
+        Assert.Equal("Second", text.text);
+
+        box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+        Assert.Equal("First?", text.text);
+        box.transform.Find("m_NoButton").gameObject.SendMessage("OnClick");
+        Assert.Equal(new[] { "ok", "no" }, answers);
+        Assert.False(box.activeSelf);
+        Object.Destroy(box);
+        EngineLoop.RunFrame();
+    }
+
+    [Fact]
+    public void ARankingPageFromTheServerIsLookedUpByRank()
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_GetRankingDatasSuc);
+        frame.PutUShort(0);     // page
+        frame.PutUShort(1);     // total
+        frame.PutUShort(0);     // own rank: unranked
+        frame.PutUShort(1);     // one entry
+        frame.PutUShort(1);     // rank
+        frame.PutUInt(500);     // value
+        frame.PutUInt(7);       // role
+        frame.PutInt(0);        // server
+        frame.PutUInt(0);       // small role
+        frame.PutUShort(1);     // one person
+        frame.PutUInt(7);
+        frame.PutString("Ann");
+        frame.PutByte(2);
+        frame.PutByte(1);
+        frame.PutBool(true);
+        frame.PutUShort(3);
+        frame.PutUShort(0);
+        frame.PutUShort(0);     // no item block
+        frame.PutUShort(0);     // no gene block
+        NetMsgObserver observer = new NetMsgObserver();
+        observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRankingDatasSuc, delegate(GameMsgBase msg) { RankingData.Serialize(((GameMsg_S2C_GetRankingDatasSuc)msg).RankingDatas); });
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        CRankingDataInfo first = RankingData.GetRankingDataInfo(1);
+        Assert.Equal(500u, first.Value);
+        Assert.Equal("Ann", first.PersonInfos[0].Name);
+        Assert.Equal(3, first.PersonInfos[0].VIPLevel);
+        Assert.Null(RankingData.GetRankingDataInfo(2));
     }
 }
