@@ -6,7 +6,14 @@ using LoveDance.Client.Common.Json;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Adventure;
+using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.GrowMonthCard;
 using LoveDance.Client.Logic.Loading;
+using LoveDance.Client.Logic.MonthCard;
+using LoveDance.Client.Logic.MsgBox;
+using LoveDance.Client.Logic.MusicList;
+using LoveDance.Client.Logic.Selection;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
@@ -14,10 +21,11 @@ using LoveDance.Client.Network.Child;
 /// <summary>
 /// The first scene's script. Start loads the settings and the static data, checks the download
 /// configs, puts the server list in the server picker and picks the player's last server (or the
-/// first), connects to it, creates the main player and opens the world window. As IUnityLogic it
-/// serves the logic's requests to the Unity side: roles, children, windows and scenes.
+/// first), connects to it, creates the main player and opens the world window. Its NetObserver
+/// carries the processors of the game's logics. As IUnityLogic it serves the logic's requests to the
+/// Unity side: roles, children, windows and scenes.
 /// </summary>
-public class GameStart : MonoBehaviour, IUnityLogic
+public class GameStart : NetMonoBehaviour, IUnityLogic
 {
     /// <summary>
     /// The server list, beside the download configs.
@@ -35,6 +43,13 @@ public class GameStart : MonoBehaviour, IUnityLogic
         StaticData.LoadStaticData(StaticData.DataDir);
         CommonLogicData.UnityLogic = this;
         gameObject.AddComponent<NetworkMgr>();
+        MsgBoxLogic.CreateLogic(NetObserver).RegistNetMessage();
+        ChildLogic.CreateLogic(NetObserver).RegistNetMessage();
+        GrowMonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
+        MonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
+        MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
+        AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
+        SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
