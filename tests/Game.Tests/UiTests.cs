@@ -6,6 +6,7 @@ using LoveDance.Client.Logic.Rank;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Ranking;
+using LoveDance.Client.Logic.Chat;
 using UnityEngine;
 using Xunit;
 
@@ -171,5 +172,46 @@ public class UiTests
         Assert.Equal("Ann", first.PersonInfos[0].Name);
         Assert.Equal(3, first.PersonInfos[0].VIPLevel);
         Assert.Null(RankingData.GetRankingDataInfo(2));
+    }
+
+    [Fact]
+    public void SwitchLineWindowListsTheLinesAndAClickAsksToSwitch()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_switchline);
+        UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_switchline);
+        Assert.IsType<SwitchLineUI_Controle>(wnd);
+        EngineLoop.RunFrame();
+
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_Account_S2C_GetGameServersInfoRes);
+        frame.PutUShort(2);
+        foreach (int line in new[] { 1, 2 })
+        {
+            frame.PutInt(line);
+            frame.PutString("Line " + line);
+            frame.PutInt(10);
+            frame.PutInt(100);
+            frame.PutBool(false);
+        }
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        List<SwitchLineUI_LineItem> rows = new List<SwitchLineUI_LineItem>();
+        foreach (SwitchLineUI_LineItem row in wnd.GetComponentsInChildren<SwitchLineUI_LineItem>(true))
+        {
+            if (row.gameObject.activeSelf) rows.Add(row);
+        }
+        Assert.Equal(2, rows.Count);
+
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GameTests_" + System.Guid.NewGuid().ToString("N")) + "/";
+        System.IO.Directory.CreateDirectory(dir);
+        TestUtil.Set(typeof(AutoChatSetting), "s_AutoChatSetting", null);
+        AutoChatSetting.InitAutoChatSetting(dir);
+        ChatData.s_AutoSpeechState = AutoSpeechState.Speeching;
+        ChatData.s_AutoSpeechContent = "Hello";
+        MainLogic.FirstEnterWorld = false;
+        rows[1].SendMessage("OnLineClick");     // what the row's button message sends
+        Assert.True(MainLogic.FirstEnterWorld);
+        Assert.Equal("Hello", AutoChatSetting.AutoContent);
+        ChatData.s_AutoSpeechState = AutoSpeechState.Stop;
+        UIMgr.CloseUI(wnd);
     }
 }
