@@ -91,11 +91,13 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         {
             yield break;
         }
+        Debug.Log("GameStart: connected to " + lastServer.m_ServerName + " at " + ServerSetting.ServerIP + ":" + ServerSetting.ServerPort);
 
         BriefAttr attr = new BriefAttr();
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(attr, true, null, null, true);
         MainLogic.FirstEnterWorld = true;
         UIMgr.ShowUISync(UIFlag.ui_world);
+        Debug.Log("GameStart: the world window is " + (UIMgr.IsUIShowing(UIFlag.ui_world) ? "open" : "not open"));
     }
 
     // Roles -------------------------------------------------------------------------------------
