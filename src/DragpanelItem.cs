@@ -22,6 +22,13 @@ public class DragpanelItem : MonoBehaviour
     }
 
     /// <summary>
+    /// Called when the list shows the row.
+    /// </summary>
+    public virtual void OnShow()
+    {
+    }
+
+    /// <summary>
     /// Called when the list hides the row to use it again.
     /// </summary>
     public virtual void OnHideItem()

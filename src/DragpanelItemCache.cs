@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Rows of one list made from a prefab into a UISimpleGrid and used again: OccupyItem hands out
-/// the next free row, making one when all are in use, and ResetCache hides every row (a
-/// DragpanelItem through its OnHideItem first) and frees them all. Rows made with a drag panel given scroll that panel.
+/// the next free row, making one when all are in use, and ResetCache hides every row and frees
+/// them all; a DragpanelItem row hears OnShow and OnHideItem as that happens. Rows made with a
+/// drag panel given scroll that panel.
 /// </summary>
 public class DragpanelItemCache<T> where T : Component
 {
@@ -79,6 +80,11 @@ public class DragpanelItemCache<T> where T : Component
 
         ++m_UsedCount;
         item.gameObject.SetActive(true);
+        DragpanelItem row = item as DragpanelItem;
+        if (row != null)
+        {
+            row.OnShow();
+        }
         return item;
     }
 
