@@ -113,13 +113,6 @@ public class UiTests
     public void PromptsStackAndTheirButtonsAnswerTheCallbacks()
     {
         GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
-        // The buttons send to the box as the prefab's inspector sets them.
-        foreach (string[] b in new[] { new[] { "m_OkButton", "OnClickOK" }, new[] { "m_YesButton", "OnClickYes" }, new[] { "m_NoButton", "OnClickNo" } })
-        {
-            UIButtonMessage msg = box.transform.Find(b[0]).GetComponent<UIButtonMessage>();
-            msg.target = box;
-            msg.functionName = b[1];
-        }
         UILabel text = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
         List<string> answers = new List<string>();
 
