@@ -15,6 +15,7 @@ using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Selection;
 using LoveDance.Client.Logic.Prefab;
+using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 
@@ -50,6 +51,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
+        VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

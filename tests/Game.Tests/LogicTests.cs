@@ -8,6 +8,8 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.Room;
+using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Network.Item;
@@ -287,5 +289,47 @@ public class LogicTests
 		Assert.Equal(4, AdventureData.m_PlayerInfo.Level);
 		Assert.Equal(230, AdventureData.m_PlayerInfo.m_nBonusPoint);
 		Assert.Equal((SuitType)2, AdventureData.m_PlayerInfo.m_nSuitType);
+	}
+
+	static byte[] VehicleFrame(SyncVehicleInfoType type, uint roleId, uint ownerId, uint vehicleId)
+	{
+		NetWriteBuffer frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)GameMsgType.MSG_S2C_SYNC_HorseDataNew);
+		frame.PutByte((byte)type);
+		frame.PutUInt(roleId);
+		frame.PutUInt(ownerId);
+		frame.PutUInt(vehicleId);
+		frame.PutInt(0);
+		frame.PutUShort((ushort)RoomType.TYPE_DANCEROOM);
+		frame.PutUInt(0);
+		return frame.ToArray();
+	}
+
+	[Fact]
+	public void VehicleLogicMountsARoomDancerOnItsVehicleAndTakesItOff()
+	{
+		NetMsgObserver observer = new NetMsgObserver();
+		VehicleLogic.CreateLogic(observer).RegistNetMessage();
+		observer.Enable();
+		BriefAttr brief = new BriefAttr();
+		brief.m_nRoleID = 601;
+		PlayerBase player = PlayerManager.CreateLogic(brief);
+		RoomPlayer dancer = new RoomPlayer();
+		dancer.RoleID = 601;
+		RoomData.AddPlayerInfo(dancer);
+		RoomData.AddRoomPlayer(601, player);
+
+		NetworkMgr.OnReceiveFrame(VehicleFrame(SyncVehicleInfoType.SyncVehicleInfoType_Mount, 601, 601, 40001));
+		Assert.Equal(40001u, dancer.m_nCurVehicleID);
+		Assert.Equal(40001u, player.RoleAttr.VehicleID);
+		Assert.True(VehicleData.CheckOnVehicle(601));
+
+		NetworkMgr.OnReceiveFrame(VehicleFrame(SyncVehicleInfoType.SyncVehicleInfoType_UnMount, 601, 601, 40001));
+		observer.Disable();
+		Assert.Equal(0u, dancer.m_nCurVehicleID);
+		Assert.False(VehicleData.CheckOnVehicle(601));
+		RoomData.DestroyRoom();
+		UnityEngine.Object.Destroy(player.gameObject);
+		TestUtil.Frames(1);
 	}
 }
