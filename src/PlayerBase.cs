@@ -788,6 +788,11 @@ public class PlayerBase : MonoBehaviour
 		CreateUIRoleCamera(topLeft, bottomRight, ca, new CameraLevel(CameraLevel.Default), targetLayer, 15f);
 	}
 
+	public void CreateUIRoleCamera(Vector3 topLeft, Vector3 bottomRight, Camera ca, CameraLevel camLevel, GameLayer targetLayer)
+	{
+		CreateUIRoleCamera(topLeft, bottomRight, ca, camLevel, targetLayer, 15f);
+	}
+
 	/// <summary>
 	/// 在界面的一块区域里显示角色：角色移到targetLayer，相机只看这一层。已有相机时不再创建。
 	/// </summary>

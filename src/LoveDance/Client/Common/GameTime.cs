@@ -32,6 +32,7 @@ namespace LoveDance.Client.Common
         public int Minute
         {
             get { return m_Minute; }
+            set { m_Minute = value; }
         }
 
         public int Second

@@ -10,6 +10,7 @@ namespace LoveDance.Client.Logic.Prefab
         private static DynamicPrefabMgr s_Instance = null;
 
         private ToastTips m_ToastTips = null;
+        private FunctionGuide m_FunctionGuide = null;
 
         public static DynamicPrefabMgr Instance
         {
@@ -44,6 +45,24 @@ namespace LoveDance.Client.Logic.Prefab
                     }
                 }
                 return m_ToastTips;
+            }
+        }
+
+        /// <summary>
+        /// 功能引导，从Resources下的UI/FunctionGuide预设创建
+        /// </summary>
+        public FunctionGuide FunctionGuide
+        {
+            get
+            {
+                if (m_FunctionGuide == null)
+                {
+                    GameObject source = Resources.Load("UI/FunctionGuide", typeof(GameObject)) as GameObject;
+                    GameObject go = (GameObject)Instantiate(source);
+                    go.transform.parent = transform;
+                    m_FunctionGuide = go.GetComponent<FunctionGuide>();
+                }
+                return m_FunctionGuide;
             }
         }
     }
