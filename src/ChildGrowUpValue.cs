@@ -47,9 +47,9 @@ public class ChildGrowUpValue : MonoBehaviour
         {
             if (attr == null) break;
             ushort level = attr.ChildLevel;
-            m_CurLevelData = ChildDataMgr.GetConfigByLevel(level);
+            m_CurLevelData = StaticData.ChildDataMgr.GetConfigByLevel(level);
             if (m_CurLevelData == null) break;
-            if (level < ChildDataMgr.MaxChildLevel)
+            if (level < StaticData.ChildDataMgr.MaxChildLevel)
             {
                 m_NeedExp = m_CurLevelData.UpperLimit;
             }
@@ -62,7 +62,7 @@ public class ChildGrowUpValue : MonoBehaviour
     private void SetMoodLevelSprite(float currentValue)
     {
         // Levels other than 1 to 3 fall back to the level-1 sprite.
-        ushort level = ChildDataMgr.MoodLevel(currentValue);
+        ushort level = StaticData.ChildDataMgr.MoodLevel(currentValue);
         string spriteName = string.Empty;
         switch (level)
         {
@@ -121,7 +121,7 @@ public class ChildGrowUpValue : MonoBehaviour
             {
                 // The max-level check matches ShowValueProgress, so m_NeedExp is never shown as
                 // -1.
-                if (m_CurChildAttr.ChildLevel >= ChildDataMgr.MaxChildLevel)
+                if (m_CurChildAttr.ChildLevel >= StaticData.ChildDataMgr.MaxChildLevel)
                 {
                     m_Explabel.text = SystemTips.GetTipsContent("ChildGrowUp_ValueGapFull");
                 }

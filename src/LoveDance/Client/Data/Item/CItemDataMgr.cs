@@ -8,7 +8,8 @@ namespace LoveDance.Client.Data.Item
     /// The item table. Its file holds three tables back to back:
     /// items: a ushort count, then per item its id uint, three class bytes, name, icon, atlas,
     /// intro and animation strings, sex byte, valid time int, cloth effect uint, cloth colour
-    /// byte, effect level ushort, a ushort count of the part bytes it takes off and its fashion
+    /// byte, effect level ushort, a ushort count of the part bytes it takes off, a ushort count of
+    /// its base genes (id ushort, two int params) and its fashion
     /// value uint;
     /// numerical items: a ushort count of (numerical type byte, item id uint), the item that shows
     /// a currency or value;
@@ -82,6 +83,15 @@ namespace LoveDance.Client.Data.Item
             for (int i = 0; i < excludeCount; i++)
             {
                 info.ExcludeItems.Add((ItemCloth_Type)file.ReadByte());
+            }
+            ushort geneCount = file.ReadUShort();
+            for (int i = 0; i < geneCount; i++)
+            {
+                GeneInfo gene = new GeneInfo();
+                gene.m_nGeneID = file.ReadUShort();
+                gene.m_nParam1 = file.ReadInt();
+                gene.m_nParam2 = file.ReadInt();
+                info.m_BaseGenes.Add(gene);
             }
             return info;
         }

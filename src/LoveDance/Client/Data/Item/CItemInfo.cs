@@ -59,6 +59,26 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public List<ItemCloth_Type> ExcludeItems = new List<ItemCloth_Type>();
 
+        /// <summary>
+        /// 物品自带的基因（如礼盒、头像框的有效期）
+        /// </summary>
+        public List<GeneInfo> m_BaseGenes = new List<GeneInfo>();
+
+        /// <summary>
+        /// 物品自带的这个基因，没有时为空
+        /// </summary>
+        public GeneInfo GetGeneInfo(ushort geneId)
+        {
+            for (int i = 0; i < m_BaseGenes.Count; i++)
+            {
+                if (m_BaseGenes[i].m_nGeneID == geneId)
+                {
+                    return m_BaseGenes[i];
+                }
+            }
+            return null;
+        }
+
         public bool IsEquip()
         {
             return m_anType[0] == ITEM_CLASS_EQUIP;
