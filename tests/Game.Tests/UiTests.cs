@@ -207,4 +207,25 @@ public class UiTests
         ChatData.s_AutoSpeechState = AutoSpeechState.Stop;
         UIMgr.CloseUI(wnd);
     }
+
+    [Fact]
+    public void AGoodsItemShowsTheItemsIconNameAndCountFromTheItemTable()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        GameObject go = new GameObject("goods");
+        GlobUI_GoodsItem item = go.AddComponent<GlobUI_GoodsItem>();
+        UILabel name = new GameObject("name").AddComponent<UILabel>();
+        UILabel other = new GameObject("other").AddComponent<UILabel>();
+        item.m_IconSprite = new GameObject("icon").AddComponent<UITexture>();
+        TestUtil.Set(item, "m_NameLabel", name);
+        TestUtil.Set(item, "m_OtherLabel", other);
+
+        item.InitGlobItem(30002, 5, 0);     // the Rose, an expendable: a count, not a time left
+        TestUtil.Frames(2);
+        Assert.Equal("Rose", name.text);
+        Assert.Equal("5 pcs", other.text);
+        Assert.Equal("icon_rose01", item.m_IconSprite.mainTexture.name);
+        Assert.Same(LoveDance.Client.Data.ItemDataMgr.GetByID(30002), item.CurItemInfo);
+        Object.Destroy(go);
+    }
 }
