@@ -228,4 +228,17 @@ public class UiTests
         Assert.Same(LoveDance.Client.Data.ItemDataMgr.GetByID(30002), item.CurItemInfo);
         Object.Destroy(go);
     }
+
+    [Fact]
+    public void AStageInfoNamesTheDanceModeFromTheModeTable()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        UIStageInfo info = new UIStageInfo();
+        UILabel mode = new GameObject("mode").AddComponent<UILabel>();
+        TestUtil.Set(info, "m_LblMode", mode);
+
+        info.SetSongMode(SongMode.Taiko);
+        Assert.Equal("Taiko", mode.text);
+        Object.Destroy(mode.gameObject);
+    }
 }

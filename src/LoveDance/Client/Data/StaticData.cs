@@ -10,6 +10,7 @@ using LoveDance.Client.Data.DiamondLeague;
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Item;
+using LoveDance.Client.Data.Model;
 using LoveDance.Client.Data.Pose;
 using LoveDance.Client.Data.ResData;
 using LoveDance.Client.Data.Selection;
@@ -39,6 +40,7 @@ namespace LoveDance.Client.Data
         private static CTransfomrInfoMgr s_TransfomrInfoMgr = new CTransfomrInfoMgr();
         private static ChildDataMgr s_ChildDataMgr = new ChildDataMgr();
         private static PoseInfoMgr s_PoseMgr = new PoseInfoMgr();
+        private static CModelDataMgr s_ModelDataMgr = new CModelDataMgr();
         private static CResDataMgr s_ResDataMgr = new CResDataMgr();
         private static DiamondLeagueDataMgr s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
         private static CoupleClothMgr s_CouplrClothDataMgr = new CoupleClothMgr();
@@ -89,6 +91,11 @@ namespace LoveDance.Client.Data
         public static ChildDataMgr ChildDataMgr
         {
             get { return s_ChildDataMgr; }
+        }
+
+        public static CModelDataMgr ModelDataMgr
+        {
+            get { return s_ModelDataMgr; }
         }
 
         public static PoseInfoMgr PoseMgr
@@ -198,6 +205,7 @@ namespace LoveDance.Client.Data
             s_TransfomrInfoMgr = new CTransfomrInfoMgr();
             s_ChildDataMgr = new ChildDataMgr();
             s_PoseMgr = new PoseInfoMgr();
+            s_ModelDataMgr = new CModelDataMgr();
             s_ResDataMgr = new CResDataMgr();
             s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
             s_CouplrClothDataMgr = new CoupleClothMgr();
@@ -224,6 +232,7 @@ namespace LoveDance.Client.Data
             LoadTable(dataDir, "xq_clotheffecttransform.dat", TransfomrInfoMgr.LoadEffectTransfrom);
             LoadTable(dataDir, "Child.bytes", ChildDataMgr.Load);
             LoadTable(dataDir, "xq_pose.dat", PoseMgr.Load);
+            LoadTable(dataDir, "xq_model.dat", ModelDataMgr.Load);
             LoadTable(dataDir, "xq_resdata.dat", ResDataMgr.Load);
             LoadWithLoader(dataDir, "xq_diamondleague.dat", new DiamondLeagueDataLoader());
             LoadWithLoader(dataDir, "diamondleaguerules.txt", new DiamondLeagueRulesLoader());
