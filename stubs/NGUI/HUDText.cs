@@ -18,11 +18,6 @@ public class HUDText : MonoBehaviour
 	[System.NonSerialized]
 	List<Entry> mList = new List<Entry>();
 
-	public List<Entry> entries
-	{
-		get { return mList; }
-	}
-
 	public void Add(object obj, Color c, float stayDuration)
 	{
 		Entry e = new Entry();
