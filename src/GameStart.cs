@@ -52,6 +52,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

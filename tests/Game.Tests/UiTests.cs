@@ -7,6 +7,9 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Ranking;
 using LoveDance.Client.Logic.Chat;
+using LoveDance.Client.Logic.Medal;
+using LoveDance.Client.Data.MiShu;
+using LoveDance.Client.Network.Medal;
 using UnityEngine;
 using Xunit;
 
@@ -240,5 +243,31 @@ public class UiTests
         info.SetSongMode(SongMode.Taiko);
         Assert.Equal("Taiko", mode.text);
         Object.Destroy(mode.gameObject);
+    }
+
+    [Fact]
+    public void AMedalRewardShowsTheMedalTheServerSent()
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_GET_MEDALINFO);
+        frame.PutUShort(1);
+        frame.PutInt(9001);
+        NetMsgObserver observer = new NetMsgObserver();
+        MedalLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        GameObject go = new GameObject("reward");
+        GlobUI_RewardItem item = go.AddComponent<GlobUI_RewardItem>();
+        TestUtil.Set(item, "m_GoodsItem", go.AddComponent<GlobUI_GoodsItemEx>());
+        MedalUI_MedalEquipItem medal = new GameObject("medal").AddComponent<MedalUI_MedalEquipItem>();
+        TestUtil.Set(item, "m_MedalItem", medal);
+
+        item.InitItem(new QuestMedalItem(9001, true));
+        Assert.Equal(9001, TestUtil.Get<MedalInfo>(medal, "m_MedalInfo").m_nID);
+        Assert.True(TestUtil.Get<bool>(medal, "m_IsVipReward"));
+        Object.Destroy(go);
+        Object.Destroy(medal.gameObject);
     }
 }
