@@ -377,7 +377,8 @@ namespace LoveDance.Client.Network
         // MSG_TYPE_MEDAL
         MSG_S2C_GET_MEDALINFO = NetMsgTypeDef.MSG_TYPE_MEDAL + 1,
         MSG_C2S_GetMedalInfo = NetMsgTypeDef.MSG_TYPE_MEDAL + 2,
-        MSG_S2C_GetMedalInfoRet = NetMsgTypeDef.MSG_TYPE_MEDAL + 3,
+        // The reply to MSG_C2S_GetMedalInfo, under the name its waiters use.
+        MSG_S2C_GetMedalInfoRet = MSG_S2C_GET_MEDALINFO,
 
         // MSG_TYPE_VEHICLE
         MSG_C2S_ChildOnOrOffVehicle = NetMsgTypeDef.MSG_TYPE_VEHICLE + 1,
