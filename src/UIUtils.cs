@@ -304,7 +304,7 @@ public static class UIUtils
     /// </summary>
     /// <param name="trans">目标对象</param>
     /// <param name="parent">被赋给目标对象的对象</param>
-    public static bool SetParents(Transform trans, Transform parent)
+    public static bool SetParents(this Transform trans, Transform parent)
     {
         if (trans != null && parent != null)
         {

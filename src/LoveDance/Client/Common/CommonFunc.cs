@@ -52,7 +52,7 @@ namespace LoveDance.Client.Common
         /// <summary>
         /// 物体及其所有子物体移到layer
         /// </summary>
-        public static void SetLayer(GameObject go, GameLayer layer)
+        public static void SetLayer(this GameObject go, GameLayer layer)
         {
             SetLayer(go, layer, true, GameLayer.NONE);
         }

@@ -25,6 +25,15 @@ namespace LoveDance.Client.Common
             return CreateLogic(briefAttr, bVisible, itemBuf, geneBuf, false);
         }
 
+        /// <summary>
+        /// 全服排行榜的角色，服饰在网页回复的json里（itemJson）。No first-commit code gives that
+        /// json's form, so the role is made without items.
+        /// </summary>
+        public static PlayerBase CreateLogic(BriefAttr briefAttr, bool bVisible, string itemJson)
+        {
+            return CreateLogic(briefAttr, bVisible, null, null, false);
+        }
+
         public static PlayerBase CreateLogic(BriefAttr briefAttr, bool bVisible, NetReadBuffer itemBuf, NetReadBuffer geneBuf, bool dontDestroyOnLoad)
         {
             GameObject go = new GameObject("Player_" + briefAttr.m_nRoleID);
