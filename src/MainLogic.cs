@@ -1,6 +1,5 @@
 using UnityEngine;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.GrowMonthCard;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Wedding;
 
@@ -15,16 +14,10 @@ public static class MainLogic
     public static bool FirstEnterWorld = false;
 
     /// <summary>
-    /// 充值：交给平台的支付。未实名的8岁以下玩家不能充值。
+    /// 充值：交给平台的支付。
     /// </summary>
     public static void RequestRecharge()
     {
-        AntiAddictionRechargeInfo rechargeInfo = GrowMonthCardData.m_SelfRechargeInfo;
-        if (rechargeInfo != null && !rechargeInfo.m_bAdult && rechargeInfo.m_nAge < 8)
-        {
-            Debug.Log("MainLogic.RequestRecharge refused: the player is under 8 and not verified");
-            return;
-        }
         PCommonLogic.CallPlatformMethod("Recharge", new string[] { CommonLogicData.MainPlayerID.ToString() });
     }
 
