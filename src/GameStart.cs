@@ -53,6 +53,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

@@ -4,9 +4,7 @@ using LoveDance.Client.Network.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Mall;
-using LoveDance.Client.Data.Mall;
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.StaticData.Mall;
 
 /// <summary>
 /// 背包道具效果 item 组件，虚拟化使用
