@@ -9,7 +9,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.GrowMonthCard;
-using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.MusicList;
@@ -340,13 +339,12 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IEnumerator ShowSwitching(bool isShowProgress, int nPercentCount)
     {
-        LoadingMgr.ShowLoading(true);
-        yield break;
+        return SwitchingControl.ShowSwitching(isShowProgress, nPercentCount);
     }
 
     public void HideSwitching()
     {
-        LoadingMgr.ShowLoading(false);
+        SwitchingControl.HideSwitching();
     }
 
     public void OnSwitchLineCallback()

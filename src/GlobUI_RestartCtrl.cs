@@ -45,14 +45,14 @@ public class GlobUI_RestartCtrl : MonoBehaviour
             };
             NetworkMgr.SendMsg(msg);
         }
-        // If the room was already quit, the client heads back to the lobby, yet the restart
-        // coroutine below still starts.
+        // If the room was already quit, the client heads back to the lobby instead of restarting.
         if (RoomData.HasQuit)
         {
             BackToWorldData data = new BackToWorldData();
             data.m_strTips = RoomData.QuitTips();
             RoomData.DestroyRoom();
             SceneSwitchMgr.TrySwitch(new WorldSceneSwitch(UIFlag.ui_lobby, data));
+            return;
         }
         else
         {
