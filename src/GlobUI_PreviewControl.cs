@@ -7,25 +7,10 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.Restaurant;
-using LoveDance.Client.Network.Agent;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Party;
-using LoveDance.Client.Network.StarActivity;
-using LoveDance.Client.Network.Name;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Logic.Rush;
-using LoveDance.Client.Logic.Karaok;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Network.Gps;
-using LoveDance.Client.Network.ChallengeDuel;
-using LoveDance.Client.UI.Challenge;
-using LoveDance.Client.Logic.KTVRoom;
-using LoveDance.Client.Network.Lobby;
-using LoveDance.Client.Network.ScoreBoard;
-using LoveDance.Client.Network.SongRoom;
 
 /// <summary>
 /// Shows an item on a preview model. The model is made once and then reused for every later

@@ -28,5 +28,14 @@ namespace LoveDance.Client.Logic.Chat
                 AutoChatSetting.HoldTime = DateTime.Now.ToString("MM/dd/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture);
             }
         }
+
+        /// <summary>
+        /// The keyword a horn must carry for the quest's horn goal. No first-commit message or table
+        /// gives quest keywords, so none is known here and the keyword is empty.
+        /// </summary>
+        public static string GetKeyword(ushort questID)
+        {
+            return string.Empty;
+        }
     }
 }
