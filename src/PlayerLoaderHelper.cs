@@ -4,9 +4,10 @@ using LoveDance.Client.Data.Item;
 using UnityEngine;
 
 /// <summary>
-/// Dresses a preview model in the items asked for: builds its body when it has none (else puts its
-/// own clothes back on first), puts on each cloth with its cloth effect, then runs the caller's
-/// next load. UnLoadPlayer stops that and destroys the model; the caller gives back its position.
+/// Dresses a preview model in the items asked for: builds its body when it has none (else takes
+/// earlier preview items off first), puts on each cloth with its cloth effect, then runs the
+/// caller's next load. UnLoadPlayer stops that and takes the preview items off again; the model
+/// itself stays for the caller's later previews.
 /// </summary>
 public class PlayerLoaderHelper : MonoBehaviour
 {
@@ -28,7 +29,7 @@ public class PlayerLoaderHelper : MonoBehaviour
         StopLoad();
         if (m_Player != null)
         {
-            m_Player.DestroyPlayerImmediate();
+            m_LoadCoroutine = StartCoroutine(m_Player.RevertBodyAsync());
         }
         m_Player = null;
     }
@@ -70,7 +71,6 @@ public class PlayerLoaderHelper : MonoBehaviour
             }
         }
 
-        m_LoadCoroutine = null;
         if (loadOther != null)
         {
             itor = loadOther();

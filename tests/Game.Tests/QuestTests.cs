@@ -8,10 +8,11 @@ using Xunit;
 public class QuestTests
 {
     [Fact]
-    public void AnItemPreviewDressesAModelShowsItFullScreenAndBackUnloadsIt()
+    public void AnItemPreviewDressesTheModelShowsItFullScreenAndBackTakesTheItemOff()
     {
         StaticData.LoadStaticData(StaticData.DataDir);
         CItemInfo cloth = ItemDataMgr.GetByID(10002);
+        ItemCloth_Type part = (ItemCloth_Type)cloth.GetClothPos();
         GameObject go = new GameObject("preview");
         go.SetActive(false);
         GlobUI_PreviewControl ctrl = go.AddComponent<GlobUI_PreviewControl>();
@@ -26,13 +27,19 @@ public class QuestTests
         TestUtil.Frames(5);
         PlayerBase model = TestUtil.Get<PlayerBase>(ctrl, "m_Player");
         Assert.True(show.gameObject.activeSelf);
-        Assert.NotNull(model.GetBodyPart((ItemCloth_Type)cloth.GetClothPos()));
+        Assert.NotNull(model.GetBodyPart(part));
         Assert.Equal(PlayerStyleType.PST_FullShow, model.CurrentStyle);
 
         show.SendMessage("OnClickBack");
-        TestUtil.Frames(1);
+        TestUtil.Frames(2);
         Assert.False(show.gameObject.activeSelf);
-        Assert.True(model == null);
+        Assert.Null(model.GetBodyPart(part));
+
+        ctrl.OnClickPreview(cloth);     // the same model, dressed again
+        TestUtil.Frames(5);
+        Assert.Same(model, TestUtil.Get<PlayerBase>(ctrl, "m_Player"));
+        Assert.NotNull(model.GetBodyPart(part));
+        Object.Destroy(model.gameObject);
         Object.Destroy(go);
         Object.Destroy(show.gameObject);
     }
