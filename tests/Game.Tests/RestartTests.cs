@@ -3,9 +3,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using LoveDance.Client.Common;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Room;
+using LoveDance.Client.Logic.StarLevel;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Item;
 using UnityEngine;
 using Xunit;
 
@@ -99,5 +102,46 @@ public class RestartTests : System.IDisposable
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_room));
         Assert.Null(RoomData.Me);
         Assert.Equal(new[] { GameMsgType.MSG_C2S_EndRoom }, Sent());
+    }
+
+    [Fact]
+    public void APickedItemShowsTheStarsTheServerSentAndIsMarkedOnOnceClicked()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_GetAllStarLevelInfo);
+        frame.PutUShort(1);
+        frame.PutUInt(10002);               // the White Shirt: no fusion yet, star level 7
+        frame.PutUInt(0);
+        frame.PutByte(7);
+        NetMsgObserver observer = new NetMsgObserver();
+        StarLevelLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        UIItemBagPickGrid_ItemCtrl ctrl = new GameObject("pick").AddComponent<UIItemBagPickGrid_ItemCtrl>();
+        UI_ItemBagPickItem item = new GameObject("item").AddComponent<UI_ItemBagPickItem>();
+        item.transform.parent = ctrl.transform;
+        GlobUI_GoodsItem goods = new GameObject("goods").AddComponent<GlobUI_GoodsItem>();
+        goods.m_IconSprite = new GameObject("icon").AddComponent<UITexture>();
+        TestUtil.Set(item, "m_Item", goods);
+        TestUtil.Set(item, "m_LabelItemName", new GameObject("name").AddComponent<UILabel>());
+        TestUtil.Set(item, "m_LabelValidTime", new GameObject("time").AddComponent<UILabel>());
+        GameObject select = new GameObject("select");
+        TestUtil.Set(item, "m_Select", select);
+        UISprite[] stars = new UISprite[5];
+        for (int i = 0; i < stars.Length; i++)
+        {
+            stars[i] = new GameObject("star").AddComponent<UISprite>();
+        }
+        TestUtil.Set(item, "m_StarSpriteArr", stars);
+        item.SetOverlappedItemCtrl(ctrl, null);
+
+        item.InitItem(CItemBase.CreateItem(ItemDataMgr.GetByID(10002)));
+        Assert.Equal(new[] { "t_xing2", "t_xing2", "t_xing1", "t_xing1", "t_xing1" }, System.Array.ConvertAll(stars, delegate(UISprite s) { return s.spriteName; }));
+        Assert.False(select.activeSelf);
+        item.SendMessage("OnClickItem");
+        Assert.True(select.activeSelf);
     }
 }
