@@ -30,7 +30,7 @@ namespace LoveDance.Client.Logic.Chat
         }
 
         /// <summary>
-        /// The keyword a horn must carry for the quest's horn goal. No first-commit message or table
+        /// The keyword a horn must carry for the quest's horn goal. No message or table of the client
         /// gives quest keywords, so none is known here and the keyword is empty.
         /// </summary>
         public static string GetKeyword(ushort questID)
