@@ -9,7 +9,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.GrowMonthCard;
-using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.MusicList;
@@ -53,6 +52,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
@@ -339,13 +339,12 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IEnumerator ShowSwitching(bool isShowProgress, int nPercentCount)
     {
-        LoadingMgr.ShowLoading(true);
-        yield break;
+        return SwitchingControl.ShowSwitching(isShowProgress, nPercentCount);
     }
 
     public void HideSwitching()
     {
-        LoadingMgr.ShowLoading(false);
+        SwitchingControl.HideSwitching();
     }
 
     public void OnSwitchLineCallback()
