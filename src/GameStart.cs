@@ -53,6 +53,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.DiamondLeague.DiamondLeagueLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.ClothDecompose.ClothDecomposeLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

@@ -1,0 +1,16 @@
+namespace LoveDance.Client.Logic.StarMentor
+{
+    /// <summary>
+    /// The star mentor's state as the world window shows it. No first-commit message or table says
+    /// when a reward waits, so CanReward keeps its plain default (none).
+    /// </summary>
+    public class StarMentorData
+    {
+        private static bool s_CanReward = false;
+
+        public static bool CanReward
+        {
+            get { return s_CanReward; }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Network.VIP;
+
+namespace LoveDance.Client.Logic.VIP
+{
+    /// <summary>
+    /// The main player's VIP info and the VIP tips to show. No first-commit message or table carries
+    /// them (MSG_S2C_UpdateVIPInfo has no message class), so they keep their plain default state.
+    /// </summary>
+    public class VIPData : InstanceBase<VIPData>
+    {
+        private static bool s_HasShowRules = false;
+        private static VIPTipsType s_VipTipsType = VIPTipsType.None;
+
+        private CVIPInfo m_VIPInfo = new CVIPInfo();
+
+        /// <summary>
+        /// Whether the player has been shown the VIP rules.
+        /// </summary>
+        public static bool HasShowRules
+        {
+            get { return s_HasShowRules; }
+        }
+
+        /// <summary>
+        /// Which tips the VIP tips window shows when it opens next.
+        /// </summary>
+        public static void SetVipTipsType(VIPTipsType tipsType)
+        {
+            s_VipTipsType = tipsType;
+        }
+
+        public CVIPInfo VIPInfo
+        {
+            get { return m_VIPInfo; }
+        }
+
+        public bool HasBecomeVip()
+        {
+            return m_VIPInfo.m_bValid;
+        }
+    }
+}
