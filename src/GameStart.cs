@@ -53,6 +53,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.CatTreasure.CatTreasureLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

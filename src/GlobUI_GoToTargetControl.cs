@@ -15,7 +15,6 @@ using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.LoveFund;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic.LWStar;
-using LoveDance.Client.Logic.Magic_Array;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.Puzzle;

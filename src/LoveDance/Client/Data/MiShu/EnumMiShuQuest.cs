@@ -574,6 +574,18 @@ namespace LoveDance.Client.Data.MiShu
         Target_DiamondLeague,
         Target_SelectionGame,
         Max,
+        // The same targets under the names GoToTargetControl and GlobUI_GoToTargetControl use.
+        Target_Tutorial = Target_SettingTutorial, Target_Accumulative = Target_CumulativeSpend,
+        SwitchUIToWorld = Target_World, SwitchUIToSignIn = Target_SignIn, SwitchUIToMagicArray = Target_MagicArray, SwitchUIToSevenReward = Target_SevenReward,
+        SwitchUIToSevenGoal = Target_SevenGoal, SwitchUIToLobby = Target_Lobby, SwitchUIToVIP = Target_VIP, SwitchUIToMall = Target_Mall, SwitchUIToPuzzle = Target_Puzzle,
+        SwitchUIToSetting = Target_Setting, SwitchUIToTutorial = Target_SettingTutorial, SwitchUIToDanceGroup = Target_DanceGroup, SwitchUIToAmusement = Target_Amusement,
+        SwitchUIToStarShow = Target_StarShow, SwitchUIToCatTreasure = Target_CatTreasure, SwitchUIToWedding = Target_Wedding, SwitchUIToRanking = Target_Ranking,
+        SwitchUIToActivity = Target_Activity, SwitchUIToWelfare = Target_Welfare, SwitchUIToStarShowMall = Target_StarShowMall, SwitchUIToSpecialMall = Target_SpecialMall,
+        SwitchUIToLanternMall = Target_LanternMall, SwitchUIToDancGroupMall = Target_DancGroupMall, SwitchUIToLanternRoom = Target_LanternLobby,
+        SwitchUIToClothDecompose = Target_ClothDecompose, SwitchUIToLwStar = Target_LwStar, SwitchUIToExchange = Target_Exchange, SwitchUIToChildHome = Target_ChildHome,
+        SwitchUIToCumulativeSpend = Target_CumulativeSpend, SwitchUIToMagicWorkChop = Target_MagicWorkShop, SwitchUIToRelationCircle = Target_RelationCircle,
+        SwitchUIToLoveFund = Target_LoveFund, SwitchUIToMonthCard = Target_MonthCard, SwitchUIToMusicList = Target_MusicList, SwitchUIToClothDyeing = Target_ClothDyeing,
+        SwitchUIToStarLevel = Target_StarLevel, SwitchUIToDiamondLeague = Target_DiamondLeague, SwitchUIToSelection = Target_SelectionGame,
     }
 
     public enum eQuestRoundType : byte
