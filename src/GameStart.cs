@@ -9,7 +9,6 @@ using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.GrowMonthCard;
-using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.MusicList;
@@ -55,6 +54,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.CatTreasure.CatTreasureLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
@@ -341,13 +341,12 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IEnumerator ShowSwitching(bool isShowProgress, int nPercentCount)
     {
-        LoadingMgr.ShowLoading(true);
-        yield break;
+        return SwitchingControl.ShowSwitching(isShowProgress, nPercentCount);
     }
 
     public void HideSwitching()
     {
-        LoadingMgr.ShowLoading(false);
+        SwitchingControl.HideSwitching();
     }
 
     public void OnSwitchLineCallback()
