@@ -54,6 +54,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.DiamondLeague.DiamondLeagueLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.ClothDecompose.ClothDecomposeLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.CatTreasure.CatTreasureLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
