@@ -52,6 +52,10 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Medal.MedalLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.DiamondLeague.DiamondLeagueLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.ClothDecompose.ClothDecomposeLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.CatTreasure.CatTreasureLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
