@@ -7,7 +7,7 @@ public class CoupleAni
 {
 	/// <summary>
 	/// player（和partner配对）的情侣动作列表；bMainIsBoy为一对中主角是否男方，bIsBoy为这一组是否男方的动作。
-	/// No first-commit table or message holds couple animations, so the list is empty.
+	/// No table or message holds couple animations, so the list is empty.
 	/// </summary>
 	public List<string> GetListCoupleAni(bool bMainIsBoy, bool bIsBoy, PlayerBase player, PlayerBase partner)
 	{

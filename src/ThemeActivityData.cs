@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The theme activity config. No first-commit message class carries MSG_S2C_ThemeActivity_ConfigRes,
+/// The theme activity config. No message class carries MSG_S2C_ThemeActivity_ConfigRes,
 /// so it keeps this default state.
 /// </summary>
 public class ThemeActivityData

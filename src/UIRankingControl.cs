@@ -14,7 +14,7 @@ public class UIRankingControl : MonoBehaviour
     }
 
     /// <summary>
-    /// No first-commit message carries the list's pages (only a ranking's detail pages), so there is no page to request again.
+    /// No message carries the list's pages (only a ranking's detail pages), so there is no page to request again.
     /// </summary>
     public void RerequestCurrentPage()
     {

@@ -4,7 +4,7 @@
 public class WalfareFactory
 {
     /// <summary>
-    /// The tab of this type, null when it has none: the first commit implements no IWelfare, so
+    /// The tab of this type, null when it has none: the client implements no IWelfare, so
     /// every type has none.
     /// </summary>
     public static IWelfare GetWalfareByType(EWelfareType type)

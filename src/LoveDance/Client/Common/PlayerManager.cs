@@ -26,7 +26,7 @@ namespace LoveDance.Client.Common
         }
 
         /// <summary>
-        /// 全服排行榜的角色，服饰在网页回复的json里（itemJson）。No first-commit code gives that
+        /// 全服排行榜的角色，服饰在网页回复的json里（itemJson）。No code gives that
         /// json's form, so the role is made without items.
         /// </summary>
         public static PlayerBase CreateLogic(BriefAttr briefAttr, bool bVisible, string itemJson)

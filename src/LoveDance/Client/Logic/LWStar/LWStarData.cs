@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Logic.LWStar
 {
     /// <summary>
-    /// The star state the world shortcut reads. Only the medal taken today comes from a first-commit
+    /// The star state the world shortcut reads. Only the medal taken today comes from a
     /// message (through LWStarLogic); the event and promotion flags keep their default state.
     /// </summary>
     public class LWStarData

@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Logic.LoveFund
 {
     /// <summary>
-    /// The love fund state. No first-commit message or table carries it, so it keeps this default state.
+    /// The love fund state. No message or table carries it, so it keeps this default state.
     /// </summary>
     public class LoveFundData
     {

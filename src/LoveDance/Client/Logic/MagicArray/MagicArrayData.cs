@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Logic.MagicArray
 {
     /// <summary>
-    /// The magic arrays' configs and free calls. No first-commit message or table carries them
+    /// The magic arrays' configs and free calls. No message or table carries them
     /// (MSG_S2C_SyncMagicArrayConfig has no message class), so they keep their plain default state:
     /// not open, no array, no free call.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Logic.MiShu
 {
     /// <summary>
-    /// The fresher (seven-day goal) quests. No first-commit message class carries
+    /// The fresher (seven-day goal) quests. No message class carries
     /// MSG_S2C_SendFresherQuest, so it keeps this default state.
     /// </summary>
     public class FresherQuestData

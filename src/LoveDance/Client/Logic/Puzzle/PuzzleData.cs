@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace LoveDance.Client.Logic.Puzzle
 {
     /// <summary>
-    /// The puzzles of the puzzle activity. No first-commit message class carries
+    /// The puzzles of the puzzle activity. No message class carries
     /// MSG_S2C_SyncPuzzleData, so it keeps this default state.
     /// </summary>
     public class PuzzleData

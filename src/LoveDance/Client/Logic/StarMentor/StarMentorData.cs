@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Logic.StarMentor
 {
     /// <summary>
-    /// The star mentor's state as the world window shows it. No first-commit message or table says
+    /// The star mentor's state as the world window shows it. No message or table says
     /// when a reward waits, so CanReward keeps its plain default (none).
     /// </summary>
     public class StarMentorData

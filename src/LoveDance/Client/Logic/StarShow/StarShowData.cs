@@ -4,7 +4,7 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Logic.StarShow
 {
     /// <summary>
-    /// The star show's tips mark and its guide step. No first-commit message or table carries them,
+    /// The star show's tips mark and its guide step. No message or table carries them,
     /// so they keep their plain default state (no tips, no guide).
     /// </summary>
     public class StarShowData

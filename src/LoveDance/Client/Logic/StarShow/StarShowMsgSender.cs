@@ -6,7 +6,7 @@ namespace LoveDance.Client.Logic.StarShow
     public class StarShowMsgSender
     {
         /// <summary>
-        /// Asks for the headlines (answered by MSG_S2C_StarShow_GetHeadlineInfoRes). The first commit
+        /// Asks for the headlines (answered by MSG_S2C_StarShow_GetHeadlineInfoRes). The client
         /// has no message for this request, so nothing is sent.
         /// </summary>
         public static void SendHeadlineMsg()

@@ -4,7 +4,7 @@ using LoveDance.Client.Network.VIP;
 namespace LoveDance.Client.Logic.VIP
 {
     /// <summary>
-    /// The main player's VIP info and the VIP tips to show. No first-commit message or table carries
+    /// The main player's VIP info and the VIP tips to show. No message or table carries
     /// them (MSG_S2C_UpdateVIPInfo has no message class), so they keep their plain default state.
     /// </summary>
     public class VIPData : InstanceBase<VIPData>
