@@ -20,15 +20,6 @@ public static class CartControl
     }
 
     /// <summary>
-    /// 购物车里的商品：商品ID和数量，商城界面打开时收到它
-    /// </summary>
-    public class CartData
-    {
-        public CartType m_Type;
-        public Dictionary<uint, uint> m_Goods = new Dictionary<uint, uint>();
-    }
-
-    /// <summary>
     /// 每种商品放一个进购物车
     /// </summary>
     public static void CallMallCart(CartType type, List<uint> goodsIDs)
@@ -46,7 +37,7 @@ public static class CartControl
         {
             goods[goodsIDs[i]] = 1;
         }
-        ShowCart(type, goods, preWnd);
+        ShowCart(goods, preWnd);
     }
 
     /// <summary>
@@ -54,14 +45,12 @@ public static class CartControl
     /// </summary>
     public static void CallMallCart(CartType type, Dictionary<uint, uint> goodsCount)
     {
-        ShowCart(type, new Dictionary<uint, uint>(goodsCount), UIFlag.none);
+        ShowCart(new Dictionary<uint, uint>(goodsCount), UIFlag.none);
     }
 
-    private static void ShowCart(CartType type, Dictionary<uint, uint> goods, UIFlag preWnd)
+    private static void ShowCart(Dictionary<uint, uint> goods, UIFlag preWnd)
     {
-        CartData data = new CartData();
-        data.m_Type = type;
-        data.m_Goods = goods;
-        UIMgr.ShowUISync(UIFlag.ui_mall, preWnd, data);
+        // 商城界面打开时收到商品ID和数量
+        UIMgr.ShowUISync(UIFlag.ui_mall, preWnd, goods);
     }
 }

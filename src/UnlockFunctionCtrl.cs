@@ -139,7 +139,7 @@ public class UnlockFunctionCtrl : MonoBehaviour
         return tempPos;
     }
 
-    private string GetFuncName(uint functionID)
+    public static string GetFuncName(uint functionID)
     {
         string strName = null;
 
