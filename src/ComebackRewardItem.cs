@@ -3,8 +3,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic.MiShu;
-using LoveDance.Client.Logic.Item;
-using LoveDance.Client.Data.Source;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Reward;
 

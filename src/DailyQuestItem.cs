@@ -1,10 +1,8 @@
 using LoveDance.Client.Data.Item;
-using NewResource.Scripts.Runtime_Client.UI.Common.Utils;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using LoveDance.Client.Framework;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic;

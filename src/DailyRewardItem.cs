@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.MiShu;
-using LoveDance.Client.Framework;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Medal;
 using LoveDance.Client.Logic.Medal;

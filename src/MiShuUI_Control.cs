@@ -7,7 +7,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Guide;
-using LoveDance.Client.Logic.ItemLogic;
 using LoveDance.Client.Logic.LoveFund;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MagicArray;

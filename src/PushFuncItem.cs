@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LoveDance.Client.Geass;
-using UI.JumpLink;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.QQVipLogic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Data.Item;
-using MiShuUI_Control;
 
 /// <summary>
 /// Panel entry for one pushed feature: icon, title, description, recommend mark, jump button and

@@ -1,22 +1,18 @@
 using UnityEngine;
-using LoveDance.Client.Geass;
-using UI.JumpLink;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.QQVipLogic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Data.Item;
-using MiShuUI_Control;
 
 /// <summary>
 /// One cell of the reward grid; shows an item, bound money or money, and for items can open an
 /// equip button area or a preview.
 /// </summary>
-public class PushFuncRewardItem : OverlappedItemBase, RewardItemCache
+public class PushFuncRewardItem : OverlappedItemBase, MiShuUI_Control.RewardItemCache
 {
     [SerializeField]
     private GlobUI_GoodsItem m_GlobItem;
