@@ -10,6 +10,7 @@ using LoveDance.Client.Data.DiamondLeague;
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Data.GeneEffect;
 using LoveDance.Client.Data.Item;
+using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Data.Model;
 using LoveDance.Client.Data.Pose;
 using LoveDance.Client.Data.ResData;
@@ -57,6 +58,7 @@ namespace LoveDance.Client.Data
         private static SelectionPresentRankingRewardMgr s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
         private static SelectionMallExchangeMgr s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
         private static SelectionExtraMgr s_SelectionExtraMgr = new SelectionExtraMgr();
+        private static CQuestDocMgr s_QuestDocMgr = new CQuestDocMgr();
 
         public static CItemDataMgr ItemDataMgr
         {
@@ -183,6 +185,11 @@ namespace LoveDance.Client.Data
             get { return s_SelectionExtraMgr; }
         }
 
+        public static CQuestDocMgr QuestDocMgr
+        {
+            get { return s_QuestDocMgr; }
+        }
+
         /// <summary>
         /// The shipped data folder: StaticData under the run folder's Assets.
         /// </summary>
@@ -222,6 +229,7 @@ namespace LoveDance.Client.Data
             s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
             s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
             s_SelectionExtraMgr = new SelectionExtraMgr();
+            s_QuestDocMgr = new CQuestDocMgr();
 
             LoadTable(dataDir, "xq_item.dat", ItemDataMgr.Load);
             LoadTable(dataDir, "xq_chatmotion.dat", ChatDataMgr.Load);
@@ -242,6 +250,7 @@ namespace LoveDance.Client.Data
             LoadWithLoader(dataDir, "xq_clothdye.dat", new ClothDyeDataLoader());
             LoadWithLoader(dataDir, "xq_selection.dat", new SelectionDataLoader());
             LoadTable(dataDir, "xq_effectinfo.dat", EffectInfoMgr.Load);
+            LoadTable(dataDir, "xq_quest.dat", QuestDocMgr.Load);
         }
 
         /// <summary>

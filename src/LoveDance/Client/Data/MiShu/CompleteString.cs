@@ -64,6 +64,9 @@ namespace LoveDance.Client.Data.MiShu
         public string cs_LanternCostVit = "Spend stamina ({0}/{1})";
         public string cs_LanternGetDust = "Collect dust ({0}/{1})";
         public string cs_LanternUseTenTimes = "Use ten challenges ({0}/{1})";
+        public string cs_MusicDiff = "on difficulty {0}";
+        public string cs_MusicModel = "in mode {0}";
+        public string cs_MusicScene = "in place {0}";
         public string cs_PassMainlineParlose = "Pass main stage {0}-{1}";
         public string cs_PassThemeParlose = "Pass theme stage {0}-{1}";
         public string cs_PickUpItemNum = "Pick up items ({0}/{1})";
@@ -81,6 +84,8 @@ namespace LoveDance.Client.Data.MiShu
         public string cs_StarMentorChallenge = "Star mentor challenges ({0}/{1})";
         public string cs_StarMentorReward = "Star mentor rewards ({0}/{1})";
         public string cs_UnlockShop = "Unlock shop row {0}";
+        public string cs_UseMusic = "Dance {0}: ";
+        public string cs_UseMusicCount = "({0}/{1})";
         public string cs_VarietyAnnounce = "Variety shows ({0}/{1}), level {2} or above";
         public string cs_beFlowers = "Receive flowers ({0}/{1})";
         public string cs_bePraise = "Be praised ({0}/{1})";

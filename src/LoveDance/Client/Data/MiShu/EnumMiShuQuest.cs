@@ -316,6 +316,8 @@ namespace LoveDance.Client.Data.MiShu
 
         Quest_Complete_Selection_Gift=102,//完成海选送花上限
 
+        // The song goals under the names DailyQuestItem uses.
+        UseMusic = Quest_Complete_UseMusic, UseMusicScene = Music_Complete_Scene, UseMusicDiff = Music_Complete_Diff, UseMusicModel = Music_Complete_Model,
     }
     
     /// <summary>
@@ -477,6 +479,8 @@ namespace LoveDance.Client.Data.MiShu
         Doing,
         UnAward,
         HaveAward,
+        // The same states under the names DailyQuestItem uses.
+        CanGetReward = UnAward, HasGetReward = HaveAward,
     }
     
     /// <summary>

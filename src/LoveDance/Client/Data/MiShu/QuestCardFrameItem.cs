@@ -1,9 +1,11 @@
 namespace LoveDance.Client.Data.MiShu
 {
+    using LoveDance.Client.Common;
+
     /// <summary>
     /// A card frame a quest gives.
     /// </summary>
-    public class QuestCardFrameItem
+    public class QuestCardFrameItem : ICardFrameItemInfo
     {
         public uint m_FrameID;
         public bool m_IsVIP;
@@ -12,6 +14,11 @@ namespace LoveDance.Client.Data.MiShu
         {
             m_FrameID = frameID;
             m_IsVIP = isVIP;
+        }
+
+        public uint CardId
+        {
+            get { return m_FrameID; }
         }
     }
 }

@@ -23,7 +23,7 @@ namespace LoveDance.Client.Data.MiShu
         {
             get
             {
-                return Quest_Reward_Type.Quest_Reward_VipValue;
+                return Quest_Reward_Type.Quest_VipReward_VipValue;
             }
         }
 

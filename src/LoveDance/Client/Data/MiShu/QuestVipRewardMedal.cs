@@ -1,0 +1,43 @@
+namespace LoveDance.Client.Data.MiShu
+{
+    using LoveDance.Client.Common;
+
+    /// <summary>
+    /// VIP medal reward: the medal id, one int in the file.
+    /// </summary>
+    public class QuestVipRewardMedal : IQuestReward
+    {
+        private int m_MedalId;
+
+        public static IQuestReward Create()
+        {
+            return new QuestVipRewardMedal();
+        }
+
+        public override void Load(XQFileStream xFs)
+        {
+            this.m_MedalId = xFs.ReadInt();
+        }
+
+        public override Quest_Reward_Type RewardType
+        {
+            get
+            {
+                return Quest_Reward_Type.Quest_VipReward_Medal;
+            }
+        }
+
+        public override object Value
+        {
+            get
+            {
+                return this.m_MedalId;
+            }
+            set
+            {
+                // Only a boxed int is accepted. Other types throw InvalidCastException.
+                this.m_MedalId = (int) value;
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.MiShu;
+
+namespace LoveDance.Client.Logic.MiShu
+{
+    /// <summary>
+    /// Keeps QuestData as the server reports it: quest states, newly pushed quests and quests
+    /// waiting for their reward to be taken. A reward result names no quest; the windows ask for
+    /// the states again after it.
+    /// </summary>
+    public class QuestLogic : BaseLogic
+    {
+        public QuestLogic(NetMsgObserver netObserver)
+            : base(netObserver)
+        { }
+
+        //注册网络处理
+        public override void RegistNetMessage()
+        {
+            base.RegistNetMessage();
+
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetQuestStateRes, OnGetQuestStateRes);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PushNewQuest, OnPushNewQuest);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UnRewardQuest, OnUnRewardQuest);
+        }
+
+        public static QuestLogic CreateLogic(NetMsgObserver netObserver)
+        {
+            return new QuestLogic(netObserver);
+        }
+
+        private void OnGetQuestStateRes(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetQuestStateRes res = msg as GameMsg_S2C_GetQuestStateRes;
+            if (res != null)
+            {
+                QuestData.SetQuestStates(res.m_QuestState);
+            }
+        }
+
+        private void OnPushNewQuest(GameMsgBase msg)
+        {
+            GameMsg_S2C_PushNewQuest res = msg as GameMsg_S2C_PushNewQuest;
+            if (res != null)
+            {
+                QuestData.AddPushQuests(res.m_PushQuestList);
+            }
+        }
+
+        private void OnUnRewardQuest(GameMsgBase msg)
+        {
+            GameMsg_S2C_UnRewardQuest res = msg as GameMsg_S2C_UnRewardQuest;
+            if (res != null)
+            {
+                QuestData.SetUnRewardQuests(res.idList);
+            }
+        }
+    }
+}
