@@ -1,7 +1,11 @@
+using System.Collections.Generic;
+using System.IO;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.MiShu;
+using LoveDance.Client.Logic.MiShu;
+using LoveDance.Client.Network;
 using UnityEngine;
 using Xunit;
 
@@ -57,5 +61,124 @@ public class QuestTests
         Assert.Equal("Send big horns with \"\" (2/3)", goal.GetCompleteString(quest));
         Assert.Equal(2, goal.GetCompleteCount(quest));
         Assert.Equal(3, goal.GetCompleteTarget(quest));
+    }
+
+    [Fact]
+    public void TheShippedQuestTableGivesAQuestsGoalsAndRewards()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        CQuestDocNew dance = StaticData.QuestDocMgr.GetByID(101);
+        QuestItem quest = new QuestItem();
+
+        Assert.Equal("Dance Twice", dance.m_strName);
+        Assert.Equal(EQuestType.EVERYDAY, dance.m_QuestType);
+        Assert.Equal(JumpType.Target_MusicList, dance.m_JumpTarget);
+        QuestCompleteUseMusic songs = Assert.IsType<QuestCompleteUseMusic>(Assert.Single(dance.Complete).Value);
+        CompleteMusicInfo song = songs.MusicList[1];
+        Assert.Equal(2, song.CompleteCount);
+        Assert.Equal(3, ((MusicCompleteDiff)song.MusicQuest[Quest_Complete_Type.UseMusicDiff]).Diff);
+        Assert.Equal(1, ((MusicCompleteModel)song.MusicQuest[Quest_Complete_Type.UseMusicModel]).Model);
+        Assert.EndsWith(" on difficulty 3 in mode 1: ", Quest_Uitl.PreGetCompleteString(dance.Complete, quest));
+        Assert.Equal("(0/2)", Quest_Uitl.GetCompleteString(songs, quest));
+        Assert.Equal(2, Quest_Uitl.GetTargetCount(songs, quest));
+
+        List<object> male = dance.GetRewardInfoList(Sex_Type.Male);
+        Assert.Equal(4, male.Count);
+        CQuestNumerical exp = Assert.IsType<CQuestNumerical>(male[0]);
+        Assert.Equal(ItemNumerical_Type.EXP, exp.m_ItemType);
+        Assert.Equal(100, exp.Value);
+        Assert.False(exp.m_IsVIP);
+        Assert.Equal(ItemNumerical_Type.Money, ((CQuestNumerical)male[1]).m_ItemType);
+        Assert.True(((CQuestNumerical)male[2]).m_IsVIP);
+        Assert.Equal(1, Assert.IsType<CQuestItem>(male[3]).QuantityRequired);
+        Assert.Equal(2, ((CQuestItem)dance.GetRewardInfoList(Sex_Type.Female)[3]).QuantityRequired);
+
+        List<object> flowers = StaticData.QuestDocMgr.GetByID(102).GetRewardInfoList(Sex_Type.Male);
+        QuestMedalItem medal = Assert.IsType<QuestMedalItem>(flowers[0]);
+        Assert.Equal(7, medal.m_MedalId);
+        Assert.True(medal.m_IsVIP);
+        Assert.Equal(new uint[] { 3, 7 }, new uint[] { ((QuestCardFrameItem)flowers[1]).CardId, ((QuestCardFrameItem)flowers[2]).CardId });
+    }
+
+    static byte[] Frame(GameMsgType type, params ushort[] values)
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)type);
+        for (int i = 0; i < values.Length; i++)
+        {
+            frame.PutUShort(values[i]);
+        }
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void QuestMessagesFromTheServerFillQuestData()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        NetMsgObserver observer = new NetMsgObserver();
+        QuestLogic.CreateLogic(observer).RegistNetMessage();
+        int changes = 0;
+        Callback onChange = delegate { changes++; };
+        QuestData.RegisterOnChangeReward(onChange);
+        observer.Enable();
+
+        NetWriteBuffer push = new NetWriteBuffer();
+        push.PutUShort((ushort)GameMsgType.MSG_S2C_PushNewQuest);
+        push.PutUShort(2);
+        push.PutUShort(102);
+        push.PutUShort(999);                // not in the local table: not kept
+        push.PutString("new");
+        NetworkMgr.OnReceiveFrame(push.ToArray());
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_GetQuestStateRes, 2, 101, (ushort)QuestState.CanGetReward, 103, (ushort)QuestState.Doing));
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_UnRewardQuest, 1, 103));
+        observer.Disable();
+        QuestData.UnRegisterOnChangeReward(onChange);
+
+        Assert.Equal(3, changes);
+        QuestItem flowers = QuestData.GetQuestByID(102);
+        Assert.Equal("Send Flowers", flowers.m_strName);
+        Assert.Equal((byte)QuestState.UnRead, flowers.m_nState);
+        Assert.Equal((byte)EKindType.MARRIAGE, flowers.m_nType);
+        Assert.Null(QuestData.GetQuestByID(999));
+        Assert.True(QuestData.HasNewSidePush);
+        Assert.Equal(new ushort[] { 102 }, QuestData.GetQuestListByType(EQuestType.NORMAL, EKindType.MARRIAGE).ToArray());
+        Assert.Empty(QuestData.GetQuestListByType(EQuestType.NORMAL, EKindType.MAIN));
+        Assert.True(QuestData.GetTaskOptionsStrList(EQuestType.NORMAL).ContainsKey((int)EKindType.MARRIAGE));
+        Assert.Equal(JumpType.Target_MusicList, QuestData.GetQuestByID(101).m_JumpTarget);
+        Assert.Equal(1, QuestData.DailyRewardCount);
+        Assert.Equal(1, QuestData.ActivityRewardCount);
+        List<ushort> all = new List<ushort>();
+        QuestData.GetQuests(ref all);
+        Assert.Equal(new ushort[] { 101, 102, 103 }, all.ToArray());
+    }
+
+    [Fact]
+    public void AQuestOfAnUnknownGoalTypeEndsTheTableThere()
+    {
+        MemoryStream bytes = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(bytes);
+        w.Write((ushort)3);
+        foreach (ushort id in new ushort[] { 201, 202, 203 })
+        {
+            w.Write(id);
+            w.Write((ushort)0);             // no name
+            w.Write((byte)EQuestType.EVERYDAY);
+            w.Write((byte)EKindType.EVERYDAY);
+            w.Write((byte)JumpType.None);
+            w.Write((ushort)0);
+            w.Write((ushort)1);
+            // 202's goal has no reader, so its bytes and 203 after them can't be read
+            w.Write((byte)(id == 202 ? Quest_Complete_Type.Quest_Complete_Level : Quest_Complete_Type.EQuest_Complete_StarShow_Flowers));
+            w.Write(5);
+            w.Write((ushort)0);
+        }
+        XQFileStream file = new XQFileStream();
+        file.Open(bytes.ToArray());
+        CQuestDocMgr table = new CQuestDocMgr();
+
+        Assert.True(table.Load(file));
+        Assert.Equal(5, table.GetByID(201).Complete[Quest_Complete_Type.EQuest_Complete_StarShow_Flowers].Value);
+        Assert.Null(table.GetByID(202));
+        Assert.Null(table.GetByID(203));
     }
 }
