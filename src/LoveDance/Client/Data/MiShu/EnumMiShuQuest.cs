@@ -574,6 +574,8 @@ namespace LoveDance.Client.Data.MiShu
         Target_DiamondLeague,
         Target_SelectionGame,
         Max,
+        // A quest that only tells something and leads nowhere.
+        Target_Cotent,
         // The same targets under the names GoToTargetControl and GlobUI_GoToTargetControl use.
         Target_Tutorial = Target_SettingTutorial, Target_Accumulative = Target_CumulativeSpend,
         SwitchUIToWorld = Target_World, SwitchUIToSignIn = Target_SignIn, SwitchUIToMagicArray = Target_MagicArray, SwitchUIToSevenReward = Target_SevenReward,

@@ -18,6 +18,14 @@ namespace LoveDance.Client.Logic.Guide
         public static LevelUnlockInfo UnlockInfo = null;
 
         /// <summary>
+        /// The guide the server says the player is in, whether the guides are all done, and the
+        /// step of that guide the player is at (steps count from 1).
+        /// </summary>
+        public static NewGuideStep m_NewGuideStep = NewGuideStep.None;
+        public static bool m_GuideStepComplete = false;
+        public static byte m_CurrentStep = 1;
+
+        /// <summary>
         /// The icon of a function in the world window, set by the window that shows the icons.
         /// </summary>
         public static CallbackReturn<Transform, int> GetFuncTragetFunc = null;

@@ -65,5 +65,13 @@ namespace LoveDance.Client.Logic.Prefab
                 return m_FunctionGuide;
             }
         }
+
+        /// <summary>
+        /// The guide's arrow: the function guide holds the one arrow or finger there is.
+        /// </summary>
+        public FunctionGuide GuideArrow
+        {
+            get { return FunctionGuide; }
+        }
     }
 }

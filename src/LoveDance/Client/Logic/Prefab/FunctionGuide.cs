@@ -91,13 +91,21 @@ namespace LoveDance.Client.Logic.Prefab
         {
             m_Dialog.SetActive(false);
             m_Blocking.SetActive(false);
+            DettachGuideArrow();
+            m_Handler = null;
+        }
+
+        /// <summary>
+        /// Takes the arrow or finger back from its target and hides it; the dialog stays.
+        /// </summary>
+        public void DettachGuideArrow()
+        {
             if (m_Marker != null)
             {
                 m_Marker.transform.parent = transform;
                 m_Marker.SetActive(false);
                 m_Marker = null;
             }
-            m_Handler = null;
         }
 
         void OnClickContinue()
