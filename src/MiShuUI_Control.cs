@@ -22,6 +22,7 @@ using LoveDance.Client.Network.Medal;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using MsgType = LoveDance.Client.Network.GameMsgType;
 
 /// <summary>
 /// 秘书界面控制器
