@@ -58,6 +58,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.MiShu.PushFuncLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Guide.NewGuideLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
