@@ -107,4 +107,16 @@ public class JumpTests
         observer.Disable();
         Object.Destroy(listen.gameObject);
     }
+
+    [Fact]
+    public void ALobbyJumpOpensTheLobbyOnTheRoomsItNames()
+    {
+        GoToTargetControl jump = new GameObject("jump").AddComponent<GoToTargetControl>();
+
+        jump.GotoTarget(JumpType.Target_LanternLobby);
+
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lobby));
+        Assert.Equal(LobbyRoomType.LanternRoom, LobbyUI_Ctrl.lobbycontrol.CurLobbyType);
+        Object.Destroy(jump.gameObject);
+    }
 }

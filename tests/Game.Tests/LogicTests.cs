@@ -8,6 +8,7 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.Room;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
@@ -331,5 +332,39 @@ public class LogicTests
 		RoomData.DestroyRoom();
 		UnityEngine.Object.Destroy(player.gameObject);
 		TestUtil.Frames(1);
+	}
+
+	[Fact]
+	public void TheGuideFollowsTheServerAndOnlyTheStepThePlayerIsAtIsFinished()
+	{
+		NetMsgObserver observer = new NetMsgObserver();
+		NewGuideLogic.CreateLogic(observer).RegistNetMessage();
+		observer.Enable();
+		NetWriteBuffer unlock = new NetWriteBuffer();
+		unlock.PutUShort((ushort)GameMsgType.MSG_S2C_AllUnlockFuncdata);
+		unlock.PutUShort(2);
+		unlock.PutUInt((uint)UnlockFuncType.Puzzle);
+		unlock.PutBool(false);
+		unlock.PutUInt((uint)UnlockFuncType.StarShow);
+		unlock.PutBool(true);
+		NetworkMgr.OnReceiveFrame(unlock.ToArray());
+		NetWriteBuffer guide = new NetWriteBuffer();
+		guide.PutUShort((ushort)GameMsgType.MSG_S2C_GuideStepRes);
+		guide.PutBool(false);
+		guide.PutByte((byte)NewGuideStep.Mishu);
+		guide.PutUShort(0);
+		NetworkMgr.OnReceiveFrame(guide.ToArray());
+		observer.Disable();
+
+		Assert.True(NewGuideData.GetUnlockState(UnlockFuncType.Puzzle));
+		Assert.False(NewGuideData.GetUnlockState(UnlockFuncType.StarShow));
+		Assert.Equal(NewGuideStep.Mishu, NewGuideData.m_NewGuideStep);
+		NewGuideMgr mgr = new GameObject("guide").AddComponent<NewGuideMgr>();
+		mgr.FinishiGuide(NewGuideStep.Mishu, 1);
+		mgr.FinishiGuide(NewGuideStep.Mishu, 1);        // done already
+		mgr.FinishiGuide(NewGuideStep.TheGuideEnds, 2); // not the guide the player is in
+		Assert.Equal(2, NewGuideData.m_CurrentStep);
+		NewGuideData.m_GuideStepComplete = true;
+		UnityEngine.Object.Destroy(mgr.gameObject);
 	}
 }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
@@ -180,5 +183,127 @@ public class QuestTests
         Assert.Equal(5, table.GetByID(201).Complete[Quest_Complete_Type.EQuest_Complete_StarShow_Flowers].Value);
         Assert.Null(table.GetByID(202));
         Assert.Null(table.GetByID(203));
+    }
+
+    // The client connected to a listening "server", the quest table loaded and the quest logic
+    // receiving, as the start sets them going; the server says quest 101 is in the state.
+    static NetworkStream StartQuests(TcpListener listener, NetMsgObserver observer, QuestState state101)
+    {
+        EngineLoop.Reset();
+        UIMgr.DestoryAllUI();
+        NetworkMgr.Close();
+        listener.Start();
+        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        StaticData.LoadStaticData(StaticData.DataDir);
+        QuestLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_GetQuestStateRes, 1, 101, (ushort)state101));
+        return listener.AcceptTcpClient().GetStream();
+    }
+
+    // The body of the first frame of the type the client has sent since the last call.
+    static NetReadBuffer SentBody(NetworkStream server, GameMsgType type)
+    {
+        Thread.Sleep(20);
+        NetReadBuffer found = null;
+        while (server.DataAvailable)
+        {
+            int length = server.ReadByte() | (server.ReadByte() << 8);
+            byte[] frame = new byte[length];
+            for (int n = 0; n < length; )
+            {
+                n += server.Read(frame, n, length - n);
+            }
+            if (found == null && (GameMsgType)(frame[0] | (frame[1] << 8)) == type)
+            {
+                found = new NetReadBuffer(frame, 2, length - 2);
+            }
+        }
+        return found;
+    }
+
+    [Fact]
+    public void TheQuestWindowShowsTheDailyQuestsAndClaimingOneAsksTheServerAndShowsTheReward()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = StartQuests(listener, observer, QuestState.UnAward);
+
+        UIMgr.ShowUISync(UIFlag.ui_mishu, (int)MishuType.EVERYDAY);
+        TestUtil.Frames(5);
+        DailyQuestItem dance = null;
+        foreach (DailyQuestItem item in Object.FindObjectsOfType(typeof(DailyQuestItem)))
+        {
+            dance = item.gameObject.activeInHierarchy ? item : dance;
+        }
+        Assert.Equal("Dance Twice", TestUtil.Get<UILabel>(dance, "m_QuestTitle").text);
+        Assert.Equal("Daily", TestUtil.Get<UILabel>(dance, "m_QuestType").text);
+        Assert.Equal("0/2", TestUtil.Get<UILabel>(dance, "m_Progress").text);
+        Assert.True(TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").activeSelf);
+        int rewards = 0;
+        foreach (DailyRewardItem reward in Object.FindObjectsOfType(typeof(DailyRewardItem)))
+        {
+            rewards += reward.gameObject.activeInHierarchy ? 1 : 0;
+        }
+        Assert.Equal(4, rewards);           // exp, money, VIP bound coins and the item
+
+        SentBody(server, GameMsgType.MSG_C2S_GetReward);
+        dance.SendMessage("OnClickGetReward");
+        Assert.Equal(101, SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
+        NetWriteBuffer result = new NetWriteBuffer();
+        result.PutUShort((ushort)GameMsgType.MSG_S2C_GetQuestRewardResult);
+        result.PutByte(0);
+        NetworkMgr.OnReceiveFrame(result.ToArray());
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));
+        Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetQuestState));     // the states asked again
+
+        observer.Disable();
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+        NetworkMgr.Close();
+        listener.Stop();
+    }
+
+    static T Part<T>(GlobUI_QuestItem item, string field) where T : Component
+    {
+        T part = new GameObject(field).AddComponent<T>();
+        TestUtil.Set(item, field, part);
+        return part;
+    }
+
+    [Fact]
+    public void AQuestItemShowsItsQuestWithTheJumpWhileDoingAndTheClaimOnceDoneAndClaimsIt()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = StartQuests(listener, observer, QuestState.Doing);
+        GlobUI_QuestItem item = new GameObject("quest").AddComponent<GlobUI_QuestItem>();
+        UILabel title = Part<UILabel>(item, "m_QuestTitle");
+        UILabel condition = Part<UILabel>(item, "m_Condition");
+        UILabel progress = Part<UILabel>(item, "m_Progress");
+        TestUtil.Set(item, "m_PregressObj", new GameObject("progress"));
+        UIImageButton claim = Part<UIImageButton>(item, "m_GetRewardBtn");
+        UIImageButton jump = Part<UIImageButton>(item, "m_JumpBtn");
+        UILabel claimText = Part<UILabel>(item, "m_GetRewardLbl");
+
+        item.InitItem((ushort)101);
+        Assert.Equal("Dance Twice", title.text);
+        Assert.Equal("Dance 1 on difficulty 3 in mode 1: (0/2)", condition.text);
+        Assert.Equal("0/2", progress.text);
+        Assert.True(jump.gameObject.activeSelf);
+        Assert.False(claim.gameObject.activeSelf);
+
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_GetQuestStateRes, 1, 101, (ushort)QuestState.UnAward));
+        item.RefreshItem();
+        Assert.False(jump.gameObject.activeSelf);
+        Assert.Equal("Claim", claimText.text);
+        SentBody(server, GameMsgType.MSG_C2S_GetReward);
+        item.SendMessage("OnClickGetReward");
+        Assert.Equal(101, SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
+
+        observer.Disable();
+        Object.Destroy(item.gameObject);
+        NetworkMgr.Close();
+        listener.Stop();
     }
 }
