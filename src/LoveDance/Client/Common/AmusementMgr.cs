@@ -11,28 +11,11 @@ namespace LoveDance.Client.Common
     /// </summary>
     public static class AmusementMgr
     {
-        private static BehaviourUIType s_CurUIType = BehaviourUIType.None;
-        private static bool s_IsVehicleUI = false;
-
-        /// <summary>
-        /// 当前的设备界面，None为房间界面
-        /// </summary>
-        public static BehaviourUIType CurUIType
-        {
-            get { return s_CurUIType; }
-        }
-
-        public static bool IsVehicleUI
-        {
-            get { return s_IsVehicleUI; }
-        }
-
         /// <summary>
         /// 使用设备时收起房间界面
         /// </summary>
         public static void ChangeToDeviceUI(BehaviourUIType uiType)
         {
-            s_CurUIType = uiType;
             if (CommonLogicData.UnityLogic != null)
             {
                 CommonLogicData.UnityLogic.HideUI(UIFlag.ui_amusementroom);
@@ -44,7 +27,6 @@ namespace LoveDance.Client.Common
         /// </summary>
         public static void ChangeToRoomUI()
         {
-            s_CurUIType = BehaviourUIType.None;
             if (CommonLogicData.UnityLogic != null)
             {
                 CommonLogicData.UnityLogic.ShowUISync(UIFlag.ui_amusementroom, null);
@@ -56,7 +38,6 @@ namespace LoveDance.Client.Common
         /// </summary>
         public static void ChangeVehicleUI(bool show)
         {
-            s_IsVehicleUI = show;
             if (CommonLogicData.UnityLogic != null)
             {
                 if (show)

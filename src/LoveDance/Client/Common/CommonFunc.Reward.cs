@@ -23,16 +23,6 @@ namespace LoveDance.Client.Common
                 m_Numericals = numericals != null ? numericals : new List<NumericalInfoImpl>();
             }
 
-            public List<RewardItemElem> Items
-            {
-                get { return m_Items; }
-            }
-
-            public List<NumericalInfoImpl> Numericals
-            {
-                get { return m_Numericals; }
-            }
-
             /// <summary>
             /// 全部奖励，数值奖励在前
             /// </summary>

@@ -41,11 +41,6 @@ namespace LoveDance.Client.Common
         {
             return time.ToString("yyyy-MM-dd HH:mm");
         }
-
-        public static string GetActivityDateTime(uint seconds)
-        {
-            return GetActivityDateTime(GetDateTimeByUnsignedInt32From1970(seconds));
-        }
         #endregion
 
         #region 层

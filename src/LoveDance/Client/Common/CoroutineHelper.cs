@@ -19,19 +19,6 @@ namespace LoveDance.Client.Common
         }
 
         /// <summary>
-        /// 协程是否正在运行
-        /// </summary>
-        public bool IsRunning
-        {
-            get { return m_Runner.IsRunning; }
-        }
-
-        public void StartCoroutine()
-        {
-            StartCoroutine(true);
-        }
-
-        /// <summary>
         /// 已在运行时，bRestart为true则停掉它重新开始，为false则不再开始
         /// </summary>
         public void StartCoroutine(bool bRestart)

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace LoveDance.Client.Common
 {
     /// <summary>
@@ -7,12 +5,5 @@ namespace LoveDance.Client.Common
     /// </summary>
     public interface IAniClipInfo
     {
-        string ClipName { get; }
-
-        WrapMode AniWrapMode { get; }
-
-        int Layer { get; }
-
-        float Weight { get; }
     }
 }

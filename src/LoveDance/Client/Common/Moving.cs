@@ -8,12 +8,6 @@ namespace LoveDance.Client.Common
     public class Moving
     {
         private PlayerBase m_Player = null;
-        private SceneMove m_SceneMove = SceneMove.CommonRoom;
-
-        public SceneMove CurSceneMove
-        {
-            get { return m_SceneMove; }
-        }
 
         public void AddMovingScript(PlayerBase player, SceneMove sceneMove)
         {
@@ -22,7 +16,6 @@ namespace LoveDance.Client.Common
                 return;
             }
             m_Player = player;
-            m_SceneMove = sceneMove;
 
             GameObject go = player.gameObject;
             MovementMotor motor = go.GetComponent<MovementMotor>();

@@ -5,7 +5,6 @@ namespace LoveDance.Client.Common
     /// </summary>
     public enum NetworkType
     {
-        _None = 0,
         _Wifi = 1,
     }
 }

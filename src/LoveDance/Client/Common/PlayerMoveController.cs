@@ -19,11 +19,6 @@ namespace LoveDance.Client.Common
         /// <summary>
         /// 是否把移动同步给其他玩家（坐在别人坐骑上时不同步）
         /// </summary>
-        public bool SyncMoveInfo
-        {
-            get { return m_SyncMoveInfo; }
-        }
-
         public void SetSyncMoveInfo(bool sync)
         {
             m_SyncMoveInfo = sync;

@@ -5,7 +5,6 @@ namespace LoveDance.Client.Common
     /// </summary>
     public enum SongLevel : byte
     {
-        None = 0,
         Easy = 1,
         Normal = 2,
         Hard = 3,

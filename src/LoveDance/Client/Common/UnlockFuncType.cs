@@ -5,7 +5,6 @@ namespace LoveDance.Client.Common
     /// </summary>
     public enum UnlockFuncType : uint
     {
-        None = 0,
         FresherReward = 1,
         FresherQuest = 2,
         Puzzle = 3,

@@ -130,10 +130,6 @@ namespace LoveDance.Client.Common.Messengers
 			}
 			MessengerInternal.OnListenerRemoved(eventType);
 		}
-		public static void Broadcast(string eventType, T arg1, U arg2, V arg3)
-		{
-			Messenger<T, U, V>.Broadcast(eventType, arg1, arg2, arg3, MessengerInternal.DEFAULT_MODE);
-		}
 		public static void Broadcast(string eventType, T arg1, U arg2, V arg3, MessengerMode mode)
 		{
 			MessengerInternal.OnBroadcasting(eventType, mode);
@@ -166,10 +162,6 @@ namespace LoveDance.Client.Common.Messengers
 				Messenger<T, U, V, W>.eventTable[eventType] = (Delegate)Delegate.Remove(Messenger<T, U, V, W>.eventTable[eventType], handler);
 			}
 			MessengerInternal.OnListenerRemoved(eventType);
-		}
-		public static void Broadcast(string eventType, T arg1, U arg2, V arg3, W arg4)
-		{
-			Messenger<T, U, V, W>.Broadcast(eventType, arg1, arg2, arg3, arg4, MessengerInternal.DEFAULT_MODE);
 		}
 		public static void Broadcast(string eventType, T arg1, U arg2, V arg3, W arg4, MessengerMode mode)
 		{
