@@ -10,7 +10,7 @@ namespace LoveDance.Client.Common
     public class ChildComSkin
     {
         /// <summary>
-        /// 皮肤物品颜色编号对应的肤色，0号为默认肤色
+        /// 皮肤物品颜色编号对应的肤色，0号为默认肤色。No table or message gives the colours.
         /// </summary>
         private static readonly Color[] SKIN_COLORS = new Color[]
         {
@@ -20,19 +20,14 @@ namespace LoveDance.Client.Common
             new Color(0.69f, 0.51f, 0.38f, 1f),
         };
 
-        private NewChild m_Child = null;
-        private bool m_IsBoy = false;
         private uint m_CurSkinID = 0;
 
         public ChildComSkin(NewChild child, bool isBoy)
         {
-            m_Child = child;
-            m_IsBoy = isBoy;
         }
 
         public uint CurSkinID
         {
-            get { return m_CurSkinID; }
             set { m_CurSkinID = value; }
         }
 

@@ -9,7 +9,6 @@ namespace LoveDance.Client.Common
     public class PlayerComSkin
     {
         private List<GameObject>[] m_RenderLists = null;
-        private Color m_SkinColor = Color.white;
 
         public PlayerComSkin(List<GameObject>[] renderLists)
         {
@@ -18,11 +17,8 @@ namespace LoveDance.Client.Common
 
         public Color SkinColor
         {
-            get { return m_SkinColor; }
             set
             {
-                m_SkinColor = value;
-
                 for (int i = 0; i < m_RenderLists.Length; i++)
                 {
                     List<GameObject> renderList = m_RenderLists[i];
@@ -36,7 +32,7 @@ namespace LoveDance.Client.Common
                         GameObject part = renderList[j];
                         if (part != null && part.renderer != null)
                         {
-                            part.renderer.material.color = m_SkinColor;
+                            part.renderer.material.color = value;
                         }
                     }
                 }

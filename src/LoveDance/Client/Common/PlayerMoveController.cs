@@ -29,7 +29,6 @@ namespace LoveDance.Client.Common
         /// </summary>
         public bool IsCoupleClothMoving
         {
-            get { return m_IsCoupleClothMoving; }
             set { m_IsCoupleClothMoving = value; }
         }
 
