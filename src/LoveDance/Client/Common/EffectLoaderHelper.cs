@@ -56,14 +56,7 @@ namespace LoveDance.Client.Common
                 return;
             }
             m_Effect = (GameObject)Object.Instantiate(source);
-            if (m_Parent != null)
-            {
-                Transform trans = m_Effect.transform;
-                trans.parent = m_Parent;
-                trans.localPosition = Vector3.zero;
-                trans.localRotation = Quaternion.identity;
-                trans.localScale = Vector3.one;
-            }
+            UIUtils.SetParents(m_Effect.transform, m_Parent);
             if (m_OnLoaded != null)
             {
                 m_OnLoaded();
