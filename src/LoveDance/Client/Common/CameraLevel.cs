@@ -30,7 +30,7 @@ namespace LoveDance.Client.Common
         }
 
         /// <summary>
-        /// x为近裁剪面，y为远裁剪面
+        /// x为近裁剪面，y为远裁剪面。No table or message gives the planes; the values only keep the levels apart.
         /// </summary>
         public Vector2 Level
         {

@@ -13,12 +13,13 @@ namespace LoveDance.Client.Common
 
         /// <summary>
         /// Vertical sync counts of the idle scenes (world) and of the playing scenes.
+        /// No table or setting file gives them.
         /// </summary>
         public const int GAMESETTING_IDLE_VSYNC = 2;
         public const int GAMESETTING_PLAY_VSYNC = 1;
 
         /// <summary>
-        /// The colour channels a dye plan sets, by part index.
+        /// The colour channels a dye plan sets, by part index. No table gives them.
         /// </summary>
         public static readonly int[] ChannelPropertyIDs = new int[] { 0, 1 };
 
@@ -29,7 +30,7 @@ namespace LoveDance.Client.Common
 
         /// <summary>
         /// The selection event's currencies as items: the two the selection table names, and the
-        /// mall's.
+        /// mall's. No table or message gives the mall's (SELECTION_DZB_ID), so it stays 0.
         /// </summary>
         public static uint SELECTION_XYB_ID = 0;
         public static uint SELECTION_BIXIN_ID = 0;

@@ -6,6 +6,6 @@ namespace LoveDance.Client.Common
     public enum SceneNameConst
     {
         SCENE_AMUSEMENT = RoomType.TYPE_AMUSEMENT,
-        SCENE_CATWALKROOM = 7,
+        SCENE_CATWALKROOM = 7,  // no message or table gives the catwalk room's number: the one after RoomType's
     }
 }
