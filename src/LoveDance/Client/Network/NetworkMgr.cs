@@ -90,7 +90,7 @@ namespace LoveDance.Client.Network
             }
         }
 
-        public static byte[] MakeFrame(ushort msgType, byte[] body)
+        private static byte[] MakeFrame(ushort msgType, byte[] body)
         {
             int length = 2 + body.Length;
             byte[] frame = new byte[2 + length];
@@ -137,7 +137,7 @@ namespace LoveDance.Client.Network
         /// One engine frame: every frame received since the last one, in order, then the wait's
         /// time-out.
         /// </summary>
-        public static void ProcessReceived()
+        void Update()
         {
             while (true)
             {
@@ -162,11 +162,6 @@ namespace LoveDance.Client.Network
             }
 
             MsgWaitMgr.Update();
-        }
-
-        void Update()
-        {
-            ProcessReceived();
         }
 
         private static void OnConnectionLost(string reason)
