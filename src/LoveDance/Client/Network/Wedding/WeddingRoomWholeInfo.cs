@@ -4,6 +4,7 @@ namespace LoveDance.Client.Network.Wedding
 {
     /// <summary>
     /// 进入婚礼房间时的整个房间信息
+    /// 首次提交中没有携带婚礼房间的消息，所以这里没有解码
     /// </summary>
     public class WeddingRoomWholeInfo
     {
