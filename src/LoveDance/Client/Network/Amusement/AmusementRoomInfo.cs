@@ -4,6 +4,7 @@ namespace LoveDance.Client.Network.Amusement
 {
     /// <summary>
     /// 进入游乐园房间时的整个房间信息：房间设置、玩家、正在进行的动作和设备活动
+    /// 首次提交中没有携带游乐园房间的消息，所以这里没有解码
     /// </summary>
     public class AmusementRoomInfo
     {

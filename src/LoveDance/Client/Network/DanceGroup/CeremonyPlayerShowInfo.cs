@@ -2,6 +2,7 @@ namespace LoveDance.Client.Network.DanceGroup
 {
     /// <summary>
     /// 舞团仪式场景中的一位玩家：位置、朝向、情侣组和所乘坐骑
+    /// 首次提交中没有携带仪式玩家的消息，所以这里没有解码
     /// </summary>
     public class CeremonyPlayerShowInfo
     {

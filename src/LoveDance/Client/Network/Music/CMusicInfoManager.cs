@@ -7,6 +7,7 @@ namespace LoveDance.Client.Network.Music
     /// The song tables: each song's info by id, the stages (song, mode, level and star) it can be
     /// danced in, the board (new, hot, old) it is on, and the songs offered for the guide of each
     /// mode. Reached through MusicDataMgr.
+    /// No first-commit table file or message fills them (nothing calls the records' Load), so they stay empty.
     /// </summary>
     public class CMusicInfoManager
     {
