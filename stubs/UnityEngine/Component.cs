@@ -35,12 +35,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string tag
-		{
-			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
-		}
-
 		// The shortcuts Unity gives to an object's parts.
 		public Renderer renderer
 		{
@@ -62,34 +56,9 @@ namespace UnityEngine
 			get { return m_GameObject.GetComponent<Camera>(); }
 		}
 
-		public Animation animation
-		{
-			get { return m_GameObject.GetComponent<Animation>(); }
-		}
-
-		public Light light
-		{
-			get { return m_GameObject.GetComponent<Light>(); }
-		}
-
-		public AudioSource audio
-		{
-			get { return m_GameObject.GetComponent<AudioSource>(); }
-		}
-
-		public ParticleSystem particleSystem
-		{
-			get { return m_GameObject.GetComponent<ParticleSystem>(); }
-		}
-
 		public ParticleEmitter particleEmitter
 		{
 			get { return m_GameObject.GetComponent<ParticleEmitter>(); }
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return m_GameObject.tag == tag;
 		}
 
 		// Life cycle: Awake once, when the component first lives on an active object.
@@ -150,11 +119,6 @@ namespace UnityEngine
 			return m_GameObject.GetComponent(type);
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			return m_GameObject.GetComponents(type);
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			return m_GameObject.GetComponents<T>();
@@ -175,11 +139,6 @@ namespace UnityEngine
 			return m_GameObject.GetComponentsInChildren(type, false);
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return m_GameObject.GetComponentsInChildren(type, includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			return m_GameObject.GetComponentsInChildren<T>(false);
@@ -188,11 +147,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
 			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public Component GetComponentInParent(Type type)
-		{
-			return m_GameObject.GetComponentInParent(type);
 		}
 
 		public T GetComponentInParent<T>() where T : Component
@@ -205,11 +159,6 @@ namespace UnityEngine
 			m_GameObject.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			m_GameObject.SendMessage(methodName, value);
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			m_GameObject.SendMessage(methodName, options);
@@ -218,31 +167,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			m_GameObject.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			m_GameObject.SendMessageUpwards(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			m_GameObject.BroadcastMessage(methodName);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			m_GameObject.BroadcastMessage(methodName, parameter);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.BroadcastMessage(methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			m_GameObject.BroadcastMessage(methodName, parameter, options);
 		}
 	}
 }

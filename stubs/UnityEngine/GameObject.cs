@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.GameObject: components, activation with the life cycle calls
-// Unity makes, tags and layers, searches, and SendMessage/BroadcastMessage by reflection.
+// Unity makes, tag and layer, Find, and SendMessage by reflection.
 using System;
 using System.Collections.Generic;
 
@@ -23,15 +23,6 @@ namespace UnityEngine
 		public GameObject(string name)
 			: this(name, true)
 		{
-		}
-
-		public GameObject(string name, params Type[] components)
-			: this(name, true)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		internal GameObject(string name, bool live)
@@ -79,12 +70,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (m_ActiveSelf == value)
@@ -93,15 +78,6 @@ namespace UnityEngine
 			}
 			m_ActiveSelf = value;
 			RefreshLifeCycle();
-		}
-
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform child in m_Transform.ChildList.ToArray())
-			{
-				child.gameObject.SetActiveRecursively(state);
-			}
-			SetActive(state);
 		}
 
 		internal void SetActiveSelfQuiet(bool value)
@@ -115,16 +91,6 @@ namespace UnityEngine
 			get { return this.GetComponent<Renderer>(); }
 		}
 
-		public Collider collider
-		{
-			get { return this.GetComponent<Collider>(); }
-		}
-
-		public Rigidbody rigidbody
-		{
-			get { return this.GetComponent<Rigidbody>(); }
-		}
-
 		public Camera camera
 		{
 			get { return this.GetComponent<Camera>(); }
@@ -133,26 +99,6 @@ namespace UnityEngine
 		public Animation animation
 		{
 			get { return this.GetComponent<Animation>(); }
-		}
-
-		public Light light
-		{
-			get { return this.GetComponent<Light>(); }
-		}
-
-		public AudioSource audio
-		{
-			get { return this.GetComponent<AudioSource>(); }
-		}
-
-		public ParticleSystem particleSystem
-		{
-			get { return this.GetComponent<ParticleSystem>(); }
-		}
-
-		public ParticleEmitter particleEmitter
-		{
-			get { return this.GetComponent<ParticleEmitter>(); }
 		}
 
 		/// <summary>A plain object with a mesh renderer and, but for a plane or quad, a collider.</summary>
@@ -166,11 +112,6 @@ namespace UnityEngine
 				go.AddComponent<BoxCollider>();
 			}
 			return go;
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		// Life cycle ------------------------------------------------------------------------
@@ -272,12 +213,9 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new Type[] { req.m_Type0, req.m_Type1 })
+				if (GetComponent(req.m_Type0) == null)
 				{
-					if (t != null && GetComponent(t) == null)
-					{
-						AddComponent(t);
-					}
+					AddComponent(req.m_Type0);
 				}
 			}
 			Component c = (Component)CreateBlank(componentType);
@@ -357,11 +295,6 @@ namespace UnityEngine
 			return (T)GetComponentInChildren(typeof(T));
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			List<Component> found = new List<Component>();
@@ -435,57 +368,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessageUpwards(string methodName)
-		{
-			SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.parent)
-			{
-				received |= t.gameObject.Deliver(methodName, value);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		bool Broadcast(string methodName, object parameter)
-		{
-			bool received = Deliver(methodName, parameter);
-			foreach (Transform child in m_Transform.ChildList.ToArray())
-			{
-				received |= child.gameObject.Broadcast(methodName, parameter);
-			}
-			return received;
-		}
-
 		/// <summary>Calls the named method on each script of this object; true when one had it.</summary>
 		bool Deliver(string methodName, object value)
 		{
@@ -538,30 +420,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.LiveObjects())
-			{
-				if (go.tag == tag && go.activeInHierarchy)
-				{
-					found.Add(go);
-				}
-			}
-			return found.ToArray();
 		}
 	}
 }
