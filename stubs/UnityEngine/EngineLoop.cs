@@ -149,11 +149,6 @@ namespace UnityEngine
 			{
 				if (p.Value <= Time.s_Time + 0.0001f && b.m_Invokes.Remove(p))
 				{
-					float rate;
-					if (b.m_Repeats.TryGetValue(p.Key, out rate))
-					{
-						b.m_Invokes.Add(new KeyValuePair<string, float>(p.Key, Time.s_Time + rate));
-					}
 					CallMessage(b, p.Key, null);
 				}
 			}
@@ -264,12 +259,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>How many exceptions scripts have thrown; Unity logs them and goes on.</summary>
-		public static int ExceptionCount;
-
+		// Unity logs what a script throws and goes on.
 		static void ReportException(Exception e, Component target, string where)
 		{
-			ExceptionCount++;
 			Debug.LogError(target.GetType().Name + "." + where + ": " + e);
 		}
 

@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal bool m_Started;
 		internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 		internal readonly List<KeyValuePair<string, float>> m_Invokes = new List<KeyValuePair<string, float>>();
-		internal readonly Dictionary<string, float> m_Repeats = new Dictionary<string, float>();
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -79,32 +77,9 @@ namespace UnityEngine
 			m_Invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			m_Repeats[methodName] = repeatRate;
-			Invoke(methodName, time);
-		}
-
 		public void CancelInvoke()
 		{
 			m_Invokes.Clear();
-			m_Repeats.Clear();
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			m_Invokes.RemoveAll(delegate(KeyValuePair<string, float> p) { return p.Key == methodName; });
-			m_Repeats.Remove(methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return m_Invokes.Exists(delegate(KeyValuePair<string, float> p) { return p.Key == methodName; });
-		}
-
-		public bool IsInvoking()
-		{
-			return m_Invokes.Count > 0;
 		}
 
 		internal override void EndLife()
@@ -112,11 +87,6 @@ namespace UnityEngine
 			StopAllCoroutines();
 			CancelInvoke();
 			base.EndLife();
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }
