@@ -8,43 +8,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61,
-	}
-
 	public class Object
 	{
-		static int s_NextInstanceID = 1;
-
 		string m_Name = "";
-		int m_InstanceID;
 		internal bool m_Destroyed;
-		internal bool m_DontDestroyOnLoad;
-		public HideFlags hideFlags;
-
-		public Object()
-		{
-			m_InstanceID = s_NextInstanceID++;
-		}
 
 		public virtual string name
 		{
 			get { return m_Name; }
 			set { m_Name = value; }
-		}
-
-		public int GetInstanceID()
-		{
-			return m_InstanceID;
 		}
 
 		public override string ToString()
@@ -64,7 +36,7 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return m_InstanceID;
+			return base.GetHashCode();
 		}
 
 		internal virtual bool IsDestroyed
@@ -119,11 +91,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyObject(Object obj, float t)
-		{
-			Destroy(obj, t);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			DestroyImmediate(obj, false);
@@ -144,12 +111,9 @@ namespace UnityEngine
 			m_Destroyed = true;
 		}
 
+		// There is one scene here and no other is loaded, so nothing is unloaded.
 		public static void DontDestroyOnLoad(Object target)
 		{
-			if (!IsNull(target))
-			{
-				target.m_DontDestroyOnLoad = true;
-			}
 		}
 
 		// Searches ----------------------------------------------------------------------------
@@ -176,22 +140,6 @@ namespace UnityEngine
 				}
 			}
 			return found.ToArray();
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), delegate(Object o) { return (T)o; });
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 
 		// Instantiate ------------------------------------------------------------------------
