@@ -7,12 +7,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
-		Android = 11,
 		LinuxPlayer = 13,
 	}
 
@@ -45,33 +40,10 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath
-		{
-			get
-			{
-				string path = Path.Combine(RunFolder, "Cache");
-				Directory.CreateDirectory(path);
-				return path;
-			}
-		}
-
 		public static RuntimePlatform platform
 		{
 			get { return RuntimePlatform.LinuxPlayer; }
 		}
-
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
-		public static bool isPlaying
-		{
-			get { return true; }
-		}
-
-		public static int targetFrameRate = 30;
-		public static bool runInBackground;
 
 		/// <summary>True once the game asked to quit; the player then stops running frames.</summary>
 		public static bool isQuitting

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
 		A = 97,
 		R = 114,
 		RightArrow = 275,

@@ -1,21 +1,9 @@
-// Stand-in for Unity's UnityEngine.Random: a seedable random source; Range of ints leaves out the
-// upper bound, Range of floats takes it in, as in Unity.
+// Stand-in for Unity's UnityEngine.Random: Range of ints leaves out the upper bound, as in Unity.
 namespace UnityEngine
 {
 	public static class Random
 	{
-		static int s_Seed = System.Environment.TickCount;
-		static System.Random s_Random = new System.Random(s_Seed);
-
-		public static int seed
-		{
-			get { return s_Seed; }
-			set
-			{
-				s_Seed = value;
-				s_Random = new System.Random(value);
-			}
-		}
+		static readonly System.Random s_Random = new System.Random();
 
 		/// <summary>An int in [min, max); min itself when max is not above min.</summary>
 		public static int Range(int min, int max)
@@ -25,13 +13,6 @@ namespace UnityEngine
 				return min;
 			}
 			return s_Random.Next(min, max);
-		}
-
-		/// <summary>A float in [min, max].</summary>
-		public static float Range(float min, float max)
-		{
-			float t = (float)(s_Random.Next(0, 0x1000001) / (double)0x1000000);
-			return min + (max - min) * t;
 		}
 	}
 }

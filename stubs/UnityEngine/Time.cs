@@ -23,11 +23,6 @@ namespace UnityEngine
 			get { return FrameStep * timeScale; }
 		}
 
-		public static float unscaledDeltaTime
-		{
-			get { return FrameStep; }
-		}
-
 		public static float realtimeSinceStartup
 		{
 			get { return s_RealTime; }

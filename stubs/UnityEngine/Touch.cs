@@ -3,11 +3,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled,
+		Moved = 1,
 	}
 
 	public struct Touch

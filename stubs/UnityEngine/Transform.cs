@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1,
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_Parent;
@@ -135,46 +129,12 @@ namespace UnityEngine
 			return Find(name);
 		}
 
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (t == p)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in m_Children.ToArray())
-			{
-				child.parent = null;
-			}
-		}
-
-		public int GetSiblingIndex()
-		{
-			return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0;
-		}
-
 		public void SetAsLastSibling()
 		{
 			if (m_Parent != null)
 			{
 				m_Parent.m_Children.Remove(this);
 				m_Parent.m_Children.Add(this);
-			}
-		}
-
-		public void SetAsFirstSibling()
-		{
-			if (m_Parent != null)
-			{
-				m_Parent.m_Children.Remove(this);
-				m_Parent.m_Children.Insert(0, this);
 			}
 		}
 
@@ -218,12 +178,6 @@ namespace UnityEngine
 			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
@@ -233,16 +187,6 @@ namespace UnityEngine
 		{
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
 		}
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -263,42 +207,16 @@ namespace UnityEngine
 			return rotation * d;
 		}
 
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
+		/// <summary>Moves along the transform's own axes.</summary>
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
+			position = position + TransformDirection(translation);
 		}
 
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-			{
-				m_LocalRotation = m_LocalRotation * q;
-			}
-			else
-			{
-				rotation = q * rotation;
-			}
-		}
-
+		/// <summary>Turns about the transform's own axes.</summary>
 		public void Rotate(float x, float y, float z)
 		{
-			Rotate(new Vector3(x, y, z), Space.Self);
+			m_LocalRotation = m_LocalRotation * Quaternion.Euler(x, y, z);
 		}
 
 		public Matrix4x4 localToWorldMatrix

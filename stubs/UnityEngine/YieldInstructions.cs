@@ -22,10 +22,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	/// <summary>A yield that waits while keepWaiting is true (polled once a frame).</summary>
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
