@@ -1,10 +1,8 @@
-// Stand-in for Unity's UnityEngine.Texture2D: keeps its size and the pixels set on it.
+// Stand-in for Unity's UnityEngine.Texture2D: keeps its size (nothing reads pixels back here).
 namespace UnityEngine
 {
 	public class Texture2D : Texture
 	{
-		Color[] m_Pixels;
-
 		// For a placeholder or a copy made by the engine stand-in.
 		Texture2D()
 		{
@@ -14,12 +12,11 @@ namespace UnityEngine
 		{
 			m_Width = width;
 			m_Height = height;
-			m_Pixels = new Color[width * height];
 		}
 
+		/// <summary>Nothing draws or reads the pixels, so none are kept.</summary>
 		public void SetPixels(Color[] colors)
 		{
-			m_Pixels = (Color[])colors.Clone();
 		}
 
 		/// <summary>Uploads the pixels to the graphics card in Unity; there is none here.</summary>
