@@ -101,7 +101,7 @@ namespace UnityEngine
 			}
 			RefreshLifeCycle(false);
 			EndLife();
-			m_GameObject.ComponentList.Remove(this);
+			m_GameObject.m_Components.Remove(this);
 		}
 
 		public Component GetComponent(Type type)

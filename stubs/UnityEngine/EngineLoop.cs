@@ -122,7 +122,7 @@ namespace UnityEngine
 			List<MonoBehaviour> all = new List<MonoBehaviour>();
 			foreach (GameObject go in s_Objects.ToArray())
 			{
-				foreach (Component c in go.ComponentList.ToArray())
+				foreach (Component c in go.m_Components.ToArray())
 				{
 					MonoBehaviour b = c as MonoBehaviour;
 					if (b != null)

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
-		readonly List<Component> m_Components = new List<Component>();
+		internal readonly List<Component> m_Components = new List<Component>();
 		readonly Transform m_Transform;
 		bool m_ActiveSelf = true;
 		// A scene object lives (gets Awake, Update...); a prefab loaded by Resources does not.
@@ -35,11 +35,6 @@ namespace UnityEngine
 				m_IsLive = true;
 				EngineLoop.Register(this);
 			}
-		}
-
-		internal List<Component> ComponentList
-		{
-			get { return m_Components; }
 		}
 
 		public GameObject gameObject
@@ -130,7 +125,7 @@ namespace UnityEngine
 				m_IsLive = true;
 				EngineLoop.Register(this);
 			}
-			foreach (Transform child in m_Transform.ChildList)
+			foreach (Transform child in m_Transform.m_Children)
 			{
 				child.gameObject.MarkLive();
 			}
@@ -155,7 +150,7 @@ namespace UnityEngine
 					c.RefreshLifeCycle(active);
 				}
 			}
-			foreach (Transform child in m_Transform.ChildList.ToArray())
+			foreach (Transform child in m_Transform.m_Children.ToArray())
 			{
 				child.gameObject.RefreshLifeCycle();
 			}
@@ -171,7 +166,7 @@ namespace UnityEngine
 			DestroyTree();
 			if (m_Transform.parent != null)
 			{
-				m_Transform.parent.ChildList.Remove(m_Transform);
+				m_Transform.parent.m_Children.Remove(m_Transform);
 			}
 		}
 
@@ -181,7 +176,7 @@ namespace UnityEngine
 			{
 				c.RefreshLifeCycle(false);
 			}
-			foreach (Transform child in m_Transform.ChildList.ToArray())
+			foreach (Transform child in m_Transform.m_Children.ToArray())
 			{
 				child.gameObject.DisableTree();
 			}
@@ -189,7 +184,7 @@ namespace UnityEngine
 
 		void DestroyTree()
 		{
-			foreach (Transform child in m_Transform.ChildList.ToArray())
+			foreach (Transform child in m_Transform.m_Children.ToArray())
 			{
 				child.gameObject.DestroyTree();
 			}
@@ -319,7 +314,7 @@ namespace UnityEngine
 				return;
 			}
 			found.AddRange(GetComponents(type));
-			foreach (Transform child in m_Transform.ChildList)
+			foreach (Transform child in m_Transform.m_Children)
 			{
 				child.gameObject.CollectInChildren(type, includeInactive, found);
 			}

@@ -39,14 +39,9 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		internal virtual bool IsDestroyed
-		{
-			get { return m_Destroyed; }
-		}
-
 		static bool IsNull(Object o)
 		{
-			return ReferenceEquals(o, null) || o.IsDestroyed;
+			return ReferenceEquals(o, null) || o.m_Destroyed;
 		}
 
 		public static bool operator ==(Object a, Object b)
@@ -131,7 +126,7 @@ namespace UnityEngine
 				{
 					found.Add(go);
 				}
-				foreach (Component c in go.ComponentList)
+				foreach (Component c in go.m_Components)
 				{
 					if (type.IsInstanceOfType(c))
 					{
@@ -212,7 +207,7 @@ namespace UnityEngine
 			{
 				dst.transform.SetParentQuiet(parent);
 			}
-			foreach (Component c in src.ComponentList)
+			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform)
 				{
@@ -223,7 +218,7 @@ namespace UnityEngine
 				map[c] = copy;
 				pairs.Add(new KeyValuePair<Component, Component>(c, copy));
 			}
-			foreach (Transform child in src.transform.ChildList)
+			foreach (Transform child in src.transform.m_Children)
 			{
 				CloneTree(child.gameObject, dst.transform, map, pairs);
 			}
@@ -236,7 +231,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>What Unity serializes: public or [SerializeField] instance fields, not [NonSerialized].</summary>
-		internal static bool IsSerialized(FieldInfo f)
+		static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
 			{
@@ -270,19 +265,9 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(src.GetType(), stopAt))
 			{
-				if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(GameObject))
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(Transform) && f.Name.StartsWith("m_Child", StringComparison.Ordinal))
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(Transform) && f.Name == "m_Parent")
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(MonoBehaviour))
+				// The object's identity, its place in the tree and its life stay the copy's own.
+				if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(MonoBehaviour)
+					|| (f.DeclaringType == typeof(Transform) && f.Name == "m_Parent"))
 				{
 					continue;
 				}

@@ -13,11 +13,6 @@ namespace UnityEngine
 		Quaternion m_LocalRotation = Quaternion.identity;
 		Vector3 m_LocalScale = Vector3.one;
 
-		internal List<Transform> ChildList
-		{
-			get { return m_Children; }
-		}
-
 		// Hierarchy ----------------------------------------------------------------------------
 
 		public Transform parent
