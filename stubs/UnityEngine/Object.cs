@@ -134,7 +134,10 @@ namespace UnityEngine
 					}
 				}
 			}
-			return found.ToArray();
+			// An array of the asked type, as Unity gives it: callers cast it to that type's array.
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(typed);
+			return typed;
 		}
 
 		// Instantiate ------------------------------------------------------------------------
