@@ -8,43 +8,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61,
-	}
-
 	public class Object
 	{
-		static int s_NextInstanceID = 1;
-
 		string m_Name = "";
-		int m_InstanceID;
 		internal bool m_Destroyed;
-		internal bool m_DontDestroyOnLoad;
-		public HideFlags hideFlags;
-
-		public Object()
-		{
-			m_InstanceID = s_NextInstanceID++;
-		}
 
 		public virtual string name
 		{
 			get { return m_Name; }
 			set { m_Name = value; }
-		}
-
-		public int GetInstanceID()
-		{
-			return m_InstanceID;
 		}
 
 		public override string ToString()
@@ -64,17 +36,12 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return m_InstanceID;
-		}
-
-		internal virtual bool IsDestroyed
-		{
-			get { return m_Destroyed; }
+			return base.GetHashCode();
 		}
 
 		static bool IsNull(Object o)
 		{
-			return ReferenceEquals(o, null) || o.IsDestroyed;
+			return ReferenceEquals(o, null) || o.m_Destroyed;
 		}
 
 		public static bool operator ==(Object a, Object b)
@@ -119,11 +86,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyObject(Object obj, float t)
-		{
-			Destroy(obj, t);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			DestroyImmediate(obj, false);
@@ -144,12 +106,9 @@ namespace UnityEngine
 			m_Destroyed = true;
 		}
 
+		// There is one scene here and no other is loaded, so nothing is unloaded.
 		public static void DontDestroyOnLoad(Object target)
 		{
-			if (!IsNull(target))
-			{
-				target.m_DontDestroyOnLoad = true;
-			}
 		}
 
 		// Searches ----------------------------------------------------------------------------
@@ -167,7 +126,7 @@ namespace UnityEngine
 				{
 					found.Add(go);
 				}
-				foreach (Component c in go.ComponentList)
+				foreach (Component c in go.m_Components)
 				{
 					if (type.IsInstanceOfType(c))
 					{
@@ -175,23 +134,10 @@ namespace UnityEngine
 					}
 				}
 			}
-			return found.ToArray();
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), delegate(Object o) { return (T)o; });
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
+			// An array of the asked type, as Unity gives it: callers cast it to that type's array.
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(typed);
+			return typed;
 		}
 
 		// Instantiate ------------------------------------------------------------------------
@@ -264,7 +210,7 @@ namespace UnityEngine
 			{
 				dst.transform.SetParentQuiet(parent);
 			}
-			foreach (Component c in src.ComponentList)
+			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform)
 				{
@@ -275,7 +221,7 @@ namespace UnityEngine
 				map[c] = copy;
 				pairs.Add(new KeyValuePair<Component, Component>(c, copy));
 			}
-			foreach (Transform child in src.transform.ChildList)
+			foreach (Transform child in src.transform.m_Children)
 			{
 				CloneTree(child.gameObject, dst.transform, map, pairs);
 			}
@@ -288,7 +234,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>What Unity serializes: public or [SerializeField] instance fields, not [NonSerialized].</summary>
-		internal static bool IsSerialized(FieldInfo f)
+		static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
 			{
@@ -322,19 +268,9 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(src.GetType(), stopAt))
 			{
-				if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(GameObject))
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(Transform) && f.Name.StartsWith("m_Child", StringComparison.Ordinal))
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(Transform) && f.Name == "m_Parent")
-				{
-					continue;
-				}
-				if (f.DeclaringType == typeof(MonoBehaviour))
+				// The object's identity, its place in the tree and its life stay the copy's own.
+				if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(MonoBehaviour)
+					|| (f.DeclaringType == typeof(Transform) && f.Name == "m_Parent"))
 				{
 					continue;
 				}
