@@ -18,24 +18,10 @@ namespace LoveDance.Client.Logic.DanceGroup
         /// </summary>
         public static bool IsFakeRoom = false;
 
-        private static Dictionary<uint, CeremonyPlayerShowInfo> s_Guests = new Dictionary<uint, CeremonyPlayerShowInfo>();
-        private static Dictionary<uint, PlayerBase> s_Players = new Dictionary<uint, PlayerBase>();
-
-        public static void AddCeremonyPlayer(CeremonyPlayerShowInfo info, PlayerBase player)
-        {
-            if (!s_Guests.ContainsKey(info.m_nPlayerID))
-            {
-                m_ListIDs.Add(info.m_nPlayerID);
-            }
-            s_Guests[info.m_nPlayerID] = info;
-            s_Players[info.m_nPlayerID] = player;
-        }
-
+        // No first-commit message carries the ceremony's guests, so no one is ever found.
         public static CeremonyPlayerShowInfo GetCeremonyGuestById(uint roleID)
         {
-            CeremonyPlayerShowInfo info = null;
-            s_Guests.TryGetValue(roleID, out info);
-            return info;
+            return null;
         }
 
         public static CeremonyPlayerShowInfo GetCeremonyInfoByIndex(uint roleID)
@@ -45,9 +31,7 @@ namespace LoveDance.Client.Logic.DanceGroup
 
         public static PlayerBase GetCeremonyPlayerById(uint roleID)
         {
-            PlayerBase player = null;
-            s_Players.TryGetValue(roleID, out player);
-            return player;
+            return null;
         }
     }
 }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace LoveDance.Client.Logic.MediaPlayer
 {
     /// <summary>
@@ -7,26 +5,9 @@ namespace LoveDance.Client.Logic.MediaPlayer
     /// </summary>
     public static class MediaPlayerMgr
     {
-        private static float s_Volume = 1f;
-        private static AudioSource s_Source = null;
-
-        /// <summary>
-        /// 背景音乐的音量，0到1
-        /// </summary>
-        public static float Volume
-        {
-            get { return s_Volume; }
-        }
-
-        public static AudioSource Source
-        {
-            get { return s_Source; }
-            set { s_Source = value; }
-        }
-
+        // No background music plays in this client, so there is nothing to turn up, down or resume.
         public static void SetVolume(float volume)
         {
-            s_Volume = Mathf.Clamp01(volume);
         }
 
         /// <summary>
@@ -34,10 +15,6 @@ namespace LoveDance.Client.Logic.MediaPlayer
         /// </summary>
         public static void Resume()
         {
-            if (s_Source != null && s_Source.clip != null)
-            {
-                s_Source.Play();
-            }
         }
     }
 }

@@ -15,23 +15,6 @@ namespace LoveDance.Client.Logic.MsgBox
         private static List<MsgBoxInfo> s_NormalMsgs = new List<MsgBoxInfo>();
         private static Dictionary<uint, MsgKeyInfo> s_NewsKeys = new Dictionary<uint, MsgKeyInfo>();
         private static Dictionary<uint, MsgKeyInfo> s_SnsKeys = new Dictionary<uint, MsgKeyInfo>();
-        private static Dictionary<uint, MsgNewsInfo> s_NewsInfos = new Dictionary<uint, MsgNewsInfo>();
-        private static Dictionary<uint, MsgSnsInfo> s_SnsInfos = new Dictionary<uint, MsgSnsInfo>();
-
-        public static List<MsgBoxInfo> NormalMsgs
-        {
-            get { return s_NormalMsgs; }
-        }
-
-        public static Dictionary<uint, MsgNewsInfo> NewsInfos
-        {
-            get { return s_NewsInfos; }
-        }
-
-        public static Dictionary<uint, MsgSnsInfo> SnsInfos
-        {
-            get { return s_SnsInfos; }
-        }
 
         /// <summary>
         /// 未读的消息数（普通、新闻、社交）
@@ -85,16 +68,13 @@ namespace LoveDance.Client.Logic.MsgBox
             CountChanged();
         }
 
+        // No window in this source shows a message's content, so what the server sends is not kept.
         public static void AddNewsInfo(MsgNewsInfo info)
         {
-            s_NewsInfos[info.m_nID] = info;
-            CountChanged();
         }
 
         public static void AddSnsInfo(MsgSnsInfo info)
         {
-            s_SnsInfos[info.m_nID] = info;
-            CountChanged();
         }
 
         public static void AddNewsMsg(MsgKeyInfo key)
@@ -109,16 +89,12 @@ namespace LoveDance.Client.Logic.MsgBox
         /// </summary>
         public static void ChangeNewsMsg(MsgKeyInfo key)
         {
-            s_NewsKeys[key.m_nID] = key;
-            s_NewsInfos.Remove(key.m_nID);
-            RequestInfo(key.m_nID);
-            CountChanged();
+            AddNewsMsg(key);
         }
 
         public static void DeleteNewsMsg(MsgKeyInfo key)
         {
             s_NewsKeys.Remove(key.m_nID);
-            s_NewsInfos.Remove(key.m_nID);
             CountChanged();
         }
 
@@ -131,16 +107,12 @@ namespace LoveDance.Client.Logic.MsgBox
 
         public static void ChangeSnsMsg(MsgKeyInfo key)
         {
-            s_SnsKeys[key.m_nID] = key;
-            s_SnsInfos.Remove(key.m_nID);
-            RequestInfo(key.m_nID);
-            CountChanged();
+            AddSnsMsg(key);
         }
 
         public static void DeleteSnsMsg(MsgKeyInfo key)
         {
             s_SnsKeys.Remove(key.m_nID);
-            s_SnsInfos.Remove(key.m_nID);
             CountChanged();
         }
 

@@ -20,14 +20,6 @@ namespace LoveDance.Client.Logic.Prefab
         private string m_Current = null;
         private float m_CurrentEnd = 0f;
 
-        /// <summary>
-        /// 正在显示的提示，没有时为null
-        /// </summary>
-        public string CurrentToast
-        {
-            get { return m_Current; }
-        }
-
         public void ShowToast(string text)
         {
             m_Waiting.Clear();

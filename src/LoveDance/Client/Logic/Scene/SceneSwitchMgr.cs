@@ -10,11 +10,6 @@ namespace LoveDance.Client.Logic.Scene
     {
         private static bool s_IsSwitching = false;
 
-        public static bool IsSwitching
-        {
-            get { return s_IsSwitching; }
-        }
-
         /// <summary>
         /// 没有切换在进行时开始这次切换，否则不做
         /// </summary>
