@@ -4,8 +4,8 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Logic.Activity
 {
     /// <summary>
-    /// The activities on now as the server last told them, with the rewards of each that the
-    /// player can take. Nothing is on until the server tells.
+    /// The activities on now, with the rewards of each that the player can take. No message
+    /// carries the activities on, so none is on.
     /// </summary>
     public static class AllActivityData
     {
@@ -17,16 +17,6 @@ namespace LoveDance.Client.Logic.Activity
         /// True until the player opens the welfare window in this session.
         /// </summary>
         public static bool m_nFirstInGame = true;
-
-        // Rewards ready to take, by activity; isNotAllGet tells whether some are still to be won.
-        public static int m_ChargeRewardNum = 0;
-        public static bool m_ChargeRewardNotAllGet = false;
-        public static int m_SpendRewardNum = 0;
-        public static bool m_SpendRewardNotAllGet = false;
-        public static int m_SpendRewardDayNum = 0;
-        public static bool m_SpendRewardDayNotAllGet = false;
-        public static AwardType m_SpendRewardDayAwardType = AwardType.None;
-        public static int m_CanExchangeNum = 0;
 
         public static bool isOpened(ActivityType type)
         {
@@ -40,28 +30,29 @@ namespace LoveDance.Client.Logic.Activity
             return false;
         }
 
+        // No message carries the charge, spend or exchange rewards ready to take: none, and none still to be won.
         public static int GetChargeRewardNum(out bool isNotAllGet)
         {
-            isNotAllGet = m_ChargeRewardNotAllGet;
-            return m_ChargeRewardNum;
+            isNotAllGet = false;
+            return 0;
         }
 
         public static int GetSpendRewardNum(out bool isNotAllGet)
         {
-            isNotAllGet = m_SpendRewardNotAllGet;
-            return m_SpendRewardNum;
+            isNotAllGet = false;
+            return 0;
         }
 
         public static int GetSpendRewardDayNum(out bool isNotAllGet, out AwardType awardType)
         {
-            isNotAllGet = m_SpendRewardDayNotAllGet;
-            awardType = m_SpendRewardDayAwardType;
-            return m_SpendRewardDayNum;
+            isNotAllGet = false;
+            awardType = AwardType.None;
+            return 0;
         }
 
         public static int GetCanExchangeNum()
         {
-            return m_CanExchangeNum;
+            return 0;
         }
     }
 }

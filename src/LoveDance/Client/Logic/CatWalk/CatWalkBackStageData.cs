@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace LoveDance.Client.Logic.CatWalk
 {
     /// <summary>
@@ -7,11 +5,9 @@ namespace LoveDance.Client.Logic.CatWalk
     /// </summary>
     public class CatWalkBackStageData
     {
-        public List<uint> m_Players = new List<uint>();
-
+        // Nothing in this source keeps the back stage's players, so there is nothing to release.
         public void Release()
         {
-            m_Players.Clear();
         }
     }
 }

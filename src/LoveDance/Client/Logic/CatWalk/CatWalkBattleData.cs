@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace LoveDance.Client.Logic.CatWalk
 {
     /// <summary>
@@ -7,11 +5,9 @@ namespace LoveDance.Client.Logic.CatWalk
     /// </summary>
     public class CatWalkBattleData
     {
-        public static Dictionary<uint, int> m_Scores = new Dictionary<uint, int>();
-
+        // Nothing in this source keeps the contestants' scores, so there is nothing to release.
         public static void ReleaseCatWalkBattleData()
         {
-            m_Scores.Clear();
         }
     }
 }

@@ -5,14 +5,9 @@ namespace LoveDance.Client.Logic.CatWalk
     /// </summary>
     public class CatWalkData
     {
-        /// <summary>
-        /// 当前的走秀房间，0为不在走秀中
-        /// </summary>
-        public static uint m_CurRoomID = 0;
-
+        // Nothing in this source keeps the cat walk room, so there is nothing to release.
         public static void ReleaseCatWalkData()
         {
-            m_CurRoomID = 0;
         }
     }
 }

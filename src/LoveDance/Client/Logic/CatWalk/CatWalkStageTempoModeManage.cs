@@ -5,14 +5,9 @@ namespace LoveDance.Client.Logic.CatWalk
     /// </summary>
     public class CatWalkStageTempoModeManage
     {
-        /// <summary>
-        /// 当前的阶段，0为没有开始
-        /// </summary>
-        public int m_CurStage = 0;
-
+        // Nothing in this source keeps the stage's tempo, so there is nothing to release.
         public void ReleaseCatWalkStageInfo()
         {
-            m_CurStage = 0;
         }
     }
 }

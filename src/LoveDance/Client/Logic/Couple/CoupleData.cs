@@ -5,6 +5,7 @@ namespace LoveDance.Client.Logic.Couple
     /// <summary>
     /// 主角的情侣关系
     /// </summary>
+    // No message carries the main player's couple, so there is none.
     public class CoupleData
     {
         public static bool m_HasCouple = false;

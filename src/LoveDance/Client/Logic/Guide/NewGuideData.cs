@@ -15,6 +15,7 @@ namespace LoveDance.Client.Logic.Guide
     {
         public static Camera m_WorldUICarema = null;
 
+        // No message carries a level-up (the unlock notice MSG_S2C_ShowUnlockFunc is dropped), so it stays null.
         public static LevelUnlockInfo UnlockInfo = null;
 
         /// <summary>

@@ -5,35 +5,21 @@ namespace LoveDance.Client.Logic.Loading
     /// </summary>
     public static class LoadingMgr
     {
-        private enum ResCheckState : byte
-        {
-            None,
-            CheckConfig,
-            DownloadConfig,
-            Finish,
-        }
-
-        private static ResCheckState s_ResCheckState = ResCheckState.None;
-        private static bool s_IsShowLoading = false;
-
+        // Nothing in this source shows the resource check's progress or a loading mark, so neither is kept.
         public static void CheckResCheckConfig()
         {
-            s_ResCheckState = ResCheckState.CheckConfig;
         }
 
         public static void CheckResDownloadConfig()
         {
-            s_ResCheckState = ResCheckState.DownloadConfig;
         }
 
         public static void CheckResFinish()
         {
-            s_ResCheckState = ResCheckState.Finish;
         }
 
         public static void ShowLoading(bool isShow)
         {
-            s_IsShowLoading = isShow;
         }
     }
 }

@@ -6,17 +6,14 @@ namespace LoveDance.Client.Logic.LuckyToFlip
     /// </summary>
     public class LuckyToFlipData
     {
-        private static bool s_IsOpen = false;
-        private static bool s_HasRedPoint = false;
-
         public static bool IsOpen()
         {
-            return s_IsOpen;
+            return false;
         }
 
         public static bool HasRedPoint
         {
-            get { return s_HasRedPoint; }
+            get { return false; }
         }
     }
 }

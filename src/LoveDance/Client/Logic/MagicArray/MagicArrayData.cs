@@ -7,11 +7,9 @@ namespace LoveDance.Client.Logic.MagicArray
     /// </summary>
     public class MagicArrayData
     {
-        private static bool s_IsOpen = false;
-
         public static bool IsOpen
         {
-            get { return s_IsOpen; }
+            get { return false; }
         }
 
         /// <summary>
