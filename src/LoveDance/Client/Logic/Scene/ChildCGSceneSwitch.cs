@@ -5,15 +5,10 @@ namespace LoveDance.Client.Logic.Scene
     /// </summary>
     public class ChildCGSceneSwitch : ScenceTypeSwitch
     {
-        /// <summary>
-        /// 正在播放的CG
-        /// </summary>
-        public static CGType s_CurCGType = CGType.None;
-
+        // Nothing in this source reads which CG the switch was for (ChildCGScene takes it from its behaviour).
         public ChildCGSceneSwitch(CGType cgType)
             : base(ScenceType.ChildCG)
         {
-            s_CurCGType = cgType;
         }
     }
 }

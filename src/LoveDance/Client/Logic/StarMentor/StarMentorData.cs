@@ -6,11 +6,9 @@ namespace LoveDance.Client.Logic.StarMentor
     /// </summary>
     public class StarMentorData
     {
-        private static bool s_CanReward = false;
-
         public static bool CanReward
         {
-            get { return s_CanReward; }
+            get { return false; }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using LoveDance.Client.Common;
 
 namespace LoveDance.Client.Logic.StarShow
@@ -9,43 +8,32 @@ namespace LoveDance.Client.Logic.StarShow
     /// </summary>
     public class StarShowData
     {
-        private static bool s_HasTips = false;
-        private static StarShowGuideStep s_CurGuideStep = StarShowGuideStep.None;
-        private static Callback<bool> s_OnChangeTips = null;
-
         public static bool HasTips
         {
-            get { return s_HasTips; }
+            get { return false; }
         }
 
         public static StarShowGuideStep CurGuideStep
         {
-            get { return s_CurGuideStep; }
+            get { return StarShowGuideStep.None; }
         }
 
         /// <summary>
-        /// The handler hears whether the tips mark shows each time it changes.
+        /// The handler would hear each change of the tips mark; the mark never changes here.
         /// </summary>
         public static void RegistOnChangeTips(Callback<bool> handler)
         {
-            s_OnChangeTips += handler;
         }
 
         public static void UnRegistOnChangeTips(Callback<bool> handler)
         {
-            s_OnChangeTips -= handler;
         }
 
         /// <summary>
-        /// The guide goes on to its next step; after the last one it is over (None).
+        /// The guide goes on to its next step; with no guide there is none to go to.
         /// </summary>
         public static void GoToNextGuide()
         {
-            if (s_CurGuideStep != StarShowGuideStep.None)
-            {
-                StarShowGuideStep next = s_CurGuideStep + 1;
-                s_CurGuideStep = Enum.IsDefined(typeof(StarShowGuideStep), next) ? next : StarShowGuideStep.None;
-            }
         }
     }
 }

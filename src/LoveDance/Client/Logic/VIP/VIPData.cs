@@ -9,9 +9,6 @@ namespace LoveDance.Client.Logic.VIP
     /// </summary>
     public class VIPData : InstanceBase<VIPData>
     {
-        private static bool s_HasShowRules = false;
-        private static VIPTipsType s_VipTipsType = VIPTipsType.None;
-
         private CVIPInfo m_VIPInfo = new CVIPInfo();
 
         /// <summary>
@@ -19,15 +16,14 @@ namespace LoveDance.Client.Logic.VIP
         /// </summary>
         public static bool HasShowRules
         {
-            get { return s_HasShowRules; }
+            get { return false; }
         }
 
         /// <summary>
-        /// Which tips the VIP tips window shows when it opens next.
+        /// Which tips the VIP tips window shows when it opens next; no window in this source reads it.
         /// </summary>
         public static void SetVipTipsType(VIPTipsType tipsType)
         {
-            s_VipTipsType = tipsType;
         }
 
         public CVIPInfo VIPInfo
