@@ -15,16 +15,10 @@ namespace LoveDance.Client.Logic.Capture
         public ShareUIFlag m_ShareUI;
 
         /// <summary>
-        /// 截下的相机
-        /// </summary>
-        public List<Camera> m_Cameras = new List<Camera>();
-
-        /// <summary>
         /// 按顺序绘制这些相机，得到width×height的图片（这里没有绘制，图片为空白）
         /// </summary>
         public CaptureCameraData CaptureCamera(List<Camera> cameras, int width, int height, TextureOrientation orientation)
         {
-            m_Cameras = new List<Camera>(cameras);
             m_Orientation = orientation;
             m_Texture = new Texture2D(width, height, TextureFormat.RGB24, false);
             return this;

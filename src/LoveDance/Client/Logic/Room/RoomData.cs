@@ -30,11 +30,6 @@ namespace LoveDance.Client.Logic.Room
         public static SongMode PlaySongMode = SongMode.None;
 
         /// <summary>
-        /// 离开房间的原因（RoomQuitType），显示离开提示用
-        /// </summary>
-        public static byte QuitType = 0;
-
-        /// <summary>
         /// 主角在房间中的信息
         /// </summary>
         public static RoomPlayer Me
@@ -108,11 +103,12 @@ namespace LoveDance.Client.Logic.Room
         }
 
         /// <summary>
-        /// 离开房间时的提示键
+        /// 离开房间时的提示
         /// </summary>
         public static string QuitTips()
         {
-            return "RoomQuit_" + QuitType;
+            // No message carries why the player left the room (RoomQuitType), so there is no tip.
+            return string.Empty;
         }
 
         /// <summary>
@@ -151,7 +147,6 @@ namespace LoveDance.Client.Logic.Room
             IsHost = false;
             HasQuit = false;
             IsCreatingRoom = false;
-            QuitType = 0;
         }
     }
 }
