@@ -9,19 +9,16 @@ namespace LoveDance.Client.Logic.Activeness
     public class ActivenessData
     {
         // No message class reads MSG_S2C_GetActivenessDataRes and no table holds the tiers, so the points stay 0, there are no daily tiers and no weekly list.
-        private static int s_DayActiveness = 0;
-        private static int s_WeekActiveness = 0;
         private static List<ActivenessRewardInfo> s_RewardList = new List<ActivenessRewardInfo>();
-        private static List<ActivenessRewardInfo> s_WeekRewardList = null;
 
         public static int DayActiveness
         {
-            get { return s_DayActiveness; }
+            get { return 0; }
         }
 
         public static int WeekActiveness
         {
-            get { return s_WeekActiveness; }
+            get { return 0; }
         }
 
         public static List<ActivenessRewardInfo> GetActivenessRewardsList()
@@ -31,27 +28,16 @@ namespace LoveDance.Client.Logic.Activeness
 
         public static List<ActivenessRewardInfo> GetWeekRewardList()
         {
-            return s_WeekRewardList;
+            return null;
         }
 
         public static ActivenessRewardInfo GetRewardByIndex(ushort index)
         {
-            for (int i = 0; i < s_RewardList.Count; i++)
-            {
-                if (s_RewardList[i] != null && s_RewardList[i].Index == index)
-                {
-                    return s_RewardList[i];
-                }
-            }
             return null;
         }
 
         public static ActivenessRewardInfo GetWeekRewardByIndex(ushort index)
         {
-            if (s_WeekRewardList != null && index < s_WeekRewardList.Count)
-            {
-                return s_WeekRewardList[index];
-            }
             return null;
         }
     }
