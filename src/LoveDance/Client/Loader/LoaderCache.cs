@@ -26,11 +26,6 @@ namespace LoveDance.Client.Loader
             m_Folder = folder;
         }
 
-        public bool Contains(string name)
-        {
-            return !string.IsNullOrEmpty(name) && m_Entries.ContainsKey(name);
-        }
-
         public T Get(string name)
         {
             Entry entry = null;
@@ -102,18 +97,6 @@ namespace LoveDance.Client.Loader
                 {
                     m_Entries.Remove(name);
                 }
-            }
-        }
-
-        /// <summary>
-        /// 不论计数，全部释放
-        /// </summary>
-        public void ReleaseAll(string name)
-        {
-            if (!string.IsNullOrEmpty(name))
-            {
-                m_Entries.Remove(name);
-                m_Pending.RemoveAll(delegate(KeyValuePair<string, Callback<string>> p) { return p.Key == name; });
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace LoveDance.Client.Loader
@@ -9,21 +8,14 @@ namespace LoveDance.Client.Loader
     /// </summary>
     public static class UIWndLoader
     {
-        private const string TEXTURE_DIR = "UITexture/";
-
-        private static Dictionary<string, Texture> s_Textures = new Dictionary<string, Texture>();
+        private static LoaderCache<Texture> s_Textures = new LoaderCache<Texture>("UITexture");
 
         /// <summary>
         /// The loaded texture, or null when it is not loaded.
         /// </summary>
         public static Texture GetTexture(string textureName)
         {
-            Texture tex = null;
-            if (textureName != null)
-            {
-                s_Textures.TryGetValue(textureName, out tex);
-            }
-            return tex;
+            return s_Textures.Get(textureName);
         }
 
         /// <summary>
@@ -31,23 +23,13 @@ namespace LoveDance.Client.Loader
         /// </summary>
         public static IEnumerator LoadTexture(string textureName)
         {
-            if (textureName != null && !s_Textures.ContainsKey(textureName))
-            {
-                yield return null;
-                Texture tex = Resources.Load(TEXTURE_DIR + textureName, typeof(Texture)) as Texture;
-                if (tex != null)
-                {
-                    s_Textures[textureName] = tex;
-                }
-            }
+            yield return null;
+            s_Textures.Load(textureName);
         }
 
         public static void ReleaseTexture(string textureName)
         {
-            if (textureName != null)
-            {
-                s_Textures.Remove(textureName);
-            }
+            s_Textures.Release(textureName, null);
         }
     }
 }
