@@ -8,7 +8,7 @@ namespace LoveDance.Client.Loader
 {
     /// <summary>
     /// 角色动画的加载器，动画在Resources/Animation下。
-    /// 单个动画按加载次数计数；场景、图鉴等整组动画按组加载和清除。
+    /// 单个动画按加载次数计数；图鉴的整组动画按组加载和清除。
     /// </summary>
     public static class AnimationLoader
     {
@@ -16,18 +16,9 @@ namespace LoveDance.Client.Loader
         public const string StandWorldBoy = "Stand_World_Boy";
         public const string StandWorldGirl = "Stand_World_Girl";
 
-        /// <summary>
-        /// 房间场景中使用的动画
-        /// </summary>
-        private static readonly string[] ROOM_SCENE_ANIMATIONS = new string[] { "Stand_Room_Boy", "Stand_Room_Girl" };
-
         private static LoaderCache<AnimationClip> s_Clips = new LoaderCache<AnimationClip>("Animation");
 
-        private static List<string> s_RoomSceneAnis = new List<string>();
-        private static List<string> s_StageSceneAnis = new List<string>();
         private static List<string> s_HandbookAnis = new List<string>();
-        private static List<string> s_BigMamaAnis = new List<string>();
-        private static List<string> s_CeremonyAnis = new List<string>();
 
         public static AnimationClip GetAnimationClip(string aniName)
         {
@@ -57,20 +48,19 @@ namespace LoveDance.Client.Loader
             yield break;
         }
 
+        // No table or first-commit code names the room or stage scene's animations, the big mama
+        // dance or the ceremony's, so these groups load nothing and are never there.
         public static IEnumerator LoadRoomSceneAnimation()
         {
-            LoadGroup(s_RoomSceneAnis, ROOM_SCENE_ANIMATIONS);
             yield break;
         }
 
         public static void ClearRoomSceneAnimation()
         {
-            ClearGroup(s_RoomSceneAnis);
         }
 
         public static void ClearStageSceneAnimation()
         {
-            ClearGroup(s_StageSceneAnis);
         }
 
         /// <summary>
@@ -96,12 +86,12 @@ namespace LoveDance.Client.Loader
 
         public static bool BigMamaAniExist
         {
-            get { return s_BigMamaAnis.Count > 0; }
+            get { return false; }
         }
 
         public static bool CeremonyAniExist
         {
-            get { return s_CeremonyAnis.Count > 0; }
+            get { return false; }
         }
 
         private static void LoadGroup(List<string> group, string[] names)
