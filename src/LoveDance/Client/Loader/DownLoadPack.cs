@@ -4,13 +4,12 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Loader
 {
     /// <summary>
-    /// What a download is about: the asset's name, where it comes from and its kind.
+    /// What a download is about: the asset's name and where it comes from.
     /// </summary>
     public class DownLoadAssetInfo
     {
         public string m_strName;
         public string m_strUrl;
-        public DownLoadAssetType m_AssetType;
     }
 
     /// <summary>

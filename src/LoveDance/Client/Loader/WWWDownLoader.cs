@@ -96,7 +96,6 @@ namespace LoveDance.Client.Loader
             pack = new DownLoadPack();
             pack.AssetInfo.m_strName = strName;
             pack.AssetInfo.m_strUrl = strUrl;
-            pack.AssetInfo.m_AssetType = assetType;
             pack.m_FinishCallbacks.Add(finishCallback);
             s_AllPack[strName] = pack;
             return pack;

@@ -9,13 +9,12 @@ namespace LoveDance.Client.Loader
     /// The resource versions of the client copy and of the server, per config file. A config is a
     /// text of lines "name&lt;TAB&gt;version"; the config-version file lists the version of each
     /// config file the same way. A config needs an update when the server lists another version
-    /// of it than the client; CheckResVersion then collects the resources whose versions differ.
+    /// of it than the client.
     /// </summary>
     public static class WWWDownLoaderConfig
     {
         private static Dictionary<string, Dictionary<string, string>> s_ClientConfigs = new Dictionary<string, Dictionary<string, string>>();
         private static Dictionary<string, Dictionary<string, string>> s_ServerConfigs = new Dictionary<string, Dictionary<string, string>>();
-        private static List<string> s_NeedUpdateRes = new List<string>();
 
         public static bool HasParseClientConfig = false;
         public static bool HasParseServerConfig = false;
@@ -46,21 +45,7 @@ namespace LoveDance.Client.Loader
 
         public static void CheckResVersion()
         {
-            s_NeedUpdateRes.Clear();
-            foreach (KeyValuePair<string, Dictionary<string, string>> config in s_ServerConfigs)
-            {
-                if (config.Key == CommonDef.SD_ASSETBUNDLE_CONFIGS_VERSION)
-                {
-                    continue;
-                }
-                foreach (KeyValuePair<string, string> res in config.Value)
-                {
-                    if (GetVersion(s_ClientConfigs, config.Key, res.Key) != res.Value && !s_NeedUpdateRes.Contains(res.Key))
-                    {
-                        s_NeedUpdateRes.Add(res.Key);
-                    }
-                }
-            }
+            // The resources whose versions differ have no reader in the first commit.
         }
 
         private static string GetVersion(Dictionary<string, Dictionary<string, string>> configs, string strConfigName, string strResName)
