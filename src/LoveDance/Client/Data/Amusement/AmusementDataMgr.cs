@@ -67,9 +67,7 @@ namespace LoveDance.Client.Data.Amusement
         /// </summary>
         public CAmusementInteractionInfo GetAmusementInteractInfoByID(uint id)
         {
-            CAmusementInteractionInfo info = null;
-            m_InteractInfoDic.TryGetValue(id, out info);
-            return info;
+            return StaticDataMgrHelper.GetValue(m_InteractInfoDic, id);
         }
 
         /// <summary>

@@ -101,9 +101,7 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public CItemInfo GetByID(uint itemId)
         {
-            CItemInfo info = null;
-            m_ItemDic.TryGetValue(itemId, out info);
-            return info;
+            return StaticDataMgrHelper.GetValue(m_ItemDic, itemId);
         }
 
         /// <summary>
@@ -128,9 +126,7 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public uint GetFashionValueById(uint itemId)
         {
-            uint fashionValue = 0;
-            m_FashionValueDic.TryGetValue(itemId, out fashionValue);
-            return fashionValue;
+            return StaticDataMgrHelper.GetValue(m_FashionValueDic, itemId);
         }
 
         /// <summary>
@@ -164,9 +160,7 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public ChildPropInfo GetChildPropsInfo(uint itemId)
         {
-            ChildPropInfo info = null;
-            m_ChildPropsDic.TryGetValue(itemId, out info);
-            return info;
+            return StaticDataMgrHelper.GetValue(m_ChildPropsDic, itemId);
         }
     }
 }

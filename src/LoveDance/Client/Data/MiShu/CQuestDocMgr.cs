@@ -27,9 +27,7 @@ namespace LoveDance.Client.Data.MiShu
         /// </summary>
         public CQuestDocNew GetByID(ushort questID)
         {
-            CQuestDocNew doc = null;
-            m_QuestDic.TryGetValue(questID, out doc);
-            return doc;
+            return StaticDataMgrHelper.GetValue(m_QuestDic, questID);
         }
     }
 }

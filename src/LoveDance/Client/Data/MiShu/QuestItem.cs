@@ -43,9 +43,7 @@ namespace LoveDance.Client.Data.MiShu
         /// </summary>
         public uint GetTargetTimes(uint musicID)
         {
-            uint times = 0;
-            m_MusicTimesDic.TryGetValue(musicID, out times);
-            return times;
+            return StaticDataMgrHelper.GetValue(m_MusicTimesDic, musicID);
         }
     }
 }

@@ -34,9 +34,7 @@ namespace LoveDance.Client.Data.Model
         /// </summary>
         public CModelInfo GetModelByID(byte modelId)
         {
-            CModelInfo info = null;
-            m_ModelDic.TryGetValue(modelId, out info);
-            return info;
+            return StaticDataMgrHelper.GetValue(m_ModelDic, modelId);
         }
     }
 }

@@ -22,9 +22,7 @@ namespace LoveDance.Client.Data.StarShow
         /// </summary>
         public CStarShowLevelAnnInfo GetAnnInfo(StarShowAnnType type)
         {
-            CStarShowLevelAnnInfo info = null;
-            m_AnnInfoDic.TryGetValue(type, out info);
-            return info;
+            return StaticDataMgrHelper.GetValue(m_AnnInfoDic, type);
         }
 
         public bool Load(XQFileStream file)
