@@ -7,7 +7,7 @@ namespace LoveDance.Client.Data.GeneEffect
     /// The effect tables (StaticData.EffectInfoMgr): the wedding scene effects, a ushort row count
     /// then per row the bless value (uint) and the effect name (string), in rising bless value.
     /// </summary>
-    public class CEffectInfoMgr
+    public class CEffectInfoMgr : StaticDataMgrBase
     {
         private List<CWeddingSceneEffectInfo> m_WeddingSceneEffects = new List<CWeddingSceneEffectInfo>();
 
@@ -19,17 +19,7 @@ namespace LoveDance.Client.Data.GeneEffect
             }
 
             m_WeddingSceneEffects.Clear();
-            ushort count = file.ReadUShort();
-            for (ushort i = 0; i < count && file.IsOpen(); i++)
-            {
-                CWeddingSceneEffectInfo info = new CWeddingSceneEffectInfo();
-                info.m_BlessValue = file.ReadUInt();
-                info.m_EffectName = file.ReadString();
-                if (file.IsOpen())
-                {
-                    m_WeddingSceneEffects.Add(info);
-                }
-            }
+            _Load(file, m_WeddingSceneEffects);
             return true;
         }
 
