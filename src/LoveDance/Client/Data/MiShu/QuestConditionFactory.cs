@@ -6,25 +6,11 @@ namespace LoveDance.Client.Data.MiShu
     /// <summary>
     /// Makes the quest entry condition of a type, for reading its bytes from the quest table.
     /// </summary>
-    public class QuestConditionFactory
+    public class QuestConditionFactory : InstanceBase<QuestConditionFactory>
     {
-        private static QuestConditionFactory s_Instance = null;
-
         private Dictionary<Quest_Condition_Type, CallbackReturn<IQuestCondition>> m_CreateDic;
 
-        public static QuestConditionFactory Instance
-        {
-            get
-            {
-                if (s_Instance == null)
-                {
-                    s_Instance = new QuestConditionFactory();
-                }
-                return s_Instance;
-            }
-        }
-
-        private QuestConditionFactory()
+        public QuestConditionFactory()
         {
             m_CreateDic = new Dictionary<Quest_Condition_Type, CallbackReturn<IQuestCondition>>();
             m_CreateDic.Add(Quest_Condition_Type.Quest_Condition_ObtainItem, QuestConditionObtainItem.Create);

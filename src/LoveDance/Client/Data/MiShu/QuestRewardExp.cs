@@ -9,11 +9,6 @@ namespace LoveDance.Client.Data.MiShu
     {
         private int m_nExp;
 
-        public static IQuestReward Create()
-        {
-            return new QuestRewardExp();
-        }
-
         public override void Load(XQFileStream xFs)
         {
             this.m_nExp = xFs.ReadInt();

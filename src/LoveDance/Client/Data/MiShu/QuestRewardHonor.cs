@@ -9,11 +9,6 @@ namespace LoveDance.Client.Data.MiShu
     {
         private int m_nHonor;
 
-        public static IQuestReward Create()
-        {
-            return new QuestRewardHonor();
-        }
-
         public override void Load(XQFileStream xFs)
         {
             this.m_nHonor = xFs.ReadInt();

@@ -9,11 +9,6 @@ namespace LoveDance.Client.Data.MiShu
     {
         private int m_MedalId;
 
-        public static IQuestReward Create()
-        {
-            return new QuestRewardMedal();
-        }
-
         public override void Load(XQFileStream xFs)
         {
             this.m_MedalId = xFs.ReadInt();

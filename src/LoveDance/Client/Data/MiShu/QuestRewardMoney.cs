@@ -9,11 +9,6 @@ namespace LoveDance.Client.Data.MiShu
     {
         private int m_nMoney;
 
-        public static IQuestReward Create()
-        {
-            return new QuestRewardMoney();
-        }
-
         public override void Load(XQFileStream xFs)
         {
             this.m_nMoney = xFs.ReadInt();
