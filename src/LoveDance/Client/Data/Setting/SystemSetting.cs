@@ -8,17 +8,14 @@ namespace LoveDance.Client.Data.Setting
 	/// </summary>
 	public class SystemSetting
 	{
-		private static bool s_OpenCharge = true;
-		private static bool s_WWWDownLoadOpen = false;
-
 		public static bool IsOpenCharge()
 		{
-			return s_OpenCharge;
+			return true;
 		}
 
 		public static bool IsWWWDownLoadOpen
 		{
-			get { return s_WWWDownLoadOpen; }
+			get { return false; }
 		}
 
 		/// <summary>
