@@ -6,27 +6,15 @@ namespace LoveDance.Client.Data.MiShu
     /// A numerical reward a quest gives (experience, money, bound coins, contribution, VIP
     /// growth): its kind, its amount and whether it is the VIP part of the rewards.
     /// </summary>
-    public class CQuestNumerical : INumericalInfo
+    public class CQuestNumerical : NumericalInfoImpl
     {
         public ItemNumerical_Type m_ItemType;
-        public int m_nValue;
         public bool m_IsVIP;
 
-        public CQuestNumerical(ItemNumerical_Type itemType, int value, bool isVIP)
+        public CQuestNumerical(ItemNumerical_Type itemType, int value, bool isVIP) : base(itemType, value)
         {
             m_ItemType = itemType;
-            m_nValue = value;
             m_IsVIP = isVIP;
-        }
-
-        public ItemNumerical_Type CoinType
-        {
-            get { return m_ItemType; }
-        }
-
-        public int Value
-        {
-            get { return m_nValue; }
         }
     }
 }
