@@ -12,7 +12,6 @@ namespace LoveDance.Client.Data.MiShu
         private string m_JsonKey;
         private string m_Format;
         private ushort m_nTimes = 0;
-        private int m_CompleteCount = 0;
 
         protected QuestCompleteCountBase(string jsonKey, string format)
         {
@@ -33,8 +32,7 @@ namespace LoveDance.Client.Data.MiShu
 
         public override int GetCompleteCount(QuestItem item)
         {
-            m_CompleteCount = item.GetCompleteCount(m_JsonKey);
-            return m_CompleteCount;
+            return item.GetCompleteCount(m_JsonKey);
         }
 
         public override int GetCompleteTarget(QuestItem item)
@@ -44,8 +42,7 @@ namespace LoveDance.Client.Data.MiShu
 
         public override string GetCompleteString(QuestItem item)
         {
-            m_CompleteCount = item.GetCompleteCount(m_JsonKey);
-            return string.Format(m_Format, m_CompleteCount, m_nTimes);
+            return string.Format(m_Format, item.GetCompleteCount(m_JsonKey), m_nTimes);
         }
     }
 }
