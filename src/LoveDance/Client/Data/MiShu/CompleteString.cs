@@ -1,26 +1,14 @@
 namespace LoveDance.Client.Data.MiShu
 {
+    using LoveDance.Client.Common;
+
     /// <summary>
     /// The texts of quest goals and rewards (cs_: format strings, slots as each goal fills them;
     /// cs_End joins goals and cs_EndAll closes the list) and the keys under which the quest item
     /// counts each goal's progress (jsonKey_, key).
     /// </summary>
-    public class CompleteString
+    public class CompleteString : InstanceBase<CompleteString>
     {
-        private static CompleteString s_Instance = null;
-
-        public static CompleteString Instance
-        {
-            get
-            {
-                if (s_Instance == null)
-                {
-                    s_Instance = new CompleteString();
-                }
-                return s_Instance;
-            }
-        }
-
         public string cs_AddIntimacy = "Raise intimacy ({0}/{1})";
         public string cs_BreakUpClothesNum = "Break up clothes ({0}/{1})";
         public string cs_ChildActionCount = "Child actions ({0}/{1})";
