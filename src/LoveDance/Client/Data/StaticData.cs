@@ -33,161 +33,36 @@ namespace LoveDance.Client.Data
     /// </summary>
     public static class StaticData
     {
-        private static CItemDataMgr s_ItemDataMgr = new CItemDataMgr();
-        private static CChatMotionMgr s_ChatDataMgr = new CChatMotionMgr();
-        private static VehicleInfoMgr s_VehicleMgr = new VehicleInfoMgr();
-        private static CTitleManager s_TitleDataMgr = new CTitleManager();
-        private static StarLevelMgr s_StarLevelMgr = new StarLevelMgr();
-        private static CTransfomrInfoMgr s_TransfomrInfoMgr = new CTransfomrInfoMgr();
-        private static ChildDataMgr s_ChildDataMgr = new ChildDataMgr();
-        private static PoseInfoMgr s_PoseMgr = new PoseInfoMgr();
-        private static CModelDataMgr s_ModelDataMgr = new CModelDataMgr();
-        private static CResDataMgr s_ResDataMgr = new CResDataMgr();
-        private static DiamondLeagueDataMgr s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
-        private static CoupleClothMgr s_CouplrClothDataMgr = new CoupleClothMgr();
-        private static AmusementDataMgr s_AmusementMgr = new AmusementDataMgr();
-        private static WeddingRoomDataMgr s_WeddingRoomMgr = new WeddingRoomDataMgr();
-        private static ClothDyeDataMgr s_ClothDyeDataMgr = new ClothDyeDataMgr();
-        private static EffectDyeDataMgr s_EffectDyeDataMgr = new EffectDyeDataMgr();
-        private static CEffectInfoMgr s_EffectInfoMgr = new CEffectInfoMgr();
-        private static SelectionTimeMgr s_SelectionTimeMgr = new SelectionTimeMgr();
-        private static SelectionVipMgr s_SelectionVipMgr = new SelectionVipMgr();
-        private static SelectionPraiseCountMgr s_SelectionPraiseCountMgr = new SelectionPraiseCountMgr();
-        private static SelectionGiftMgr s_SelectionGiftMgr = new SelectionGiftMgr();
-        private static SelectionPraiseRankingRewardMgr s_SelectionPraiseRankingRewardMgr = new SelectionPraiseRankingRewardMgr();
-        private static SelectionPresentRankingRewardMgr s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
-        private static SelectionMallExchangeMgr s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
-        private static SelectionExtraMgr s_SelectionExtraMgr = new SelectionExtraMgr();
-        private static CQuestDocMgr s_QuestDocMgr = new CQuestDocMgr();
+        public static CItemDataMgr ItemDataMgr { get; private set; }
+        public static CChatMotionMgr ChatDataMgr { get; private set; }
+        public static VehicleInfoMgr VehicleMgr { get; private set; }
+        public static CTitleManager TitleDataMgr { get; private set; }
+        public static StarLevelMgr StarLevelMgr { get; private set; }
+        public static CTransfomrInfoMgr TransfomrInfoMgr { get; private set; }
+        public static ChildDataMgr ChildDataMgr { get; private set; }
+        public static CModelDataMgr ModelDataMgr { get; private set; }
+        public static PoseInfoMgr PoseMgr { get; private set; }
+        public static CResDataMgr ResDataMgr { get; private set; }
+        public static DiamondLeagueDataMgr DiamondLeagueDataMgr { get; private set; }
+        public static CoupleClothMgr CouplrClothDataMgr { get; private set; }
+        public static AmusementDataMgr AmusementMgr { get; private set; }
+        public static WeddingRoomDataMgr WeddingRoomMgr { get; private set; }
+        public static ClothDyeDataMgr ClothDyeDataMgr { get; private set; }
+        public static EffectDyeDataMgr EffectDyeDataMgr { get; private set; }
+        public static CEffectInfoMgr EffectInfoMgr { get; private set; }
+        public static SelectionTimeMgr SelectionTimeMgr { get; private set; }
+        public static SelectionVipMgr SelectionVipMgr { get; private set; }
+        public static SelectionPraiseCountMgr SelectionPraiseCountMgr { get; private set; }
+        public static SelectionGiftMgr SelectionGiftMgr { get; private set; }
+        public static SelectionPraiseRankingRewardMgr SelectionPraiseRankingRewardMgr { get; private set; }
+        public static SelectionPresentRankingRewardMgr SelectionPresentRankingRewardMgr { get; private set; }
+        public static SelectionMallExchangeMgr SelectionMallExchangeMgr { get; private set; }
+        public static SelectionExtraMgr SelectionExtraMgr { get; private set; }
+        public static CQuestDocMgr QuestDocMgr { get; private set; }
 
-        public static CItemDataMgr ItemDataMgr
+        static StaticData()
         {
-            get { return s_ItemDataMgr; }
-        }
-
-        public static CChatMotionMgr ChatDataMgr
-        {
-            get { return s_ChatDataMgr; }
-        }
-
-        public static VehicleInfoMgr VehicleMgr
-        {
-            get { return s_VehicleMgr; }
-        }
-
-        public static CTitleManager TitleDataMgr
-        {
-            get { return s_TitleDataMgr; }
-        }
-
-        public static StarLevelMgr StarLevelMgr
-        {
-            get { return s_StarLevelMgr; }
-        }
-
-        public static CTransfomrInfoMgr TransfomrInfoMgr
-        {
-            get { return s_TransfomrInfoMgr; }
-        }
-
-        public static ChildDataMgr ChildDataMgr
-        {
-            get { return s_ChildDataMgr; }
-        }
-
-        public static CModelDataMgr ModelDataMgr
-        {
-            get { return s_ModelDataMgr; }
-        }
-
-        public static PoseInfoMgr PoseMgr
-        {
-            get { return s_PoseMgr; }
-        }
-
-        public static CResDataMgr ResDataMgr
-        {
-            get { return s_ResDataMgr; }
-        }
-
-        public static DiamondLeagueDataMgr DiamondLeagueDataMgr
-        {
-            get { return s_DiamondLeagueDataMgr; }
-        }
-
-        public static CoupleClothMgr CouplrClothDataMgr
-        {
-            get { return s_CouplrClothDataMgr; }
-        }
-
-        public static AmusementDataMgr AmusementMgr
-        {
-            get { return s_AmusementMgr; }
-        }
-
-        public static WeddingRoomDataMgr WeddingRoomMgr
-        {
-            get { return s_WeddingRoomMgr; }
-        }
-
-        public static ClothDyeDataMgr ClothDyeDataMgr
-        {
-            get { return s_ClothDyeDataMgr; }
-        }
-
-        public static EffectDyeDataMgr EffectDyeDataMgr
-        {
-            get { return s_EffectDyeDataMgr; }
-        }
-
-        public static CEffectInfoMgr EffectInfoMgr
-        {
-            get { return s_EffectInfoMgr; }
-        }
-
-        public static SelectionTimeMgr SelectionTimeMgr
-        {
-            get { return s_SelectionTimeMgr; }
-        }
-
-        public static SelectionVipMgr SelectionVipMgr
-        {
-            get { return s_SelectionVipMgr; }
-        }
-
-        public static SelectionPraiseCountMgr SelectionPraiseCountMgr
-        {
-            get { return s_SelectionPraiseCountMgr; }
-        }
-
-        public static SelectionGiftMgr SelectionGiftMgr
-        {
-            get { return s_SelectionGiftMgr; }
-        }
-
-        public static SelectionPraiseRankingRewardMgr SelectionPraiseRankingRewardMgr
-        {
-            get { return s_SelectionPraiseRankingRewardMgr; }
-        }
-
-        public static SelectionPresentRankingRewardMgr SelectionPresentRankingRewardMgr
-        {
-            get { return s_SelectionPresentRankingRewardMgr; }
-        }
-
-        public static SelectionMallExchangeMgr SelectionMallExchangeMgr
-        {
-            get { return s_SelectionMallExchangeMgr; }
-        }
-
-        public static SelectionExtraMgr SelectionExtraMgr
-        {
-            get { return s_SelectionExtraMgr; }
-        }
-
-        public static CQuestDocMgr QuestDocMgr
-        {
-            get { return s_QuestDocMgr; }
+            NewManagers();
         }
 
         /// <summary>
@@ -204,32 +79,7 @@ namespace LoveDance.Client.Data
         /// </summary>
         public static void LoadStaticData(string dataDir)
         {
-            s_ItemDataMgr = new CItemDataMgr();
-            s_ChatDataMgr = new CChatMotionMgr();
-            s_VehicleMgr = new VehicleInfoMgr();
-            s_TitleDataMgr = new CTitleManager();
-            s_StarLevelMgr = new StarLevelMgr();
-            s_TransfomrInfoMgr = new CTransfomrInfoMgr();
-            s_ChildDataMgr = new ChildDataMgr();
-            s_PoseMgr = new PoseInfoMgr();
-            s_ModelDataMgr = new CModelDataMgr();
-            s_ResDataMgr = new CResDataMgr();
-            s_DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
-            s_CouplrClothDataMgr = new CoupleClothMgr();
-            s_AmusementMgr = new AmusementDataMgr();
-            s_WeddingRoomMgr = new WeddingRoomDataMgr();
-            s_ClothDyeDataMgr = new ClothDyeDataMgr();
-            s_EffectDyeDataMgr = new EffectDyeDataMgr();
-            s_EffectInfoMgr = new CEffectInfoMgr();
-            s_SelectionTimeMgr = new SelectionTimeMgr();
-            s_SelectionVipMgr = new SelectionVipMgr();
-            s_SelectionPraiseCountMgr = new SelectionPraiseCountMgr();
-            s_SelectionGiftMgr = new SelectionGiftMgr();
-            s_SelectionPraiseRankingRewardMgr = new SelectionPraiseRankingRewardMgr();
-            s_SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
-            s_SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
-            s_SelectionExtraMgr = new SelectionExtraMgr();
-            s_QuestDocMgr = new CQuestDocMgr();
+            NewManagers();
 
             LoadTable(dataDir, "xq_item.dat", ItemDataMgr.Load);
             LoadTable(dataDir, "xq_chatmotion.dat", ChatDataMgr.Load);
@@ -251,6 +101,36 @@ namespace LoveDance.Client.Data
             LoadWithLoader(dataDir, "xq_selection.dat", new SelectionDataLoader());
             LoadTable(dataDir, "xq_effectinfo.dat", EffectInfoMgr.Load);
             LoadTable(dataDir, "xq_quest.dat", QuestDocMgr.Load);
+        }
+
+        private static void NewManagers()
+        {
+            ItemDataMgr = new CItemDataMgr();
+            ChatDataMgr = new CChatMotionMgr();
+            VehicleMgr = new VehicleInfoMgr();
+            TitleDataMgr = new CTitleManager();
+            StarLevelMgr = new StarLevelMgr();
+            TransfomrInfoMgr = new CTransfomrInfoMgr();
+            ChildDataMgr = new ChildDataMgr();
+            PoseMgr = new PoseInfoMgr();
+            ModelDataMgr = new CModelDataMgr();
+            ResDataMgr = new CResDataMgr();
+            DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
+            CouplrClothDataMgr = new CoupleClothMgr();
+            AmusementMgr = new AmusementDataMgr();
+            WeddingRoomMgr = new WeddingRoomDataMgr();
+            ClothDyeDataMgr = new ClothDyeDataMgr();
+            EffectDyeDataMgr = new EffectDyeDataMgr();
+            EffectInfoMgr = new CEffectInfoMgr();
+            SelectionTimeMgr = new SelectionTimeMgr();
+            SelectionVipMgr = new SelectionVipMgr();
+            SelectionPraiseCountMgr = new SelectionPraiseCountMgr();
+            SelectionGiftMgr = new SelectionGiftMgr();
+            SelectionPraiseRankingRewardMgr = new SelectionPraiseRankingRewardMgr();
+            SelectionPresentRankingRewardMgr = new SelectionPresentRankingRewardMgr();
+            SelectionMallExchangeMgr = new SelectionMallExchangeMgr();
+            SelectionExtraMgr = new SelectionExtraMgr();
+            QuestDocMgr = new CQuestDocMgr();
         }
 
         /// <summary>
