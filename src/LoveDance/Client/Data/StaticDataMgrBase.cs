@@ -22,20 +22,14 @@ namespace LoveDance.Client.Data
 
         protected void _Load<T>(XQFileStream file, Dictionary<uint, T> dic, Action<T, ushort> onLoad) where T : IStaticDataBase, new()
         {
-            ushort count = file.ReadUShort();
-            for (ushort i = 0; i < count; i++)
+            ReadRows<T>(file, delegate(T info, ushort i)
             {
-                T info = new T();
-                if (!info.Load(file) || !file.IsOpen())
-                {
-                    return;
-                }
                 dic.Add(info.ID, info);
                 if (onLoad != null)
                 {
                     onLoad(info, i);
                 }
-            }
+            });
         }
 
         /// <summary>
@@ -48,14 +42,8 @@ namespace LoveDance.Client.Data
 
         protected void _Load<K, T>(XQFileStream file, Dictionary<K, T> dic, Action<T, ushort> onLoad) where T : IStaticDataBase<K>, new()
         {
-            ushort count = file.ReadUShort();
-            for (ushort i = 0; i < count; i++)
+            ReadRows<T>(file, delegate(T info, ushort i)
             {
-                T info = new T();
-                if (!info.Load(file) || !file.IsOpen())
-                {
-                    return;
-                }
                 if (info.IsDataValid)
                 {
                     dic.Add(info.Key, info);
@@ -64,7 +52,7 @@ namespace LoveDance.Client.Data
                         onLoad(info, i);
                     }
                 }
-            }
+            });
         }
 
         /// <summary>
@@ -73,14 +61,8 @@ namespace LoveDance.Client.Data
         /// </summary>
         protected void _Load<K1, K2, T>(XQFileStream file, Dictionary<K1, Dictionary<K2, T>> dic) where T : IStaticDataBase<K1, K2>, new()
         {
-            ushort count = file.ReadUShort();
-            for (ushort i = 0; i < count; i++)
+            ReadRows<T>(file, delegate(T info, ushort i)
             {
-                T info = new T();
-                if (!info.Load(file) || !file.IsOpen())
-                {
-                    return;
-                }
                 if (info.IsDataValid)
                 {
                     Dictionary<K2, T> group = null;
@@ -91,7 +73,7 @@ namespace LoveDance.Client.Data
                     }
                     group.Add(info.Key, info);
                 }
-            }
+            });
         }
 
         /// <summary>
@@ -104,6 +86,21 @@ namespace LoveDance.Client.Data
 
         protected void _Load<T>(XQFileStream file, List<T> list, Action<T, ushort> onLoad) where T : IXQFileLoadable, new()
         {
+            ReadRows<T>(file, delegate(T info, ushort i)
+            {
+                list.Add(info);
+                if (onLoad != null)
+                {
+                    onLoad(info, i);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Reads the row count, then hands each whole row with its index to keep.
+        /// </summary>
+        private static void ReadRows<T>(XQFileStream file, Action<T, ushort> keep) where T : IXQFileLoadable, new()
+        {
             ushort count = file.ReadUShort();
             for (ushort i = 0; i < count; i++)
             {
@@ -112,11 +109,7 @@ namespace LoveDance.Client.Data
                 {
                     return;
                 }
-                list.Add(info);
-                if (onLoad != null)
-                {
-                    onLoad(info, i);
-                }
+                keep(info, i);
             }
         }
     }
