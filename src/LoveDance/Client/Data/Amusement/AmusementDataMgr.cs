@@ -31,14 +31,20 @@ namespace LoveDance.Client.Data.Amusement
             _Load(file, m_NoCrossLineSceneDic);
             _Load(file, m_VIPRoomStyleDic);
 
+            m_LimitInfo = LoadLimitInfo(file);
+            return true;
+        }
+
+        /// <summary>
+        /// A fashion limit as the amusement and wedding room tables write it: open byte, interval
+        /// int and the levels string; null when the file ends before it.
+        /// </summary>
+        internal static AmusementLimitInfo LoadLimitInfo(XQFileStream file)
+        {
             bool isOpen = file.ReadByte() != 0;
             int interval = file.ReadInt();
             string levels = file.ReadString();
-            if (file.IsOpen())
-            {
-                m_LimitInfo = new AmusementLimitInfo(isOpen, interval, levels);
-            }
-            return true;
+            return file.IsOpen() ? new AmusementLimitInfo(isOpen, interval, levels) : null;
         }
 
         private void OnInteractInfoLoad(CAmusementInteractionInfo info, ushort index)

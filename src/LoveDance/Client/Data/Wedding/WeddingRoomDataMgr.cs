@@ -26,13 +26,7 @@ namespace LoveDance.Client.Data.Wedding
                 return false;
             }
 
-            bool isOpen = file.ReadByte() != 0;
-            int interval = file.ReadInt();
-            string levels = file.ReadString();
-            if (file.IsOpen())
-            {
-                m_WeddingLimitInfo = new AmusementLimitInfo(isOpen, interval, levels);
-            }
+            m_WeddingLimitInfo = AmusementDataMgr.LoadLimitInfo(file);
             return true;
         }
     }
