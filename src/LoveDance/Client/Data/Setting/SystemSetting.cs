@@ -5,6 +5,7 @@ namespace LoveDance.Client.Data.Setting
 	/// <summary>
 	/// Switches of this client build: recharge is offered, resources are not downloaded over WWW
 	/// (everything ships in the run folder), and no initial child equipment resource is configured.
+	/// No first-commit table or message carries these switches.
 	/// </summary>
 	public class SystemSetting
 	{
