@@ -5,20 +5,18 @@ namespace LoveDance.Client.Data.Setting
 	/// <summary>
 	/// Switches of this client build: recharge is offered, resources are not downloaded over WWW
 	/// (everything ships in the run folder), and no initial child equipment resource is configured.
+	/// No first-commit table or message carries these switches.
 	/// </summary>
 	public class SystemSetting
 	{
-		private static bool s_OpenCharge = true;
-		private static bool s_WWWDownLoadOpen = false;
-
 		public static bool IsOpenCharge()
 		{
-			return s_OpenCharge;
+			return true;
 		}
 
 		public static bool IsWWWDownLoadOpen
 		{
-			get { return s_WWWDownLoadOpen; }
+			get { return false; }
 		}
 
 		/// <summary>
