@@ -1,5 +1,5 @@
 // Stand-in for NGUI's SpringPanel: eases a draggable panel's content to a target position over
-// frames (moving it as UIDraggablePanel.MoveRelative does), then calls onFinished.
+// frames (moving it through UIDraggablePanel.MoveRelative), then calls onFinished.
 using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
@@ -27,18 +27,7 @@ public class SpringPanel : MonoBehaviour
 		Vector3 after = Vector3.Lerp(before, target, 1f - Mathf.Exp(-strength * Time.deltaTime));
 		bool done = (after - target).magnitude < 0.01f;
 		if (done) after = target;
-		Vector3 moved = after - before;
-		transform.localPosition = after;
-		UIPanel panel = GetComponent<UIPanel>();
-		if (panel != null)
-		{
-			Vector4 cr = panel.clipRange;
-			cr.x -= moved.x;
-			cr.y -= moved.y;
-			panel.clipRange = cr;
-		}
-		UIDraggablePanel drag = GetComponent<UIDraggablePanel>();
-		if (drag != null) drag.UpdateScrollbars();
+		GetComponent<UIDraggablePanel>().MoveRelative(after - before);
 		if (done)
 		{
 			enabled = false;

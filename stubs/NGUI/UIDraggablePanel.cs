@@ -9,7 +9,6 @@ public class UIDraggablePanel : MonoBehaviour
 	public enum DragEffect
 	{
 		None,
-		Momentum,
 		MomentumAndSpring,
 	}
 
@@ -104,20 +103,18 @@ public class UIDraggablePanel : MonoBehaviour
 	}
 
 	/// <summary>Sets the scroll bars from where the content stands in the window.</summary>
-	internal void UpdateScrollbars()
+	void UpdateScrollbars()
 	{
 		Vector2 clipMin, clipMax, min, max;
 		if (!GetClip(out clipMin, out clipMax) || !GetBounds(out min, out max)) return;
 		if (horizontalScrollBar != null)
 		{
 			float extra = (max.x - min.x) - (clipMax.x - clipMin.x);
-			horizontalScrollBar.barSize = extra > 0f ? (clipMax.x - clipMin.x) / (max.x - min.x) : 1f;
 			horizontalScrollBar.scrollValue = extra > 0f ? (clipMin.x - min.x) / extra : 0f;
 		}
 		if (verticalScrollBar != null)
 		{
 			float extra = (max.y - min.y) - (clipMax.y - clipMin.y);
-			verticalScrollBar.barSize = extra > 0f ? (clipMax.y - clipMin.y) / (max.y - min.y) : 1f;
 			verticalScrollBar.scrollValue = extra > 0f ? (max.y - clipMax.y) / extra : 0f;
 		}
 	}

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIScrollBar: keeps its value (0..1) and bar size, and calls onChange when the
-// value changes.
+// Stand-in for NGUI's UIScrollBar: keeps its value (0..1) and calls onChange when the value changes.
 using UnityEngine;
 
 public class UIScrollBar : MonoBehaviour
@@ -9,7 +8,6 @@ public class UIScrollBar : MonoBehaviour
 	public OnScrollBarChange onChange;
 
 	float mValue;
-	float mSize = 1f;
 
 	public float scrollValue
 	{
@@ -21,11 +19,5 @@ public class UIScrollBar : MonoBehaviour
 			mValue = v;
 			if (onChange != null) onChange(this);
 		}
-	}
-
-	public float barSize
-	{
-		get { return mSize; }
-		set { mSize = Mathf.Clamp01(value); }
 	}
 }
