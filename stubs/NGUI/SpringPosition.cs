@@ -1,17 +1,14 @@
 // Stand-in for NGUI's SpringPosition: eases the object's localPosition to a target over frames, then
-// disables itself and calls onFinished and eventReceiver's callWhenFinished. Time here always runs
-// at scale 1, so ignoreTimeScale changes nothing.
+// disables itself and calls eventReceiver's callWhenFinished. Time here always runs at scale 1, so
+// ignoreTimeScale changes nothing.
 using UnityEngine;
 
 public class SpringPosition : MonoBehaviour
 {
-	public delegate void OnFinished(SpringPosition spring);
-
 	public Vector3 target = Vector3.zero;
 	public float strength = 10f;
 	public bool ignoreTimeScale = false;
 	public string callWhenFinished;
-	public OnFinished onFinished;
 
 	GameObject mReceiver;
 
@@ -27,7 +24,6 @@ public class SpringPosition : MonoBehaviour
 		if (sp == null) sp = go.AddComponent<SpringPosition>();
 		sp.target = pos;
 		sp.strength = strength;
-		sp.onFinished = null;
 		sp.enabled = true;
 		return sp;
 	}
@@ -39,7 +35,6 @@ public class SpringPosition : MonoBehaviour
 		{
 			transform.localPosition = target;
 			enabled = false;
-			if (onFinished != null) onFinished(this);
 			if (mReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 			{
 				mReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);

@@ -24,7 +24,7 @@ public class TweenAlpha : UITweener
 		}
 	}
 
-	protected override void OnUpdate(float factor, bool isFinished)
+	protected override void OnUpdate(float factor)
 	{
 		alpha = from * (1f - factor) + to * factor;
 	}
