@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class HUDText : MonoBehaviour
 {
-	public class Entry
+	class Entry
 	{
 		public string text;
 		public Color color;

@@ -1,19 +1,10 @@
-// Stand-in for NGUI's UIButtonMessage: on its trigger (a click by default) sends functionName to
-// target (to its own object when no target is set), with its own object as the argument.
+// Stand-in for NGUI's UIButtonMessage: on a click sends functionName to target (to its own object
+// when no target is set), with its own object as the argument.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger
-	{
-		OnClick,
-		OnPress,
-		OnRelease,
-		OnDoubleClick,
-	}
-
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
 
 	GameObject mTarget;
 
@@ -26,22 +17,7 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick()
 	{
-		if (enabled && trigger == Trigger.OnClick) Send();
-	}
-
-	void OnDoubleClick()
-	{
-		if (enabled && trigger == Trigger.OnDoubleClick) Send();
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (enabled && (isPressed ? trigger == Trigger.OnPress : trigger == Trigger.OnRelease)) Send();
-	}
-
-	void Send()
-	{
-		if (string.IsNullOrEmpty(functionName)) return;
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
 		GameObject go = mTarget != null ? mTarget : gameObject;
 		go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}

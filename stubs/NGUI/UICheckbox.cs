@@ -1,30 +1,21 @@
 // Stand-in for NGUI's UICheckbox: a check box, or a radio button when radioButtonRoot is set
 // (checking one unchecks the other check boxes under that root). A click (OnClick) toggles it, except
-// that a checked radio button stays checked. A change is reported to onStateChange and to
-// eventReceiver's functionName.
+// that a checked radio button stays checked. A change is reported to onStateChange.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
 	public delegate void OnStateChange(bool state);
 
-	public string functionName = "OnActivate";
 	public OnStateChange onStateChange;
 
 	bool mChecked;
 	Transform mRadioRoot;
-	GameObject mReceiver;
 
 	public Transform radioButtonRoot
 	{
 		get { return mRadioRoot; }
 		set { mRadioRoot = value; }
-	}
-
-	public GameObject eventReceiver
-	{
-		get { return mReceiver; }
-		set { mReceiver = value; }
 	}
 
 	public bool isChecked
@@ -52,9 +43,5 @@ public class UICheckbox : MonoBehaviour
 			}
 		}
 		if (onStateChange != null) onStateChange(state);
-		if (mReceiver != null && !string.IsNullOrEmpty(functionName))
-		{
-			mReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 }

@@ -12,7 +12,7 @@ public class UIImageButton : MonoBehaviour
 	UISprite mTarget;
 	bool mEnabled = true;
 
-	/// <summary>The sprite drawn; with none given, the button's own (one is added if it has none).</summary>
+	/// <summary>The sprite drawn: the first under the button (one is added if it has none).</summary>
 	public UISprite target
 	{
 		get
@@ -21,7 +21,6 @@ public class UIImageButton : MonoBehaviour
 			if (mTarget == null) mTarget = gameObject.AddComponent<UISprite>();
 			return mTarget;
 		}
-		set { mTarget = value; }
 	}
 
 	public bool isEnabled

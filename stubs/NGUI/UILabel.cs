@@ -8,7 +8,6 @@ public class UILabel : UIWidget
 	public enum Effect
 	{
 		None,
-		Shadow,
 		Outline,
 	}
 

@@ -7,15 +7,8 @@ public class UIWidget : MonoBehaviour
 {
 	public enum Pivot
 	{
-		TopLeft,
-		Top,
-		TopRight,
 		Left,
 		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight,
 	}
 
 	Color mColor = Color.white;
@@ -52,20 +45,12 @@ public class UIWidget : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Where the top-left corner lies from the pivot, in units of relativeSize: x runs 0 (left pivot)
-	/// to -1 (right pivot), y runs 0 (top pivot) to 1 (bottom pivot).
+	/// Where the top-left corner lies from the pivot, in units of relativeSize: half a size up from
+	/// either pivot, and half a size left of the centre one.
 	/// </summary>
 	public Vector2 pivotOffset
 	{
-		get
-		{
-			Vector2 v = Vector2.zero;
-			if (mPivot == Pivot.Top || mPivot == Pivot.Center || mPivot == Pivot.Bottom) v.x = -0.5f;
-			else if (mPivot == Pivot.TopRight || mPivot == Pivot.Right || mPivot == Pivot.BottomRight) v.x = -1f;
-			if (mPivot == Pivot.Left || mPivot == Pivot.Center || mPivot == Pivot.Right) v.y = 0.5f;
-			else if (mPivot == Pivot.BottomLeft || mPivot == Pivot.Bottom || mPivot == Pivot.BottomRight) v.y = 1f;
-			return v;
-		}
+		get { return new Vector2(mPivot == Pivot.Center ? -0.5f : 0f, 0.5f); }
 	}
 
 	/// <summary>Size in local units before the transform's scale: 1x1 for images.</summary>
