@@ -1,5 +1,5 @@
 // Stand-in for PlayMaker's HutongGames.PlayMaker.Fsm: the state machine itself. No states are loaded,
-// so an event is recorded (LastEventName) and goes no further.
+// so an event goes nowhere.
 namespace HutongGames.PlayMaker
 {
 	public class Fsm
@@ -7,7 +7,6 @@ namespace HutongGames.PlayMaker
 		FsmVariables mVariables = new FsmVariables();
 
 		public string Name = "FSM";
-		public string LastEventName;
 
 		public FsmVariables Variables
 		{
@@ -16,7 +15,6 @@ namespace HutongGames.PlayMaker
 
 		public void Event(string eventName)
 		{
-			LastEventName = eventName;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker
 {
 	public class FsmVariables
 	{
-		Dictionary<string, NamedVariable> mVariables = new Dictionary<string, NamedVariable>();
+		Dictionary<string, object> mVariables = new Dictionary<string, object>();
 
 		public FsmBool GetFsmBool(string name)
 		{
@@ -31,16 +31,15 @@ namespace HutongGames.PlayMaker
 
 		public FsmGameObject FindFsmGameObject(string name)
 		{
-			NamedVariable v;
+			object v;
 			return mVariables.TryGetValue(name, out v) ? v as FsmGameObject : null;
 		}
 
-		T Get<T>(string name) where T : NamedVariable, new()
+		T Get<T>(string name) where T : class, new()
 		{
-			NamedVariable v;
+			object v;
 			if (mVariables.TryGetValue(name, out v) && v is T) return (T)v;
 			T made = new T();
-			made.Name = name;
 			mVariables[name] = made;
 			return made;
 		}

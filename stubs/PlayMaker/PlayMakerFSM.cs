@@ -15,7 +15,6 @@ public class PlayMakerFSM : MonoBehaviour
 	public string FsmName
 	{
 		get { return mFsm.Name; }
-		set { mFsm.Name = value; }
 	}
 
 	public FsmVariables FsmVariables

@@ -37,13 +37,13 @@ public class iTween : MonoBehaviour
 		return table;
 	}
 
-	/// <summary>Moves to "position" (or "x"/"y"/"z"), in world space unless "islocal".</summary>
+	/// <summary>Moves to "position" (or "x"/"y"), in world space unless "islocal".</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		Launch(target, "move", args);
 	}
 
-	/// <summary>Scales to "scale" (or "x"/"y"/"z").</summary>
+	/// <summary>Scales to "scale" (or "x"/"y").</summary>
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
 		Launch(target, "scale", args);
@@ -136,21 +136,10 @@ public class iTween : MonoBehaviour
 	Vector3 Target(Vector3 from)
 	{
 		string key = mType == "scale" ? "scale" : "position";
-		if (mArgs.Contains(key))
-		{
-			object v = mArgs[key];
-			if (v is Transform)
-			{
-				Transform t = (Transform)v;
-				if (mType == "scale") return t.localScale;
-				return mLocal ? t.localPosition : t.position;
-			}
-			return (Vector3)v;
-		}
+		if (mArgs.Contains(key)) return (Vector3)mArgs[key];
 		Vector3 to = from;
 		if (mArgs.Contains("x")) to.x = ToFloat(mArgs["x"]);
 		if (mArgs.Contains("y")) to.y = ToFloat(mArgs["y"]);
-		if (mArgs.Contains("z")) to.z = ToFloat(mArgs["z"]);
 		return to;
 	}
 
