@@ -46,23 +46,31 @@ public static class NGUITools
 	{
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box == null) box = go.AddComponent<BoxCollider>();
-		Transform t = go.transform;
-		Vector3 min = Vector3.zero;
-		Vector3 max = Vector3.zero;
+		Vector3 min, max;
+		WidgetBounds(go.transform, out min, out max);
+		box.center = (min + max) * 0.5f;
+		box.size = new Vector3(max.x - min.x, max.y - min.y, 0f);
+		return box;
+	}
+
+	/// <summary>Bounds of the active widgets under root in root's local units (zero size with none);
+	/// false if there are none.</summary>
+	internal static bool WidgetBounds(Transform root, out Vector3 min, out Vector3 max)
+	{
+		min = Vector3.zero;
+		max = Vector3.zero;
 		bool any = false;
-		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>())
+		foreach (UIWidget w in root.GetComponentsInChildren<UIWidget>())
 		{
 			foreach (Vector3 corner in w.localCorners)
 			{
-				Vector3 p = t.InverseTransformPoint(w.cachedTransform.TransformPoint(corner));
+				Vector3 p = root.InverseTransformPoint(w.cachedTransform.TransformPoint(corner));
 				min = any ? Vector3.Min(min, p) : p;
 				max = any ? Vector3.Max(max, p) : p;
 				any = true;
 			}
 		}
-		box.center = (min + max) * 0.5f;
-		box.size = new Vector3(max.x - min.x, max.y - min.y, 0f);
-		return box;
+		return any;
 	}
 
 	/// <summary>The first T on go or on one of its parents.</summary>

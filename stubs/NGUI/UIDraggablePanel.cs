@@ -39,8 +39,9 @@ public class UIDraggablePanel : MonoBehaviour
 		get
 		{
 			if (scale.y == 0f) return false;
-			Vector2 clipMin, clipMax, min, max;
-			if (!GetClip(out clipMin, out clipMax) || !GetBounds(out min, out max)) return false;
+			Vector2 clipMin, clipMax;
+			Vector3 min, max;
+			if (!GetClip(out clipMin, out clipMax) || !NGUITools.WidgetBounds(cachedTransform, out min, out max)) return false;
 			return max.y - min.y > clipMax.y - clipMin.y;
 		}
 	}
@@ -65,8 +66,9 @@ public class UIDraggablePanel : MonoBehaviour
 	public void ResetPosition()
 	{
 		DisableSpring();
-		Vector2 clipMin, clipMax, min, max;
-		if (!GetClip(out clipMin, out clipMax) || !GetBounds(out min, out max)) return;
+		Vector2 clipMin, clipMax;
+		Vector3 min, max;
+		if (!GetClip(out clipMin, out clipMax) || !NGUITools.WidgetBounds(cachedTransform, out min, out max)) return;
 		Vector3 offset = Vector3.zero;
 		if (scale.x != 0f) offset.x = clipMin.x - min.x;
 		if (scale.y != 0f) offset.y = clipMax.y - max.y;
@@ -79,8 +81,9 @@ public class UIDraggablePanel : MonoBehaviour
 	/// </summary>
 	public bool RestrictWithinBounds(bool instant)
 	{
-		Vector2 clipMin, clipMax, min, max;
-		if (!GetClip(out clipMin, out clipMax) || !GetBounds(out min, out max)) return false;
+		Vector2 clipMin, clipMax;
+		Vector3 min, max;
+		if (!GetClip(out clipMin, out clipMax) || !NGUITools.WidgetBounds(cachedTransform, out min, out max)) return false;
 		Vector3 offset = Vector3.zero;
 		if (scale.x != 0f) offset.x = Constrain(min.x, max.x, clipMin.x, clipMax.x, false);
 		if (scale.y != 0f) offset.y = Constrain(min.y, max.y, clipMin.y, clipMax.y, true);
@@ -105,8 +108,9 @@ public class UIDraggablePanel : MonoBehaviour
 	/// <summary>Sets the scroll bars from where the content stands in the window.</summary>
 	void UpdateScrollbars()
 	{
-		Vector2 clipMin, clipMax, min, max;
-		if (!GetClip(out clipMin, out clipMax) || !GetBounds(out min, out max)) return;
+		Vector2 clipMin, clipMax;
+		Vector3 min, max;
+		if (!GetClip(out clipMin, out clipMax) || !NGUITools.WidgetBounds(cachedTransform, out min, out max)) return;
 		if (horizontalScrollBar != null)
 		{
 			float extra = (max.x - min.x) - (clipMax.x - clipMin.x);
@@ -137,26 +141,5 @@ public class UIDraggablePanel : MonoBehaviour
 		min = new Vector2(cr.x - hw, cr.y - hh);
 		max = new Vector2(cr.x + hw, cr.y + hh);
 		return cr.z > 0f && cr.w > 0f;
-	}
-
-	/// <summary>Bounds of the active widgets under the panel in panel-local units; false if none.</summary>
-	bool GetBounds(out Vector2 min, out Vector2 max)
-	{
-		min = new Vector2(float.MaxValue, float.MaxValue);
-		max = new Vector2(float.MinValue, float.MinValue);
-		bool any = false;
-		foreach (UIWidget w in GetComponentsInChildren<UIWidget>())
-		{
-			foreach (Vector3 corner in w.localCorners)
-			{
-				Vector3 p = cachedTransform.InverseTransformPoint(w.cachedTransform.TransformPoint(corner));
-				min.x = Mathf.Min(min.x, p.x);
-				min.y = Mathf.Min(min.y, p.y);
-				max.x = Mathf.Max(max.x, p.x);
-				max.y = Mathf.Max(max.y, p.y);
-			}
-			any = true;
-		}
-		return any;
 	}
 }
