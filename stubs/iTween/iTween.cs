@@ -24,7 +24,6 @@ public class iTween : MonoBehaviour
 	Vector3 mTo;
 	float mElapsed;
 	bool mStarted;
-	bool mStopped;
 
 	/// <summary>A Hashtable of the name/value pairs given one after the other.</summary>
 	public static Hashtable Hash(params object[] args)
@@ -82,7 +81,6 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		if (mStopped) return;
 		mElapsed += Time.deltaTime;
 		if (mElapsed < mDelay) return;
 		if (!mStarted)
@@ -111,7 +109,6 @@ public class iTween : MonoBehaviour
 
 	void Remove()
 	{
-		mStopped = true;
 		enabled = false;
 		Destroy(this);
 	}
