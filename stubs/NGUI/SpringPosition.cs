@@ -9,14 +9,7 @@ public class SpringPosition : MonoBehaviour
 	public float strength = 10f;
 	public bool ignoreTimeScale = false;
 	public string callWhenFinished;
-
-	GameObject mReceiver;
-
-	public GameObject eventReceiver
-	{
-		get { return mReceiver; }
-		set { mReceiver = value; }
-	}
+	public GameObject eventReceiver;
 
 	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
 	{
@@ -35,9 +28,9 @@ public class SpringPosition : MonoBehaviour
 		{
 			transform.localPosition = target;
 			enabled = false;
-			if (mReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 			{
-				mReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		else

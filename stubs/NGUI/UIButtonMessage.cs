@@ -6,19 +6,13 @@ public class UIButtonMessage : MonoBehaviour
 {
 	public string functionName;
 
-	GameObject mTarget;
-
 	/// <summary>Where the message goes; null means this object.</summary>
-	public GameObject target
-	{
-		get { return mTarget; }
-		set { mTarget = value; }
-	}
+	public GameObject target;
 
 	void OnClick()
 	{
 		if (!enabled || string.IsNullOrEmpty(functionName)) return;
-		GameObject go = mTarget != null ? mTarget : gameObject;
+		GameObject go = target != null ? target : gameObject;
 		go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -7,16 +7,10 @@ public class UICheckbox : MonoBehaviour
 {
 	public delegate void OnStateChange(bool state);
 
+	public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
 
 	bool mChecked;
-	Transform mRadioRoot;
-
-	public Transform radioButtonRoot
-	{
-		get { return mRadioRoot; }
-		set { mRadioRoot = value; }
-	}
 
 	public bool isChecked
 	{
@@ -27,7 +21,7 @@ public class UICheckbox : MonoBehaviour
 	void OnClick()
 	{
 		if (!enabled) return;
-		if (mChecked && mRadioRoot != null) return;
+		if (mChecked && radioButtonRoot != null) return;
 		Set(!mChecked);
 	}
 
@@ -35,11 +29,11 @@ public class UICheckbox : MonoBehaviour
 	{
 		if (mChecked == state) return;
 		mChecked = state;
-		if (state && mRadioRoot != null)
+		if (state && radioButtonRoot != null)
 		{
-			foreach (UICheckbox cb in mRadioRoot.GetComponentsInChildren<UICheckbox>(true))
+			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
 			{
-				if (cb != this && cb.mRadioRoot == mRadioRoot) cb.Set(false);
+				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
 			}
 		}
 		if (onStateChange != null) onStateChange(state);

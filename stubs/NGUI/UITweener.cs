@@ -10,16 +10,10 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f;
 	public string callWhenFinished;
 	public OnFinished onFinished;
+	public GameObject eventReceiver;
 
-	GameObject mReceiver;
 	float mFactor;
 	float mDirection = 1f;
-
-	public GameObject eventReceiver
-	{
-		get { return mReceiver; }
-		set { mReceiver = value; }
-	}
 
 	void Update()
 	{
@@ -30,9 +24,9 @@ public abstract class UITweener : MonoBehaviour
 		if (!done) return;
 		enabled = false;
 		if (onFinished != null) onFinished(this);
-		if (mReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 		{
-			mReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
