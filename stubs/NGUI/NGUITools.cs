@@ -7,15 +7,7 @@ public static class NGUITools
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);
-		if (go != null && parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
+		if (go != null && parent != null) Place(go, parent);
 		return go;
 	}
 
@@ -23,12 +15,7 @@ public static class NGUITools
 	public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName)
 	{
 		GameObject child = new GameObject("Sprite");
-		Transform t = child.transform;
-		t.parent = go.transform;
-		t.localPosition = Vector3.zero;
-		t.localRotation = Quaternion.identity;
-		t.localScale = Vector3.one;
-		child.layer = go.layer;
+		Place(child, go);
 		int depth = 0;
 		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
 		{
@@ -76,12 +63,17 @@ public static class NGUITools
 	/// <summary>The first T on go or on one of its parents.</summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
-		if (go == null) return null;
-		for (Transform t = go.transform; t != null; t = t.parent)
-		{
-			T comp = t.GetComponent<T>();
-			if (comp != null) return comp;
-		}
-		return null;
+		return go != null ? go.GetComponentInParent<T>() : null;
+	}
+
+	/// <summary>Puts child under parent, at the parent's origin, on the parent's layer.</summary>
+	static void Place(GameObject child, GameObject parent)
+	{
+		Transform t = child.transform;
+		t.parent = parent.transform;
+		t.localPosition = Vector3.zero;
+		t.localRotation = Quaternion.identity;
+		t.localScale = Vector3.one;
+		child.layer = parent.layer;
 	}
 }
