@@ -1,5 +1,5 @@
 // Stand-in for PlayMaker's PlayMakerFSM: the component that runs an FSM on an object. Keeps the FSM's
-// variables and the events sent to it (see Fsm).
+// variables; events sent to it go nowhere, as no states are loaded (see Fsm).
 using HutongGames.PlayMaker;
 using UnityEngine;
 
