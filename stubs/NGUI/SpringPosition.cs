@@ -1,25 +1,15 @@
 // Stand-in for NGUI's SpringPosition: eases the object's localPosition to a target over frames, then
-// disables itself and calls onFinished and eventReceiver's callWhenFinished. Time here always runs
-// at scale 1, so ignoreTimeScale changes nothing.
+// disables itself and calls eventReceiver's callWhenFinished. Time here always runs at scale 1, so
+// ignoreTimeScale changes nothing.
 using UnityEngine;
 
 public class SpringPosition : MonoBehaviour
 {
-	public delegate void OnFinished(SpringPosition spring);
-
 	public Vector3 target = Vector3.zero;
 	public float strength = 10f;
 	public bool ignoreTimeScale = false;
 	public string callWhenFinished;
-	public OnFinished onFinished;
-
-	GameObject mReceiver;
-
-	public GameObject eventReceiver
-	{
-		get { return mReceiver; }
-		set { mReceiver = value; }
-	}
+	public GameObject eventReceiver;
 
 	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
 	{
@@ -27,7 +17,6 @@ public class SpringPosition : MonoBehaviour
 		if (sp == null) sp = go.AddComponent<SpringPosition>();
 		sp.target = pos;
 		sp.strength = strength;
-		sp.onFinished = null;
 		sp.enabled = true;
 		return sp;
 	}
@@ -39,10 +28,9 @@ public class SpringPosition : MonoBehaviour
 		{
 			transform.localPosition = target;
 			enabled = false;
-			if (onFinished != null) onFinished(this);
-			if (mReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 			{
-				mReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		else

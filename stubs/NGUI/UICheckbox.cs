@@ -1,31 +1,16 @@
 // Stand-in for NGUI's UICheckbox: a check box, or a radio button when radioButtonRoot is set
 // (checking one unchecks the other check boxes under that root). A click (OnClick) toggles it, except
-// that a checked radio button stays checked. A change is reported to onStateChange and to
-// eventReceiver's functionName.
+// that a checked radio button stays checked. A change is reported to onStateChange.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
 	public delegate void OnStateChange(bool state);
 
-	public string functionName = "OnActivate";
+	public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
 
 	bool mChecked;
-	Transform mRadioRoot;
-	GameObject mReceiver;
-
-	public Transform radioButtonRoot
-	{
-		get { return mRadioRoot; }
-		set { mRadioRoot = value; }
-	}
-
-	public GameObject eventReceiver
-	{
-		get { return mReceiver; }
-		set { mReceiver = value; }
-	}
 
 	public bool isChecked
 	{
@@ -36,7 +21,7 @@ public class UICheckbox : MonoBehaviour
 	void OnClick()
 	{
 		if (!enabled) return;
-		if (mChecked && mRadioRoot != null) return;
+		if (mChecked && radioButtonRoot != null) return;
 		Set(!mChecked);
 	}
 
@@ -44,17 +29,13 @@ public class UICheckbox : MonoBehaviour
 	{
 		if (mChecked == state) return;
 		mChecked = state;
-		if (state && mRadioRoot != null)
+		if (state && radioButtonRoot != null)
 		{
-			foreach (UICheckbox cb in mRadioRoot.GetComponentsInChildren<UICheckbox>(true))
+			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
 			{
-				if (cb != this && cb.mRadioRoot == mRadioRoot) cb.Set(false);
+				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
 			}
 		}
 		if (onStateChange != null) onStateChange(state);
-		if (mReceiver != null && !string.IsNullOrEmpty(functionName))
-		{
-			mReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 }

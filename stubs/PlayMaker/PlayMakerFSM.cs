@@ -1,5 +1,5 @@
 // Stand-in for PlayMaker's PlayMakerFSM: the component that runs an FSM on an object. Keeps the FSM's
-// variables and the events sent to it (see Fsm).
+// variables; events sent to it go nowhere, as no states are loaded (see Fsm).
 using HutongGames.PlayMaker;
 using UnityEngine;
 
@@ -15,7 +15,6 @@ public class PlayMakerFSM : MonoBehaviour
 	public string FsmName
 	{
 		get { return mFsm.Name; }
-		set { mFsm.Name = value; }
 	}
 
 	public FsmVariables FsmVariables
