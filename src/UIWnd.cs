@@ -45,16 +45,6 @@ public class UIWnd : NetMonoBehaviour
     {
     }
 
-    protected override void OnEnable()
-    {
-        base.OnEnable();
-    }
-
-    protected override void OnDisable()
-    {
-        base.OnDisable();
-    }
-
     public virtual void OnShowWnd(WndData wndData)
     {
     }
