@@ -10,12 +10,6 @@ using LoveDance.Client.Data.Setting;
 public class LoginUI_Control : MonoBehaviour
 {
     private CParserServerInfo m_ServerInfo = null;
-    private int m_CurServerId = 0;
-
-    public int CurServerId
-    {
-        get { return m_CurServerId; }
-    }
 
     public void InitServerList(CParserServerInfo serverInfo)
     {
@@ -30,7 +24,6 @@ public class LoginUI_Control : MonoBehaviour
         CParserServerInfo.ServerInfo info = m_ServerInfo != null ? m_ServerInfo.GetServerInfoById(serverId) : null;
         if (info != null)
         {
-            m_CurServerId = serverId;
             ServerSetting.ServerIP = info.m_ServerIp;
             ServerSetting.ServerPort = info.m_ServerPort;
             PlayerSetting.LastServerID = serverId;
