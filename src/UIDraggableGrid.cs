@@ -27,7 +27,6 @@ public class UIDraggableGrid : MonoBehaviour
     private float m_CellHeight = 100f;
 
     private Vector3 m_CellOffset = Vector3.zero;
-    private int m_CacheLine = 0;
     private List<object> m_AttachData = new List<object>();
     private List<object> m_Datas = new List<object>();
     private List<GameObject> m_Cells = new List<GameObject>();
@@ -72,7 +71,7 @@ public class UIDraggableGrid : MonoBehaviour
     /// </summary>
     public void SetCacheLine(int lineCount)
     {
-        m_CacheLine = lineCount;
+        // Nothing to set: RefreshGrid makes a cell for every data and keeps them all.
     }
 
     public void AddData(params object[] datas)
