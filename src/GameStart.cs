@@ -341,6 +341,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IEnumerator DownLoadMatch()
     {
+        // No dance stage here (see JudgeInStage), so there is nothing to download for one.
         yield break;
     }
 
