@@ -414,6 +414,7 @@ public class PlayerBase : MonoBehaviour
 		GameObject part = InstantiateAsset(resPath, m_RoleBody.transform);
 		part.name = partType.ToString() + "_" + itemName;
 		m_BodyParts[partType] = part;
+		SetLightProb(part);
 	}
 
 	private void RemoveBodyPart(ItemCloth_Type partType)
@@ -461,14 +462,27 @@ public class PlayerBase : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// 身上各部位是否受光照探针影响，之后换上的部位也照此
+	/// </summary>
 	public void EnableLightProb(bool enable)
 	{
 		m_UseLightProb = enable;
+		foreach (GameObject part in m_BodyParts.Values)
+		{
+			SetLightProb(part);
+		}
 	}
 
-	public bool UseLightProb
+	private void SetLightProb(GameObject part)
 	{
-		get { return m_UseLightProb; }
+		if (part != null)
+		{
+			foreach (Renderer r in part.GetComponentsInChildren<Renderer>(true))
+			{
+				r.useLightProbes = m_UseLightProb;
+			}
+		}
 	}
 	#endregion
 
