@@ -2,12 +2,10 @@ using UnityEngine;
 using LoveDance.Client.Common;
 
 /// <summary>
-/// 角色的轴心：身体和骨骼的根，以及一个始终朝向相机的节点（挂头顶信息）
+/// 角色的轴心：一个始终朝向相机的节点（挂头顶信息）
 /// </summary>
 public class PlayerPivot : MonoBehaviour
 {
-	private Transform m_Body = null;
-	private Transform m_RootBone = null;
 	private Transform m_PivotLookCamera = null;
 	private bool m_LookCamera = true;
 
@@ -27,23 +25,11 @@ public class PlayerPivot : MonoBehaviour
 		}
 	}
 
-	public Transform Body
-	{
-		get { return m_Body; }
-	}
-
-	public Transform RootBone
-	{
-		get { return m_RootBone; }
-	}
-
 	/// <summary>
-	/// 设置身体、层和根骨骼
+	/// 朝向节点放到角色的层上（身体和根骨骼这里没有谁要用）
 	/// </summary>
 	public void AwakeEx(Transform body, GameLayer layer, Transform rootBone)
 	{
-		m_Body = body;
-		m_RootBone = rootBone;
 		PivotLookCamera.gameObject.layer = (int)layer;
 	}
 
