@@ -1,7 +1,4 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Reflection;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Vehicle;
@@ -23,34 +20,35 @@ public class PlayerStyle
 
 	private VehicleInfo m_VehicleInfo = null;
 
-	private static Dictionary<PlayerStyleType, Type> s_StyleTypes = null;
-
 	/// <summary>
-	/// 按类型创建风格：找到StyleType为该类型的子类，找不到时用基类
+	/// 按类型创建风格：有子类的类型用子类，其余用基类
 	/// </summary>
 	public static PlayerStyle Create(PlayerStyleType styleType)
 	{
-		if (s_StyleTypes == null)
-		{
-			s_StyleTypes = new Dictionary<PlayerStyleType, Type>();
-			foreach (Type t in typeof(PlayerStyle).Assembly.GetTypes())
-			{
-				if (t.IsSubclassOf(typeof(PlayerStyle)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
-				{
-					PlayerStyle sample = (PlayerStyle)Activator.CreateInstance(t);
-					s_StyleTypes[sample.StyleType] = t;
-				}
-			}
-		}
-		Type styleClass = null;
 		PlayerStyle style = null;
-		if (s_StyleTypes.TryGetValue(styleType, out styleClass))
+		switch (styleType)
 		{
-			style = (PlayerStyle)Activator.CreateInstance(styleClass);
-		}
-		else
-		{
-			style = new PlayerStyle();
+			case PlayerStyleType.World:
+				style = new PlayerWorldStyle();
+				break;
+			case PlayerStyleType.Interaction:
+				style = new PlayerInteractionStyle();
+				break;
+			case PlayerStyleType.Amusement:
+				style = new PlayerAmusementStyle();
+				break;
+			case PlayerStyleType.BigMamaNpc:
+				style = new PlayerBigMamaNpcStyle();
+				break;
+			case PlayerStyleType.BigMamaPlayer:
+				style = new PlayerBigMamaPlayerStyle();
+				break;
+			case PlayerStyleType.CeremonyOut:
+				style = new PlayerCeremonyOutStyle();
+				break;
+			default:
+				style = new PlayerStyle();
+				break;
 		}
 		style.m_StyleType = styleType;
 		return style;
