@@ -9,10 +9,6 @@ using LoveDance.Client.Loader;
 /// </summary>
 public class PlayerInteractionStyle : PlayerStyle
 {
-    /// <summary>
-    /// 本表现加载过的动作，被换下时释放
-    /// </summary>
-    private List<string> m_LoadedAnis = new List<string>();
     private GameObject m_Effect = null;
     private string m_EffectName = null;
 
@@ -34,22 +30,14 @@ public class PlayerInteractionStyle : PlayerStyle
     /// </summary>
     public IEnumerator LoadAnimation(string clipName, string aniName, WrapMode wrapMode, bool bPlay, bool bShowLoading)
     {
-        IEnumerator itor = AnimationLoader.LoadSingleAnimation(clipName);
+        IEnumerator itor = LoadNamedAnimation(clipName, aniName, wrapMode);
         while (itor.MoveNext())
         {
             yield return null;
         }
-        if (!m_LoadedAnis.Contains(clipName))
+        if (bPlay)
         {
-            m_LoadedAnis.Add(clipName);
-        }
-        if (OwnerAni != null)
-        {
-            OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), aniName, wrapMode, 3);
-            if (bPlay)
-            {
-                PlaySingleAnimation(aniName);
-            }
+            PlaySingleAnimation(aniName);
         }
     }
 
@@ -71,18 +59,6 @@ public class PlayerInteractionStyle : PlayerStyle
     public IEnumerator PrepareCoupleAnimation(bool isBoy, Object owner, List<string> aniNames)
     {
         return LoadAnimations(aniNames, WrapMode.Loop);
-    }
-
-    /// <summary>
-    /// 从头播放一个已加上的动作
-    /// </summary>
-    public void PlaySingleAnimation(string aniName)
-    {
-        if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
-        {
-            OwnerAni.Rewind(aniName);
-            OwnerAni.CrossFade(aniName);
-        }
     }
 
     /// <summary>
@@ -132,15 +108,6 @@ public class PlayerInteractionStyle : PlayerStyle
     {
         base.BeRemoved();
         ReleaseEffect();
-        for (int i = 0; i < m_LoadedAnis.Count; i++)
-        {
-            if (OwnerAni != null)
-            {
-                OwnerAni.DestroyClip(m_LoadedAnis[i]);
-            }
-            AnimationLoader.ReleaseSingleAnimation(m_LoadedAnis[i]);
-        }
-        m_LoadedAnis.Clear();
     }
 
     private void ReleaseEffect()

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Vehicle;
@@ -19,6 +20,11 @@ public class PlayerStyle
 	private AniMoveState m_MoveState = AniMoveState.Stand;
 
 	private VehicleInfo m_VehicleInfo = null;
+
+	/// <summary>
+	/// 本表现按名字加载过的动作，被换下时释放
+	/// </summary>
+	private List<string> m_LoadedAnis = new List<string>();
 
 	/// <summary>
 	/// 按类型创建风格：有子类的类型用子类，其余用基类
@@ -161,7 +167,7 @@ public class PlayerStyle
 	}
 
 	/// <summary>
-	/// 被换下时：去掉移动脚本和动画
+	/// 被换下时：去掉移动脚本和动画，释放按名字加载过的动作
 	/// </summary>
 	public virtual void BeRemoved()
 	{
@@ -170,6 +176,47 @@ public class PlayerStyle
 			RemoveMovingScript();
 		}
 		RemoveWalkAnimation();
+		for (int i = 0; i < m_LoadedAnis.Count; i++)
+		{
+			if (m_OwnerAni != null)
+			{
+				m_OwnerAni.DestroyClip(m_LoadedAnis[i]);
+			}
+			AnimationLoader.ReleaseSingleAnimation(m_LoadedAnis[i]);
+		}
+		m_LoadedAnis.Clear();
+	}
+
+	/// <summary>
+	/// 加载动作片段clipName，以aniName加到身上
+	/// </summary>
+	protected IEnumerator LoadNamedAnimation(string clipName, string aniName, UnityEngine.WrapMode wrapMode)
+	{
+		IEnumerator itor = AnimationLoader.LoadSingleAnimation(clipName);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		if (!m_LoadedAnis.Contains(clipName))
+		{
+			m_LoadedAnis.Add(clipName);
+		}
+		if (m_OwnerAni != null)
+		{
+			m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), aniName, wrapMode, 3);
+		}
+	}
+
+	/// <summary>
+	/// 从头播放一个已加上的动作
+	/// </summary>
+	public void PlaySingleAnimation(string aniName)
+	{
+		if (m_OwnerAni != null && m_OwnerAni.GetClip(aniName) != null)
+		{
+			m_OwnerAni.Rewind(aniName);
+			m_OwnerAni.CrossFade(aniName);
+		}
 	}
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
 
 /// <summary>
@@ -14,11 +13,6 @@ public class PlayerWorldStyle : PlayerStyle
 	/// 情侣动作结束时的动画事件调用owner上的这个函数（展示情侣的界面据此隔一会儿播放下一组）
 	/// </summary>
 	private const string c_CoupleAniEvent = "PlayAinmationEvent";
-
-	/// <summary>
-	/// 本表现加载过的动作，被换下时释放
-	/// </summary>
-	private List<string> m_LoadedAnis = new List<string>();
 
 	public override PlayerStyleType StyleType
 	{
@@ -36,49 +30,15 @@ public class PlayerWorldStyle : PlayerStyle
 		for (int i = 0; i < aniNames.Count; i++)
 		{
 			string aniName = aniNames[i];
-			IEnumerator itor = AnimationLoader.LoadSingleAnimation(aniName);
+			IEnumerator itor = LoadNamedAnimation(aniName, aniName, WrapMode.Once);
 			while (itor.MoveNext())
 			{
 				yield return null;
 			}
-			if (!m_LoadedAnis.Contains(aniName))
+			if (OwnerAni != null && CommonLogicData.UnityLogic != null && OwnerAni.Animation != null)
 			{
-				m_LoadedAnis.Add(aniName);
-			}
-			if (OwnerAni != null)
-			{
-				OwnerAni.AddClip(AnimationLoader.GetAnimationClip(aniName), aniName, WrapMode.Once, 3);
-				if (CommonLogicData.UnityLogic != null && OwnerAni.Animation != null)
-				{
-					CommonLogicData.UnityLogic.AddAnimationEvent(aniName, OwnerAni.Animation, OwnerPlayer.RoleBody, owner, c_CoupleAniEvent);
-				}
+				CommonLogicData.UnityLogic.AddAnimationEvent(aniName, OwnerAni.Animation, OwnerPlayer.RoleBody, owner, c_CoupleAniEvent);
 			}
 		}
-	}
-
-	/// <summary>
-	/// 从头播放一个已加上的动作
-	/// </summary>
-	public void PlaySingleAnimation(string aniName)
-	{
-		if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
-		{
-			OwnerAni.Rewind(aniName);
-			OwnerAni.CrossFade(aniName);
-		}
-	}
-
-	public override void BeRemoved()
-	{
-		base.BeRemoved();
-		for (int i = 0; i < m_LoadedAnis.Count; i++)
-		{
-			if (OwnerAni != null)
-			{
-				OwnerAni.DestroyClip(m_LoadedAnis[i]);
-			}
-			AnimationLoader.ReleaseSingleAnimation(m_LoadedAnis[i]);
-		}
-		m_LoadedAnis.Clear();
 	}
 }
