@@ -15,7 +15,6 @@ public class ItemBagMutipleUse : MonoBehaviour
     [SerializeField]
     private UIInput m_CountInput;
 
-    private CItemBase m_ItemBase = null;
     private int m_MaxCount = 0;
     private int m_ItemCount = 0;
 
@@ -37,7 +36,6 @@ public class ItemBagMutipleUse : MonoBehaviour
     /// </summary>
     public void InitData(string btnName, int maxCount, CItemBase item, string title)
     {
-        m_ItemBase = item;
         m_MaxCount = maxCount;
         m_ItemCount = maxCount > 0 ? 1 : 0;
 
