@@ -1,33 +1,21 @@
-using System.Collections.Generic;
 using LoveDance.Client.Common;
 
 /// <summary>
-/// The parts of one UIWndEx window. A window adds its manager while it is enabled and removes it
-/// when it is disabled, so the list holds the managers of the enabled windows.
+/// The parts of one UIWndEx window, added while the window is enabled and removed when it is
+/// disabled. The parts (UIBaseCreate) have nothing to update and no window derives from UIWndEx,
+/// so a manager keeps nothing.
 /// </summary>
 public class UIBaseMgr
 {
-    private static List<UIBaseMgr> s_AllMgr = new List<UIBaseMgr>();
-
-    private UIFlag m_UIID;
-    private UIBaseCreate[] m_AllBehaviors;
-
     public UIBaseMgr(UIFlag uiID, UIBaseCreate[] allBehaviors)
     {
-        m_UIID = uiID;
-        m_AllBehaviors = allBehaviors;
     }
 
     public static void AddMgr(UIBaseMgr mgr)
     {
-        if (mgr != null && !s_AllMgr.Contains(mgr))
-        {
-            s_AllMgr.Add(mgr);
-        }
     }
 
     public static void RemoveMgr(UIBaseMgr mgr)
     {
-        s_AllMgr.Remove(mgr);
     }
 }
