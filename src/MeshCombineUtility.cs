@@ -17,6 +17,7 @@ public class MeshCombineUtility
     /// </summary>
     public static Mesh Combine(MeshInstance[] combines, bool generateStrips)
     {
+        // The meshes here carry no vertices (the engine stand-in draws nothing), so there is none to copy.
         Mesh mesh = new Mesh();
         mesh.name = "Combined Mesh (" + combines.Length + ")";
         mesh.subMeshCount = 1;
