@@ -1,7 +1,5 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Vehicle;
@@ -23,34 +21,40 @@ public class PlayerStyle
 
 	private VehicleInfo m_VehicleInfo = null;
 
-	private static Dictionary<PlayerStyleType, Type> s_StyleTypes = null;
+	/// <summary>
+	/// 本表现按名字加载过的动作，被换下时释放
+	/// </summary>
+	private List<string> m_LoadedAnis = new List<string>();
 
 	/// <summary>
-	/// 按类型创建风格：找到StyleType为该类型的子类，找不到时用基类
+	/// 按类型创建风格：有子类的类型用子类，其余用基类
 	/// </summary>
 	public static PlayerStyle Create(PlayerStyleType styleType)
 	{
-		if (s_StyleTypes == null)
-		{
-			s_StyleTypes = new Dictionary<PlayerStyleType, Type>();
-			foreach (Type t in typeof(PlayerStyle).Assembly.GetTypes())
-			{
-				if (t.IsSubclassOf(typeof(PlayerStyle)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
-				{
-					PlayerStyle sample = (PlayerStyle)Activator.CreateInstance(t);
-					s_StyleTypes[sample.StyleType] = t;
-				}
-			}
-		}
-		Type styleClass = null;
 		PlayerStyle style = null;
-		if (s_StyleTypes.TryGetValue(styleType, out styleClass))
+		switch (styleType)
 		{
-			style = (PlayerStyle)Activator.CreateInstance(styleClass);
-		}
-		else
-		{
-			style = new PlayerStyle();
+			case PlayerStyleType.World:
+				style = new PlayerWorldStyle();
+				break;
+			case PlayerStyleType.Interaction:
+				style = new PlayerInteractionStyle();
+				break;
+			case PlayerStyleType.Amusement:
+				style = new PlayerAmusementStyle();
+				break;
+			case PlayerStyleType.BigMamaNpc:
+				style = new PlayerBigMamaNpcStyle();
+				break;
+			case PlayerStyleType.BigMamaPlayer:
+				style = new PlayerBigMamaPlayerStyle();
+				break;
+			case PlayerStyleType.CeremonyOut:
+				style = new PlayerCeremonyOutStyle();
+				break;
+			default:
+				style = new PlayerStyle();
+				break;
 		}
 		style.m_StyleType = styleType;
 		return style;
@@ -163,7 +167,7 @@ public class PlayerStyle
 	}
 
 	/// <summary>
-	/// 被换下时：去掉移动脚本和动画
+	/// 被换下时：去掉移动脚本和动画，释放按名字加载过的动作
 	/// </summary>
 	public virtual void BeRemoved()
 	{
@@ -172,6 +176,47 @@ public class PlayerStyle
 			RemoveMovingScript();
 		}
 		RemoveWalkAnimation();
+		for (int i = 0; i < m_LoadedAnis.Count; i++)
+		{
+			if (m_OwnerAni != null)
+			{
+				m_OwnerAni.DestroyClip(m_LoadedAnis[i]);
+			}
+			AnimationLoader.ReleaseSingleAnimation(m_LoadedAnis[i]);
+		}
+		m_LoadedAnis.Clear();
+	}
+
+	/// <summary>
+	/// 加载动作片段clipName，以aniName加到身上
+	/// </summary>
+	protected IEnumerator LoadNamedAnimation(string clipName, string aniName, UnityEngine.WrapMode wrapMode)
+	{
+		IEnumerator itor = AnimationLoader.LoadSingleAnimation(clipName);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		if (!m_LoadedAnis.Contains(clipName))
+		{
+			m_LoadedAnis.Add(clipName);
+		}
+		if (m_OwnerAni != null)
+		{
+			m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), aniName, wrapMode, 3);
+		}
+	}
+
+	/// <summary>
+	/// 从头播放一个已加上的动作
+	/// </summary>
+	public void PlaySingleAnimation(string aniName)
+	{
+		if (m_OwnerAni != null && m_OwnerAni.GetClip(aniName) != null)
+		{
+			m_OwnerAni.Rewind(aniName);
+			m_OwnerAni.CrossFade(aniName);
+		}
 	}
 
 	/// <summary>
