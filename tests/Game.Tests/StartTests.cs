@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -15,6 +16,8 @@ public class StartTests
 	{
 		EngineLoop.Reset();
 		NetworkMgr.Close();
+		string copied = CommonValue.ClientVerDir + CommonDef.SD_ASSETBUNDLE_CONFIGS_VERSION;
+		File.Delete(copied);
 		TcpListener server = new TcpListener(IPAddress.Loopback, 7750);
 		server.Start();
 		try
@@ -28,6 +31,7 @@ public class StartTests
 			}
 
 			Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+			Assert.True(File.Exists(copied));      // the config check took the bundled version
 			Assert.True(server.Pending());
 			Assert.True(NetworkMgr.IsConnected);
 			Assert.NotNull(CommonLogicData.MainPlayer);

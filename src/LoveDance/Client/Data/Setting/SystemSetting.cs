@@ -3,9 +3,9 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Data.Setting
 {
 	/// <summary>
-	/// Switches of this client build: recharge is offered, resources are not downloaded over WWW
-	/// (everything ships in the run folder), and no initial child equipment resource is configured.
-	/// No first-commit table or message carries these switches.
+	/// Switches of this client build: recharge is offered, the resource configs are checked and
+	/// fetched over WWW (from where Servers.ini's [WWWDownload] url points), and no initial child
+	/// equipment resource is configured. No table or message of the client carries these switches.
 	/// </summary>
 	public class SystemSetting
 	{
@@ -16,7 +16,7 @@ namespace LoveDance.Client.Data.Setting
 
 		public static bool IsWWWDownLoadOpen
 		{
-			get { return false; }
+			get { return true; }
 		}
 
 		/// <summary>
