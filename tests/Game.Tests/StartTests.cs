@@ -17,7 +17,10 @@ public class StartTests
 		EngineLoop.Reset();
 		NetworkMgr.Close();
 		string copied = CommonValue.ClientVerDir + CommonDef.SD_ASSETBUNDLE_CONFIGS_VERSION;
-		File.Delete(copied);
+		if (File.Exists(copied))
+		{
+			File.Delete(copied);
+		}
 		TcpListener server = new TcpListener(IPAddress.Loopback, 7750);
 		server.Start();
 		try
