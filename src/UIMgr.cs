@@ -30,6 +30,12 @@ public static class UIMgr
         return wnd;
     }
 
+    /// <summary>The shown windows, in the order they were shown.</summary>
+    public static List<UIFlag> ShownWnds
+    {
+        get { return new List<UIFlag>(s_ShowList); }
+    }
+
     public static bool IsUIShowing(UIFlag flag)
     {
         return GetUIWnd(flag) != null && s_ShowList.Contains(flag);

@@ -1,22 +1,73 @@
 // The host's part, as the Unity player would do it: the first scene is one GameObject carrying the
 // game's start component; then frames run, a frame step apart, until the game quits or the frame
-// count given on the command line runs out.
+// count given on the command line runs out. Standard input stands in for the mouse: each line names
+// a GameObject by its path (UIRoot/ui_world/...); on the next frame it is sent OnClick, as NGUI's
+// camera sends it, and the windows shown after it are printed.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 
 static class Program
 {
+	static readonly Queue<string> s_Clicks = new Queue<string>();
+
 	static int Main(string[] args)
 	{
 		int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
+		Thread mouse = new Thread(ReadClicks);
+		mouse.IsBackground = true;
+		mouse.Start();
 		GameObject scene = new GameObject("GameStart");
 		scene.AddComponent<GameStart>();
 		for (int i = 0; i < frames && !Application.isQuitting; i++)
 		{
+			string click = null;
+			lock (s_Clicks)
+			{
+				if (s_Clicks.Count > 0)
+				{
+					click = s_Clicks.Dequeue();
+				}
+			}
+			if (click != null)
+			{
+				Click(click);
+			}
 			EngineLoop.RunFrame();
+			if (click != null)
+			{
+				Console.WriteLine("shown: " + string.Join(" ", UIMgr.ShownWnds));
+			}
 			Thread.Sleep((int)(Time.FrameStep * 1000));
 		}
 		return 0;
+	}
+
+	static void ReadClicks()
+	{
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (line.Trim().Length > 0)
+			{
+				lock (s_Clicks)
+				{
+					s_Clicks.Enqueue(line.Trim());
+				}
+			}
+		}
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null)
+		{
+			Console.WriteLine("click: nothing shown at " + path);
+			return;
+		}
+		Console.WriteLine("click: " + path);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 }
