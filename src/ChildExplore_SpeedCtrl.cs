@@ -5,7 +5,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.UI;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Network.Item;

@@ -6,7 +6,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Network.Child;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.Tips;

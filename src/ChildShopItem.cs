@@ -4,7 +4,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network.Mall;
-using LoveDance.Client.Logic.Item;
 /// <summary>
 /// Grid cell for one mall good in the child shop; button handlers forward to the owning
 /// ChildShopCtrl, which is set through SetOverlappedItemCtrl.

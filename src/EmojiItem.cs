@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Data.UICommon;
 using LoveDance.Client.Data.BigEmoji;
 using LoveDance.Client.Data;
 using LoveDance.Client.Network;

@@ -100,6 +100,8 @@ namespace LoveDance.Client.Data
             LoadWithLoader(dataDir, "xq_clothdye.dat", new ClothDyeDataLoader());
             LoadWithLoader(dataDir, "xq_selection.dat", new SelectionDataLoader());
             LoadTable(dataDir, "xq_effectinfo.dat", EffectInfoMgr.Load);
+            LoadTable(dataDir, "xq_chathorn.dat", EffectInfoMgr.LoadChatHorn);
+            LoadTable(dataDir, "xq_bigemoji.dat", LoveDance.Client.Data.BigEmoji.BigEmojiDataMgr.Load);
             LoadTable(dataDir, "xq_quest.dat", QuestDocMgr.Load);
         }
 

@@ -17,6 +17,7 @@ namespace LoveDance.Client.Network
         MSG_S2C_ChangeChatSkin = NetMsgTypeDef.MSG_TYPE_CHAT + 1,
         MSG_C2S_SendHeadEmoji = NetMsgTypeDef.MSG_TYPE_CHAT + 2,
         MSG_S2C_SendHeadEmoji = NetMsgTypeDef.MSG_TYPE_CHAT + 3,
+        MSG_C2S_ChangeChatSkin = NetMsgTypeDef.MSG_TYPE_CHAT + 4,
 
         // MSG_TYPE_SERVER
         MSG_C2S_SwitchLine = NetMsgTypeDef.MSG_TYPE_SERVER + 1,

@@ -5,11 +5,14 @@ namespace LoveDance.Client.Data.GeneEffect
 {
     /// <summary>
     /// The effect tables (StaticData.EffectInfoMgr): the wedding scene effects, a ushort row count
-    /// then per row the bless value (uint) and the effect name (string), in rising bless value.
+    /// then per row the bless value (uint) and the effect name (string), in rising bless value; the
+    /// chat horns (xq_chathorn.dat), a ushort row count then per row the horn type (byte) and its
+    /// content effect (string).
     /// </summary>
     public class CEffectInfoMgr : StaticDataMgrBase
     {
         private List<CWeddingSceneEffectInfo> m_WeddingSceneEffects = new List<CWeddingSceneEffectInfo>();
+        private List<ChatHornInfo> m_ChatHorns = new List<ChatHornInfo>();
 
         public bool Load(XQFileStream file)
         {
@@ -21,6 +24,33 @@ namespace LoveDance.Client.Data.GeneEffect
             m_WeddingSceneEffects.Clear();
             _Load(file, m_WeddingSceneEffects);
             return true;
+        }
+
+        public bool LoadChatHorn(XQFileStream file)
+        {
+            if (file == null || !file.IsOpen())
+            {
+                return false;
+            }
+
+            m_ChatHorns.Clear();
+            _Load(file, m_ChatHorns);
+            return true;
+        }
+
+        /// <summary>
+        /// The horn of this type; null when the table has none.
+        /// </summary>
+        public ChatHornInfo GetChatHornInfoByType(byte hornType)
+        {
+            for (int i = 0; i < m_ChatHorns.Count; i++)
+            {
+                if (m_ChatHorns[i].m_HornType == hornType)
+                {
+                    return m_ChatHorns[i];
+                }
+            }
+            return null;
         }
 
         /// <summary>

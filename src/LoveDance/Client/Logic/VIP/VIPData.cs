@@ -1,5 +1,6 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.VIP;
+using UnityEngine;
 
 namespace LoveDance.Client.Logic.VIP
 {
@@ -34,6 +35,41 @@ namespace LoveDance.Client.Logic.VIP
         public bool HasBecomeVip()
         {
             return m_VIPInfo.m_bValid;
+        }
+
+        /// <summary>
+        /// The highest VIP level.
+        /// </summary>
+        // No message or table of the client gives the VIP levels, so the top level is a fixed 10.
+        public ushort VIPMaxLevel
+        {
+            get { return 10; }
+        }
+
+        /// <summary>
+        /// The badge sprite of a VIP level: "vip_" and the level, with "_gray" for a level that is
+        /// not in force.
+        /// </summary>
+        public static string GetVIPSpriteName(bool isValid, ushort vipLevel)
+        {
+            string name = "vip_" + vipLevel;
+            if (!isValid)
+            {
+                name += "_gray";
+            }
+            return name;
+        }
+
+        /// <summary>
+        /// A VIP's name is gold; a player without VIP keeps the given colour.
+        /// </summary>
+        public static Color GetVIPNameColor(ushort vipLevel, Color defaultColor)
+        {
+            if (vipLevel > 0)
+            {
+                return new Color32(255, 210, 0, 255);
+            }
+            return defaultColor;
         }
     }
 }
