@@ -62,6 +62,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Guide.NewGuideLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mall.MallLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Chat.ChatLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

@@ -23,6 +23,17 @@ public class PlayerWorldStyle : PlayerStyle
 	}
 
 	/// <summary>
+	/// 加载一个动作加到身上（个人展示的表情动作），没有要通知的对象
+	/// </summary>
+	public IEnumerator PrepareCoupleAnimation(string aniName)
+	{
+		List<string> aniNames = new List<string>();
+		aniNames.Add(aniName);
+		bool isBoy = OwnerPlayer != null && OwnerPlayer.RoleAttr != null && OwnerPlayer.RoleAttr.IsBoy;
+		return PrepareCoupleAnimation(isBoy, null, aniNames);
+	}
+
+	/// <summary>
 	/// 加载一组情侣动作加到身上，每个动作播完时通知owner
 	/// </summary>
 	public IEnumerator PrepareCoupleAnimation(bool isBoy, GameObject owner, List<string> aniNames)

@@ -1135,6 +1135,7 @@ namespace LoveDance.Client.Common{
         UseProps,
         UseRoomProps,
         A = Amusement,
+        None = Normal,
     }
     public enum ChildStateType : byte
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace LoveDance.Client.Common
 {
     /// <summary>
-    /// 聊天用到的公共函数
+    /// 聊天和个人面板用到的公共函数
     /// </summary>
     public static partial class CommonFunc
     {
@@ -19,6 +19,14 @@ namespace LoveDance.Client.Common
                 default:
                     return Color.white;
             }
+        }
+
+        /// <summary>
+        /// 是否加经验的效果（按比例或按点数）
+        /// </summary>
+        public static bool IsExpGene(ushort geneID)
+        {
+            return geneID == (ushort)EGeneID.AddExpRate || geneID == (ushort)EGeneID.AddExp;
         }
     }
 }

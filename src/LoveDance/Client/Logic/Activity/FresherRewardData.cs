@@ -11,6 +11,24 @@ namespace LoveDance.Client.Logic.Activity
         public bool m_bIsOpen = false;
         public List<bool> m_UnReceived = new List<bool>();
 
+        /// <summary>
+        /// The day of the seven the player is on, from 0.
+        /// </summary>
+        public int m_CurrentDay = 0;
+
+        /// <summary>
+        /// A day whose reward is ready and not taken is UnReceived; a day the list does not hold
+        /// has no reward to take.
+        /// </summary>
+        public FresherRewardState GetStateById(int day)
+        {
+            if (day < 0 || day >= m_UnReceived.Count)
+            {
+                return FresherRewardState.None;
+            }
+            return m_UnReceived[day] ? FresherRewardState.UnReceived : FresherRewardState.Received;
+        }
+
         public int UnReceivedFresherRewardCount()
         {
             int count = 0;

@@ -8,6 +8,20 @@ namespace LoveDance.Client.Logic.Lantern
     public class LanternData
     {
         /// <summary>
+        /// Whether the lantern guide is running in the lantern lobby, and in a lantern room.
+        /// </summary>
+        // No message or table of the client carries the lantern guide's state, so it never runs.
+        public static bool IsLanternGuiding()
+        {
+            return false;
+        }
+
+        public static bool IsLanternRoomGuide()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// 回到神灯世界
         /// </summary>
         public static void RequestGoToLantern()

@@ -10,6 +10,11 @@ namespace LoveDance.Client.Logic.Medal
     {
         private static Dictionary<int, MedalInfo> s_MedalInfos = new Dictionary<int, MedalInfo>();
 
+        /// <summary>
+        /// Whether the personal board shows the new medal mark; the board clears it once seen.
+        /// </summary>
+        public static bool IsShowTips = false;
+
         public static void SaveMedalInfos(List<MedalInfo> infos)
         {
             for (int i = 0; i < infos.Count; i++)

@@ -102,5 +102,14 @@ namespace LoveDance.Client.Logic.Role
         {
             return (GuideData & (uint)guideType) != 0;
         }
+
+        /// <summary>
+        /// The exp that fills the bar of a level.
+        /// </summary>
+        // No message or table of the client gives the exp of each level, so it is 0 (no bar).
+        public uint GetTotalExpByLev(ushort level)
+        {
+            return 0;
+        }
     }
 }

@@ -45,6 +45,14 @@ namespace LoveDance.Client.Logic.Room
         /// <summary>
         /// 选的模式是否是超级模式
         /// </summary>
+        /// <summary>
+        /// Whether the room is a diamond league room.
+        /// </summary>
+        public static bool IsDiamondRoom
+        {
+            get { return RoomType == CreateRoomType.DiamondLeague; }
+        }
+
         public static bool IsSuperMode()
         {
             return ChoosedSongMode == SongMode.SuperTaiko || ChoosedSongMode == SongMode.SuperTradition
