@@ -156,7 +156,7 @@ public class ChildExploreCtrl : UIWnd
         {
             // Only a successful reply refreshes that child; a failed send-away leaves the detail
             // as it is.
-            if (recvMsg.m_requestRes == (int)SendAwayChildRes.OK)
+            if (recvMsg.m_requestRes == (int)SendAwayChild_Result.SUC)
             {
                 m_DetailUI.RefreshChild(recvMsg.m_ChildID);
             }
@@ -319,7 +319,7 @@ public class ChildExploreCtrl : UIWnd
     public void OpenDetailExplore(ushort id)
     {//打开界面
         // info and dock may be null for an unknown ID; both are passed on unchecked.
-        ChildExploreInfo info = ChildDataMgr.GetDetailInfo(id);
+        ChildExploreInfo info = StaticData.ChildDataMgr.GetDetailInfo(id);
         ChildExploreDock dock = ChildExploreData.GetExploreDockByID(id);
         if (m_DetailUI != null)        
         {

@@ -431,7 +431,7 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
                 rewardlList.Add(expInfo);
             }
 
-            List<ExploreNormalReward> itemList = ChildDataMgr.ExploreRewardListByID(id);
+            List<ExploreNormalReward> itemList = StaticData.ChildDataMgr.ExploreRewardListByID(id);
             // A missing reward table returns before the grid refresh, so the grid keeps whatever
             // it showed for the previous task.
             if (null == itemList)

@@ -321,6 +321,12 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         {
             case ScenceType.Fairy_Scene:
                 return scene.AddComponent<FairyScene>();
+            case ScenceType.ChildCG:
+                // The cutscene's scene object: its scene logic, the cutscene, then the scene script
+                // that reads both when it wakes.
+                scene.AddComponent<CSceneBehaviour>();
+                scene.AddComponent<ChildCGBehaviour>();
+                return scene.AddComponent<ChildCGScene>();
             default:
                 Debug.LogError("GameStart: no scene script of type " + type + " in this client");
                 Destroy(scene);

@@ -35,6 +35,36 @@ public class SceneBehaviourBase : MonoBehaviour
     }
 
     /// <summary>
+    /// 场景下站人的布局，按它们在场景中的顺序
+    /// </summary>
+    public IStandPlayerPosition[] StandPlayerPosition
+    {
+        get
+        {
+            Component[] components = GetComponentsInChildren(typeof(IStandPlayerPosition));
+            IStandPlayerPosition[] positions = new IStandPlayerPosition[components.Length];
+            for (int i = 0; i < components.Length; i++)
+            {
+                positions[i] = (IStandPlayerPosition)components[i];
+            }
+            return positions;
+        }
+    }
+
+    /// <summary>
+    /// 第index个布局的站位，没有这个布局时为null
+    /// </summary>
+    public Transform[] GetStandPlayerPositions(int index)
+    {
+        IStandPlayerPosition[] positions = StandPlayerPosition;
+        if (index >= 0 && index < positions.Length && positions[index] != null)
+        {
+            return positions[index].PlayerPosition;
+        }
+        return null;
+    }
+
+    /// <summary>
     /// 按编号找场景下的物件
     /// </summary>
     public ISceneItem GetSceneObjByIndex(int index)

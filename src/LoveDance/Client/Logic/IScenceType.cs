@@ -4,17 +4,13 @@ using UnityEngine;
 namespace LoveDance.Client.Logic
 {
     /// <summary>
-    /// 各场景脚本的基类：主角进入场景时如何出现
+    /// 各场景脚本的基类：主角进入场景时如何出现；场景在的时候收它登记的服务器消息
     /// </summary>
-    public abstract class IScenceType : MonoBehaviour
+    public abstract class IScenceType : NetMonoBehaviour
     {
         /// <summary>
         /// 主角进入场景，bNewStyle为true时主角换上这个场景的表现方式
         /// </summary>
         public abstract IEnumerator IEPlayerEnterScene(bool bNewStyle);
-
-        protected virtual void OnDestroy()
-        {
-        }
     }
 }

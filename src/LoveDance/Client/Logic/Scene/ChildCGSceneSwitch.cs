@@ -1,14 +1,30 @@
+using System.Collections;
+using LoveDance.Client.Common;
+
 namespace LoveDance.Client.Logic.Scene
 {
     /// <summary>
-    /// 切到孩子的CG场景，播放cgType这段CG
+    /// Goes to the child cutscene scene, playing the given cutscene (ChildCGBehaviour takes it when
+    /// the scene wakes).
     /// </summary>
     public class ChildCGSceneSwitch : ScenceTypeSwitch
     {
-        // Nothing in this source reads which CG the switch was for (ChildCGScene takes it from its behaviour).
+        private CGType m_CGType;
+
         public ChildCGSceneSwitch(CGType cgType)
             : base(ScenceType.ChildCG)
         {
+            m_CGType = cgType;
+        }
+
+        public override IEnumerator Switch()
+        {
+            ChildCGBehaviour.s_NextCGType = m_CGType;
+            IEnumerator itor = base.Switch();
+            while (itor.MoveNext())
+            {
+                yield return itor.Current;
+            }
         }
     }
 }
