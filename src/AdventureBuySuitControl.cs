@@ -132,10 +132,10 @@ public class AdventureBuySuitControl : UIWnd
         UIUtils.LabelShow<int>(m_HighMoneyCostLbl, m_ActivityInfo.m_nHighMoneyCost);
 
         // The skin id is cut to a byte for both lookups, so ids above 255 wrap.
-        CChatSkinInfo skinInfo = ChatDataMgr.GetSkinInfoById((byte)m_ActivityInfo.m_nHighSkinID);
+        CChatSkinInfo skinInfo = StaticData.ChatDataMgr.GetSkinInfoById((byte)m_ActivityInfo.m_nHighSkinID);
         UIUtils.LabelShow(m_HornName, skinInfo.Name);
         string hornSpriteName = null;
-        ChatHornInfo hornInfo = EffectInfoMgr.GetChatHornInfoByType((byte)m_ActivityInfo.m_nHighSkinID);
+        ChatHornInfo hornInfo = StaticData.EffectInfoMgr.GetChatHornInfoByType((byte)m_ActivityInfo.m_nHighSkinID);
         if (hornInfo != null)
             hornSpriteName = hornInfo.m_HornContentEffect;
         // Without a horn effect sprite, the name gets a plain fixed colour and the horn sprite is
@@ -149,8 +149,8 @@ public class AdventureBuySuitControl : UIWnd
         else
         {
             m_HornName.effectStyle = UILabel.Effect.Outline;
-            m_HornName.effectColor = ChatDataMgr.GetColorById(skinInfo.EffectColorId, new Color32(0x00, 0x05, 0xD9, 0xFF));
-            m_HornName.color = ChatDataMgr.GetColorById(skinInfo.ColorId, Color.white);
+            m_HornName.effectColor = StaticData.ChatDataMgr.GetColorById(skinInfo.EffectColorId, new Color32(0x00, 0x05, 0xD9, 0xFF));
+            m_HornName.color = StaticData.ChatDataMgr.GetColorById(skinInfo.ColorId, Color.white);
 
             UIUtils.SetActive(m_HornSprite, true);
             m_HornSprite.spriteName = hornSpriteName;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.Ext;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Adventure;
 using LoveDance.Client.Data.Tips;

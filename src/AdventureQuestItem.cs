@@ -207,7 +207,7 @@ public class AdventureQuestItem : OverlappedItemBase
                 }
                 else if (m_QuestInfo.m_nQuestType == AdventureQuestType.Senior)
                 {
-                    if (AdventureData.m_PlayerInfo.m_nSuitType == AdventureSuitType.None)
+                    if (AdventureData.m_PlayerInfo.m_nSuitType == SuitType.None)
                     {
                         UIUtils.SetActive(m_JumpBtn, false);
                         UIUtils.SetActive(m_OpenQuestBtn, true);
@@ -233,7 +233,7 @@ public class AdventureQuestItem : OverlappedItemBase
                 else if (m_QuestInfo.m_nQuestType == AdventureQuestType.Senior)
                 {
                     //高级任务必须购买套装
-                    if (AdventureData.m_PlayerInfo.m_nSuitType == AdventureSuitType.None)
+                    if (AdventureData.m_PlayerInfo.m_nSuitType == SuitType.None)
                     {
                         UIUtils.SetActive(m_OpenQuestBtn, true);
                         UIUtils.SetActive(m_GetRewardBtn, false);
@@ -324,7 +324,7 @@ public class AdventureQuestItem : OverlappedItemBase
 
     private void OnClickBuyCount()
     {
-        TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Adventure_BuyCount"), null, null);
+        TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Adventure_BuyCount"), (CallBKNoData)null, null);
     }
 
     private void RequestGetReward()

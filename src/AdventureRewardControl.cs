@@ -267,7 +267,7 @@ public class AdventureRewardControl : NetMonoBehaviour
 		{
 			return;
 		}
-		if (res.m_nError == (byte)EAdventureBuyLevelResultType.Sucess)
+		if (res.m_nError == (byte)EAdventureBuyLevelError.eAdventureBuyLevelError_OK)
 		{
 			AdventureData.RefreshLevelAndPoint(res.m_nLevel, res.m_nBonusPoint);
 			m_Control.InitUI();
@@ -323,7 +323,7 @@ public class AdventureRewardControl : NetMonoBehaviour
 		{
 			return;
 		}
-		if (res.m_nError == (byte)EAdventureGetLevelRewardResultType.Sucess)
+		if (res.m_nError == (byte)EAdventureGetLevelRewardError.eAdventureGetLevelRewardError_OK)
 		{
             // CurShowReward is set by the item's click handler before the claim is sent, and it is
             // cleared once it has been shown.

@@ -3,12 +3,9 @@ using UnityEngine;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.CoinExch;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Login;
-using LoveDance.Client.Logic.Pay;
 using LoveDance.Client.Logic.Reward;
 
 
@@ -159,7 +156,7 @@ public class AdventureRewardItem : DragablePanelItemBase
 		UIUtils.LabelShow(m_NormalGetLbl, "领取");
 
 		UIUtils.SetButtonEnable(m_SeniorGetBtn, false);
-		if ((byte)AdventureData.m_PlayerInfo.m_nSuitType == (byte)AdventureSuitType.Normal)
+		if ((byte)AdventureData.m_PlayerInfo.m_nSuitType == (byte)SuitType.Normal)
 		{
 			UIUtils.LabelShow(m_SeniorGetLbl, "未解锁");
 		}
@@ -192,7 +189,7 @@ public class AdventureRewardItem : DragablePanelItemBase
 			
 			// The suit type is checked before the senior reward state, so a NeedGet reward still
 			// shows as locked to a player on the Normal suit.
-			if ((byte)AdventureData.m_PlayerInfo.m_nSuitType == (byte)AdventureSuitType.Normal)
+			if ((byte)AdventureData.m_PlayerInfo.m_nSuitType == (byte)SuitType.Normal)
 			{
 				UIUtils.SetButtonEnable(m_SeniorGetBtn, false);
 				UIUtils.LabelShow(m_SeniorGetLbl, "未解锁");

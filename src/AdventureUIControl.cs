@@ -1,9 +1,6 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Data.Account;
 using LoveDance.Client.Logic.Adventure;
 using UnityEngine;
-using LoveDance.Client.Logic.Character;
-using LoveDance.Client.Logic.GUIDE;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Adventure;
 

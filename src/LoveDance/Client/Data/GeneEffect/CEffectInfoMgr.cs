@@ -5,11 +5,13 @@ namespace LoveDance.Client.Data.GeneEffect
 {
     /// <summary>
     /// The effect tables (StaticData.EffectInfoMgr): the wedding scene effects, a ushort row count
-    /// then per row the bless value (uint) and the effect name (string), in rising bless value.
+    /// then per row the bless value (uint) and the effect name (string), in rising bless value; then
+    /// the horns, a ushort row count then per row the horn type (byte) and its effect (string).
     /// </summary>
     public class CEffectInfoMgr : StaticDataMgrBase
     {
         private List<CWeddingSceneEffectInfo> m_WeddingSceneEffects = new List<CWeddingSceneEffectInfo>();
+        private Dictionary<byte, ChatHornInfo> m_ChatHorns = new Dictionary<byte, ChatHornInfo>();
 
         public bool Load(XQFileStream file)
         {
@@ -20,6 +22,8 @@ namespace LoveDance.Client.Data.GeneEffect
 
             m_WeddingSceneEffects.Clear();
             _Load(file, m_WeddingSceneEffects);
+            m_ChatHorns.Clear();
+            _Load(file, m_ChatHorns);
             return true;
         }
 
@@ -38,6 +42,14 @@ namespace LoveDance.Client.Data.GeneEffect
                 }
             }
             return result;
+        }
+
+        /// <summary>The horn of a horn type; null when the table has none.</summary>
+        public ChatHornInfo GetChatHornInfoByType(byte hornType)
+        {
+            ChatHornInfo info = null;
+            m_ChatHorns.TryGetValue(hornType, out info);
+            return info;
         }
     }
 }

@@ -592,6 +592,15 @@ namespace LoveDance.Client.Data.MiShu
         SwitchUIToCumulativeSpend = Target_CumulativeSpend, SwitchUIToMagicWorkChop = Target_MagicWorkShop, SwitchUIToRelationCircle = Target_RelationCircle,
         SwitchUIToLoveFund = Target_LoveFund, SwitchUIToMonthCard = Target_MonthCard, SwitchUIToMusicList = Target_MusicList, SwitchUIToClothDyeing = Target_ClothDyeing,
         SwitchUIToStarLevel = Target_StarLevel, SwitchUIToDiamondLeague = Target_DiamondLeague, SwitchUIToSelection = Target_SelectionGame,
+        // ... and under the names AdventureGoToTargetControl uses.
+        ActivityCenter = Target_Activity, AmusementHall = Target_Amusement, CatTreasure = Target_CatTreasure, DanceGroup = Target_DanceGroup, DanceRoom = Target_Lobby,
+        MagicArray = Target_MagicArray, Mall = Target_Mall, Puzzle = Target_Puzzle, Ranking = Target_Ranking, Setting = Target_Setting, Tutorial = Target_SettingTutorial,
+        WeekGoal = Target_SevenGoal, WeekReward = Target_SevenReward, SignIn = Target_SignIn, StarShow = Target_StarShow, VIP = Target_VIP, Wedding = Target_Wedding,
+        Welfare = Target_Welfare, World = Target_World, StarShowMall = Target_StarShowMall, SpecialMall = Target_SpecialMall, LanternMall = Target_LanternMall,
+        DanceGroupMall = Target_DancGroupMall, NewYearRoom = Target_LanternLobby, CostumeDecompose = Target_ClothDecompose, LWStar = Target_LwStar, Exchange = Target_Exchange,
+        Baby = Target_ChildHome, CumuConsume = Target_CumulativeSpend, MagicClothWorkshop = Target_MagicWorkShop, RelationCircle = Target_RelationCircle, LoveFund = Target_LoveFund,
+        MonthCard = Target_MonthCard, MusicList = Target_MusicList, ClothColouring = Target_ClothDyeing, StarLevel = Target_StarLevel, DrumOfLove = Target_DiamondLeague,
+        SelectionGame = Target_SelectionGame,
     }
 
     public enum eQuestRoundType : byte
