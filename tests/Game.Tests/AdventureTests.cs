@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Adventure;
@@ -114,7 +115,7 @@ public class AdventureTests : System.IDisposable
         f.PutInt(2);                        // the senior suit's horn: the chat skin 2
         f.PutUShort(1);
         f.PutInt(1);
-        f.PutInt(7);
+        f.PutInt(101);                      // a quest of the local quest table
         f.PutString("Dance twice");
         f.PutString("Finish two dances");
         f.PutInt(3);
@@ -170,5 +171,111 @@ public class AdventureTests : System.IDisposable
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestPlayerInfo));
         Assert.Equal("3", TestUtil.Get<UILabel>(wnd, "m_LevelLbl").text);
         Assert.Equal(0.3f, TestUtil.Get<UISprite>(wnd, "m_ProgressSprite").fillAmount, 3);
+    }
+
+    [Fact]
+    public void AReachedLevelRewardIsClaimedFromItsItemAndTheRewardShownOnTheServersYes()
+    {
+        AdventureUIControl wnd = OpenAdventure();
+        Receive(PlayerInfo(3, 30, SuitType.Normal));
+        NetWriteBuffer states = Frame(GameMsgType.MSG_S2C_Adventure_RequestRewardInfoRes);
+        states.PutUShort(2);
+        states.PutInt(1);
+        states.PutInt((int)AdventureRewardState.NeedGet);
+        states.PutInt((int)AdventureRewardState.NeedGet);
+        states.PutInt(2);
+        states.PutInt((int)AdventureRewardState.NotReach);
+        states.PutInt((int)AdventureRewardState.NotReach);
+        Receive(states);
+        Sent();
+
+        AdventureRewardItem levelOne = null;
+        foreach (AdventureRewardItem item in wnd.GetComponentsInChildren<AdventureRewardItem>(true))
+        {
+            if (item.Level == 1)
+            {
+                levelOne = item;
+            }
+        }
+        // the normal suit: the senior track stays locked though the server says it is reached
+        Assert.Equal("未解锁", TestUtil.Get<UILabel>(levelOne, "m_SeniorGetLbl").text);
+        TestUtil.Get<UIImageButton>(levelOne, "m_NormalGetBtn").gameObject.SendMessage("OnClick");
+        NetReadBuffer claim = Sent()[GameMsgType.MSG_C2S_Adventure_RequestGetLevelReward];
+        Assert.Equal(1, claim.GetInt());
+        Assert.Equal((int)AdventureRewardType.Normal, claim.GetInt());
+
+        NetWriteBuffer yes = Frame(GameMsgType.MSG_S2C_Adventure_RequestGetLevelRewardRes);
+        yes.PutInt(0);
+        Receive(yes);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));
+        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestRewardInfo));
+    }
+
+    [Fact]
+    public void TheSuitIsBoughtAfterTheYesAndARefusalShowsTheServersReason()
+    {
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        UILabel boxText = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        AdventureUIControl wnd = OpenAdventure();
+        wnd.transform.Find("m_RewardControl/BuySuitBtn").gameObject.SendMessage("OnClick");
+        TestUtil.Frames(3);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_adventuresuit));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_adventure));
+        UIWnd suit = UIMgr.GetUIWnd(UIFlag.ui_adventuresuit);
+        Sent();
+
+        TestUtil.Get<UIImageButton>(suit, "m_NormalBuyBtn").gameObject.SendMessage("OnClick");
+        Assert.False(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestBuySuit));
+        box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+        Assert.Equal((int)SuitType.Normal, Sent()[GameMsgType.MSG_C2S_Adventure_RequestBuySuit].GetInt());
+
+        NetWriteBuffer refused = Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
+        refused.PutInt(2);
+        refused.PutInt(0);
+        refused.PutInt(3);
+        refused.PutInt(30);
+        refused.PutInt(0);
+        Receive(refused);
+        Assert.Equal(SystemTips.GetTipsContent("EAdventureBuySuitError_2"), boxText.text);
+        Assert.Equal(SuitType.None, AdventureData.m_PlayerInfo.m_nSuitType);
+        box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+
+        NetWriteBuffer bought = Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
+        bought.PutInt(0);
+        bought.PutInt((int)SuitType.Senior);
+        bought.PutInt(8);
+        bought.PutInt(0);
+        bought.PutInt(0);
+        Receive(bought);
+        Assert.Equal(SuitType.Senior, AdventureData.m_PlayerInfo.m_nSuitType);
+        Assert.Equal(8, AdventureData.m_PlayerInfo.m_nLevel);
+        Object.Destroy(box);
+    }
+
+    [Fact]
+    public void TheQuestTabListsTheQuestsWithHowOftenEachWasDone()
+    {
+        // the server's quest states come at login, the adventure quest 101 among them
+        LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(m_Observer).RegistNetMessage();
+        NetWriteBuffer state = Frame(GameMsgType.MSG_S2C_GetQuestStateRes);
+        state.PutUShort(1);
+        state.PutUShort(101);
+        state.PutUShort((ushort)LoveDance.Client.Data.MiShu.QuestState.Doing);
+        Receive(state);
+        AdventureUIControl wnd = OpenAdventure();
+        wnd.transform.Find("m_QuestBtn").gameObject.SendMessage("OnClick");
+        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestQuestInfo));
+        NetWriteBuffer quests = Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
+        quests.PutUShort(1);
+        quests.PutInt(101);
+        quests.PutInt(0);
+        quests.PutInt(1);
+        quests.PutInt(0);
+        quests.PutInt((int)AdventureQuestState.Accepted);
+        Receive(quests);
+
+        AdventureQuestItem item = Assert.Single(wnd.GetComponentsInChildren<AdventureQuestItem>(false));
+        Assert.Equal("Dance twice", TestUtil.Get<UILabel>(item, "m_QuestTitle").text);
+        Assert.Equal(SystemTips.GetTipsContent("AdventureCompleteCount", 1, 2), TestUtil.Get<UILabel>(item, "m_CompleteCountLbl").text);
     }
 }
