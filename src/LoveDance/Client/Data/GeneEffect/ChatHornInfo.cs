@@ -3,12 +3,23 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Data.GeneEffect
 {
     /// <summary>
-    /// 喇叭特效表的一行：喇叭（聊天皮肤）种类和它的文字边框特效名，没有边框时为空
+    /// One row of the horn table: the horn type (a chat skin id) and the effect sprite its horn
+    /// messages show; no effect name means a plain horn.
     /// </summary>
-    public class ChatHornInfo : IXQFileLoadable
+    public class ChatHornInfo : IStaticDataBase<byte>
     {
         public byte m_HornType;
         public string m_HornContentEffect = string.Empty;
+
+        public byte Key
+        {
+            get { return m_HornType; }
+        }
+
+        public bool IsDataValid
+        {
+            get { return m_HornType > 0; }
+        }
 
         public bool Load(XQFileStream file)
         {
