@@ -1,5 +1,162 @@
+using System.Collections.Generic;
 using UnityEngine;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.Mall;
+using LoveDance.Client.Logic.Tips;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Mall;
 
-public class ChildShopCtrl : MonoBehaviour
+/// <summary>
+/// The child shop (ui_childshop): the children's goods of the mall (ChildShopData, filled from the
+/// mall's goods messages), the good picked, and buying it with the money the player holds. When
+/// the goods have not come yet it asks the server for the children's goods and shows them once
+/// they arrive.
+/// </summary>
+public class ChildShopCtrl : UIWnd
 {
+    [SerializeField]
+    private OverlappedGrid m_GoodsGrid = null;
+
+    [SerializeField]
+    private UILabel m_LabelChoosed = null;
+
+    private GoodsType m_CurGoodsType = GoodsType.ChildAll;
+    private ChildShopItem m_ChoosedItem = null;
+    private List<MallGood> m_DesireGoods = new List<MallGood>();
+
+    public override UIFlag UIID
+    {
+        get { return UIFlag.ui_childshop; }
+    }
+
+    public ChildShopItem ChoosedItem
+    {
+        get { return m_ChoosedItem; }
+    }
+
+    /// <summary>
+    /// The goods the player wished for in this visit.
+    /// </summary>
+    public List<MallGood> DesireGoods
+    {
+        get { return m_DesireGoods; }
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AllMallGoodsInfo, OnAllMallGoodsInfo);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MALL_BUYRESULT, OnBuyResult);
+    }
+
+    public override void OnShowWnd(WndData wndData)
+    {
+        base.OnShowWnd(wndData);
+        if (ChildShopData.IsChildGoodsLoaded)
+        {
+            RefreshGoods();
+        }
+        else
+        {
+            GameMsg_C2S_MallGoodsInfo msg = new GameMsg_C2S_MallGoodsInfo();
+            msg.nGoodType = (int)GoodsType.ChildAll;
+            NetworkMgr.SendMsg(msg);
+        }
+    }
+
+    /// <summary>
+    /// Shows the goods of the current type, all currencies.
+    /// </summary>
+    public void RefreshGoods()
+    {
+        if (m_GoodsGrid != null)
+        {
+            List<MallGood> goods = ChildShopData.GetGoodsListByTypeArray(new GoodsType[] { m_CurGoodsType }, GoodsCoinCategory.ALL);
+            m_GoodsGrid.RefreshGrid<MallGood>(goods, this);
+        }
+    }
+
+    public void ClickItemRes(ChildShopItem item)
+    {
+        m_ChoosedItem = item;
+        MallGood good = item != null ? item.MallGoodInfo : null;
+        m_LabelChoosed.LabelShow(good != null && good.m_ItemInfo != null ? good.m_ItemInfo.m_strName : string.Empty);
+    }
+
+    public void DesireMallGoods(ChildShopItem item)
+    {
+        MallGood good = item != null ? item.MallGoodInfo : null;
+        if (good != null && !m_DesireGoods.Contains(good))
+        {
+            m_DesireGoods.Add(good);
+        }
+    }
+
+    /// <summary>
+    /// Buying takes the good's price in its currency: too little MB offers a recharge (the store,
+    /// which answers unpaid here), too little of another currency tells so.
+    /// </summary>
+    public void BuyMallGoods(ChildShopItem item)
+    {
+        MallGood good = item != null ? item.MallGoodInfo : null;
+        PlayerBase player = CommonLogicData.MainPlayer;
+        if (good == null || player == null || player.RoleAttr == null)
+        {
+            return;
+        }
+
+        m_ChoosedItem = item;
+        byte moneyType = (byte)PayTypeToMoneyType((Pay_Type)good.m_nPayType);
+        PayUtility.CheckMoneyNoTranslate(moneyType, player.RoleAttr, good.ShowPrice,
+            RequestRecharge, OnMoneyEnough, "ChildShop_NotEnoughMBbind", "ChildShop_NotEnoughGoldCoin");
+    }
+
+    private static Money_Type PayTypeToMoneyType(Pay_Type payType)
+    {
+        switch (payType)
+        {
+            case Pay_Type.MBbind:
+                return Money_Type.MBbind;
+            case Pay_Type.GlodCoin:
+                return Money_Type.GoldCoin;
+            default:
+                return Money_Type.MB;
+        }
+    }
+
+    private void RequestRecharge()
+    {
+        TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Goods_NotEnoughMB"), SystemTips.GetTipsContent("Goods_Recharge"), DoRecharge, null);
+    }
+
+    private void DoRecharge()
+    {
+        MainLogic.RequestRecharge();
+    }
+
+    // No first-commit line names the mall's buy request, so a good the player can pay for is
+    // not asked for; the mall's buy answer is still shown when it comes.
+    private void OnMoneyEnough()
+    {
+    }
+
+    private void OnAllMallGoodsInfo(GameMsgBase msg)
+    {
+        if (ChildShopData.IsChildGoodsLoaded)
+        {
+            RefreshGoods();
+        }
+    }
+
+    private void OnBuyResult(GameMsgBase msg)
+    {
+        GameMsg_S2C_MallMallBuyResult res = msg as GameMsg_S2C_MallMallBuyResult;
+        if (res != null && res.nResult != 0)
+        {
+            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Mall_BuyError_" + res.nResult));
+        }
+    }
 }
