@@ -114,6 +114,11 @@ public class ChildShopCtrl : UIWnd
             RequestRecharge, OnMoneyEnough, "ChildShop_NotEnoughMBbind", "ChildShop_NotEnoughGoldCoin");
     }
 
+    void OnClickClose()
+    {
+        UIMgr.CloseUI(this);
+    }
+
     private static Money_Type PayTypeToMoneyType(Pay_Type payType)
     {
         switch (payType)

@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LoveDance.Client.Common;
+using LoveDance.Client.Common.Messengers;
+using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.Mall;
+using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Logic.Tips;
+using LoveDance.Client.Network;
+using UnityEngine;
+using Xunit;
+
+public class ChildTests : System.IDisposable
+{
+    TcpListener m_Listener;
+    NetworkStream m_Server;
+    NetMsgObserver m_Observer = new NetMsgObserver();
+    GameObject m_Logic;
+    CallBKNoData m_Yes;
+
+    // A boy connected to a listening "server", the tables loaded, the child and mall logics
+    // receiving and the game's logic host serving scene changes, as the start sets them going.
+    public ChildTests()
+    {
+        EngineLoop.Reset();
+        UIMgr.DestoryAllUI();
+        NetworkMgr.Close();
+        m_Listener = new TcpListener(IPAddress.Loopback, 0);
+        m_Listener.Start();
+        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        m_Logic = new GameObject("GameStart");
+        m_Logic.SetActive(false);
+        CommonLogicData.UnityLogic = m_Logic.AddComponent<GameStart>();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, null, null, true);
+        ChildLogic.CreateLogic(m_Observer).RegistNetMessage();
+        MallLogic.CreateLogic(m_Observer).RegistNetMessage();
+        m_Observer.Enable();
+        Messenger<string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM3", OnYesNo);
+        Messenger<string, string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM4", OnYesNo4);
+    }
+
+    public void Dispose()
+    {
+        Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", OnYesNo);
+        Messenger<string, string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM4", OnYesNo4);
+        m_Observer.Disable();
+        NetworkMgr.Close();
+        m_Listener.Stop();
+        UIMgr.DestoryAllUI();
+        CommonLogicData.UnityLogic = null;
+        EngineLoop.Reset();
+    }
+
+    void OnYesNo(string tips, CallBKNoData yes, CallBKNoData no)
+    {
+        m_Yes = yes;
+    }
+
+    void OnYesNo4(string tips, string yesText, CallBKNoData yes, CallBKNoData no)
+    {
+        m_Yes = yes;
+    }
+
+    // The bodies of the frames the client has sent since the last call, by type.
+    Dictionary<GameMsgType, NetReadBuffer> Sent()
+    {
+        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
+        Thread.Sleep(20);
+        while (m_Server.DataAvailable)
+        {
+            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
+            byte[] frame = new byte[length];
+            for (int n = 0; n < length; )
+            {
+                n += m_Server.Read(frame, n, length - n);
+            }
+            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
+        }
+        return sent;
+    }
+
+    static NetWriteBuffer Frame(GameMsgType type)
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)type);
+        return frame;
+    }
+
+    static void Receive(NetWriteBuffer frame)
+    {
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        TestUtil.Frames(3);
+    }
+
+    static void Click(Component owner, string path)
+    {
+        Transform t = owner.transform.Find(path);
+        Assert.NotNull(t);
+        t.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        TestUtil.Frames(2);
+    }
+
+    // One dock of the explore map: task, state, no children, end time, no exp, no rewards.
+    static NetWriteBuffer DockInfo(ushort taskID, ChildExploreState state)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetChildExploreInfo);
+        frame.PutUShort(1);
+        frame.PutUShort(taskID);
+        frame.PutByte((byte)state);
+        frame.PutUShort(0);
+        frame.PutUInt(0);
+        frame.PutUInt(0);
+        frame.PutUShort(0);
+        return frame;
+    }
+
+    [Fact]
+    public void ExploreShowsTheDockDetailAndSendsTheChildOut()
+    {
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(0);
+        Receive(home);
+        UIMgr.ShowUISync(UIFlag.ui_childexplore);
+        TestUtil.Frames(3);
+        ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
+        ChildExplore_DetailInfo detail = TestUtil.Get<ChildExplore_DetailInfo>(wnd, "m_DetailUI");
+        Assert.False(detail.gameObject.activeSelf);
+
+        Receive(DockInfo(1, ChildExploreState.NotDo));
+
+        Assert.True(detail.gameObject.activeSelf);
+        Assert.Equal("Walk in the forest", TestUtil.Get<UILabel>(detail, "m_TitleRequest").text);
+        Assert.True(TestUtil.Get<GameObject>(detail, "m_NotDoBtn").activeSelf);
+
+        TestUtil.Get<GameObject>(detail, "m_NotDoBtn").SendMessage("OnClick");
+        Assert.NotNull(m_Yes);
+        m_Yes();
+        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_RequestExploreTask));
+        Assert.Equal(1, sent[GameMsgType.MSG_C2S_RequestExploreTask].GetUShort());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestExploreTaskRes);
+        res.PutByte(0);
+        res.PutUShort(1);
+        res.PutUInt(3600);
+        res.PutUShort(0);
+        Receive(res);
+        Assert.False(detail.gameObject.activeSelf);
+    }
+}
