@@ -14,6 +14,7 @@ using LoveDance.Client.Logic.MsgBox;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Selection;
 using LoveDance.Client.Logic.Prefab;
+using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
@@ -21,8 +22,8 @@ using LoveDance.Client.Network.Child;
 /// <summary>
 /// The first scene's script. Start loads the settings and the static data, checks the download
 /// configs, puts the server list in the server picker and picks the player's last server (or the
-/// first), connects to it, creates the main player and opens the world window. Its NetObserver
-/// carries the processors of the game's logics. As IUnityLogic it serves the logic's requests to the
+/// first), connects to it, creates the main player and enters the world (its scene and window).
+/// Its NetObserver carries the processors of the game's logics. As IUnityLogic it serves the logic's requests to the
 /// Unity side: roles, children, windows and scenes.
 /// </summary>
 public class GameStart : NetMonoBehaviour, IUnityLogic
@@ -107,7 +108,11 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         BriefAttr attr = new BriefAttr();
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(attr, true, null, null, true);
         MainLogic.FirstEnterWorld = true;
-        UIMgr.ShowUISync(UIFlag.ui_world);
+        itor = SceneSwitchMgr.SwitchToScence(new WorldSceneSwitch(UIFlag.ui_world, null));
+        while (itor.MoveNext())
+        {
+            yield return itor.Current;
+        }
         Debug.Log("GameStart: the world window is " + (UIMgr.IsUIShowing(UIFlag.ui_world) ? "open" : "not open"));
     }
 
@@ -296,7 +301,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
     // Scenes ------------------------------------------------------------------------------------
 
     /// <summary>
-    /// Back to the world: every window goes, then the given one (else the main one) opens.
+    /// Back to the world: every window goes, the world scene comes (the player enters it), then the
+    /// given window (else the main one) opens.
     /// </summary>
     public IEnumerator BackToWorld(UIFlag flag, BackToWorldData data)
     {
@@ -305,7 +311,39 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         {
             yield return itor.Current;
         }
+        itor = EnterWorldScene();
+        while (itor.MoveNext())
+        {
+            yield return itor.Current;
+        }
         itor = UIMgr.ShowUIAsync(flag != UIFlag.none ? flag : m_MainUI, data);
+        while (itor.MoveNext())
+        {
+            yield return itor.Current;
+        }
+    }
+
+    /// <summary>
+    /// No engine scene file is loaded here, so the world scene is made as its file would hold it:
+    /// a root object carrying the scene's behaviour, then the world map's script (its Awake reads
+    /// the behaviour). The scene left before goes, as loading a scene unloads the last one.
+    /// </summary>
+    private IEnumerator EnterWorldScene()
+    {
+        CSceneBehaviour current = CSceneBehaviour.Current;
+        if (current != null && current.CurScene is WorldScene)
+        {
+            yield break;
+        }
+        if (current != null)
+        {
+            Destroy(current.gameObject);
+        }
+        GameObject root = new GameObject("WorldScene");
+        CSceneBehaviour behaviour = root.AddComponent<CSceneBehaviour>();
+        WorldScene world = root.AddComponent<WorldScene>();
+        behaviour.CurScene = world;
+        IEnumerator itor = world.IEPlayerEnterScene(true);
         while (itor.MoveNext())
         {
             yield return itor.Current;

@@ -2,8 +2,6 @@ using UnityEngine;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.Prefab;
-using LoveDance.Client.Network;
-using LoveDance.Client.Network.NewGuide;
 
 /// <summary>
 /// 新手引导管理器: shows the step of the new player's guide that a window is at, on the dock the
@@ -54,11 +52,7 @@ public class NewGuideMgr : MonoBehaviour
     {
         if (NewGuideData.m_NewGuideStep == guideType && NewGuideData.m_CurrentStep == step)
         {
-            GameMsg_C2S_GuideStep msg = new GameMsg_C2S_GuideStep();
-            msg.m_GuideID = (byte)guideType;
-            msg.m_nIndex = step;
-            NetworkMgr.SendMsg(msg);
-            NewGuideData.m_CurrentStep = (byte)(step + 1);
+            NewGuideData.NextGuideStep();
         }
     }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.MusicList;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.NewGuide;
 
 namespace LoveDance.Client.Logic.Guide
@@ -46,6 +47,19 @@ namespace LoveDance.Client.Logic.Guide
         public static void SetUnlockState(uint funcType, bool unlocked)
         {
             s_UnlockStates[funcType] = unlocked;
+        }
+
+        /// <summary>
+        /// The player did the step of the guide they are at: the server is told, and the guide
+        /// moves on to its next step.
+        /// </summary>
+        public static void NextGuideStep()
+        {
+            GameMsg_C2S_GuideStep msg = new GameMsg_C2S_GuideStep();
+            msg.m_GuideID = (byte)m_NewGuideStep;
+            msg.m_nIndex = m_CurrentStep;
+            NetworkMgr.SendMsg(msg);
+            m_CurrentStep++;
         }
 
         public static bool MusicListIsOpened()

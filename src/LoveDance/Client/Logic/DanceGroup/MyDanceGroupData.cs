@@ -1,0 +1,15 @@
+namespace LoveDance.Client.Logic.DanceGroup
+{
+    /// <summary>
+    /// 自己的舞团. The group info message (GameMsg_S2C_DanceGroupInfo) carries only the place the
+    /// request came from, so no group is known and its info never reads as loaded.
+    /// </summary>
+    public class MyDanceGroupData
+    {
+        //是否加入了舞团
+        public static bool HasDanceGroup = false;
+
+        //舞团信息已加载（大于0）
+        public static int LoadOverMyDanceInfo = 0;
+    }
+}

@@ -1,0 +1,57 @@
+using LoveDance.Client.Common;
+using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Network;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+    public WorldTests()
+    {
+        EngineLoop.Reset();
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        TestUtil.UseFreshSettings();
+    }
+
+    // The world entered as the start enters it (the world scene switch, served by GameStart as the
+    // game's IUnityLogic); GameStart's own start is not run.
+    static GameObject EnterWorld()
+    {
+        GameObject start = new GameObject("start");
+        start.SetActive(false);
+        CommonLogicData.UnityLogic = start.AddComponent<GameStart>();
+        System.Collections.IEnumerator itor = SceneSwitchMgr.SwitchToScence(new WorldSceneSwitch(UIFlag.ui_world, null));
+        while (itor.MoveNext())
+        {
+            EngineLoop.RunFrame();
+        }
+        TestUtil.Frames(2);
+        return UIMgr.GetUIWnd(UIFlag.ui_world).gameObject;
+    }
+
+    static void Leave()
+    {
+        UIMgr.DestoryAllUI();
+        Object.Destroy(CSceneBehaviour.Current.gameObject);
+        TestUtil.Frames(1);
+    }
+
+    [Fact]
+    public void TheWorldWindowsShortcutButtonsOpenTheirWindows()
+    {
+        GameObject world = EnterWorld();
+        Assert.IsType<WorldScene>(CSceneBehaviour.Current.CurScene);
+        Assert.NotNull(world.GetComponent<WorldUI_ShortCut>());
+
+        world.transform.Find("m_WelfareEffectCtrl").gameObject.SendMessage("OnClick");
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_welfare));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_world));
+        UIMgr.ShowUISync(UIFlag.ui_world);      // back, as the feature window's close brings it
+        world.transform.Find("m_PuzzleEffectCtrl").gameObject.SendMessage("OnClick");
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_puzzle));
+        Leave();
+    }
+}
