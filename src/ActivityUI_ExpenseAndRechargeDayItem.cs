@@ -2,6 +2,7 @@ using UnityEngine;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Activity;
 using System.Collections.Generic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data.Item;

@@ -4,7 +4,6 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.Activity;
-using LoveDance.Client.Common.Effect;
 using LoveDance.Client.Data.Tips;
 
 //在线有礼内细节

@@ -5,8 +5,6 @@ using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Character;
-using LoveDance.Client.Logic.Character;
 
 //促销列表
 public class ActivityUI_PlainTextControl : MonoBehaviour

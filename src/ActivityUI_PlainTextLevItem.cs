@@ -3,10 +3,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.Activity;
-using LoveDance.Client.Common.Effect;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Character;
-using LoveDance.Client.Logic.Character;
 
 //促销等级内容
 public class ActivityUI_PlainTextLevItem : DragpanelItem

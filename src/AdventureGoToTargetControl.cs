@@ -22,9 +22,7 @@ using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Logic.Puzzle;
 using LoveDance.Client.Data.Setting;
-using LoveDance.Client.Logic.CommonLogic;
 using LoveDance.Client.Logic.ClothDecompose;
-using LoveDance.Client.Logic.MsgHandler;
 using LoveDance.Client.Logic.Guide;
 
 /// <summary>

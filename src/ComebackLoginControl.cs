@@ -1,5 +1,4 @@
 using LoveDance.Client.Common;
-using LoveDance.Client.Logic.Mishu;
 
 public class ComebackLoginControl : UIWnd
 {

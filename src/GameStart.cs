@@ -47,6 +47,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         ChildLogic.CreateLogic(NetObserver).RegistNetMessage();
         GrowMonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
         MonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.GiftPack.GiftPackLogic.CreateLogic(NetObserver).RegistNetMessage();
         MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();

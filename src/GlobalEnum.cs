@@ -507,7 +507,7 @@ public enum SpecialDiscountTabType : byte
     None = 0,
     MonthCard = 1,
     GiftPack = 2,
-    OneYuanPay = 3,
+    OneYuan = 3,
     LoveFund = 4,
 }
 

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Data;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Network;
 
 /// <summary>
 /// 界面和PlayMaker常用的工具函数
@@ -91,5 +94,43 @@ public static class GlobalFunc
     public static bool ExistInFile(string dir, string fileName)
     {
         return File.Exists(Path.Combine(dir, fileName));
+    }
+    /// <summary>
+    /// 兑换确认的提示：要交出的物品（名字和数量）
+    /// </summary>
+    public static string GetExchangeTips(List<RewardItemElem> requestItems, uint goldCoin, uint mbCount, uint bindMBCount)
+    {
+        return GetExchangeTips(requestItems, goldCoin, mbCount, bindMBCount, false);
+    }
+
+    /// <summary>
+    /// 兑换确认的提示：要交出的物品（名字和数量），withMoney时还有要付的金币、彩豆和绑定彩豆（为0的不列）
+    /// </summary>
+    public static string GetExchangeTips(List<RewardItemElem> requestItems, uint goldCoin, uint mbCount, uint bindMBCount, bool withMoney)
+    {
+        List<string> costs = new List<string>();
+        for (int i = 0, count = requestItems != null ? requestItems.Count : 0; i < count; i++)
+        {
+            if (requestItems[i] != null)
+            {
+                costs.Add(ItemDataMgr.GetItemName(requestItems[i].m_nItemID) + "x" + requestItems[i].m_nCount);
+            }
+        }
+        if (withMoney)
+        {
+            if (goldCoin > 0)
+            {
+                costs.Add(goldCoin + SystemTips.GetTipsContent("Goods_Gold"));
+            }
+            if (mbCount > 0)
+            {
+                costs.Add(mbCount + SystemTips.GetTipsContent("Goods_Mcoin"));
+            }
+            if (bindMBCount > 0)
+            {
+                costs.Add(bindMBCount + SystemTips.GetTipsContent("Goods_MbindCoin"));
+            }
+        }
+        return SystemTips.GetTipsContent("Exchange_ConfirmTips", string.Join(",", costs.ToArray()));
     }
 }

@@ -1,17 +1,14 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.Goods;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.BagCtrl;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.MonthCard;
-using LoveDance.Client.Network.Shop;
 using LoveDance.Client.Network.SystemSetting;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.RoleBaseData;
 
 /// <summary>
 /// Docks a UI camera for a model supplied from outside between two corner transforms, then applies

@@ -1,12 +1,9 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Runtime;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.RoleBaseData;
 using System.Collections;
 using System.Collections.Generic;
-using LoveDance.Client.Data.Dressing;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ObjectPosition;
 

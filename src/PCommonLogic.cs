@@ -14,7 +14,7 @@ public static class PCommonLogic
     /// <summary>
     /// 需要付款的平台方法
     /// </summary>
-    private static readonly string[] PAY_METHODS = new string[] { "Recharge", "BuyGrowMonthCardOrderId" };
+    private static readonly string[] PAY_METHODS = new string[] { "Recharge", "BuyGrowMonthCardOrderId", "BuyDiscountGiftOrderId" };
 
     private static List<Callback<string>> s_MessageCallbacks = new List<Callback<string>>();
 

@@ -52,6 +52,9 @@ public class PlayerStyle
 			case PlayerStyleType.CeremonyOut:
 				style = new PlayerCeremonyOutStyle();
 				break;
+			case PlayerStyleType.Review:
+				style = new PlayerReviewStyle();
+				break;
 			default:
 				style = new PlayerStyle();
 				break;

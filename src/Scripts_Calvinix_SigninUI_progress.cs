@@ -5,9 +5,6 @@ using System;
 using LoveDance.Client.Common;
 using LoveDance.Client.Network;
 
-using LoveDance.Client.Message;
-using LoveDance.Client.UI;
-using LoveDance.Client.Tools.Tips;
 
 /// <summary>
 /// Progress bar for the seven-day check-in; each key point on the bar is matched to a day by its

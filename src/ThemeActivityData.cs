@@ -1,4 +1,5 @@
 using System;
+using LoveDance.Client.Common;
 
 /// <summary>
 /// The theme activity config. No message class carries MSG_S2C_ThemeActivity_ConfigRes,
@@ -24,6 +25,12 @@ public class ThemeActivityData
 
     //收集物品名
     public static string m_ItemName = string.Empty;
+
+    //活动图片名
+    public static string m_strActivityPicure = string.Empty;
+
+    //活动奖励
+    public static CommonFunc.RewardParam m_RewardParam = null;
 
     //是否有未领取的奖励
     public static bool HasUnAward()

@@ -8,7 +8,6 @@ using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Network.MiShu;
-using LoveDance.Client.Logic.Game.MiShu;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Loading;

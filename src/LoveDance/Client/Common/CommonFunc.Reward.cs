@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using LoveDance.Client.Data.Tips;
+using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Network;
 
 namespace LoveDance.Client.Common
@@ -42,6 +44,33 @@ namespace LoveDance.Client.Common
                     return rewards;
                 }
             }
+        }
+
+        /// <summary>
+        /// 奖励窗口（带VIP）的参数：数值奖励和物品奖励合成一份，标题和正文用默认的
+        /// </summary>
+        public static RewardWithVipWndParam GetShowRewardData(List<object> rewards)
+        {
+            string title = SystemTips.GetTipsContent("RewardWithVip_Title");
+            string content = SystemTips.GetTipsContent("RewardWithVip_Content");
+            RewardWithVipWndParam curReward = new RewardWithVipWndParam(title, content, 6);
+
+            RewardItemAndMoney rewardMoney = new RewardItemAndMoney();
+            for (int i = 0, count = rewards != null ? rewards.Count : 0; i < count; ++i)
+            {
+                INumericalInfo numerical = rewards[i] as INumericalInfo;
+                RewardItemElem item = rewards[i] as RewardItemElem;
+                if (numerical != null)
+                {
+                    rewardMoney.AddNumericalReward(numerical.CoinType, numerical.Value);
+                }
+                else if (item != null)
+                {
+                    rewardMoney.m_ListRewardItems.Add(item);
+                }
+            }
+            curReward.SetReward(new List<RewardItemAndMoney> { rewardMoney });
+            return curReward;
         }
 
         public static List<RewardItemElem> GetItemList(string str)

@@ -592,6 +592,15 @@ namespace LoveDance.Client.Data.MiShu
         SwitchUIToCumulativeSpend = Target_CumulativeSpend, SwitchUIToMagicWorkChop = Target_MagicWorkShop, SwitchUIToRelationCircle = Target_RelationCircle,
         SwitchUIToLoveFund = Target_LoveFund, SwitchUIToMonthCard = Target_MonthCard, SwitchUIToMusicList = Target_MusicList, SwitchUIToClothDyeing = Target_ClothDyeing,
         SwitchUIToStarLevel = Target_StarLevel, SwitchUIToDiamondLeague = Target_DiamondLeague, SwitchUIToSelection = Target_SelectionGame,
+        // The same targets under the names AdventureGoToTargetControl uses.
+        World = Target_World, SignIn = Target_SignIn, MagicArray = Target_MagicArray, WeekReward = Target_SevenReward, WeekGoal = Target_SevenGoal,
+        DanceRoom = Target_Lobby, VIP = Target_VIP, Mall = Target_Mall, Puzzle = Target_Puzzle, Setting = Target_Setting, Tutorial = Target_SettingTutorial,
+        DanceGroup = Target_DanceGroup, AmusementHall = Target_Amusement, StarShow = Target_StarShow, CatTreasure = Target_CatTreasure, Wedding = Target_Wedding,
+        Ranking = Target_Ranking, ActivityCenter = Target_Activity, Welfare = Target_Welfare, StarShowMall = Target_StarShowMall, SpecialMall = Target_SpecialMall,
+        LanternMall = Target_LanternMall, DanceGroupMall = Target_DancGroupMall, NewYearRoom = Target_LanternLobby, CostumeDecompose = Target_ClothDecompose,
+        LWStar = Target_LwStar, Exchange = Target_Exchange, Baby = Target_ChildHome, CumuConsume = Target_CumulativeSpend, MagicClothWorkshop = Target_MagicWorkShop,
+        RelationCircle = Target_RelationCircle, LoveFund = Target_LoveFund, MonthCard = Target_MonthCard, MusicList = Target_MusicList, ClothColouring = Target_ClothDyeing,
+        StarLevel = Target_StarLevel, DrumOfLove = Target_DiamondLeague, SelectionGame = Target_SelectionGame,
     }
 
     public enum eQuestRoundType : byte

@@ -17,6 +17,9 @@ namespace LoveDance.Client.Logic.LoveFund
         //当前投资状态
         public static FundInvestState CurInvestState = FundInvestState.None;
 
+        //奖励是否已全部领完
+        public static bool HasAllReward = false;
+
         /// <summary>
         /// Whether the fund has something to take: a reward, or the invest reward.
         /// </summary>

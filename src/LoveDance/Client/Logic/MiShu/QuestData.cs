@@ -18,6 +18,8 @@ namespace LoveDance.Client.Logic.MiShu
 
         private static Callback s_OnChangeReward = null;
 
+        private static List<EQuestType> s_SortedTypes = new List<EQuestType>();
+
         public static bool HasNewDailyPush { get; set; }
 
         public static bool HasNewSidePush { get; set; }
@@ -106,7 +108,26 @@ namespace LoveDance.Client.Logic.MiShu
                     list.Add(questID);
                 }
             }
+            if (s_SortedTypes.Contains(questType))
+            {
+                List<ushort> canGet = list.FindAll(delegate(ushort id) { return s_QuestDic[id].m_nState == (byte)QuestState.CanGetReward; });
+                List<ushort> others = list.FindAll(delegate(ushort id) { return s_QuestDic[id].m_nState != (byte)QuestState.CanGetReward; });
+                list = canGet;
+                list.AddRange(others);
+            }
             return list;
+        }
+
+        /// <summary>
+        /// From now on the quests of the type list those whose reward can be taken first, each
+        /// part by id.
+        /// </summary>
+        public static void SortQuestList(EQuestType questType)
+        {
+            if (!s_SortedTypes.Contains(questType))
+            {
+                s_SortedTypes.Add(questType);
+            }
         }
 
         /// <summary>

@@ -29,10 +29,10 @@ namespace LoveDance.Client.Logic.MonthCard
         public static int m_DredgeBindMBill = 0;
 
         //每日奖励
-        public static List<RewardItemElem> m_DailyReward = new List<RewardItemElem>();
+        public static IList<RewardItemElem> m_DailyReward = new List<RewardItemElem>();
 
         //开通奖励
-        public static List<RewardItemElem> m_DredgeReward = new List<RewardItemElem>();
+        public static IList<RewardItemElem> m_DredgeReward = new List<RewardItemElem>();
 
         //开通需要人民币 分
         public static int m_DredgeMoney = 0;

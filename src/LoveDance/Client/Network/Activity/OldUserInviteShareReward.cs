@@ -1,0 +1,13 @@
+namespace LoveDance.Client.Network.Activity
+{
+    /// <summary>
+    /// One reward of the invite activity: the invites it needs, its reward, and whether it is
+    /// claimed.
+    /// </summary>
+    public class OldUserInviteShareReward
+    {
+        public int m_nInviteCount;
+        public bool m_bHasGet;
+        public RewardItemWithCurrency m_RewardItemWithCurrency = new RewardItemWithCurrency();
+    }
+}
