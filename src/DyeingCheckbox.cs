@@ -1,4 +1,3 @@
-using Common.UIController.Assets.UIController;
 using LoveDance.Client.Common;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Common.UIController.Assets.UIController;
-using Common.UIController.Interface;
 using LoveDance.Client.Common;
 using UnityEngine;
 

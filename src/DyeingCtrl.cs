@@ -19,6 +19,7 @@ using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Dyeing;
 using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.Prefab;
+using ObjectPosition = LoveDance.Client.Logic.ObjectPosition;
 
 /// <summary>
 /// 染色界面控制器

@@ -1,6 +1,5 @@
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Data;
-using LoveDance.Client.Logic.Texture;
 using UnityEngine;
 
 public class DyeingEffectItem : DragablePanelItemBase

@@ -2,7 +2,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Logic.Texture;
 
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Dyeing;
 using LoveDance.Client.Logic.Dyeing;
 using LoveDance.Client.Logic.Guide;
-using LoveDance.Client.Logic.Texture;
 
 using UnityEngine;
 

@@ -61,6 +61,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.MiShu.PushFuncLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Guide.NewGuideLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mall.MallLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Title.TitleLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Dyeing.DyeingLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

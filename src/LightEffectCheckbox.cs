@@ -44,7 +44,7 @@ public class LightEffectCheckbox : MonoBehaviour
 
     private void InitData() //初始化Item的数据
     {
-        List<CEffectDyeInfo> effectList = EffectDyeDataMgr.GetEffectListByClothType(m_ClothType); //得到对应服饰的染色效果数据
+        List<CEffectDyeInfo> effectList = StaticData.EffectDyeDataMgr.GetEffectListByClothType(m_ClothType); //得到对应服饰的染色效果数据
 
         if (m_Imp != null) //初始化数据
         {
@@ -156,7 +156,7 @@ public class LightEffectCheckbox : MonoBehaviour
         if (m_Ctrl != null)
         {
             // Tells the dye screen which tab is active before the list is built.
-            m_Ctrl.RefreshSelectDyeingState(isChecked ? DyeingType.LightClick : DyeingType.PartClick);
+            m_Ctrl.RefreshSelectDyeingState(isChecked ? DyeingType.Effect : DyeingType.Color);
         }
 
         if (isChecked) //如果是选中

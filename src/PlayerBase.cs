@@ -583,10 +583,11 @@ public class PlayerBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 服务器染色成功后刷新该物品所在部位的颜色
+	/// 服务器染色成功后刷新该物品所在部位的颜色（颜色为服务器打包的int）
 	/// </summary>
-	public void RefreshDyeClothColor(uint itemId, int partIndex, Color color)
+	public void RefreshDyeClothColor(uint itemId, int partIndex, int packedColor)
 	{
+		Color color = ColorUtility.GetColor(packedColor);
 		foreach (KeyValuePair<ItemCloth_Type, CEquipItem> kv in m_RoleItem.Equips)
 		{
 			if (kv.Value.ItemType == itemId)

@@ -12,6 +12,21 @@ public class UIIcon : MonoBehaviour
 
     private string m_IconName = null;
 
+    /// <summary>
+    /// Shows or hides the icon's texture.
+    /// </summary>
+    public bool IsShow
+    {
+        get { return m_Texture != null && m_Texture.gameObject.activeSelf; }
+        set
+        {
+            if (m_Texture != null)
+            {
+                m_Texture.gameObject.SetActive(value);
+            }
+        }
+    }
+
     public void LoadIcon(string iconName)
     {
         RelaseIcon();

@@ -251,9 +251,9 @@ namespace LoveDance.Client.Common
             return go != null ? go.transform.lossyScale : Vector3.one;
         }
 
-        public static GameObject GetRootGameObject(Transform trans)
+        public static Transform GetRootGameObject(Transform trans)
         {
-            return trans != null ? trans.root.gameObject : null;
+            return trans != null ? trans.root : null;
         }
 
         /// <summary>
