@@ -5,7 +5,6 @@ using LoveDance.Client.Data.StarLevel;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Logic.Rank;
 using LoveDance.Client.Logic.StarLevel;
 using LoveDance.Client.Logic.Tips;
@@ -148,8 +147,8 @@ public class StarLevelCtrl :UIMenuWnd
                     // Both the current and the next star rows are reloaded from the star level the
                     // server reports. ShowLevelUpInfo reads them, so they must be set before that
                     // call.
-                    m_CurBasicStarLevelInfo = StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, msg.m_CurStar);
-                    m_NextBasicConsume = StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, (byte)(msg.m_CurStar + 1));
+                    m_CurBasicStarLevelInfo = StaticData.StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, msg.m_CurStar);
+                    m_NextBasicConsume = StaticData.StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, (byte)(msg.m_CurStar + 1));
                     ShowLevelUpInfo(itemInfo);
 
                     // Result 2 plays no effect and only shows the returned cost, so it is treated
@@ -267,7 +266,7 @@ public class StarLevelCtrl :UIMenuWnd
         RefreshbtnState(false,false);
         SetHelpPanel();
         
-        CItemInfo itemInfo= ItemDataMgr.GetByID(StarLevelMgr.StarUpConsumeItemId); 
+        CItemInfo itemInfo= ItemDataMgr.GetByID(StaticData.StarLevelMgr.StarUpConsumeItemId); 
         // The consume item wrapper is created once and reused, and only its info is refreshed on
         // each show.
         if (m_ConsumeItemBase == null)
@@ -317,8 +316,8 @@ public class StarLevelCtrl :UIMenuWnd
 
                 m_CurLevelInfo = StarLevelData.GetStarLevelInfoByID(m_CurSelectID);
                 // An item with no star record is treated as star 0, so the next target is star 1.
-                m_CurBasicStarLevelInfo = StarLevelMgr.GetBasucConsumeByLevel((byte)curItem.m_EffectLevel, m_CurLevelInfo != null ? m_CurLevelInfo.m_StarLevel : (byte)0);
-                m_NextBasicConsume = StarLevelMgr.GetBasucConsumeByLevel((byte)curItem.m_EffectLevel, m_CurLevelInfo!=null? (byte)(m_CurLevelInfo.m_StarLevel+1):(byte)1);
+                m_CurBasicStarLevelInfo = StaticData.StarLevelMgr.GetBasucConsumeByLevel((byte)curItem.m_EffectLevel, m_CurLevelInfo != null ? m_CurLevelInfo.m_StarLevel : (byte)0);
+                m_NextBasicConsume = StaticData.StarLevelMgr.GetBasucConsumeByLevel((byte)curItem.m_EffectLevel, m_CurLevelInfo!=null? (byte)(m_CurLevelInfo.m_StarLevel+1):(byte)1);
                 ShowLevelUpInfo(curItem);
             }
        }
@@ -343,7 +342,7 @@ public class StarLevelCtrl :UIMenuWnd
 
                 // m_NextBasicConsume is read without a null check. At max level it is the row for
                 // MaxStarLevel+1.
-                m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
+                m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StaticData.StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
                 UIUtils.LabelShow(m_Progresslbl, SystemTips.GetTipsContent("StarLevel_Progress", m_CurLevelInfo.m_FusionCount, m_CurAllConsume));
 
                 ShowStarNumber((byte)m_CurBasicStarLevelInfo.MaxStarLevel,m_CurLevelInfo.m_StarLevel);
@@ -372,7 +371,7 @@ public class StarLevelCtrl :UIMenuWnd
                 uint nextLevel = m_CurLevelInfo.m_StarLevel + 1u;
                 UIUtils.LabelShow(m_RightName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", nextLevel));
 
-                m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
+                m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StaticData.StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
                 UIUtils.LabelShow(m_Progresslbl, SystemTips.GetTipsContent("StarLevel_Progress", m_CurLevelInfo.m_FusionCount, m_CurAllConsume));
                 // With no base row there is no known maximum, so 30 is passed as the star cap.
                 ShowStarNumber(30, m_CurLevelInfo.m_StarLevel);
@@ -393,7 +392,7 @@ public class StarLevelCtrl :UIMenuWnd
         {
             UIUtils.LabelShow(m_LeftName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", 0));
             UIUtils.LabelShow(m_RightName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", 1));
-            m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
+            m_CurAllConsume = (uint)System.Math.Ceiling(m_NextBasicConsume.Cost * StaticData.StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
             ShowStarNumber(30, 0);
             UIUtils.LabelShow(m_Progresslbl, SystemTips.GetTipsContent("StarLevel_Progress", 0, m_CurAllConsume));
             RefreshbtnState(false, true);
@@ -456,7 +455,7 @@ public class StarLevelCtrl :UIMenuWnd
             resultStr = "0";
             return resultStr;
         }
-        StarLevelUpBasicConsume cueBasicAdd = StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, starLevel);
+        StarLevelUpBasicConsume cueBasicAdd = StaticData.StarLevelMgr.GetBasucConsumeByLevel((byte)itemInfo.m_EffectLevel, starLevel);
         if (cueBasicAdd == null)
         {
             Debug.Log("cueBasicAdd == null,starLevel: " + starLevel);
@@ -468,11 +467,11 @@ public class StarLevelCtrl :UIMenuWnd
         {
             if (IsNeedPercent(basicAdd.m_AddType) == true)
             {
-                resultStr = ((float)basicAdd.m_AddValue* StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos())).ToString() + "%";
+                resultStr = ((float)basicAdd.m_AddValue* StaticData.StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos())).ToString() + "%";
             }
             else
             {
-                resultStr = ((uint)System.Math.Ceiling((float)basicAdd.m_AddValue * StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()))).ToString();
+                resultStr = ((uint)System.Math.Ceiling((float)basicAdd.m_AddValue * StaticData.StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()))).ToString();
             }
         }
         
@@ -552,7 +551,7 @@ public class StarLevelCtrl :UIMenuWnd
     void ShowStarNumber(byte maxLevel, byte starLevel)
     {
         int leftCount = starLevel;
-        string[] leftStr = StarLevelMgr.GetShowStarSpriteNameArr(leftCount);
+        string[] leftStr = StaticData.StarLevelMgr.GetShowStarSpriteNameArr(leftCount);
         for (int i = 0; i < m_LeftStarSpriteArr.Length; i++)
         {
             m_LeftStarSpriteArr[i].spriteName = leftStr[i];
@@ -560,7 +559,7 @@ public class StarLevelCtrl :UIMenuWnd
         }
 
         int middleCount = leftCount == maxLevel ? leftCount : (leftCount+1);
-        string[] rightSrt = StarLevelMgr.GetShowStarSpriteNameArr(middleCount);
+        string[] rightSrt = StaticData.StarLevelMgr.GetShowStarSpriteNameArr(middleCount);
         for (int i = 0; i < m_RightStarSpriteArr.Length; i++)
         {
             m_RightStarSpriteArr[i].spriteName = rightSrt[i];
@@ -597,7 +596,7 @@ public class StarLevelCtrl :UIMenuWnd
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (mainPlayer != null)
         {
-            uint allItemNum = mainPlayer.RoleItem.GetAllItemTotalCount(StarLevelMgr.StarUpConsumeItemId);
+            uint allItemNum = mainPlayer.RoleItem.GetAllItemTotalCount(StaticData.StarLevelMgr.StarUpConsumeItemId);
             if (m_ConsumeItemBase != null && m_ConsumeItemBase.ItemInfo != null)
             {
                 UIUtils.LabelShow(m_OwnItemNumber, SystemTips.GetTipsContent("StarLevel_OwnItemNumber", m_ConsumeItemBase.ItemInfo.m_strName, allItemNum));
@@ -656,7 +655,7 @@ public class StarLevelCtrl :UIMenuWnd
         PlayerBase mainPlayer = CommonLogicData.MainPlayer;
         if (mainPlayer != null)
         {
-            uint allItemNum = mainPlayer.RoleItem.GetAllItemTotalCount(StarLevelMgr.StarUpConsumeItemId);
+            uint allItemNum = mainPlayer.RoleItem.GetAllItemTotalCount(StaticData.StarLevelMgr.StarUpConsumeItemId);
             // The panel opens only when the player holds at least one consumable. Otherwise fusion
             // error 4 is shown.
             if (allItemNum > 0)

@@ -20,7 +20,6 @@ namespace LoveDance.Client.Data.Item
         private Dictionary<uint, CItemInfo> m_ItemDic = new Dictionary<uint, CItemInfo>();
         private Dictionary<ItemNumerical_Type, uint> m_NumericalItemDic = new Dictionary<ItemNumerical_Type, uint>();
         private Dictionary<uint, ChildPropInfo> m_ChildPropsDic = new Dictionary<uint, ChildPropInfo>();
-        private Dictionary<uint, uint> m_FashionValueDic = new Dictionary<uint, uint>();
 
         public bool Load(XQFileStream file)
         {
@@ -32,17 +31,15 @@ namespace LoveDance.Client.Data.Item
             m_ItemDic.Clear();
             m_NumericalItemDic.Clear();
             m_ChildPropsDic.Clear();
-            m_FashionValueDic.Clear();
 
             ushort count = file.ReadUShort();
             for (int i = 0; i < count && file.IsOpen(); i++)
             {
                 CItemInfo info = LoadItem(file);
-                uint fashionValue = file.ReadUInt();
+                info.m_Fashion = file.ReadUInt();
                 if (file.IsOpen())
                 {
                     m_ItemDic[info.m_nType] = info;
-                    m_FashionValueDic[info.m_nType] = fashionValue;
                 }
             }
 
@@ -126,7 +123,8 @@ namespace LoveDance.Client.Data.Item
         /// </summary>
         public uint GetFashionValueById(uint itemId)
         {
-            return StaticDataMgrHelper.GetValue(m_FashionValueDic, itemId);
+            CItemInfo info = GetByID(itemId);
+            return info != null ? info.m_Fashion : 0;
         }
 
         /// <summary>

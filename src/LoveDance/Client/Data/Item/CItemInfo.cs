@@ -55,6 +55,11 @@ namespace LoveDance.Client.Data.Item
         public ushort m_EffectLevel = 0;
 
         /// <summary>
+        /// 时装值（物品表中紧跟在物品后）
+        /// </summary>
+        public uint m_Fashion = 0;
+
+        /// <summary>
         /// 穿上后要脱下的部位
         /// </summary>
         public List<ItemCloth_Type> ExcludeItems = new List<ItemCloth_Type>();

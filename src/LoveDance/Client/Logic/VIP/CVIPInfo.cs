@@ -7,5 +7,6 @@ namespace LoveDance.Client.Logic.VIP
     {
         public bool m_bValid = false;
         public bool m_bCanGetGrowth = false;
+        public byte m_nLevel = 0;
     }
 }

@@ -31,6 +31,15 @@ namespace LoveDance.Client.Logic.VIP
             get { return m_VIPInfo; }
         }
 
+        /// <summary>
+        /// The privileges of a VIP level.
+        /// </summary>
+        public CVIPPrivilegeInfo GetVIPPrivilegeInfoByLevel(byte level)
+        {
+            // No table or message of the first commit carries the VIP privileges: none at any level.
+            return new CVIPPrivilegeInfo();
+        }
+
         public bool HasBecomeVip()
         {
             return m_VIPInfo.m_bValid;
