@@ -578,6 +578,10 @@ public class PlayerBase : MonoBehaviour
 			{
 				r = part.AddComponent<MeshRenderer>();
 			}
+			if (r.material == null)
+			{
+				r.material = new Material((Shader)null);
+			}
 			r.material.SetColor("_Color" + channel, color);
 		}
 	}
