@@ -9,14 +9,12 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.DiamondLeague;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DiamondLeague;
-using LoveDance.Client.Logic.Item;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.DiamondLeague;
-using LoveDance.Client.Network.DiamondLeague.Info;
 using OldCallBack = System.Action;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections;
-using LoveDance.Client.Data.Assets;
 using LoveDance.Client.Network.Selection;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Selection;

@@ -4,21 +4,14 @@ using UnityEngine;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.Notice;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.Tips.TipsFunc;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Commerce;
-using LoveDance.Client.Logic.CmdExcute;
 using LoveDance.Client.Logic.Selection;
-using LoveDance.Client.Logic.Notice;
 using LoveDance.Client.Logic.Role;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.Tips.TipsFunc;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Selection;
-using LoveDance.Client.UI;
 
 /// <summary>
 /// Event shop window with two currency tabs, each backed by its own SelectionMallList; only the

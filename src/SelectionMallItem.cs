@@ -1,16 +1,10 @@
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Data.Role;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.Tips.TipsFunc;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Commerce;
-using LoveDance.Client.Logic.Geography;
 using LoveDance.Client.Logic.Selection;
-using LoveDance.Client.Logic.CmdExcute;
-using LoveDance.Client.UI;
 
 
 using UnityEngine;

@@ -4,7 +4,6 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Selection;
-using LoveDance.Client.Logic.MusicUtility;
 
 /// <summary>
 /// One tab's page grid. m_PageType tells its cells which currency list to request.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.Selection;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LoveDance.Client.Data.Selection;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.Selection;
 using LoveDance.Client.Logic.Selection;
 

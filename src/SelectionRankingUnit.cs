@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.UI;
 using LoveDance.Client.Network.Selection;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Loader;
-using LoveDance.Client.Logic.Shop;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Selection;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LoveDance.Client.Core;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.ObjectPosition;
 using LoveDance.Client.Logic.Selection;

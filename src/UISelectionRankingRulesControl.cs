@@ -1,9 +1,7 @@
 using UnityEngine;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.Text;
 using LoveDance.Client.Network.Selection;
-using LoveDance.Client.UI;
 using LoveDance.Client.Logic.Selection;
 
 public class UISelectionRankingRulesControl : MonoBehaviour

@@ -1,4 +1,4 @@
-namespace LoveDance.Client.Data.DiamondLeague
+namespace LoveDance.Client.Common
 {
     /// <summary>
     /// Where a league period stands, in time order: not yet open, announced, open for entry, then
