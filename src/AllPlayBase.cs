@@ -21,7 +21,7 @@ public class AllPlayBase {
     /// </summary>
     /// <param name="player">主角</param>
     /// <param name="playerChild">情侣</param>
-    public AllPlayBase(PlayerBase player, NewChild playerChild) 
+    public AllPlayBase(PlayerBase player, NewChild playerChild = null) 
     {
         m_player = player;
         m_PlayerChild = playerChild;

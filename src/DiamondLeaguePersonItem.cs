@@ -9,6 +9,7 @@ using LoveDance.Client.Data;
 using LoveDance.Client.Data.DiamondLeague;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.DiamondLeague;
+using LoveDance.Client.Data.Item;
 using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Logic.Reward;
 using LoveDance.Client.Logic.Role;

@@ -537,6 +537,13 @@ public class GlobUI_GoodsItem : DragpanelItem
         RefreshClothEffect(0);
     }
 
+    /// <summary> 初始化物品，不显示数量 </summary>
+    public void InitGlobItem(string iconName, string describeName)
+    {
+        InitGlobItem(iconName, describeName, 0);
+        SetOther(string.Empty);
+    }
+
     public void SetDragPanelContents(UIDraggablePanel panel)
     {
         if(m_PanelContent != null)

@@ -1,37 +1,53 @@
 using System.Collections;
-
 using UnityEngine;
-
 using LoveDance.Client.Common;
 
 /// <summary>
-/// A player's head photo on a texture: loading shows it, releasing hides it, so a reused row never
-/// shows the previous player.
+/// A player's photo on a list row or card: the texture shown for a role, released when the row
+/// is reused or hidden.
 /// </summary>
 public class Glob_UIPhoto : MonoBehaviour
 {
     [SerializeField]
-    private UITexture m_PhotoTex;
+    private UITexture m_Photo;
+    [SerializeField]
+    private Texture2D m_MaleDefault;
+    [SerializeField]
+    private Texture2D m_FemaleDefault;
 
-    /// <summary> 加载头像 </summary>
-    public IEnumerator LoadPhoto(uint roleID, Sex_Type sex, PhotoType photoType)
+    private uint m_RoleID;
+    private PhotoType m_PhotoType;
+
+    public uint RoleID
     {
-        ReleasePhoto();
-        // No message of the client carries a player's uploaded photo: the texture keeps the plain
-        // head its prefab gives.
-        UIUtils.SetActive(m_PhotoTex, true);
-        yield return null;
+        get { return m_RoleID; }
     }
 
-    /// <summary> 异步加载头像 </summary>
-    public void LoadPhotoASync(uint roleID, Sex_Type sex, PhotoType photoType)
+    public PhotoType PhotoType
     {
-        StartCoroutine(LoadPhoto(roleID, sex, photoType));
+        get { return m_PhotoType; }
     }
 
-    /// <summary> 释放头像 </summary>
+    /// <summary>
+    /// Shows the photo of the role. No setting or message names where players' photos are kept,
+    /// so the default photo of the role's sex is shown.
+    /// </summary>
+    public IEnumerator LoadPhoto(uint roleId, Sex_Type sex, PhotoType photoType)
+    {
+        m_RoleID = roleId;
+        m_PhotoType = photoType;
+        UIUtils.SetTextureMainTexture(m_Photo, sex == Sex_Type.Female ? m_FemaleDefault : m_MaleDefault);
+        yield break;
+    }
+
+    public void LoadPhotoASync(uint roleId, Sex_Type sex, PhotoType photoType)
+    {
+        MainCoroutine.mainCoroutine.StartCoroutine(LoadPhoto(roleId, sex, photoType));
+    }
+
     public void ReleasePhoto()
     {
-        UIUtils.SetActive(m_PhotoTex, false);
+        m_RoleID = 0;
+        UIUtils.SetTextureMainTexture(m_Photo, null);
     }
 }

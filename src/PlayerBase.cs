@@ -663,7 +663,7 @@ public class PlayerBase : MonoBehaviour
 	/// <summary>
 	/// 坐骑回到属性中的坐骑（没有坐骑或坐在别人坐骑上时不显示自己的坐骑）
 	/// </summary>
-	public IEnumerator RevertVehicleAsync(bool bShowLoading)
+	public IEnumerator RevertVehicleAsync(bool bShowLoading = false)
 	{
 		IEnumerator itor = UnloadVehicleAsync(bShowLoading);
 		while (itor.MoveNext())

@@ -223,11 +223,11 @@ public class SelectionMallCtrl : UIMenuWnd
 		m_bShowFirstPage = false;
 		if (type == SelectionShopType.DIANZAN)
 		{
-			SelectionData.m_ExchangeInfoList = SelectionMallExchangeMgr.GetMallExchangeListByType(SelectionShopType.DIANZAN);
+			SelectionData.m_ExchangeInfoList = StaticData.SelectionMallExchangeMgr.GetMallExchangeListByType(SelectionShopType.DIANZAN);
 		}
 		else if (type == SelectionShopType.XINYI)
 		{
-			SelectionData.m_ExchangeInfoList = SelectionMallExchangeMgr.GetMallExchangeListByType(SelectionShopType.XINYI);
+			SelectionData.m_ExchangeInfoList = StaticData.SelectionMallExchangeMgr.GetMallExchangeListByType(SelectionShopType.XINYI);
 		}
 		List<SelectionMallExchangeInfo> exchangListBytePage = SelectionData.GetExchangListBytePage(page, count);
 		// Cancels any pending InitList and also any PreparePlayer or ProcDressPlayer still running

@@ -92,7 +92,7 @@ public class UIDiamondLeagueWnd : UIWnd
 			m_HelpCtrl.gameObject.SetActive(false);
 			// The help is filled on every refresh but kept hidden until OnClickRewardHelp shows
 			// it.
-			m_HelpCtrl.SetHelp(SystemTips.GetTipsContent("DiamondLeague_RuelsTitle"), DiamondLeagueDataMgr.RulesContent);
+			m_HelpCtrl.SetHelp(SystemTips.GetTipsContent("DiamondLeague_RuelsTitle"), StaticData.DiamondLeagueDataMgr.RulesContent);
 		}
 
 		// 设置领奖面板
@@ -324,7 +324,7 @@ public class UIDiamondLeagueWnd : UIWnd
 			return;
 		}
 
-		if (voteForResMsg.Error != DiamondLeagueVoteErrorType.OK)
+		if (voteForResMsg.Error != DiamondVoteError.Success)
 		{
 			// The error enum's name is used as the key for looking up the tip text.
 			TipsBoxControl.ShowOKTipsBox(SystemTips.GetTipsContent(voteForResMsg.Error.ToString()), null);
@@ -401,7 +401,7 @@ public class UIDiamondLeagueWnd : UIWnd
 	{
 		GameMsg_S2C_DiamondLeague_ChallengeRoom challengeRoomMsg = msg as GameMsg_S2C_DiamondLeague_ChallengeRoom;
 		// A challenge that was accepted disables the button; OnStartRoomSuc enables it again.
-		if (challengeRoomMsg != null && challengeRoomMsg.ChallengeError == RoomStartErrorType._NoError)
+		if (challengeRoomMsg != null && challengeRoomMsg.ChallengeError == DiamondChallengeError.Success)
 		{
 			if (m_StageMgr != null)
 			{

@@ -27,6 +27,7 @@ namespace LoveDance.Client.Logic.DiamondLeague
             if (res != null)
             {
                 DiamondLeagueData.Count = res.Count;
+                DiamondLeagueData.SyncServerTime(res.NowTimeStamp);
             }
         }
     }
