@@ -5,10 +5,7 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Loader.Type;
 using LoveDance.Client.Data.Amusement;
-using LoveDance.Client.Logic.Player.GrownUp;
-using LoveDance.Client.Logic.Cart;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Role;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LoveDance.Client.Data.Player;
 using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Logic.GlobData;
 using LoveDance.Client.Logic;

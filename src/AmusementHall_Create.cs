@@ -167,7 +167,7 @@ public class AmusementHall_Create : MonoBehaviour
     {
         uint uTransID = 0;
 
-        Dictionary<uint, CClothEffectTransformInfo> dicTransInfo = TransfomrInfoMgr.DicEffectTransfromInfo;
+        Dictionary<uint, CClothEffectTransformInfo> dicTransInfo = StaticData.TransfomrInfoMgr.DicEffectTransfromInfo;
         CClothEffectTransformInfo transformInfo = null;
         // Every transform is scanned, and the last match in dictionary order wins. If nothing
         // matches, 0 is returned.

@@ -306,7 +306,7 @@ public class AmusementHall_RoomItem : DragpanelItem
     /// <param name="color"></param>
     private IEnumerator RoomItemThemeInfo(byte color)
     {
-        AmusementStyleInfo styleInfo = TransfomrInfoMgr.GetStyleInfo(color);
+        AmusementStyleInfo styleInfo = StaticData.TransfomrInfoMgr.GetStyleInfo(color);
         if (styleInfo != null)
         {
             string strAtlasName = styleInfo.BackgroundAtlas;

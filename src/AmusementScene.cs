@@ -8,7 +8,6 @@ using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Logic.CoupleCloth;
-using LoveDance.Client.Logic.SceneUI;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
@@ -16,7 +15,6 @@ using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Network.CatWalk;
 using LoveDance.Client.Network.HitDuck;
 using LoveDance.Client.Network.SystemSetting;
-using LoveDance.Client.Utility;
 
 public class AmusementScene :IAmusementScene, ICoupleClothDataAdapter 
 {

@@ -8,13 +8,10 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Common;
 using System.Collections.Generic;
 
-using LoveDance.Client.Logic.Redboy;
-using LoveDance.Client.Network.SystemSetting.SystemManager;
 using LoveDance.Client.Data;
 using LoveDance.Client.Network.Vehicle;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Logic.Tips;
-using LoveDance.Client.Logic.NetProcessor;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.CoupleCloth;
 

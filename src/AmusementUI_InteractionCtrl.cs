@@ -11,13 +11,9 @@ using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using System;
 using LoveDance.Client.Logic.Child;
-using LoveDance.Client.Logic.Common_TeachMap;
 using LoveDance.Client.Network.Amusement;
 using LoveDance.Client.Logic.CoupleCloth;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.Teach;
-using LoveDance.Client.Network.SystemSetting.SystemManager;
-using LoveDance.Client.Network.TeachMap;
 
 /// <summary>
 /// Action picker for one selected guest: lists actions by category and sends the chosen one, after
@@ -195,8 +191,8 @@ public class AmusementUI_InteractionCtrl : MonoBehaviour
     private void OnClickChildBtn(bool isCheck)
     {
         // With either child feature switched off, the Child tab must not stay checked.
-        if (!SysMgr.GetFunctionState(FunctionSwitch.Child) ||
-            !SysMgr.GetFunctionState(FunctionSwitch.ChildGrowUp))
+        if (!LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.GetFunctionState(FunctionSwitch.Child) ||
+            !LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.GetFunctionState(FunctionSwitch.ChildGrowUp))
         {
             if (isCheck)
             {

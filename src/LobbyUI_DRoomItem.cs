@@ -4,7 +4,6 @@ using LoveDance.Client.Common;
 using System.Collections.Generic;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.GeneEffect;
-using LoveDance.Client.Language;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Loader;
 using Random = UnityEngine.Random;

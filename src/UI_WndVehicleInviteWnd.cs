@@ -4,7 +4,6 @@ using UnityEngine;
 
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.Scene;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Logic;
@@ -12,7 +11,6 @@ using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Logic.Room;
 using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Logic.Wedding;
-using LoveDance.Client.MiniClient;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Room;

@@ -118,6 +118,14 @@ namespace LoveDance.Client.Data.Amusement
             return StaticDataMgrHelper.GetValue(m_NoCrossLineSceneDic, sceneId);
         }
 
+        /// <summary>
+        /// The scenes of one line in file order (the room types a new room can have).
+        /// </summary>
+        public List<AmusementSceneData> GetNoCrossLineAmusementSceneList()
+        {
+            return new List<AmusementSceneData>(m_NoCrossLineSceneDic.Values);
+        }
+
         public AmusementVIPRoomStyle GetVIPRoomStyleInfoByID(uint vipRank)
         {
             return StaticDataMgrHelper.GetValue(m_VIPRoomStyleDic, vipRank);

@@ -11,7 +11,7 @@ namespace LoveDance.Client.Logic.Amusement
         /// <summary>
         /// 是否是走秀房间
         /// </summary>
-        public abstract bool IsCatWalk { get; }
+        public abstract bool IsCatWalk { get; set; }
 
         /// <summary>
         /// 新玩家进入场景时放到场景里

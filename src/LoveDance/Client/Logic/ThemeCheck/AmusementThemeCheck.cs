@@ -27,5 +27,14 @@ namespace LoveDance.Client.Logic.ThemeCheck
             }
             return 0;
         }
+
+        /// <summary>
+        /// 主角拥有的这种主题能力的数量
+        /// </summary>
+        public int GetHasPowerCount(LoveDance.Client.Common.EClothEffectPower power)
+        {
+            // No message or table of the first commit carries which theme powers the player has.
+            return 0;
+        }
     }
 }

@@ -1,11 +1,13 @@
 namespace LoveDance.Client.Logic.VIP
 {
     /// <summary>
-    /// The main player's VIP state: whether the VIP is in force, and whether a growth reward waits.
+    /// The main player's VIP state: whether the VIP is in force, its level, and whether a growth
+    /// reward waits.
     /// </summary>
     public class CVIPInfo
     {
         public bool m_bValid = false;
+        public int m_nLevel = 0;
         public bool m_bCanGetGrowth = false;
     }
 }
