@@ -21,6 +21,11 @@ public interface ISceneItem
 
     ISceneItemOperation[] Operations { get; }
 
+    /// <summary>
+    /// 使用时角色的表现，没有时为null
+    /// </summary>
+    IBehaviourOperation SceneBehaviour { get; }
+
     byte InviteType { get; set; }
 
     bool IsTransport { get; }

@@ -52,6 +52,9 @@ public class PlayerStyle
 			case PlayerStyleType.CeremonyOut:
 				style = new PlayerCeremonyOutStyle();
 				break;
+			case PlayerStyleType.PickUpItem:
+				style = new PlayerPickUpStyle();
+				break;
 			default:
 				style = new PlayerStyle();
 				break;
@@ -204,6 +207,24 @@ public class PlayerStyle
 		if (m_OwnerAni != null)
 		{
 			m_OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), aniName, wrapMode, 3);
+		}
+	}
+
+	/// <summary>
+	/// 加载动作片段并以它的名字从头播放；duration大于0时播放这么久后回到站立
+	/// </summary>
+	public IEnumerator PlayNamedAnimation(string aniName, float duration, UnityEngine.WrapMode wrapMode)
+	{
+		IEnumerator itor = LoadNamedAnimation(aniName, aniName, wrapMode);
+		while (itor.MoveNext())
+		{
+			yield return null;
+		}
+		PlaySingleAnimation(aniName);
+		if (duration > 0f)
+		{
+			yield return new UnityEngine.WaitForSeconds(duration);
+			PlayMoveAnimation(AniMoveState.Stand);
 		}
 	}
 

@@ -6,7 +6,40 @@ using UnityEngine;
 /// </summary>
 public class SceneBehaviourBase : MonoBehaviour
 {
+    [SerializeField]
+    private IStandPlayerPosition[] m_StandPlayerPosition;
+    [SerializeField]
+    private PlayMakerFSM[] m_DanceEffect;
+
     private Dictionary<int, ISceneItem> m_SceneItems = null;
+
+    /// <summary>
+    /// 场景中站人的位置：一种人数一组
+    /// </summary>
+    public IStandPlayerPosition[] StandPlayerPosition
+    {
+        get { return m_StandPlayerPosition; }
+    }
+
+    /// <summary>
+    /// 跳舞时各舞者身上的特效
+    /// </summary>
+    public PlayMakerFSM[] DanceEffect
+    {
+        get { return m_DanceEffect; }
+    }
+
+    /// <summary>
+    /// 固定相机：相机不再跟随主角（弹簧跟随停下），取消固定后再跟随
+    /// </summary>
+    public void CameraFixed(bool isFixed)
+    {
+        CSceneCamera sceneCamera = CameraControl as CSceneCamera;
+        if (sceneCamera != null && sceneCamera.SpringControl != null)
+        {
+            sceneCamera.SpringControl.enabled = !isFixed;
+        }
+    }
 
     /// <summary>
     /// 主角当前所在的物件
@@ -39,6 +72,16 @@ public class SceneBehaviourBase : MonoBehaviour
     /// </summary>
     public ISceneItem GetSceneObjByIndex(int index)
     {
+        ISceneItem sceneItem = null;
+        GetSceneItemMap().TryGetValue(index, out sceneItem);
+        return sceneItem;
+    }
+
+    /// <summary>
+    /// 场景下的物件，按编号；第一次取时收集场景下已有的物件
+    /// </summary>
+    public Dictionary<int, ISceneItem> GetSceneItemMap()
+    {
         if (m_SceneItems == null)
         {
             m_SceneItems = new Dictionary<int, ISceneItem>();
@@ -48,8 +91,34 @@ public class SceneBehaviourBase : MonoBehaviour
                 m_SceneItems[item.ItemIndex] = item;
             }
         }
-        ISceneItem sceneItem = null;
-        m_SceneItems.TryGetValue(index, out sceneItem);
-        return sceneItem;
+        return m_SceneItems;
+    }
+
+    /// <summary>
+    /// 物件醒来或换了编号时登记到场景
+    /// </summary>
+    public void RegisterSceneItem(ISceneItem item)
+    {
+        GetSceneItemMap()[item.ItemIndex] = item;
+    }
+
+    private Dictionary<int, ISceneEventItem> m_SceneEventItems = new Dictionary<int, ISceneEventItem>();
+
+    /// <summary>
+    /// 场景活动的物件醒来时登记到场景
+    /// </summary>
+    public void RegisterSceneEventItem(ISceneEventItem item)
+    {
+        m_SceneEventItems[item.EventID] = item;
+    }
+
+    /// <summary>
+    /// 按活动编号找场景活动的物件，没有时为null
+    /// </summary>
+    public ISceneEventItem GetSceneEventItemByID(int eventID)
+    {
+        ISceneEventItem item = null;
+        m_SceneEventItems.TryGetValue(eventID, out item);
+        return item;
     }
 }

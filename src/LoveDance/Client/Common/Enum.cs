@@ -88,6 +88,10 @@ namespace LoveDance.Client.Common
         MERRY_GO_ROUND = MerryGoRound,
         PUSH_SWING = PushSwing,
         UNDERSEA_BOAT = UnderseaBoat,
+        SwingSeat = PushSwing,
+        Ferris = 13,
+        BullRide = 14,
+        FreeFall = 15,
     }
 
     /// <summary>
@@ -275,6 +279,7 @@ namespace LoveDance.Client.Common
         PlayerOneShotAnimation,//多形态播放动作
         PlayerExpressLoveOnDevice, //玩家在设备上触发的双人动作
         PlayerPickUpItemAnimation, //玩家拾取物品   
+        PlayerMoveTo,
     }
 
     public enum BehaviourUIType : byte
