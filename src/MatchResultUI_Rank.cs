@@ -4,7 +4,6 @@ using LoveDance.Client.Data.Transform;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Common.UI;
 using LoveDance.Client.Network.Gene;
 using LoveDance.Client.Logic.FashionValue;
 using LoveDance.Client.Logic.Room;
@@ -263,8 +262,8 @@ public class MatchResultUI_Rank : MonoBehaviour
             CEquipItem cloth = player.RoleItem.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Transform);
             if (null != cloth)
             {
-                uint transformId = TransfomrInfoMgr.GetTransformIDByItemType(cloth.ItemInfo.m_nType);
-                transformInfo = TransfomrInfoMgr.GetClothEffectTransformByTransformID(transformId, player.RoleAttr.IsBoy);
+                uint transformId = StaticData.TransfomrInfoMgr.GetTransformIDByItemType(cloth.ItemInfo.m_nType);
+                transformInfo = StaticData.TransfomrInfoMgr.GetClothEffectTransformByTransformID(transformId, player.RoleAttr.IsBoy);
             }
         }
         return transformInfo;

@@ -1,18 +1,14 @@
 using UnityEngine;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Common;
-using LoveDance.Client.Glob;
 using LoveDance.Client.Network;
 using LoveDance.Client.Data;
-using LoveDance.Client.Logic.Setting;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Data.MusicList;
 using LoveDance.Client.Logic.MusicList;
-using LoveDance.Client.Logic.Database;
 using LoveDance.Client.Logic.Ress;
-using LoveDance.Client.Data.Role;
 
     /// <summary>
     /// Reward tile for the music-chart reward list; the bound data is either an item reward or a
@@ -173,7 +169,7 @@ using LoveDance.Client.Data.Role;
 
                     // Head borders keep their previous height: the ratio old/new y is applied to
                     // both axes, preserving the new texture's aspect.
-                    if (StaticData.HeadBorderMgr.IsHeadBorder(strKey))
+                    if (HeadBorderMgr.IsHeadBorder(strKey))
                     {
                         _sizey = _sizey / m_IconSprite.cachedTransform.localScale.y;
                         m_IconSprite.cachedTransform.localScale = Vector3.Scale(m_IconSprite.cachedTransform.localScale, new Vector3(_sizey, _sizey, 1));

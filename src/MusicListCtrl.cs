@@ -10,7 +10,6 @@ using LoveDance.Client.Data.MusicList;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.Task;
 
     /// <summary>
     /// Music-chart window: all-region ranking, the player's own placings, rewards and help rules.

@@ -131,7 +131,7 @@ public class MusicListRewardModeGrid : MonoBehaviour, MusicRewardHandle
             int visibleNum = Mathf.Min(m_VisibleMaxNum, showInfos.Count);
 
             AdJustPanel(visibleNum);
-            m_ModePanel.RefreshGrid(showInfos, this, OnSelectOption, SendOptionEvent, m_ItemParent, m_CurSongMode);
+            m_ModePanel.RefreshGrid(showInfos, this);
         }
     }
 

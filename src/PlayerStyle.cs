@@ -52,6 +52,9 @@ public class PlayerStyle
 			case PlayerStyleType.CeremonyOut:
 				style = new PlayerCeremonyOutStyle();
 				break;
+			case PlayerStyleType.Stage:
+				style = new PlayerStageStyle();
+				break;
 			default:
 				style = new PlayerStyle();
 				break;

@@ -13,6 +13,7 @@ using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Data.Model;
 using LoveDance.Client.Data.Pose;
+using LoveDance.Client.Data.Scene;
 using LoveDance.Client.Data.ResData;
 using LoveDance.Client.Data.Selection;
 using LoveDance.Client.Data.StarLevel;
@@ -21,6 +22,7 @@ using LoveDance.Client.Data.Transform;
 using LoveDance.Client.Data.Vehicle;
 using LoveDance.Client.Data.Wedding;
 using LoveDance.Client.Logic.Ress;
+using LoveDance.Client.Network.Music;
 using UnityEngine;
 
 namespace LoveDance.Client.Data
@@ -41,6 +43,7 @@ namespace LoveDance.Client.Data
         public static CTransfomrInfoMgr TransfomrInfoMgr { get; private set; }
         public static ChildDataMgr ChildDataMgr { get; private set; }
         public static CModelDataMgr ModelDataMgr { get; private set; }
+        public static CSceneDataMgr SceneDataMgr { get; private set; }
         public static PoseInfoMgr PoseMgr { get; private set; }
         public static CResDataMgr ResDataMgr { get; private set; }
         public static DiamondLeagueDataMgr DiamondLeagueDataMgr { get; private set; }
@@ -91,6 +94,8 @@ namespace LoveDance.Client.Data
             LoadTable(dataDir, "Child.bytes", ChildDataMgr.Load);
             LoadTable(dataDir, "xq_pose.dat", PoseMgr.Load);
             LoadTable(dataDir, "xq_model.dat", ModelDataMgr.Load);
+            LoadTable(dataDir, "xq_scene.dat", SceneDataMgr.Load);
+            LoadTable(dataDir, "xq_music.dat", CMusicInfoManager.MusicDataMgr.Load);
             LoadTable(dataDir, "xq_resdata.dat", ResDataMgr.Load);
             LoadWithLoader(dataDir, "xq_diamondleague.dat", new DiamondLeagueDataLoader());
             LoadWithLoader(dataDir, "diamondleaguerules.txt", new DiamondLeagueRulesLoader());
@@ -114,6 +119,7 @@ namespace LoveDance.Client.Data
             ChildDataMgr = new ChildDataMgr();
             PoseMgr = new PoseInfoMgr();
             ModelDataMgr = new CModelDataMgr();
+            SceneDataMgr = new CSceneDataMgr();
             ResDataMgr = new CResDataMgr();
             DiamondLeagueDataMgr = new DiamondLeagueDataMgr();
             CouplrClothDataMgr = new CoupleClothMgr();

@@ -8,5 +8,10 @@ namespace LoveDance.Client.Data.Model
         public byte m_nModelID;
 
         public string m_strModelName = string.Empty;
+
+        /// <summary>
+        /// 选歌界面上模式的图标
+        /// </summary>
+        public string m_strChooseMusicIcon = string.Empty;
     }
 }

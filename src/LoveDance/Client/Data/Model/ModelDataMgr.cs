@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LoveDance.Client.Common;
+
 namespace LoveDance.Client.Data.Model
 {
     /// <summary>
@@ -9,6 +12,11 @@ namespace LoveDance.Client.Data.Model
         public static CModelInfo GetModelByID(byte modelId)
         {
             return StaticData.ModelDataMgr.GetModelByID(modelId);
+        }
+
+        public static List<CModelInfo> GetModeList(SongModeType songModeType)
+        {
+            return StaticData.ModelDataMgr.GetModeList(songModeType);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Network.Room;
 
 namespace LoveDance.Client.Logic.Room
 {
@@ -11,6 +12,8 @@ namespace LoveDance.Client.Logic.Room
         private static List<RoomPlayer> s_Dancers = new List<RoomPlayer>();
         private static List<RoomPlayer> s_Audiences = new List<RoomPlayer>();
         private static Dictionary<uint, PlayerBase> s_RoomPlayers = new Dictionary<uint, PlayerBase>();
+        private static List<HeartBeatMarkInfo> s_HeartBeatMarks = new List<HeartBeatMarkInfo>();
+        private static List<RoleTeamMarkInfo> s_TeamMarkInfo = new List<RoleTeamMarkInfo>();
 
         public static CreateRoomType RoomType = CreateRoomType.Normal;
         public static bool IsHost = false;
@@ -28,6 +31,19 @@ namespace LoveDance.Client.Logic.Room
         /// 比赛开始后实际跳的模式
         /// </summary>
         public static SongMode PlaySongMode = SongMode.None;
+
+        /// <summary>
+        /// 房间的跳舞方式（各自跳或分队跳）
+        /// </summary>
+        public static RoomDanceMode DanceMode = RoomDanceMode.None;
+
+        /// <summary>
+        /// 分队跳时各队的总分
+        /// </summary>
+        public static List<RoleTeamMarkInfo> TeamMarkInfo
+        {
+            get { return s_TeamMarkInfo; }
+        }
 
         /// <summary>
         /// 主角在房间中的信息
@@ -91,6 +107,43 @@ namespace LoveDance.Client.Logic.Room
             return info != null ? GetRoomPlayerByID(info.RoleID) : null;
         }
 
+        /// <summary>
+        /// 心动模式中一个队伍的心动值；没有这个队伍时为null
+        /// </summary>
+        public static HeartBeatMarkInfo GetHeartBeatMark(byte team)
+        {
+            return s_HeartBeatMarks.Find(delegate(HeartBeatMarkInfo m) { return m.m_nTeam == team; });
+        }
+
+        /// <summary>
+        /// 服务器发来的心动值：同一队伍的新值替换旧值
+        /// </summary>
+        public static void UpdateHeartBeatMarks(List<HeartBeatMarkInfo> marks)
+        {
+            for (int i = 0; i < marks.Count; i++)
+            {
+                HeartBeatMarkInfo mark = marks[i];
+                s_HeartBeatMarks.RemoveAll(delegate(HeartBeatMarkInfo m) { return m.m_nTeam == mark.m_nTeam; });
+                s_HeartBeatMarks.Add(mark);
+            }
+        }
+
+        /// <summary>
+        /// 服务器发来的整个房间的分队：跳舞方式和每个玩家的队伍
+        /// </summary>
+        public static void UpdateTeamInfo(byte danceMode, List<RoleRoomTeamInfo> teams)
+        {
+            DanceMode = (RoomDanceMode)danceMode;
+            for (int i = 0; i < teams.Count; i++)
+            {
+                RoomPlayer player = GetPlayerInfoByID(RoleRoomType.Dancer, teams[i].m_nRoleID) ?? GetPlayerInfoByID(RoleRoomType.Audience, teams[i].m_nRoleID);
+                if (player != null)
+                {
+                    player.TeamColor = teams[i].m_nTeam;
+                }
+            }
+        }
+
         public static void ShowClothEffect(bool show)
         {
             foreach (PlayerBase player in s_RoomPlayers.Values)
@@ -126,6 +179,8 @@ namespace LoveDance.Client.Logic.Room
         {
             HasInMatch = false;
             PlaySongMode = SongMode.None;
+            s_HeartBeatMarks.Clear();
+            s_TeamMarkInfo.Clear();
         }
 
         /// <summary>
@@ -144,6 +199,7 @@ namespace LoveDance.Client.Logic.Room
             s_Dancers.Clear();
             s_Audiences.Clear();
             ResetRoom();
+            DanceMode = RoomDanceMode.None;
             IsHost = false;
             HasQuit = false;
             IsCreatingRoom = false;

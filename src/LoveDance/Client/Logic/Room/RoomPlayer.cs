@@ -26,6 +26,11 @@ namespace LoveDance.Client.Logic.Room
         /// </summary>
         public byte HBTeam;
 
+        /// <summary>
+        /// 这一局的成绩
+        /// </summary>
+        public RoomMark MarkInfo = new RoomMark();
+
         public uint m_nCurVehicleID;
         public uint m_nCurVehicleOwnerID;
         public int m_nCurVehiclePos;

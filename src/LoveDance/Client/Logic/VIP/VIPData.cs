@@ -26,6 +26,14 @@ namespace LoveDance.Client.Logic.VIP
         {
         }
 
+        /// <summary>
+        /// The sprite of a VIP level: vip plus the level, vip0 for no VIP.
+        /// </summary>
+        public static string GetVIPSpriteName(bool isVip, ushort vipLevel)
+        {
+            return "vip" + (isVip ? vipLevel : 0);
+        }
+
         public CVIPInfo VIPInfo
         {
             get { return m_VIPInfo; }

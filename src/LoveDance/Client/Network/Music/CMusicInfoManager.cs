@@ -6,8 +6,9 @@ namespace LoveDance.Client.Network.Music
     /// <summary>
     /// The song tables: each song's info by id, the stages (song, mode, level and star) it can be
     /// danced in, the board (new, hot, old) it is on, and the songs offered for the guide of each
-    /// mode. Reached through MusicDataMgr.
-    /// No first-commit table file or message fills them (nothing calls the records' Load), so they stay empty.
+    /// mode. Reached through MusicDataMgr. The song table (xq_music.dat) fills the infos and the
+    /// stages; no first-commit message carries the boards or the guide songs (their Load reads a
+    /// NetReadBuffer that no message hands over), so those stay empty.
     /// </summary>
     public class CMusicInfoManager
     {
@@ -25,6 +26,48 @@ namespace LoveDance.Client.Network.Music
         private Dictionary<ushort, CMusicBoard> m_MusicBoardDic = new Dictionary<ushort, CMusicBoard>();
 
         private List<GuideMusicInfo> m_GuideMusicList = new List<GuideMusicInfo>();
+
+        /// <summary>
+        /// The song table: a ushort count of songs, each its id, name, singer, icon, atlas and
+        /// music source, duration and bpm, and whether the fresher package carries it; then a
+        /// ushort count of stages, each as CMusicStage reads it. Loading again replaces the rows.
+        /// </summary>
+        public bool Load(XQFileStream file)
+        {
+            if (null == file || false == file.IsOpen())
+            {
+                return false;
+            }
+
+            m_MusicInfoDic.Clear();
+            m_MusicStageList.Clear();
+            ushort count = file.ReadUShort();
+            for (int i = 0; i < count && file.IsOpen(); i++)
+            {
+                CMusicInfo info = new CMusicInfo();
+                info.MusicID = file.ReadUShort();
+                info.MusicName = file.ReadString();
+                info.MusicSinger = file.ReadString();
+                info.MusicIcon = file.ReadString();
+                info.m_strAtlas = file.ReadString();
+                info.m_strMusicSource = file.ReadString();
+                info.MusicDuration = file.ReadUShort();
+                info.MusicBpm = file.ReadUShort();
+                info.m_bIsNew = file.ReadBool();
+                m_MusicInfoDic[info.MusicID] = info;
+            }
+
+            ushort stageCount = file.ReadUShort();
+            for (int i = 0; i < stageCount && file.IsOpen(); i++)
+            {
+                CMusicStage stage = new CMusicStage();
+                if (stage.Load(ref file))
+                {
+                    m_MusicStageList.Add(stage);
+                }
+            }
+            return true;
+        }
 
         /// <summary>
         /// Null for an id not in the table.
