@@ -3,7 +3,7 @@ namespace LoveDance.Client.Common
     /// <summary>
     /// 歌曲模式
     /// </summary>
-    public enum SongMode
+    public enum SongMode : byte
     {
         None = 0,
         Taiko = 1,

@@ -3,17 +3,11 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Network.Music
 {
     /// <summary>
-    /// 歌曲表中的一首歌；MusicLevel和MusicStar是选歌时当前难度下的显示值
+    /// 歌曲表中的一首歌：显示用的信息（MusicShowInfo，MusicLevel和MusicStar是选歌时当前难度下的显示值）
+    /// 加上图集、音乐资源和是否在新手小包中
     /// </summary>
-    public class CMusicInfo
+    public class CMusicInfo : MusicShowInfo
     {
-        public ushort MusicID;
-        public string MusicName = string.Empty;
-        public string MusicSinger = string.Empty;
-        public string MusicIcon = string.Empty;
-        public ushort MusicDuration;
-        public ushort MusicBpm;
-
         /// <summary>
         /// 图集名
         /// </summary>
@@ -28,16 +22,5 @@ namespace LoveDance.Client.Network.Music
         /// 新手小包中带有的歌曲
         /// </summary>
         public bool m_bIsNew = false;
-
-        public SongLevel MusicLevel;
-        public SongStar MusicStar;
-
-        /// <summary>
-        /// 按模式和当前难度查出这首歌的星级
-        /// </summary>
-        public void SetStar(SongMode mode)
-        {
-            this.MusicStar = (SongStar)CMusicInfoManager.MusicDataMgr.GetMusicStar((byte)mode, (byte)this.MusicLevel, this.MusicID);
-        }
     }
 }
