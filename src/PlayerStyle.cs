@@ -58,6 +58,9 @@ public class PlayerStyle
 			case PlayerStyleType.PickUpItem:
 				style = new PlayerPickUpStyle();
 				break;
+			case PlayerStyleType.Stage:
+				style = new PlayerStageStyle();
+				break;
 			default:
 				style = new PlayerStyle();
 				break;
