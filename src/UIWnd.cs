@@ -13,6 +13,7 @@ public class UIWnd : NetMonoBehaviour
     private UIFlag m_UIID = UIFlag.none;
     private UIFlag m_PreWndID = UIFlag.none;
     private List<Callback> m_HideWndHandlers = new List<Callback>();
+    private bool m_ReadyShow = false;
 
     public virtual UIFlag UIID
     {
@@ -31,6 +32,16 @@ public class UIWnd : NetMonoBehaviour
     {
         get { return m_PreWndID; }
         set { m_PreWndID = value; }
+    }
+
+    /// <summary>
+    /// Set by a window that gets ready over frames (a match window steps its match's setup) once
+    /// it has finished.
+    /// </summary>
+    public bool ReadyShow
+    {
+        get { return m_ReadyShow; }
+        set { m_ReadyShow = value; }
     }
 
     /// <summary>

@@ -332,6 +332,7 @@ namespace LoveDance.Client.Network
         MSG_S2C_StartInteractResult = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 35,
         MSG_S2C_SyncOtherStartInteract = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 36,
         MSG_C2S_TryEnterAmusementRoom = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 37,
+        MSG_C2S_HitDuck_ScoreResult = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 38,
 
         // MSG_TYPE_LANTERN
         MSG_C2S_ExchangeLanternItem = NetMsgTypeDef.MSG_TYPE_LANTERN + 1,

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Network.Lantern;
 
 namespace LoveDance.Client.Logic.Lantern
 {
@@ -7,6 +9,27 @@ namespace LoveDance.Client.Logic.Lantern
     /// </summary>
     public class LanternData
     {
+        /// <summary>
+        /// The pieces the player can exchange, in the order the piece list shows them. No message
+        /// of the first commit carries them, so the list stays empty until one fills it.
+        /// </summary>
+        public static List<LanternPieceInfo> m_ListPiece = new List<LanternPieceInfo>();
+
+        /// <summary>
+        /// The piece with that index (LanternPieceInfo.m_PieceIndex), or null.
+        /// </summary>
+        public static LanternPieceInfo GetPieceInfoByIndex(uint index)
+        {
+            for (int i = 0; i < m_ListPiece.Count; i++)
+            {
+                if (m_ListPiece[i] != null && m_ListPiece[i].m_PieceIndex == index)
+                {
+                    return m_ListPiece[i];
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// 回到神灯世界
         /// </summary>
