@@ -175,4 +175,19 @@ public class MiniGameTests : IDisposable
         Assert.Equal(new[] { "Ann 100", "Bo 99", "Cy 98", "Di 97", "Ed 96", "Flo 95" }, ShownRows(all));   // a page shows six
         Assert.Equal(3, TestUtil.Get<UIOverlappedGrid>(all, "m_OverlapGird").TotalPage);                // 13 rows make 3 pages
     }
+
+    [Fact]
+    public void TheTaiguWindowHidesItsPartsAndIsReadyOnceItsMatchIsSetUp()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_taigu, null);
+        TaiguControl wnd = (TaiguControl)UIMgr.GetUIWnd(UIFlag.ui_taigu);
+        GameObject self = TestUtil.Get<GameObject[]>(wnd, "m_SelfNeedHide")[0];
+        GameObject parent = TestUtil.Get<GameObject[]>(wnd, "m_ChildNeedHide")[0];
+        Assert.False(self.activeSelf);
+        Assert.True(parent.activeSelf);             // only its children are hidden
+        Assert.False(wnd.ReadyShow);
+
+        TestUtil.Frames(3);
+        Assert.True(wnd.ReadyShow);
+    }
 }
