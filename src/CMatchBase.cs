@@ -4,7 +4,8 @@ using LoveDance.Client.Common;
 using UnityEngine;
 
 /// <summary>
-/// The base of a match: a timeline of events kept in time order. Each OnUpdate sends every event
+/// A match played on a stage: the part a match's controls (the top info bar) ask of it, and a
+/// timeline of events kept in time order. Each OnUpdate sends every event
 /// whose time has come (mCurrentTime, which the match advances) by its function name to the
 /// scripts on this object, with the event as the parameter, so the match, its sound and its
 /// animation each take the events they have a method for.
@@ -107,5 +108,21 @@ public class CMatchBase : MonoBehaviour
         et.m_Time = time;
         et.pushParam((byte)count);
         AddEvent(et);
+    }
+
+    /// <summary>
+    /// The player shut the guide marks down (true) or turned them back on; a match without guide
+    /// marks has nothing to change.
+    /// </summary>
+    public virtual void OnShutDownGuide(bool shutDown)
+    {
+    }
+
+    /// <summary>
+    /// Whether the player may move the camera now: a match without dance parts is free all along.
+    /// </summary>
+    public virtual bool InFreeTime()
+    {
+        return true;
     }
 }

@@ -1,3 +1,4 @@
+using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 
 /// <summary>
@@ -7,6 +8,7 @@ using LoveDance.Client.Logic;
 public class CSceneBehaviour : SceneBehaviourBase
 {
     private static CSceneBehaviour s_Current = null;
+    private bool m_CameraFixed = false;
 
     public static CSceneBehaviour Current
     {
@@ -17,6 +19,41 @@ public class CSceneBehaviour : SceneBehaviourBase
     {
         s_Current = this;
         CommonLogicData.CurrentSceneBehaviour = this;
+    }
+
+    /// <summary>
+    /// 空场景：场景相机不再看场景层，只看人物；关掉后重新看
+    /// </summary>
+    public void EmptyScene(bool emptyScene)
+    {
+        ISceneCamera sceneCamera = CameraControl;
+        if (sceneCamera != null)
+        {
+            if (emptyScene)
+            {
+                sceneCamera.HideMask(GameLayer.Scene);
+            }
+            else
+            {
+                sceneCamera.RevertMask(GameLayer.Scene);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 固定镜头：场景的相机停在当前位置（不再随跳舞的镜头移动）
+    /// </summary>
+    public void CameraFixed(bool fixCamera)
+    {
+        m_CameraFixed = fixCamera;
+    }
+
+    /// <summary>
+    /// 镜头是否固定
+    /// </summary>
+    public bool IsCameraFixed
+    {
+        get { return m_CameraFixed; }
     }
 
     void OnDestroy()

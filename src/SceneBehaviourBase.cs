@@ -6,7 +6,28 @@ using UnityEngine;
 /// </summary>
 public class SceneBehaviourBase : MonoBehaviour
 {
+    [SerializeField]
+    private IStandPlayerPosition[] m_StandPlayerPosition;
+    [SerializeField]
+    private PlayMakerFSM[] m_DanceEffect;
+
     private Dictionary<int, ISceneItem> m_SceneItems = null;
+
+    /// <summary>
+    /// 场景中站人的位置：一种人数一组
+    /// </summary>
+    public IStandPlayerPosition[] StandPlayerPosition
+    {
+        get { return m_StandPlayerPosition; }
+    }
+
+    /// <summary>
+    /// 跳舞时各舞者身上的特效
+    /// </summary>
+    public PlayMakerFSM[] DanceEffect
+    {
+        get { return m_DanceEffect; }
+    }
 
     /// <summary>
     /// 主角当前所在的物件

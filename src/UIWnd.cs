@@ -35,8 +35,7 @@ public class UIWnd : NetMonoBehaviour
     }
 
     /// <summary>
-    /// Set by a window that gets ready over frames (a match window steps its match's setup) once
-    /// it has finished.
+    /// Set by a window that fills itself over frames, once it is filled.
     /// </summary>
     public bool ReadyShow
     {

@@ -235,7 +235,7 @@ public class WeddingInScene : IScenceType
     private IEnumerator LoadWeddingSceneEffect() {
         // Which effect plays depends on the room's bless value; when no effect info matches, the
         // ceremony runs with no effect.
-        CWeddingSceneEffectInfo info = EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(MyWeddingRoomData.m_nBlessValue);            
+        CWeddingSceneEffectInfo info = StaticData.EffectInfoMgr.GetWeddingSceneEffectInfoByBlessValue(MyWeddingRoomData.m_nBlessValue);            
         if (info != null) {            
             IEnumerator itor = EffectLoader.LoadEffectSync(info.m_EffectName);           
             while (itor.MoveNext()) {

@@ -101,6 +101,7 @@ namespace LoveDance.Client.Data
             LoadWithLoader(dataDir, "xq_selection.dat", new SelectionDataLoader());
             LoadTable(dataDir, "xq_effectinfo.dat", EffectInfoMgr.Load);
             LoadTable(dataDir, "xq_quest.dat", QuestDocMgr.Load);
+            LoadTable(dataDir, "xq_blesscard.dat", LoveDance.Client.Logic.WeddingBlessCard.BlessCardData.Load);
         }
 
         private static void NewManagers()
