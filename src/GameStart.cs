@@ -314,6 +314,18 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IScenceType AddCompent(ScenceType type)
     {
+        // The guide and ceremony scripts read their scene's behaviour on their own object
+        // (Awake), so they go on the scene's root object.
+        CSceneBehaviour current = CSceneBehaviour.Current;
+        switch (type)
+        {
+            case ScenceType.Novice:
+                return current != null ? current.gameObject.AddComponent<GuideScene>() : null;
+            case ScenceType.CeremonyIn_Scene:
+                return current != null ? current.gameObject.AddComponent<CeremonyInScene>() : null;
+            case ScenceType.CeremonyOut_Scene:
+                return current != null ? current.gameObject.AddComponent<CeremonyOutScene>() : null;
+        }
         GameObject scene = new GameObject(type.ToString());
         switch (type)
         {
