@@ -65,6 +65,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Mall.MallLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Title.TitleLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Dyeing.DyeingLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Chat.ChatLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
@@ -372,6 +374,12 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         {
             case ScenceType.Fairy_Scene:
                 return scene.AddComponent<FairyScene>();
+            case ScenceType.ChildCG:
+                // The cutscene's scene object: its scene logic, the cutscene, then the scene script
+                // that reads both when it wakes.
+                scene.AddComponent<CSceneBehaviour>();
+                scene.AddComponent<ChildCGBehaviour>();
+                return scene.AddComponent<ChildCGScene>();
             default:
                 Debug.LogError("GameStart: no scene script of type " + type + " in this client");
                 Destroy(scene);

@@ -68,6 +68,19 @@ public class SceneBehaviourBase : MonoBehaviour
     }
 
     /// <summary>
+    /// 第index个布局的站位，没有这个布局时为null
+    /// </summary>
+    public Transform[] GetStandPlayerPositions(int index)
+    {
+        IStandPlayerPosition[] positions = StandPlayerPosition;
+        if (index >= 0 && index < positions.Length && positions[index] != null)
+        {
+            return positions[index].PlayerPosition;
+        }
+        return null;
+    }
+
+    /// <summary>
     /// 按编号找场景下的物件
     /// </summary>
     public ISceneItem GetSceneObjByIndex(int index)
