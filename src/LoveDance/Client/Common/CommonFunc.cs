@@ -230,16 +230,6 @@ namespace LoveDance.Client.Common
         }
         #endregion
 
-        #region 基因
-        /// <summary>
-        /// 加经验百分比的基因（结算时显示为经验buff）
-        /// </summary>
-        public static bool IsExpGene(ushort geneId)
-        {
-            return geneId == (ushort)EGeneID.AddExpRate;
-        }
-        #endregion
-
         #region 物体
         /// <summary>
         /// 贴图按原始像素大小显示时的缩放

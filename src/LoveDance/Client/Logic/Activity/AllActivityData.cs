@@ -40,11 +40,6 @@ namespace LoveDance.Client.Logic.Activity
         /// </summary>
         public static bool m_nFirstInGame = true;
 
-        /// <summary>
-        /// Whether the personal board shows the activity mark; the board clears it once seen.
-        /// </summary>
-        public static bool m_IsShowTips = false;
-
         public static bool isOpened(ActivityType type)
         {
             for (int i = 0; i < m_AllActList.Count; ++i)

@@ -64,20 +64,6 @@ namespace LoveDance.Client.Logic.VIP
         }
 
         /// <summary>
-        /// The badge sprite of a VIP level: "vip_" and the level, with "_gray" for a level that is
-        /// not in force.
-        /// </summary>
-        public static string GetVIPSpriteName(bool isValid, ushort vipLevel)
-        {
-            string name = "vip_" + vipLevel;
-            if (!isValid)
-            {
-                name += "_gray";
-            }
-            return name;
-        }
-
-        /// <summary>
         /// A VIP's name is gold; a player without VIP keeps the given colour.
         /// </summary>
         public static Color GetVIPNameColor(ushort vipLevel, Color defaultColor)
