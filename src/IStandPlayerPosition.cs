@@ -1,12 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// One layout of the places players stand at in a scene (by seat).
+/// A stand of the scene: the places where players stand (PlayerPosition, one per dancer), as the
+/// scene's behaviour lists them (StandPlayerPosition), a stand for each number of dancers.
 /// </summary>
-public interface IStandPlayerPosition
+public class IStandPlayerPosition : MonoBehaviour
 {
-    Transform[] PlayerPosition
+    [SerializeField]
+    private Transform[] m_PlayerPosition;
+
+    public Transform[] PlayerPosition
     {
-        get;
+        get { return m_PlayerPosition; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using LoveDance.Client.Common;
 using UnityEngine;
 
 namespace LoveDance.Client.Loader
@@ -27,6 +28,22 @@ namespace LoveDance.Client.Loader
         public static void ReleaseExtraTexture(string textureName)
         {
             s_Textures.Release(textureName, null);
+        }
+
+        /// <summary>
+        /// 加载并计数一次，回调在下一帧送出
+        /// </summary>
+        public static void LoadExtraTextureAsync(string textureName, Callback<string> callback)
+        {
+            s_Textures.LoadAsync(textureName, callback);
+        }
+
+        /// <summary>
+        /// 计数减一，并取消这个回调尚未送出的通知
+        /// </summary>
+        public static void ReleaseExtraTexture(string textureName, Callback<string> callback)
+        {
+            s_Textures.Release(textureName, callback);
         }
     }
 }

@@ -1,10 +1,9 @@
 using System.Collections;
-using UnityEngine;
 
 namespace LoveDance.Client.Logic
 {
     /// <summary>
-    /// 各场景脚本的基类：主角进入场景时如何出现；场景在的时候收它登记的服务器消息
+    /// 各场景脚本的基类：主角进入场景时如何出现; its NetObserver receives the scene's messages
     /// </summary>
     public abstract class IScenceType : NetMonoBehaviour
     {

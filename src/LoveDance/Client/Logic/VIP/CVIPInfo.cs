@@ -7,7 +7,7 @@ namespace LoveDance.Client.Logic.VIP
     public class CVIPInfo
     {
         public bool m_bValid = false;
-        public ushort m_nLevel = 0;
+        public byte m_nLevel = 0;
         public bool m_bCanGetGrowth = false;
     }
 }

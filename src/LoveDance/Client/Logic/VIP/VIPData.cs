@@ -27,9 +27,26 @@ namespace LoveDance.Client.Logic.VIP
         {
         }
 
+        /// <summary>
+        /// The sprite of a VIP level: vip plus the level, vip0 for no VIP.
+        /// </summary>
+        public static string GetVIPSpriteName(bool isVip, ushort vipLevel)
+        {
+            return "vip" + (isVip ? vipLevel : 0);
+        }
+
         public CVIPInfo VIPInfo
         {
             get { return m_VIPInfo; }
+        }
+
+        /// <summary>
+        /// The privileges of a VIP level.
+        /// </summary>
+        public CVIPPrivilegeInfo GetVIPPrivilegeInfoByLevel(byte level)
+        {
+            // No table or message of the first commit carries the VIP privileges: none at any level.
+            return new CVIPPrivilegeInfo();
         }
 
         public bool HasBecomeVip()
@@ -44,20 +61,6 @@ namespace LoveDance.Client.Logic.VIP
         public ushort VIPMaxLevel
         {
             get { return 10; }
-        }
-
-        /// <summary>
-        /// The badge sprite of a VIP level: "vip_" and the level, with "_gray" for a level that is
-        /// not in force.
-        /// </summary>
-        public static string GetVIPSpriteName(bool isValid, ushort vipLevel)
-        {
-            string name = "vip_" + vipLevel;
-            if (!isValid)
-            {
-                name += "_gray";
-            }
-            return name;
         }
 
         /// <summary>

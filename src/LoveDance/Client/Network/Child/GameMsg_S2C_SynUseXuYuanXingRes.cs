@@ -1,7 +1,7 @@
 namespace LoveDance.Client.Network.Child
 {
     /// <summary>
-    /// Asks the player whether to use the couple's wishing star; it carries no values (its processor reads none).
+    /// Tells that the partner asks to use a wishing star; it carries no values.
     /// </summary>
     public class GameMsg_S2C_SynUseXuYuanXingRes : GameMsgBase
     {
