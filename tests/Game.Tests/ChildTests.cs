@@ -155,4 +155,56 @@ public class ChildTests : System.IDisposable
         Receive(res);
         Assert.False(detail.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void TheShopAsksForTheChildGoodsShowsThemAndBuyingWithoutMBOffersTheStore()
+    {
+        ChildShopData.DestroyData();
+        UIMgr.ShowUISync(UIFlag.ui_childshop);
+        TestUtil.Frames(3);
+        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_MallGoodsInfo));
+        Assert.Equal((int)GoodsType.ChildAll, sent[GameMsgType.MSG_C2S_MallGoodsInfo].GetInt());
+
+        NetWriteBuffer goods = Frame(GameMsgType.MSG_S2C_AllMallGoodsInfo);
+        goods.PutUShort(1);
+        goods.PutUShort(1);
+        goods.PutUShort(1);
+        goods.PutUInt(60001);
+        goods.PutUInt(60001);
+        goods.PutByte((byte)Pay_Type.MB);
+        goods.PutUInt(100);
+        goods.PutUInt(0);
+        goods.PutByte(0);
+        goods.PutBool(false);
+        goods.PutByte(1);
+        Receive(goods);
+
+        ChildShopCtrl wnd = (ChildShopCtrl)UIMgr.GetUIWnd(UIFlag.ui_childshop);
+        ChildShopItem item = wnd.GetComponentsInChildren<ChildShopItem>(true)[0];
+        Assert.Equal("Baby Overalls", TestUtil.Get<UILabel>(TestUtil.Get<MallGoodsItem>(item, "m_ChildShopItem"), "m_LabelName").text);
+
+        int payments = Billing.BillingService.Requests.Count;
+        Click(item, "BuyBtn");
+        Assert.NotNull(m_Yes);
+        m_Yes();
+        Assert.Equal(payments + 1, Billing.BillingService.Requests.Count);
+        Assert.Empty(Sent());
+    }
+
+    [Fact]
+    public void TheCutsceneOpensItsWindowAndClosingItGoesBackToTheWorld()
+    {
+        SceneSwitchMgr.TrySwitch(new ChildCGSceneSwitch(CGType.SongZou));
+        TestUtil.Frames(5);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
+        Assert.True(ChildData.IsInCG);
+        Assert.Equal(CGType.SongZou, CSceneBehaviour.Current.GetComponent<ChildCGBehaviour>().CurCGType);
+
+        Click(UIMgr.GetUIWnd(UIFlag.ui_child_cg), "CloseBtn");
+        TestUtil.Frames(80);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.False(ChildData.IsInCG);
+    }
 }
