@@ -26,7 +26,8 @@ public class MyDanceGroupUI_Manage_Application : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the applicants from the first page; the marks of the last list are dropped.
+    /// Shows the applicants from the first page; the marks of the last list are dropped. The grid
+    /// is first built with two cells that take turns showing the pages.
     /// </summary>
     public void ShowApplyList(List<ApplyMemberInfo> applicants)
     {
@@ -34,7 +35,7 @@ public class MyDanceGroupUI_Manage_Application : MonoBehaviour
         if (m_ApplyGrid != null)
         {
             m_ApplyGrid.DanceUseCases.SetDataSource(applicants);
-            m_ApplyGrid.ShowGrid(0);
+            m_ApplyGrid.ShowGrid(2);
         }
     }
 

@@ -1,5 +1,6 @@
 // The engine stand-in's frame loop (Unity's player loop): RunFrame runs one frame as Unity would —
-// Start before a script's first Update, Update, due Invokes, coroutines, LateUpdate, end-of-frame
+// Start before a script's first Update, FixedUpdate once per fixed step the frame's time covers,
+// Update, due Invokes, coroutines, LateUpdate, end-of-frame
 // coroutines, then the destroys that are due. Messages are found by reflection, private ones too.
 using System;
 using System.Collections;
@@ -14,6 +15,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+		static float s_FixedTime;
 
 		internal static void Register(GameObject go)
 		{
@@ -48,6 +50,17 @@ namespace UnityEngine
 				{
 					b.m_Started = true;
 					CallMessage(b, "Start", null);
+				}
+			}
+			while (Time.fixedDeltaTime > 0f && s_FixedTime + Time.fixedDeltaTime <= Time.s_Time)
+			{
+				s_FixedTime += Time.fixedDeltaTime;
+				foreach (MonoBehaviour b in Scripts())
+				{
+					if (Runs(b) && b.m_Started)
+					{
+						CallMessage(b, "FixedUpdate", null);
+					}
 				}
 			}
 			foreach (MonoBehaviour b in Scripts())
@@ -230,6 +243,13 @@ namespace UnityEngine
 		internal static bool CallMessage(Component target, string name, object value)
 		{
 			MethodInfo m = FindMethod(target.GetType(), name, value != null);
+			if (m != null && value != null && m.GetParameters().Length == 1 && !m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+			{
+				// as Unity: a method whose parameter cannot take the value is not called with it; one
+				// without parameters is
+				MethodInfo plain = FindMethod(target.GetType(), name, false);
+				m = plain != null && plain.GetParameters().Length == 0 ? plain : null;
+			}
 			if (m == null)
 			{
 				return false;
