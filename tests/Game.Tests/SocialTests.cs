@@ -247,4 +247,52 @@ public class SocialTests : System.IDisposable
         Assert.False(wnd.ItemMarkDic.ContainsKey(3));
         Assert.True(TestUtil.Get<GameObject>(items[0], "m_GoAccepted").activeSelf);
     }
+
+    [Fact]
+    public void TheBannerScrollsOneQueuedBroadcastAtATimeOverTheWorld()
+    {
+        ChatUI_ScrollAnCtrl banner = Load<ChatUI_ScrollAnCtrl>("ChatUI_ScrollAn");
+        ChatInfo first = new ChatInfo();
+        first.SendRoleName = "Ann";
+        first.Txt = "Hello\nall";
+        ChatInfo second = new ChatInfo();
+        second.SendRoleName = "Bob";
+        second.Txt = "Bye";
+        ChatData.AddAdminChat(first);
+        ChatData.AddAdminChat(second);
+
+        // no banner while no lobby-type screen shows
+        TestUtil.Frames(2);
+        Assert.Same(first, ChatData.GetAdminChatFirst());
+
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        TestUtil.Frames(2);
+        UILabel label = TestUtil.Get<UILabel>(banner, "m_ContentLabel");
+        Assert.True(label.gameObject.activeSelf);
+        Assert.Equal("Ann" + LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("All_Colon") + "Helloall", label.text);
+        Assert.Same(second, ChatData.GetAdminChatFirst());
+
+        TestUtil.Frames(30 * 60);
+        Assert.Null(ChatData.GetAdminChatFirst());
+        Assert.StartsWith("Bob", label.text);
+    }
+
+    [Fact]
+    public void TheSharePhotoShowsItsBackdropForThePlayerAndReleasesIt()
+    {
+        MallUI_SharePhotoCtrl share = Load<MallUI_SharePhotoCtrl>("MallUI_SharePhoto");
+        UITexture bg = TestUtil.Get<UITexture>(share, "m_BGTexture");
+        share.StartCoroutine(share.InitSharePhoto());
+        TestUtil.Frames(3);
+        Assert.True(bg.gameObject.activeSelf);
+        Assert.NotNull(bg.mainTexture);
+
+        share.ReleaseBGTexture();
+        Assert.Null(bg.mainTexture);
+
+        CommonLogicData.MainPlayer = null;
+        share.StartCoroutine(share.InitSharePhoto());
+        TestUtil.Frames(3);
+        Assert.False(bg.gameObject.activeSelf);
+    }
 }
