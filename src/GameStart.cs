@@ -67,6 +67,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Dyeing.DyeingLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Chat.ChatLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.MagicArray.MagicArrayLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

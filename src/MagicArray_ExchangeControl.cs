@@ -12,9 +12,10 @@ using LoveDance.Client.Logic.Loading;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data;
-using LoveDance.Client.Logic.DataManager;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Common;
+using EResult = LoveDance.Client.Network.ErrorCode;
+using MarkType = LoveDance.Client.Common.Money_Type;
 
 /// <summary>
 /// Exchange panel controller: requests the offer list from the server, feeds pages to the visible

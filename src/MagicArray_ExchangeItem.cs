@@ -13,7 +13,6 @@ using LoveDance.Client.Network.Item;
 using LoveDance.Client.Network.SystemSetting;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Common;
-using LoveDance.Client.Logic.DataManager;
 
 /// <summary>
 /// One offer row: shows the reward and its token price, and enables the exchange button only when

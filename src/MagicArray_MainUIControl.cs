@@ -5,7 +5,6 @@ using LoveDance.Client;
 using LoveDance.Client.Common;
 using LoveDance.Client.Loader;
 using LoveDance.Client.Logic;
-using LoveDance.Client.Logic.Cache;
 using LoveDance.Client.Logic.CoupleCloth;
 using LoveDance.Client.Logic.MagicArray;
 using LoveDance.Client.Logic.Mall;

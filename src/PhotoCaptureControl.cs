@@ -47,6 +47,17 @@ public class PhotoCaptureControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Scales the docked photo button (a window shrinks it while its photo is taken).
+    /// </summary>
+    public static void ChangeScale(float scale)
+    {
+        if (s_PhotoCapture != null)
+        {
+            s_PhotoCapture.transform.localScale = new Vector3(scale, scale, scale);
+        }
+    }
+
     public static void AutoPhoto()
     {
         s_LastPhoto = Capture(false);

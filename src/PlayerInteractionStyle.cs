@@ -54,6 +54,31 @@ public class PlayerInteractionStyle : PlayerStyle
     }
 
     /// <summary>
+    /// 变身后的动作：按角色的变身ID从变身动作表取男或女的一组动作加载
+    /// </summary>
+    public IEnumerator LoadTransformAni(bool bShowLoading)
+    {
+        if (OwnerPlayer == null || OwnerPlayer.RoleAttr == null)
+        {
+            yield break;
+        }
+        LoveDance.Client.Data.PlayerMotion.CTransformAni transformAni = LoveDance.Client.Data.StaticData.TransformAniMgr.GetTransAniById(OwnerPlayer.RoleAttr.TransformID);
+        if (transformAni == null)
+        {
+            yield break;
+        }
+        List<string> aniNames = OwnerPlayer.RoleAttr.IsBoy ? transformAni.ManAniName : transformAni.WomanAniName;
+        for (int i = 0; i < aniNames.Count; i++)
+        {
+            IEnumerator itor = LoadAnimation(aniNames[i], aniNames[i], WrapMode.Loop, false, bShowLoading);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+        }
+    }
+
+    /// <summary>
     /// 加载情侣动作：男女各自的一组动作
     /// </summary>
     public IEnumerator PrepareCoupleAnimation(bool isBoy, Object owner, List<string> aniNames)

@@ -276,6 +276,17 @@ public class PlayerStyle
 	}
 
 	/// <summary>
+	/// 换上一个部位后的移动动画：有翅膀时飞，没有时走
+	/// </summary>
+	public void ChangeMoveAnimation(uint itemId, ItemCloth_Type clothPos)
+	{
+		if (clothPos == ItemCloth_Type.ItemCloth_Type_Wing && m_OwnerPlayer != null)
+		{
+			m_OwnerPlayer.PlayerMoveType = itemId != 0 ? PlayerMoveType.Fly : PlayerMoveType.Walk;
+		}
+	}
+
+	/// <summary>
 	/// 坐上坐骑：加载并加上坐骑上的站立和移动动画
 	/// </summary>
 	public IEnumerator AddVehicleAnimationWithInfo(uint ownerID, int vehiclePos, VehicleInfo info)

@@ -10,6 +10,20 @@ namespace LoveDance.Client.Common
     /// </summary>
     public static partial class CommonFunc
     {
+        /// <summary>
+        /// A dictionary of the array's elements under the keys getKey gives them, each holding what
+        /// getValue gives; a key met twice holds the later element's value.
+        /// </summary>
+        public static Dictionary<K, V> BuildDictory<K, V, T>(T[] array, System.Func<T, K> getKey, System.Func<T, V> getValue)
+        {
+            Dictionary<K, V> dic = new Dictionary<K, V>();
+            for (int i = 0; array != null && i < array.Length; i++)
+            {
+                dic[getKey(array[i])] = getValue(array[i]);
+            }
+            return dic;
+        }
+
         private static readonly DateTime s_UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         #region 时间

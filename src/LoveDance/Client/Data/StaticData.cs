@@ -41,6 +41,8 @@ namespace LoveDance.Client.Data
         public static CTitleManager TitleDataMgr { get; private set; }
         public static StarLevelMgr StarLevelMgr { get; private set; }
         public static CTransfomrInfoMgr TransfomrInfoMgr { get; private set; }
+
+        public static LoveDance.Client.Data.PlayerMotion.CTransformAniMgr TransformAniMgr { get; private set; }
         public static ChildDataMgr ChildDataMgr { get; private set; }
         public static CModelDataMgr ModelDataMgr { get; private set; }
         public static CSceneDataMgr SceneDataMgr { get; private set; }
@@ -91,6 +93,7 @@ namespace LoveDance.Client.Data
             LoadTable(dataDir, "xq_starlevelconsume.dat", StarLevelMgr.Load);
             LoadTable(dataDir, "xq_transform.dat", TransfomrInfoMgr.Load);
             LoadTable(dataDir, "xq_clotheffecttransform.dat", TransfomrInfoMgr.LoadEffectTransfrom);
+            LoadTable(dataDir, "xq_transformani.dat", TransformAniMgr.LoadTransformAniInfo);
             LoadTable(dataDir, "Child.bytes", ChildDataMgr.Load);
             LoadTable(dataDir, "xq_pose.dat", PoseMgr.Load);
             LoadTable(dataDir, "xq_model.dat", ModelDataMgr.Load);
@@ -118,6 +121,7 @@ namespace LoveDance.Client.Data
             TitleDataMgr = new CTitleManager();
             StarLevelMgr = new StarLevelMgr();
             TransfomrInfoMgr = new CTransfomrInfoMgr();
+            TransformAniMgr = new LoveDance.Client.Data.PlayerMotion.CTransformAniMgr();
             ChildDataMgr = new ChildDataMgr();
             PoseMgr = new PoseInfoMgr();
             ModelDataMgr = new CModelDataMgr();

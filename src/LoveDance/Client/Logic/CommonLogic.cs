@@ -38,6 +38,19 @@ namespace LoveDance.Client.Logic
             return item != null ? item.GetAllItemTotalCount(itemType) : 0;
         }
 
+        /// <summary>
+        /// 主角手上的钱：M币、金券和绑定M币；没有主角时为null
+        /// </summary>
+        public static LoveDance.Client.Logic.Mall.PayInfo GetMainPlayerPayInfo()
+        {
+            PlayerBase player = CommonLogicData.MainPlayer;
+            if (player == null || player.RoleAttr == null)
+            {
+                return null;
+            }
+            return new LoveDance.Client.Logic.Mall.PayInfo(player.RoleAttr.Pt, player.RoleAttr.Money, player.RoleAttr.PtBind);
+        }
+
         public static CItemBase GetItemByType(uint itemType)
         {
             PlayerItem item = GetMainPlayerItem();

@@ -279,6 +279,10 @@ namespace LoveDance.Client.Network
         MSG_S2C_UpdateCumulativeSpendNum = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 75,
         MSG_S2C_UpdateExtraExpActivityState = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 76,
         MSG_S2C_UpdateOnlineRewardInfo = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 77,
+        // The magic array's call and lucky-star requests (MagicMsgSender), which no first-commit
+        // line names.
+        MSG_C2S_RequestCallMagicArray = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 78,
+        MSG_C2S_GetLuckyStarInfo = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 79,
 
         // MSG_TYPE_DANCEGROUP
         MSG_S2C_DanceGroupInfo = NetMsgTypeDef.MSG_TYPE_DANCEGROUP + 1,

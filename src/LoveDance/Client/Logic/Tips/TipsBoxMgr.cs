@@ -34,6 +34,11 @@ namespace LoveDance.Client.Logic.Tips
             Messenger<string, string, CallBKWithData, object>.Broadcast("TIPBOX_SHOW_OK_PARAM4", strTips, strOK, okCallback, okData, MessengerMode.DONT_REQUIRE_LISTENER);
         }
 
+        public static void ShowYesNoTipsBox(string strTips)
+        {
+            ShowYesNoTipsBox(strTips, (CallBKNoData)null, (CallBKNoData)null);
+        }
+
         public static void ShowYesNoTipsBox(string strTips, CallBKNoData yesCallback)
         {
             ShowYesNoTipsBox(strTips, yesCallback, (CallBKNoData)null);
