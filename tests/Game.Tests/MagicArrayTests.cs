@@ -1,0 +1,198 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LoveDance.Client.Common;
+using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.MagicArray;
+using LoveDance.Client.Logic.Role;
+using LoveDance.Client.Network;
+using UnityEngine;
+using Xunit;
+
+public class MagicArrayTests : System.IDisposable
+{
+    TcpListener m_Listener;
+    NetworkStream m_Server;
+    NetMsgObserver m_Observer = new NetMsgObserver();
+
+    // A player with 100 MB connected to a listening "server", the tables loaded and the magic
+    // array logic receiving, as the start sets them going.
+    public MagicArrayTests()
+    {
+        EngineLoop.Reset();
+        UIMgr.DestoryAllUI();
+        NetworkMgr.Close();
+        m_Listener = new TcpListener(IPAddress.Loopback, 0);
+        m_Listener.Start();
+        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
+        CommonLogicData.MainPlayer.RoleAttr.Pt = 100;
+        MagicArrayLogic.CreateLogic(m_Observer).RegistNetMessage();
+        m_Observer.Enable();
+    }
+
+    public void Dispose()
+    {
+        m_Observer.Disable();
+        NetworkMgr.Close();
+        m_Listener.Stop();
+        UIMgr.DestoryAllUI();
+        EngineLoop.Reset();
+    }
+
+    // The bodies of the frames the client has sent since the last call, by type.
+    Dictionary<GameMsgType, NetReadBuffer> Sent()
+    {
+        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
+        Thread.Sleep(20);
+        while (m_Server.DataAvailable)
+        {
+            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
+            byte[] frame = new byte[length];
+            for (int n = 0; n < length; )
+            {
+                n += m_Server.Read(frame, n, length - n);
+            }
+            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
+        }
+        return sent;
+    }
+
+    static NetWriteBuffer Frame(GameMsgType type)
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)type);
+        return frame;
+    }
+
+    static void Receive(NetWriteBuffer frame)
+    {
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        TestUtil.Frames(3);
+    }
+
+    // The server's config: open, one array of index 1 paid in MB (10 a call, 90 for ten), with
+    // its next free call freeIn seconds away.
+    static NetWriteBuffer Config(int freeIn)
+    {
+        NetWriteBuffer f = Frame(GameMsgType.MSG_S2C_SyncMagicArrayConfig);
+        f.PutBool(true);
+        f.PutUInt(30003);                   // the exchange item
+        f.PutUShort(1);
+        f.PutUShort(1);
+        f.PutString("Starry array");
+        f.PutString("Call for a dress");
+        f.PutByte(1);
+        f.PutInt(10);
+        f.PutInt(90);
+        f.PutFloat(1f);
+        f.PutInt(freeIn);
+        f.PutInt(3600);
+        f.PutByte(1);
+        f.PutInt(5);
+        f.PutUShort(0);                     // no call items
+        f.PutUShort(1);
+        f.PutString("A new dress is in the array");
+        for (int model = 0; model < 2; model++)
+        {
+            f.PutBool(model == 0);
+            f.PutUInt(0);                   // no model shown
+            f.PutUShort(0);
+        }
+        f.PutUInt(0);
+        return f;
+    }
+
+    MagicArray_ControlWnd OpenMagicArray(int freeIn)
+    {
+        Receive(Config(freeIn));
+        UIMgr.ShowUISync(UIFlag.ui_magicarray);
+        TestUtil.Frames(3);
+        return (MagicArray_ControlWnd)UIMgr.GetUIWnd(UIFlag.ui_magicarray);
+    }
+
+    static void Click(Component owner, string path)
+    {
+        owner.transform.Find(path).gameObject.SendMessage("OnClick");
+        TestUtil.Frames(2);
+    }
+
+    [Fact]
+    public void ACallAsksFirstThenGoesToTheServerAndItsRewardsAreShown()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(60);
+        Assert.Equal("Starry array", TestUtil.Get<UILabel>(TestUtil.Get<MagicArray_MainUIControl>(wnd, "m_MainUICtrl"), "m_labelTitle").text);
+        Sent();
+
+        Click(wnd, "CallOnceBtn");
+        MagicArray_TipsControl tips = TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl");
+        Assert.True(tips.gameObject.activeSelf);
+        Assert.False(Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
+        Click(tips, "m_BtnYes");
+        NetReadBuffer call = Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
+        Assert.Equal(1, call.GetUShort());
+        Assert.Equal(0, call.GetByte());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestCallMagicArrayRes);
+        res.PutByte(0);
+        res.PutUShort(1);
+        res.PutUInt(60);
+        res.PutUInt(30003);
+        res.PutUShort(1);
+        res.PutUShort(1);
+        res.PutUInt(30002);
+        res.PutUShort(1);
+        res.PutInt(0);
+        Receive(res);
+        MagicArray_RewardControl reward = TestUtil.Get<MagicArray_RewardControl>(wnd, "m_RewardCtrl");
+        Assert.True(reward.gameObject.activeSelf);
+        GlobUI_GoodsItem[] items = TestUtil.Get<GlobUI_GoodsItem[]>(reward, "m_RewardItems");
+        Assert.True(items[0].gameObject.activeSelf);
+        Assert.False(items[1].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AFreeCallGoesStraightToTheServerAndTheServersNoticeMakesTheNextCallFree()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(0);
+        Sent();
+        Click(wnd, "CallOnceBtn");
+        Assert.False(TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl").gameObject.activeSelf);
+        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
+
+        Receive(Config(60));
+        Assert.False(MagicArrayData.HasFreeCall());
+        NetWriteBuffer notice = Frame(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray);
+        notice.PutUShort(1);
+        Receive(notice);
+        Assert.True(MagicArrayData.HasFreeCallByIndex(1));
+    }
+
+    [Fact]
+    public void TheExchangeAsksForItsListAndTheServersListIsPaged()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(60);
+        Sent();
+        Click(wnd, "m_ExchangeBtn");
+        Assert.False(Sent()[GameMsgType.MSG_C2S_RequestExchangeList].GetBool());    // MB, not bound
+
+        NetWriteBuffer list = Frame(GameMsgType.MSG_S2C_RequestExchangeListRes);
+        list.PutUShort(3);
+        for (ushort i = 1; i <= 3; i++)
+        {
+            list.PutUShort(i);
+            list.PutUInt(5u * i);
+            list.PutUInt(30002);
+            list.PutUShort(1);
+            list.PutInt(0);
+        }
+        Receive(list);
+        List<LoveDance.Client.Network.MagicArray.MagicArrayExchangeInfo> second = MagicArrayData.GetExchangListBytePage(1, 2);
+        Assert.Equal(3, Assert.Single(second).m_nIndex);
+        Assert.Equal(15u, second[0].m_nLwCoinCount);
+    }
+}
