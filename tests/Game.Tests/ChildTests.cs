@@ -128,12 +128,17 @@ public class ChildTests : System.IDisposable
         NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
         home.PutUShort(0);
         Receive(home);
+        Receive(DockInfo(1, ChildExploreState.NotDo));
         UIMgr.ShowUISync(UIFlag.ui_childexplore);
         TestUtil.Frames(3);
         ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
         ChildExplore_DetailInfo detail = TestUtil.Get<ChildExplore_DetailInfo>(wnd, "m_DetailUI");
         Assert.False(detail.gameObject.activeSelf);
+        ChildExploreDockItem dock = TestUtil.Get<List<ChildExploreDockItem>>(wnd, "m_DockList")[0];
+        Assert.Equal("tansuo", TestUtil.Get<UISprite>(dock, "m_ExploreState").spriteName);
 
+        dock.SendMessage("OnClick");
+        Assert.Equal(1, Sent()[GameMsgType.MSG_C2S_GetChildExploreInfo].GetUShort());
         Receive(DockInfo(1, ChildExploreState.NotDo));
 
         Assert.True(detail.gameObject.activeSelf);
