@@ -7,6 +7,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.ChildExplore;
 using LoveDance.Client.Logic.Mall;
 using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Logic.Tips;
@@ -211,5 +212,120 @@ public class ChildTests : System.IDisposable
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
         Assert.False(ChildData.IsInCG);
+    }
+
+    [Fact]
+    public void AnExplorationUnderWayIsSpedUpWithAFeatherFromTheBag()
+    {
+        NetWriteBuffer bag = new NetWriteBuffer();
+        bag.PutUShort(1);
+        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+        bag.PutUShort(0);
+        bag.PutUInt(60002);
+        bag.PutUShort(2);
+        bag.PutInt(-1);
+        bag.PutBool(false);
+        bag.PutUInt(0);
+        byte[] items = bag.ToArray();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(0);
+        Receive(home);
+        UIMgr.ShowUISync(UIFlag.ui_childexplore);
+        TestUtil.Frames(3);
+        ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
+        Receive(DockInfo(1, ChildExploreState.Doing));
+
+        Click(wnd, "SpeedBtn");
+        ChildExplore_SpeedCtrl speed = TestUtil.Get<ChildExplore_SpeedCtrl>(wnd, "m_SpeedUI");
+        Assert.True(speed.gameObject.activeSelf);
+        ChildExplore_SpeedItem feather = Assert.Single(speed.GetComponentsInChildren<ChildExplore_SpeedItem>(false));
+
+        // the dock's end time (0 here) is not above the feather's limit: it only tells so
+        int tips = 0;
+        Callback<string, CallBKNoData> onTip = delegate(string tip, CallBKNoData ok) { tips++; };
+        Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+        Click(feather, "ItemBtn");
+        Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+        Assert.Equal(1, tips);
+        Assert.Empty(Sent());
+
+        ChildExploreData.GetExploreDockByID(1).m_EndTime = 3600;
+        CallBKWithData yes = null;
+        object yesData = null;
+        Callback<string, CallBKWithData, object, CallBKWithData, object> onYesNo = delegate(string tip, CallBKWithData y, object data, CallBKWithData n, object nData) { yes = y; yesData = data; };
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        Click(feather, "ItemBtn");
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        yes(yesData);
+        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_RequestSpeedUp];
+        Assert.Equal(1, sent.GetUShort());
+        Assert.Equal(60002u, sent.GetUInt());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestSpeedUpRes);
+        res.PutByte(0);
+        res.PutUShort(1);
+        res.PutUInt(1800);
+        Receive(res);
+        Assert.False(speed.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ARoomPropFromTheBagIsUsedOnTheChildOutAndTheAnswerClosesTheWindow()
+    {
+        NetWriteBuffer bag = new NetWriteBuffer();
+        bag.PutUShort(1);
+        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+        bag.PutUShort(0);
+        bag.PutUInt(60003);
+        bag.PutUShort(1);
+        bag.PutInt(-1);
+        bag.PutBool(false);
+        bag.PutUInt(0);
+        byte[] items = bag.ToArray();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        boy.m_nRoleID = 7;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(1);
+        home.PutUInt(11);
+        home.PutString("Lily");
+        home.PutByte((byte)Sex_Type.Female);
+        home.PutUShort(1);
+        home.PutUInt(0);
+        home.PutByte(0);
+        home.PutUInt(0);
+        home.PutUInt(0);
+        home.PutUInt(7);
+        home.PutUInt(7);
+        home.PutUInt(0);
+        home.PutUShort(0);
+        Receive(home);
+
+        UIMgr.ShowUISync(UIFlag.ui_childroomprops);
+        TestUtil.Frames(3);
+        ChildRoomPropsCtrl wnd = (ChildRoomPropsCtrl)UIMgr.GetUIWnd(UIFlag.ui_childroomprops);
+        ChildRoomPropsItem toyBox = Assert.Single(wnd.GetComponentsInChildren<ChildRoomPropsItem>(false));
+
+        CallBKWithData yes = null;
+        object yesData = null;
+        Callback<string, CallBKWithData, object, CallBKWithData, object> onYesNo = delegate(string tip, CallBKWithData y, object data, CallBKWithData n, object nData) { yes = y; yesData = data; };
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        Click(toyBox, "ItemBtn");
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        yes(yesData);
+        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_UseInterAct];
+        Assert.Equal(60003u, sent.GetUInt());
+        Assert.Equal(11u, sent.GetUInt());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_UseInterActRes);
+        res.PutByte(0);
+        res.PutUInt(11);
+        res.PutUInt(60003);
+        Receive(res);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_childroomprops));
     }
 }
