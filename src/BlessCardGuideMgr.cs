@@ -16,11 +16,6 @@ public class BlessCardGuideMgr : MonoBehaviour
 
     private bool m_Running = false;
 
-    public bool IsRunning
-    {
-        get { return m_Running; }
-    }
-
     /// <summary>
     /// Numbers the pointers by their guide step.
     /// </summary>

@@ -8,11 +8,6 @@ public class BusinessCardMain : MonoBehaviour
     [SerializeField]
     private GameObject m_GoCard = null;
 
-    public bool IsShow
-    {
-        get { return m_GoCard != null && m_GoCard.activeSelf; }
-    }
-
     public void Show(bool isShow)
     {
         UIUtils.SetActive(m_GoCard, isShow);

@@ -132,19 +132,6 @@ public class ChatUI_ContentItem : MonoBehaviour
     }
 
     /// <summary>
-    /// The voice clip the line plays, and its length in seconds.
-    /// </summary>
-    public string VoiceUrl
-    {
-        get { return m_VoiceUrl; }
-    }
-
-    public int VoiceTime
-    {
-        get { return m_VoiceTime; }
-    }
-
-    /// <summary>
     /// The item shows only while it lies between the two docks.
     /// </summary>
     public void InitDragPanelShow(Transform tl, Transform br)

@@ -49,14 +49,6 @@ public class ChildCGBehaviour : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The players in the cutscene, by the stand (Sex_Type) they took.
-    /// </summary>
-    public Dictionary<byte, GameObject> Players
-    {
-        get { return m_Players; }
-    }
-
     void Awake()
     {
         m_CurCGType = s_NextCGType;

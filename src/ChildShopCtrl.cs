@@ -32,19 +32,6 @@ public class ChildShopCtrl : UIWnd
         get { return UIFlag.ui_childshop; }
     }
 
-    public ChildShopItem ChoosedItem
-    {
-        get { return m_ChoosedItem; }
-    }
-
-    /// <summary>
-    /// The goods the player wished for in this visit.
-    /// </summary>
-    public List<MallGood> DesireGoods
-    {
-        get { return m_DesireGoods; }
-    }
-
     protected override void Awake()
     {
         base.Awake();

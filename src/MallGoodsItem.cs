@@ -21,11 +21,6 @@ public class MallGoodsItem : MonoBehaviour
 
     private MallGood m_Good = null;
 
-    public MallGood Good
-    {
-        get { return m_Good; }
-    }
-
     /// <summary>
     /// Shows the good; no good empties the cell.
     /// </summary>

@@ -14,11 +14,6 @@ public class SelfAdaptionScript : MonoBehaviour
 
     private bool m_IsIPhoneX = false;
 
-    public bool IsIPhoneX
-    {
-        get { return m_IsIPhoneX; }
-    }
-
     public void SetIPhoneX()
     {
         m_IsIPhoneX = Screen.height > 0 && (float)Screen.width / Screen.height >= 2f;

@@ -7,11 +7,6 @@ namespace LoveDance.Client.Logic.Mail
     {
         private static int s_NewMailCount = 0;
 
-        public static int NewMailCount
-        {
-            get { return s_NewMailCount; }
-        }
-
         public static void UpdateNewMailCount(int count)
         {
             s_NewMailCount = count > 0 ? count : 0;
