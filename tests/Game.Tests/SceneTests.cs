@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Network.DanceGroup;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +27,9 @@ public class SceneTests : IDisposable
         CommonLogicData.UnityLogic = null;
         CommonLogicData.MainPlayer = null;
         CommonLogicData.NpcPlayer = null;
+        DanceGroupCeremonyData.m_ListShowPlayers.Clear();
+        DanceGroupCeremonyData.m_ApplicantInfo = null;
+        DanceGroupCeremonyData.m_ListRookieInfos.Clear();
         EngineLoop.Reset();
     }
 
@@ -99,5 +104,73 @@ public class SceneTests : IDisposable
         UnityEngine.Object.Destroy(guide);
         TestUtil.Frames(1);
         Assert.Null(scene.DanceEffect[0].transform.parent);      // the effects leave the dancers with the scene
+    }
+
+    [Fact]
+    public void TheCeremonyOutsideStandsThePlayerAtTheDoorAndTheOthersWhereTheyWereAndTheCameraFollowsHim()
+    {
+        CSceneBehaviour scene = SceneRoot<CSceneBehaviour>("CeremonyOut");
+        CSceneCamera sceneCamera = new GameObject("camera").AddComponent<CSceneCamera>();
+        sceneCamera.transform.parent = scene.transform;
+        TestUtil.Set(sceneCamera, "m_SpringControl", sceneCamera.gameObject.AddComponent<SpringCameraControl>());
+        CommonLogicData.MainPlayer = Player(5);
+        CommonLogicData.MainPlayerID = 5;
+        PlayerBase guest = Player(6);
+        guest.RoleAttr.RolePosition = new Vector3(3, 0, 4);
+        guest.RoleAttr.RoleOrient = 90;
+        DanceGroupCeremonyData.m_ListShowPlayers.Add(CommonLogicData.MainPlayer);
+        DanceGroupCeremonyData.m_ListShowPlayers.Add(guest);
+
+        Enter(ScenceType.CeremonyOut_Scene);
+
+        Assert.NotNull(scene.GetComponent<CeremonyOutScene>());
+        Assert.Equal(new Vector3(10, 0, 5), CommonLogicData.MainPlayer.cachedTransform.position);
+        Assert.Equal(new Vector3(3, 0.01f, 4), guest.cachedTransform.position);
+        Assert.Equal(90f, guest.cachedTransform.rotation.eulerAngles.y, 3);
+        Assert.Equal(PlayerStyleType.CeremonyOut, guest.CurrentStyle);
+        Assert.Same(CommonLogicData.MainPlayer.cachedTransform, sceneCamera.SpringControl.PlayerTran);
+    }
+
+    [Fact]
+    public void TheCeremonyInsideSeatsTheApplicantAndTheRookiesInSeatOrderAndStartsWithTheirIndexes()
+    {
+        CeremonySceneBehaviour scene = SceneRoot<CeremonySceneBehaviour>("CeremonyIn");
+        GameObject ui = new GameObject("ui");
+        ui.SetActive(false);
+        Transform applicantStand = new GameObject("applicant").transform;
+        Transform[] rookieStands = new Transform[] { new GameObject("rookie0").transform, new GameObject("rookie1").transform };
+        TestUtil.Set(scene, "m_UIRoot", ui);
+        TestUtil.Set(scene, "m_TransApplicant", applicantStand);
+        TestUtil.Set(scene, "m_TransRookies", rookieStands);
+        CommonLogicData.MainPlayer = Player(5);
+        CommonLogicData.MainPlayerID = 5;
+        PlayerBase applicant = Player(7);
+        CeremonyRoomPlayer second = new CeremonyRoomPlayer();
+        second.m_nRookieIndex = 1;
+        second.m_Player = Player(8);
+        CeremonyRoomPlayer first = new CeremonyRoomPlayer();
+        first.m_nRookieIndex = 0;
+        DanceGroupCeremonyData.m_ApplicantInfo = new CeremonyRoomPlayer();
+        DanceGroupCeremonyData.m_ApplicantInfo.m_Player = applicant;
+        DanceGroupCeremonyData.m_ListRookieInfos.Add(second);
+        DanceGroupCeremonyData.m_ListRookieInfos.Add(first);        // a rookie with no player keeps his seat index
+        DanceGroupCeremonyData.m_ListShowPlayers.Add(applicant);
+        DanceGroupCeremonyData.m_ListShowPlayers.Add((PlayerBase)second.m_Player);
+        DanceGroupCeremonyData.m_ListShowPlayers.Add(Player(9));    // someone outside, not on the stage
+
+        Enter(ScenceType.CeremonyIn_Scene);
+        TestUtil.Frames(1);
+
+        Assert.NotNull(applicantStand.GetComponent<PlayerBase>());
+        Assert.NotNull(rookieStands[1].GetComponent<PlayerBase>());
+        Assert.Null(rookieStands[0].GetComponent<PlayerBase>());
+        Assert.Empty(DanceGroupCeremonyData.m_ListShowPlayers);         // the players outside are gone
+        Assert.True(applicant == null);
+        Assert.Equal(new List<int> { 0, 1 }, TestUtil.Get<List<int>>(scene, "m_RookieIndexList"));
+        Assert.True(ui.activeSelf);
+        Assert.False(CommonLogicData.MainPlayer.IsToShow);
+
+        scene.GetComponent<CeremonyInScene>().HideCeremonyUI();
+        Assert.False(ui.activeSelf);
     }
 }
