@@ -5,6 +5,8 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DanceGroup;
 using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Logic.Wedding;
+using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Network.DanceGroup;
 using UnityEngine;
 using Xunit;
@@ -30,6 +32,10 @@ public class SceneTests : IDisposable
         DanceGroupCeremonyData.m_ListShowPlayers.Clear();
         DanceGroupCeremonyData.m_ApplicantInfo = null;
         DanceGroupCeremonyData.m_ListRookieInfos.Clear();
+        MyWeddingRoomData.m_GuestList.Clear();
+        MyWeddingRoomData.m_WeddingPlayer.Clear();
+        MyWeddingRoomData.m_WeddingInPlayer.Clear();
+        MyWeddingRoomData.m_ListIDs.Clear();
         EngineLoop.Reset();
     }
 
@@ -172,5 +178,86 @@ public class SceneTests : IDisposable
 
         scene.GetComponent<CeremonyInScene>().HideCeremonyUI();
         Assert.False(ui.activeSelf);
+    }
+
+    static WeddingRoomPlayer Guest(uint roleId, EWeddingPlayerType type, string name)
+    {
+        WeddingRoomPlayer guest = new WeddingRoomPlayer();
+        guest.m_RoleId = roleId;
+        guest.m_RoleName = name;
+        guest.m_PlayerType = (byte)type;
+        guest.m_fPosX = 7;
+        guest.m_fOrient = 45;
+        return guest;
+    }
+
+    [Fact]
+    public void EnteringTheWeddingOutsideStandsThePlayerAtTheDoorAndTheGuestsWhereTheServerSaysTheyAre()
+    {
+        GameObject root = new GameObject("WeddingOut");
+        root.AddComponent<CSceneBehaviour>();
+        WeddingOutScene wedding = root.AddComponent<WeddingOutScene>();
+        CommonLogicData.MainPlayer = Player(5);
+        CommonLogicData.MainPlayerID = 5;
+        CommonLogicData.MainPlayer.RoleAttr.RolePosition = new Vector3(4, 0, 4);
+        PlayerBase guest = Player(6);
+        guest.RoleAttr.RolePosition = new Vector3(7, 0, 0);
+        guest.RoleAttr.RoleOrient = 45;
+        MyWeddingRoomData.m_WeddingPlayer.Add(CommonLogicData.MainPlayer);
+        MyWeddingRoomData.m_WeddingPlayer.Add(guest);
+
+        IEnumerator itor = wedding.IEPlayerEnterScene(true);
+        while (itor.MoveNext())
+        {
+        }
+
+        Assert.Equal(new Vector3(0, 0.01f, 0), CommonLogicData.MainPlayer.cachedTransform.position);   // not where he was
+        Assert.Equal(180f, CommonLogicData.MainPlayer.cachedTransform.rotation.eulerAngles.y, 3);
+        Assert.Equal(new Vector3(7, 0.01f, 0), guest.cachedTransform.position);
+        Assert.Equal(45f, guest.cachedTransform.rotation.eulerAngles.y, 3);
+        Assert.Equal(PlayerStyleType.WeddingOut, guest.CurrentStyle);
+    }
+
+    [Fact]
+    public void TheWeddingInsideStandsTheCoupleAndABestManAndGivesTheMinisterToAnNpcWhenNoGuestIsOne()
+    {
+        GameObject root = new GameObject("WeddingIn");
+        root.AddComponent<CSceneBehaviour>();
+        WeddingSceneBehaviour stage = root.AddComponent<WeddingSceneBehaviour>();
+        Transform[] audience = new Transform[] { new GameObject("a0").transform, new GameObject("a1").transform, new GameObject("a2").transform };
+        TestUtil.Set(stage, "m_StandGroomPlayer", new GameObject("groom").transform);
+        TestUtil.Set(stage, "m_StandBridePlayer", new GameObject("bride").transform);
+        TestUtil.Set(stage, "m_StandMinisterPlayer", new GameObject("minister").transform);
+        TestUtil.Set(stage, "m_StandAudiencePlayer", audience);
+        PlayMakerFSM names = new GameObject("names").AddComponent<PlayMakerFSM>();
+        TestUtil.Set(stage, "m_NameFSM", names);
+        CommonLogicData.MainPlayer = Player(5);
+        CommonLogicData.MainPlayerID = 5;
+        MyWeddingRoomData.m_WeddingType = 1;
+        WeddingRoomPlayer groom = Guest(5, EWeddingPlayerType.Groom, "Bo");
+        groom.m_Player = CommonLogicData.MainPlayer;
+        WeddingRoomPlayer bride = Guest(6, EWeddingPlayerType.Bride, "Ann");
+        bride.m_Player = Player(6);
+        WeddingRoomPlayer bestMan = Guest(7, EWeddingPlayerType.BestMan, "Cy");
+        bestMan.m_Player = Player(7);
+        WeddingRoomPlayer guest = Guest(8, EWeddingPlayerType.Audience, "Di");
+        guest.m_Player = Player(8);
+        MyWeddingRoomData.m_GuestList.AddRange(new WeddingRoomPlayer[] { groom, bride, bestMan, guest });
+        WeddingInScene wedding = root.AddComponent<WeddingInScene>();
+
+        IEnumerator itor = wedding.IEPlayerEnterScene(true);
+        while (itor.MoveNext())
+        {
+        }
+
+        Assert.NotNull(stage.StandGroomPlayer.GetComponent<PlayerBase>());
+        Assert.NotNull(stage.StandBridePlayer.GetComponent<PlayerBase>());
+        Assert.NotNull(stage.StandMinisterPlayer.GetComponent<PlayerBase>());      // the NPC minister
+        Assert.NotNull(audience[0].GetComponent<PlayerBase>());                     // the best man's place
+        Assert.NotNull(audience[1].GetComponent<PlayerBase>());                     // no bridesmaid: the guest takes her seat
+        Assert.Null(audience[2].GetComponent<PlayerBase>());
+        Assert.Equal("Bo", names.FsmVariables.GetFsmString("boyname").Value);
+        Assert.Equal("Ann", names.FsmVariables.GetFsmString("girlname").Value);
+        Assert.False(CommonLogicData.MainPlayer.IsToShow);
     }
 }
