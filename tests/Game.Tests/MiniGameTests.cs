@@ -190,4 +190,18 @@ public class MiniGameTests : IDisposable
         TestUtil.Frames(3);
         Assert.True(wnd.ReadyShow);
     }
+
+    [Fact]
+    public void AStageKeepsOnlyItsLastPatternReadsItsSettingsInAnyCaseAndSkipsCommentsAndOtherMarks()
+    {
+        CHitDuckStageInfo stage = new CHitDuckStageInfo();
+        stage.LoadStageInfo(Encoding.UTF8.GetBytes(
+            "@ a comment: OFFSET:9\n offset : 4.5\nRoundTime:1.5\n#ROUND:1111\n#PATEND\n#ROUND: 1 0-x1\n#ROUND:0\n#PATEND\nBPM:120\n"));
+
+        Assert.Equal(4.5f, stage.mOffset);
+        Assert.Equal(1.5f, stage.RoundTime);
+        Assert.Equal(2, stage.RoundInfoList.Count);       // the first pattern is replaced
+        Assert.Equal(new[] { HitDuckBallType.Appear, HitDuckBallType.None, HitDuckBallType.Appear }, stage.RoundInfoList[0].m_BallList);
+        Assert.Equal(new[] { HitDuckBallType.None }, stage.RoundInfoList[1].m_BallList);
+    }
 }

@@ -1135,6 +1135,7 @@ namespace LoveDance.Client.Common{
         UseProps,
         UseRoomProps,
         A = Amusement,
+        UIShowNull,
     }
     public enum ChildStateType : byte
     {
