@@ -578,15 +578,20 @@ public class PlayerBase : MonoBehaviour
 			{
 				r = part.AddComponent<MeshRenderer>();
 			}
+			if (r.material == null)
+			{
+				r.material = new Material((Shader)null);
+			}
 			r.material.SetColor("_Color" + channel, color);
 		}
 	}
 
 	/// <summary>
-	/// 服务器染色成功后刷新该物品所在部位的颜色
+	/// 服务器染色成功后刷新该物品所在部位的颜色（颜色为服务器打包的int）
 	/// </summary>
-	public void RefreshDyeClothColor(uint itemId, int partIndex, Color color)
+	public void RefreshDyeClothColor(uint itemId, int partIndex, int packedColor)
 	{
+		Color color = ColorUtility.GetColor(packedColor);
 		foreach (KeyValuePair<ItemCloth_Type, CEquipItem> kv in m_RoleItem.Equips)
 		{
 			if (kv.Value.ItemType == itemId)
@@ -663,7 +668,7 @@ public class PlayerBase : MonoBehaviour
 	/// <summary>
 	/// 坐骑回到属性中的坐骑（没有坐骑或坐在别人坐骑上时不显示自己的坐骑）
 	/// </summary>
-	public IEnumerator RevertVehicleAsync(bool bShowLoading)
+	public IEnumerator RevertVehicleAsync(bool bShowLoading = false)
 	{
 		IEnumerator itor = UnloadVehicleAsync(bShowLoading);
 		while (itor.MoveNext())

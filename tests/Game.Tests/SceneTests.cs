@@ -29,6 +29,8 @@ public class SceneTests : IDisposable
         CommonLogicData.UnityLogic = null;
         CommonLogicData.MainPlayer = null;
         CommonLogicData.NpcPlayer = null;
+        CommonLogicData.MainPlayerID = 0;
+        MyWeddingRoomData.m_WeddingType = 0;
         DanceGroupCeremonyData.m_ListShowPlayers.Clear();
         DanceGroupCeremonyData.m_ApplicantInfo = null;
         DanceGroupCeremonyData.m_ListRookieInfos.Clear();
