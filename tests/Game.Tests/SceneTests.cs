@@ -1,10 +1,18 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DanceGroup;
+using LoveDance.Client.Logic.Couple;
 using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Logic.WeddingBlessCard;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Couple;
+using LoveDance.Client.Data;
 using LoveDance.Client.Logic.Wedding;
 using LoveDance.Client.Network.Wedding;
 using LoveDance.Client.Network.DanceGroup;
@@ -261,5 +269,79 @@ public class SceneTests : IDisposable
         Assert.Equal("Bo", names.FsmVariables.GetFsmString("boyname").Value);
         Assert.Equal("Ann", names.FsmVariables.GetFsmString("girlname").Value);
         Assert.False(CommonLogicData.MainPlayer.IsToShow);
+    }
+
+    static byte[] PersonInfoFrame(uint roleId, string name, Sex_Type sex)
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_GetPersonInfoResult);
+        frame.PutUInt(roleId);
+        frame.PutString(name);
+        frame.PutByte((byte)sex);
+        frame.PutByte(1);           // skin
+        frame.PutUShort(0);         // no items
+        frame.PutUShort(0);         // no genes
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void TheBlessCardAsksForBothPlayersBuildsThemFromTheAnswersAndItsButtonsSeparateAndClose()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        NetworkStream server = listener.AcceptTcpClient().GetStream();
+        try
+        {
+            StaticData.LoadStaticData(StaticData.DataDir);
+            WeddingBlessCardInfo card = new WeddingBlessCardInfo();
+            card.m_StyleId = 2;
+            card.m_maleRoleId = 11;
+            card.m_femaleRoleId = 12;
+            UIMgr.ShowUISync(UIFlag.ui_weddingblesscard, card);
+            TestUtil.Frames(3);
+            WeddingBlessCard_Control wnd = (WeddingBlessCard_Control)UIMgr.GetUIWnd(UIFlag.ui_weddingblesscard);
+            Assert.True(TestUtil.Get<GameObject>(wnd, "m_PlayerLoading").activeSelf);
+
+            Thread.Sleep(20);
+            List<uint> asked = new List<uint>();
+            while (server.DataAvailable)
+            {
+                int length = server.ReadByte() | (server.ReadByte() << 8);
+                byte[] frame = new byte[length];
+                for (int n = 0; n < length; )
+                {
+                    n += server.Read(frame, n, length - n);
+                }
+                Assert.Equal(GameMsgType.MSG_C2S_GetPersonInfo, (GameMsgType)(frame[0] | (frame[1] << 8)));
+                asked.Add(new NetReadBuffer(frame, 2, length - 2).GetUInt());
+            }
+            Assert.Equal(new List<uint> { 11, 12 }, asked);
+
+            NetworkMgr.OnReceiveFrame(PersonInfoFrame(12, "Ann", Sex_Type.Female));
+            NetworkMgr.OnReceiveFrame(PersonInfoFrame(11, "Bo", Sex_Type.Male));
+            TestUtil.Frames(10);
+            Assert.Equal("Bo", TestUtil.Get<PlayerBase>(wnd, "m_GroomPlayer").RoleAttr.RoleName);
+            Assert.Equal("Ann", TestUtil.Get<PlayerBase>(wnd, "m_BridePlayer").RoleAttr.RoleName);
+
+            GameObject separate = wnd.transform.Find("SeparateBtn").gameObject;
+            separate.SendMessage("OnClick");        // no couple: nothing to separate
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_couple_separate));
+            CoupleData.m_HasCouple = true;
+            CoupleData.m_MyCoupleInfo = new CoupleInfo();
+            separate.SendMessage("OnClick");
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_couple_separate));
+
+            wnd.transform.Find("CloseBtn").gameObject.SendMessage("OnClick");
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_weddingblesscard));
+        }
+        finally
+        {
+            CoupleData.m_HasCouple = false;
+            CoupleData.m_MyCoupleInfo = null;
+            UIMgr.DestoryAllUI();
+            NetworkMgr.Close();
+            listener.Stop();
+        }
     }
 }
