@@ -192,6 +192,31 @@ public class MiniGameTests : IDisposable
     }
 
     [Fact]
+    public void ARunWithNoHitReportsNoScoreAndRestartStartsOverWithFullHp()
+    {
+        HitDuckCtrl wnd = OpenHitDuck();
+        GameObject restart = TestUtil.Get<GameObject>(wnd, "m_RestartGo");
+        GameObject quit = TestUtil.Get<GameObject>(wnd, "m_QuitGo");
+        CHitDuckMatch match = TestUtil.Get<CHitDuckMatch>(wnd, "m_HitDuckMatch");
+        UISlider hp = TestUtil.Get<UISlider>(match, "m_HpSlider");
+        TestUtil.Get<GameObject>(wnd, "m_StartGo").SendMessage("OnClick");
+        for (int i = 0; i < 1500 && !restart.activeSelf; i++)
+        {
+            EngineLoop.RunFrame();
+        }
+        Assert.True(restart.activeSelf);
+        Assert.False(quit.activeSelf);
+        Assert.Equal("0", TestUtil.Get<UILabel>(match, "m_EndScoreLbl").text);
+        Assert.DoesNotContain(Sent(), delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key == GameMsgType.MSG_C2S_HitDuck_ScoreResult; });
+
+        restart.SendMessage("OnClick");
+        Assert.False(restart.activeSelf);
+        Assert.True(quit.activeSelf);
+        Assert.Equal(1f, hp.sliderValue);
+        Assert.Equal("0", TestUtil.Get<UILabel>(match, "m_ScoreLbl").text);
+    }
+
+    [Fact]
     public void AStageKeepsOnlyItsLastPatternReadsItsSettingsInAnyCaseAndSkipsCommentsAndOtherMarks()
     {
         CHitDuckStageInfo stage = new CHitDuckStageInfo();
