@@ -7,7 +7,9 @@ using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Network;
+using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network.HitDuck;
+using LoveDance.Client.Network.Lantern;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +42,8 @@ public class MiniGameTests : IDisposable
         EngineLoop.Reset();
         AmusementData.s_byteStage = null;
         AmusementData.s_IsHitDucking = false;
+        LanternData.m_ListPiece.Clear();
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
     }
 
     // The frames the client has sent since the last call: type and body.
@@ -228,5 +232,61 @@ public class MiniGameTests : IDisposable
         Assert.Equal(2, stage.RoundInfoList.Count);       // the first pattern is replaced
         Assert.Equal(new[] { HitDuckBallType.Appear, HitDuckBallType.None, HitDuckBallType.Appear }, stage.RoundInfoList[0].m_BallList);
         Assert.Equal(new[] { HitDuckBallType.None }, stage.RoundInfoList[1].m_BallList);
+    }
+
+    static LanternPieceInfo Piece(uint index, string name, uint have, uint demanded)
+    {
+        LanternPieceInfo piece = new LanternPieceInfo();
+        piece.m_PieceIndex = index;
+        piece.m_PieceName = name;
+        piece.m_PieceCount = have;
+        piece.m_PieceDemanded = demanded;
+        piece.m_MoneyType = (uint)EGoodsType.EGT_GOLD;
+        piece.m_MoneyCount = 100;
+        RewardItemElem reward = new RewardItemElem();
+        reward.m_nItemID = 10002;
+        reward.m_nCount = 1;
+        piece.m_ListRewardItem.Add(reward);
+        return piece;
+    }
+
+    [Fact]
+    public void APieceIsExchangedOnlyWithEnoughPiecesAndGoldAndTheExchangeAsksFirst()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        GameObject tips = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        PlayerBase me = PlayerManager.CreateLogic(new BriefAttr());
+        me.RoleAttr.Money = 150;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = me;
+        LanternData.m_ListPiece.Add(Piece(7, "Moon", 3, 2));
+        LanternData.m_ListPiece.Add(Piece(8, "Star", 1, 2));
+        LanternPiece panel = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/LanternPiece"))).GetComponent<LanternPiece>();
+        UIImageButton exchange = TestUtil.Get<UIImageButton>(panel, "m_BtnExchange");
+        panel.InitPieceList();
+        TestUtil.Frames(1);
+        LanternPieceItem[] items = panel.GetComponentsInChildren<LanternPieceItem>();
+        Assert.Equal(2, items.Length);
+        Assert.Equal("Moon", TestUtil.Get<UILabel>(panel, "m_LabelPieceName").text);     // the first is picked
+        Assert.True(exchange.isEnabled);
+
+        items[1].PieceCheckBox.CheckedInstantly = true;
+        Assert.Equal("Star", TestUtil.Get<UILabel>(panel, "m_LabelPieceName").text);
+        Assert.False(exchange.isEnabled);                // one piece of two
+
+        me.RoleAttr.Money = 99;
+        items[0].PieceCheckBox.CheckedInstantly = true;
+        Assert.False(exchange.isEnabled);                // gold short
+        me.RoleAttr.Money = 150;
+        items[1].PieceCheckBox.CheckedInstantly = true;
+        items[0].PieceCheckBox.CheckedInstantly = true;
+        Assert.True(exchange.isEnabled);
+
+        Sent();
+        exchange.SendMessage("OnClick");
+        Assert.Empty(Sent());                            // not before the player says yes
+        tips.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+        KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_ExchangePieceReward, asked.Key);
+        Assert.Equal(7u, asked.Value.GetUInt());
     }
 }
