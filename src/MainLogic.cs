@@ -1,6 +1,7 @@
 using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Wedding;
 
 /// <summary>
@@ -29,5 +30,14 @@ public static class MainLogic
         GameMsg_C2S_GetPersonInfo msg = new GameMsg_C2S_GetPersonInfo();
         msg.m_RoleID = roleID;
         NetworkMgr.SendMsg(msg);
+    }
+
+    /// <summary>
+    /// 加好友：请求服务器把这个玩家加为好友
+    /// </summary>
+    public static void RequestAddFriend(FriendInfo friendInfo, bool showTips)
+    {
+        // No first-commit message asks the server to add a friend, so the request is refused here.
+        Debug.LogError("MainLogic: no message carries a friend request, " + (friendInfo != null ? friendInfo.m_strRoleName : string.Empty) + " is not asked");
     }
 }

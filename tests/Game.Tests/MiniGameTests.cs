@@ -10,6 +10,7 @@ using LoveDance.Client.Network;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network.HitDuck;
 using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.LWStar;
 using UnityEngine;
 using Xunit;
 
@@ -288,5 +289,38 @@ public class MiniGameTests : IDisposable
         KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
         Assert.Equal(GameMsgType.MSG_C2S_ExchangePieceReward, asked.Key);
         Assert.Equal(7u, asked.Value.GetUInt());
+    }
+
+    [Fact]
+    public void ARankingRowsPopupOffersAddingOnlyANonFriendAndAsksForTheCardOfItsRow()
+    {
+        GameObject go = new GameObject("scan");
+        go.SetActive(false);
+        UIHitDuck_RankingDetailScan scan = go.AddComponent<UIHitDuck_RankingDetailScan>();
+        GameObject addFriend = new GameObject("add");
+        TestUtil.Set(scan, "m_TL", new GameObject("tl").transform);
+        TestUtil.Set(scan, "m_BR", new GameObject("br").transform);
+        TestUtil.Set(scan, "m_Camera", new GameObject("cam").AddComponent<Camera>());
+        TestUtil.Set(scan, "m_BackgroundTran", new GameObject("bg").transform);
+        TestUtil.Set(scan, "m_OptionParentTran", new GameObject("options").transform);
+        TestUtil.Set(scan, "m_MakeFriendBtn", addFriend);
+        TestUtil.Set(scan, "m_BackgroundHeight", 40f);
+        Transform row = new GameObject("row").transform;
+        row.parent = new GameObject("rows").transform;
+        LWStarRankingInfo info = new LWStarRankingInfo();
+        info.mRoleId = 31;
+        info.mRoleName = "Gus";
+
+        scan.OnShow(row, info);
+        Assert.True(go.activeSelf);
+        Assert.True(addFriend.activeSelf);              // not a friend: the option to add him
+        Assert.Equal(80f, TestUtil.Get<Transform>(scan, "m_BackgroundTran").localScale.y);
+
+        Sent();
+        scan.SendMessage("OnClickScanInfo");
+        Assert.False(go.activeSelf);
+        KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_GetPersonInfo, asked.Key);
+        Assert.Equal(31u, asked.Value.GetUInt());
     }
 }
