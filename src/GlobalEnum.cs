@@ -335,6 +335,8 @@ public enum LanternEnterZoneType : byte
     StageWin = 1,
     StageLose = 2,
     AfterStory = 3,
+    Clicked = 4,
+    GuideMatch = 5,
 }
 
 public enum LanternStroyType : byte
@@ -354,6 +356,11 @@ public enum LanternTweenAlphaType : byte
     MainCoverUI = 3,
     SectionUI = 4,
     SectionList = 5,
+    Map = 6,
+    Lantern = 7,
+    Book = 8,
+    BookBack = 9,
+    BookAll = 10,
 }
 
 public enum MailContentBtnType : byte

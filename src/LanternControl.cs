@@ -3,11 +3,8 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Logic.Loading;
-using LoveDance.Client.Logic.Packet;
 using LoveDance.Client.Logic.Room;
 using LoveDance.Client.Logic.Scene;
-using LoveDance.Client.Logic.Task;
-using LoveDance.Client.Logic.User;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Lantern;
 using LoveDance.Client.Logic.Tips;
@@ -344,7 +341,7 @@ public class LanternControl : UIMenuWnd
     {
         // Themed stories are offered only while the function switch is on. Otherwise a tip is
         // shown and no state changes.
-        if (SystemSetting.SystemManager.SysMgr.GetFunctionState(FunctionSwitch.MagicLampTheme))
+        if (LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.GetFunctionState(FunctionSwitch.MagicLampTheme))
         {
             m_bIsMainPlot = false;
             LanternData.m_HasNewThemedStage = false;
@@ -437,7 +434,7 @@ public class LanternControl : UIMenuWnd
         {
             NetworkMgr.SendMsg(new GameMsg_C2S_QuitLanternRoom()
             {
-                m_nQuitTo = (byte)QuitToSomewhere.World,
+                m_nQuitTo = (byte)RoomQuitTo.World,
             });
         }
         else

@@ -25,12 +25,12 @@ namespace LoveDance.Client.Network.Lantern
         public class ZoneInfo
         {
             public byte m_ZoneIndex;
-            public uint m_CurStageIndex;
+            public byte m_CurStageIndex;
 
             public void doDecode(NetReadBuffer DataIn)
             {
                 m_ZoneIndex = DataIn.GetByte();
-                m_CurStageIndex = DataIn.GetUInt();
+                m_CurStageIndex = DataIn.GetByte();
             }
         }
     }
