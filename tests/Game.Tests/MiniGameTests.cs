@@ -44,6 +44,10 @@ public class MiniGameTests : IDisposable
         AmusementData.s_byteStage = null;
         AmusementData.s_IsHitDucking = false;
         LanternData.m_ListPiece.Clear();
+        LanternData.m_IsChooseMainPlot = false;
+        LanternData.m_IsChooseThemedPlot = false;
+        LanternData.m_ChoosedZone = 0;
+        LanternData.m_ChoosedStage = 0;
         LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
     }
 
@@ -322,5 +326,63 @@ public class MiniGameTests : IDisposable
         KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
         Assert.Equal(GameMsgType.MSG_C2S_GetPersonInfo, asked.Key);
         Assert.Equal(31u, asked.Value.GetUInt());
+    }
+
+    // The lantern world's scene as its scene file would hold it: the scene's behaviour with a stand,
+    // and the lantern scene's script.
+    static LanternScene LanternWorldScene()
+    {
+        GameObject root = new GameObject("LanternWorld");
+        CSceneBehaviour behaviour = root.AddComponent<CSceneBehaviour>();
+        GameObject stand = new GameObject("stand");
+        stand.transform.parent = root.transform;
+        Transform place = new GameObject("place").transform;
+        place.parent = stand.transform;
+        IStandPlayerPosition standPosition = stand.AddComponent<IStandPlayerPosition>();
+        TestUtil.Set(standPosition, "m_PlayerPosition", new Transform[] { place });
+        TestUtil.Set(behaviour, "m_StandPlayerPosition", new IStandPlayerPosition[] { standPosition });
+        return root.AddComponent<LanternScene>();
+    }
+
+    static byte[] Frame(GameMsgType type, params byte[] body)
+    {
+        byte[] frame = new byte[2 + body.Length];
+        frame[0] = (byte)type;
+        frame[1] = (byte)((ushort)type >> 8);
+        body.CopyTo(frame, 2);
+        return frame;
+    }
+
+    [Fact]
+    public void TheLanternBookOpensOnItsCoverAndTheMainPlotAsksTheStagesThenTheZoneAndShowsItsSection()
+    {
+        LanternWorldScene();
+        LanternData.m_ListTotlePicName.Add("lantern_pic1");
+        LanternData.m_ListTotlePicName.Add("lantern_pic2");
+        UIMgr.ShowUISync(UIFlag.ui_lanternworld, null);
+        TestUtil.Frames(2);
+        LanternControl wnd = (LanternControl)UIMgr.GetUIWnd(UIFlag.ui_lanternworld);
+        Assert.True(TestUtil.Get<GameObject>(wnd, "m_GoMainCover").activeSelf);            // the book's cover
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoBlocking").activeSelf);
+        LanternPictureList album = TestUtil.Get<LanternPictureList>(wnd, "m_PictureList");
+        Assert.Equal(2, album.GetComponentsInChildren<LanternPictureSpotItem>().Length);   // a spot a picture
+
+        Sent();
+        wnd.transform.Find("MainPlotBtn").gameObject.SendMessage("OnClick");
+        Assert.Equal(new[] { GameMsgType.MSG_C2S_RequestMainStageList }, Sent().ConvertAll(delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key; }).ToArray());
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_RequestMainStageListRes));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternzone));
+        KeyValuePair<GameMsgType, NetReadBuffer> zone = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_RequestInstanceZoneInfo, zone.Key);
+
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_SendInstanceZoneInfo, 2, 8));     // zone 2, at stage 8
+        LanternSection section = TestUtil.Get<LanternSection>(wnd, "m_LanternSection");
+        Assert.Equal(2, LanternData.m_ChoosedZone);
+        Assert.Equal(8, LanternData.m_ChoosedStage);
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoMainCover").activeSelf);
+        Assert.True(section.gameObject.activeSelf);
+        Assert.True(TestUtil.Get<GameObject>(section, "m_GoLeftBtn").activeSelf);          // stage 8: the middle place
+        Assert.True(TestUtil.Get<GameObject>(section, "m_GoRightBtn").activeSelf);
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoBlocking").activeSelf);
     }
 }
