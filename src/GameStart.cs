@@ -48,6 +48,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         GrowMonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
         MonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
         MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Room.RoomLogic.CreateLogic(NetObserver).RegistNetMessage();
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();

@@ -86,7 +86,7 @@ public class MatchResultUI_Control : MonoBehaviour
     }
 
     /// <summary>
-    /// The team with the highest team mark; 0 (no team) when none is known.
+    /// The team with the highest team mark; 0 (no team) when no dancer is in a team.
     /// </summary>
     byte TopTeam()
     {

@@ -13,7 +13,6 @@ namespace LoveDance.Client.Logic.Room
         private static List<RoomPlayer> s_Audiences = new List<RoomPlayer>();
         private static Dictionary<uint, PlayerBase> s_RoomPlayers = new Dictionary<uint, PlayerBase>();
         private static List<HeartBeatMarkInfo> s_HeartBeatMarks = new List<HeartBeatMarkInfo>();
-        private static List<RoleTeamMarkInfo> s_TeamMarkInfo = new List<RoleTeamMarkInfo>();
 
         public static CreateRoomType RoomType = CreateRoomType.Normal;
         public static bool IsHost = false;
@@ -38,11 +37,31 @@ namespace LoveDance.Client.Logic.Room
         public static RoomDanceMode DanceMode = RoomDanceMode.None;
 
         /// <summary>
-        /// 分队跳时各队的总分
+        /// 分队跳时各队的总分：队里舞者这一局的分数之和（每次取都是新的列表）
         /// </summary>
         public static List<RoleTeamMarkInfo> TeamMarkInfo
         {
-            get { return s_TeamMarkInfo; }
+            get
+            {
+                List<RoleTeamMarkInfo> teams = new List<RoleTeamMarkInfo>();
+                for (int i = 0; i < s_Dancers.Count; i++)
+                {
+                    RoomPlayer dancer = s_Dancers[i];
+                    if (dancer.TeamColor == (byte)RoomTeamColor.NONE)
+                    {
+                        continue;
+                    }
+                    RoleTeamMarkInfo team = teams.Find(delegate(RoleTeamMarkInfo t) { return t.m_eRoomTeamColor == dancer.TeamColor; });
+                    if (team == null)
+                    {
+                        team = new RoleTeamMarkInfo();
+                        team.m_eRoomTeamColor = dancer.TeamColor;
+                        teams.Add(team);
+                    }
+                    team.m_TeamMark += dancer.MarkInfo.Mark;
+                }
+                return teams;
+            }
         }
 
         /// <summary>
@@ -180,7 +199,6 @@ namespace LoveDance.Client.Logic.Room
             HasInMatch = false;
             PlaySongMode = SongMode.None;
             s_HeartBeatMarks.Clear();
-            s_TeamMarkInfo.Clear();
         }
 
         /// <summary>
