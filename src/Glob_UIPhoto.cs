@@ -15,27 +15,12 @@ public class Glob_UIPhoto : MonoBehaviour
     [SerializeField]
     private Texture2D m_FemaleDefault;
 
-    private uint m_RoleID;
-    private PhotoType m_PhotoType;
-
-    public uint RoleID
-    {
-        get { return m_RoleID; }
-    }
-
-    public PhotoType PhotoType
-    {
-        get { return m_PhotoType; }
-    }
-
     /// <summary>
     /// Shows the photo of the role. No setting or message names where players' photos are kept,
     /// so the default photo of the role's sex is shown.
     /// </summary>
     public IEnumerator LoadPhoto(uint roleId, Sex_Type sex, PhotoType photoType)
     {
-        m_RoleID = roleId;
-        m_PhotoType = photoType;
         UIUtils.SetTextureMainTexture(m_Photo, sex == Sex_Type.Female ? m_FemaleDefault : m_MaleDefault);
         yield break;
     }
@@ -47,7 +32,6 @@ public class Glob_UIPhoto : MonoBehaviour
 
     public void ReleasePhoto()
     {
-        m_RoleID = 0;
         UIUtils.SetTextureMainTexture(m_Photo, null);
     }
 }
