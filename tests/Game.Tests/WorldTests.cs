@@ -2,6 +2,7 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Guide;
+using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Network;
@@ -86,6 +87,25 @@ public class WorldTests
         Assert.True(button.activeSelf);
 
         NewGuideData.SetUnlockState((uint)UnlockFuncType.MusicList, false);
+        logics.Disable();
+        Leave();
+    }
+
+    [Fact]
+    public void TheFresherQuestsWaitingForTheirRewardLightTheBarsRedPointUntilTaken()
+    {
+        NetMsgObserver logics = new NetMsgObserver();
+        QuestLogic.CreateLogic(logics).RegistNetMessage();
+        logics.Enable();
+        GameObject redPoint = EnterWorld().transform.Find("m_FresherQuestCtrl/m_RedPoint").gameObject;
+
+        ServerSays(GameMsgType.MSG_S2C_UnRewardFresherQuest, (ushort)2, (ushort)5, (ushort)6);
+        Assert.True(redPoint.activeSelf);
+        ServerSays(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, (ushort)5);
+        Assert.True(redPoint.activeSelf);       // quest 6 still waits
+        ServerSays(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, (ushort)6);
+        Assert.False(redPoint.activeSelf);
+
         logics.Disable();
         Leave();
     }
