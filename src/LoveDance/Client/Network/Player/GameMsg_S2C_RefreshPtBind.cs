@@ -1,0 +1,14 @@
+namespace LoveDance.Client.Network.Player
+{
+    /// <summary>
+    /// Tells that the player's bound M coins changed;
+    /// the windows show the amount from the player's attributes, so it carries no values.
+    /// </summary>
+    public class GameMsg_S2C_RefreshPtBind : GameMsgBase
+    {
+        public GameMsg_S2C_RefreshPtBind()
+            : base(GameMsgType.MSG_S2C_RefreshPtBind)
+        {
+        }
+    }
+}
