@@ -1,7 +1,8 @@
 namespace LoveDance.Client.Network.Player
 {
     /// <summary>
-    /// Tells that the main player's gold changed; it carries no values (its processors read none).
+    /// Tells that the player's gold coins changed;
+    /// the windows show the amount from the player's attributes, so it carries no values.
     /// </summary>
     public class GameMsg_S2C_RefreshMoney : GameMsgBase
     {
