@@ -72,7 +72,8 @@ public static class UIMgr
     }
 
     /// <summary>
-    /// Hides hideID, then shows showID with exData; closing showID later shows preID again.
+    /// Hides hideID, then shows showID with exData; closing showID later shows preID again, or the
+    /// hidden window when no preID is given.
     /// </summary>
     public static void ShowUISync(UIFlag showID, UIFlag preID, object exData, UIFlag hideID)
     {
@@ -84,7 +85,7 @@ public static class UIMgr
         UIWnd wnd = LoadUI(showID);
         if (wnd != null)
         {
-            wnd.PreWndID = preID;
+            wnd.PreWndID = preID != UIFlag.none ? preID : hideID;
             ShowWnd(wnd, exData);
         }
     }

@@ -63,6 +63,10 @@ public class UiTests
         UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_cattreasure));
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_cattreasure));
+        // opened as the world bar opens a feature: only the window it hides is named
+        UIMgr.ShowUISync(UIFlag.ui_cattreasure, null, UIFlag.ui_world);
+        UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_cattreasure));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
     }
 
     [Fact]
