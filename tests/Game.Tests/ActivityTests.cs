@@ -179,4 +179,130 @@ public class ActivityTests
             Stop(listener, observer);
         }
     }
+
+    // One discount gift pack as the server lists it (MsgGiftPackInfo.doDecode): index 7, 6.00,
+    // three left, 100 gold and item 10002.
+    static byte[] GiftPackConfig()
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetDiscountGiftConfigResult);
+        frame.PutBool(true);
+        frame.PutUShort(1);
+        frame.PutInt(7);
+        frame.PutString("Spring Pack");
+        frame.PutInt(600);
+        frame.PutInt(3);
+        frame.PutInt(1);
+        frame.PutString("2026-12-01");
+        frame.PutString("2026-12-31");
+        frame.PutString("1,100");
+        frame.PutString("10002,1,-1");
+        frame.PutInt(0);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void AGiftPackIsListedFromTheServerAndBuyingItAsksForAnOrderThatTheStoreLeavesUnpaid()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_special_discount);
+            SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig);
+            Click(TestUtil.Get<SpecialDiscountTabItem[]>(wnd, "m_Tabs")[1]);
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig));
+            Assert.True(TestUtil.Get<GameObject>(wnd, "m_GiftPackPage").activeSelf);
+
+            NetworkMgr.OnReceiveFrame(GiftPackConfig());
+            TestUtil.Frames(2);
+            GiftPackItem pack = null;
+            foreach (GiftPackItem item in Object.FindObjectsOfType(typeof(GiftPackItem)))
+            {
+                pack = item.gameObject.activeInHierarchy ? item : pack;
+            }
+            Assert.Equal("Spring Pack", TestUtil.Get<UILabel>(pack, "m_TitleLabel").text);
+            Assert.Equal("6元", TestUtil.Get<UILabel>(pack, "m_BuyBtnLabel").text);
+
+            int paid = BillingService.Requests.Count;
+            Click(TestUtil.Get<UIImageButton>(pack, "m_BuyBtn"));
+            Assert.True(box.activeSelf);
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            Assert.Equal(7, SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId).GetInt());
+            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyDiscountGiftOrderIdSuc);
+            order.PutInt(0);
+            order.PutString("A123");
+            NetworkMgr.OnReceiveFrame(order.ToArray());
+            Assert.Equal(paid + 1, BillingService.Requests.Count);
+            Assert.StartsWith("BuyDiscountGiftOrderId", BillingService.Requests[paid]);
+            Assert.Contains("A123", BillingService.Requests[paid]);
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));       // unpaid: no pack opened
+        }
+        finally
+        {
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    static byte[] RechargeLimits(int age, int single, int monthly, int monthlyMax)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_SyncAdultRechargeRes);
+        frame.PutBool(false);
+        frame.PutInt(single);
+        frame.PutInt(monthly);
+        frame.PutInt(age);
+        frame.PutInt(monthlyMax);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void AMinorsRechargeLimitsTheServerSyncsStopAGiftPackPurchaseBeforeAnyOrder()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        UILabel boxText = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            Click(TestUtil.Get<SpecialDiscountTabItem[]>(UIMgr.GetUIWnd(UIFlag.ui_special_discount), "m_Tabs")[1]);
+            NetworkMgr.OnReceiveFrame(GiftPackConfig());
+            TestUtil.Frames(2);
+            GiftPackItem pack = null;
+            foreach (GiftPackItem item in Object.FindObjectsOfType(typeof(GiftPackItem)))
+            {
+                pack = item.gameObject.activeInHierarchy ? item : pack;
+            }
+            UIImageButton buy = TestUtil.Get<UIImageButton>(pack, "m_BuyBtn");
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(7, 10000, 10000, 20000));
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_CantRecharge"), boxText.text);
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(15, 500, 10000, 20000));       // 5.00 a payment, the pack costs 6.00
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_OnceRechargeOver", 5), boxText.text);
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(15, 10000, 0, 20000));       // nothing left this month
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_MonthlyRechargeOver", 200), boxText.text);
+            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId));
+        }
+        finally
+        {
+            GrowMonthCardData.m_SelfRechargeInfo = null;
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
 }

@@ -1,12 +1,16 @@
 using UnityEngine;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.AntiAddictionNew;
 using LoveDance.Client.Network.GiftPack;
+using LoveDance.Client.Logic.GrowMonthCard;
 
 namespace LoveDance.Client.Logic.GiftPack
 {
     /// <summary>
     /// The discount gift packs: asks the server for them and for a buy order, and hands the order
-    /// to the platform's payment, as GrowMonthCardLogic does for its card.
+    /// to the platform's payment, as GrowMonthCardLogic does for its card. It also keeps the
+    /// account's recharge limits the server syncs (GrowMonthCardData.m_SelfRechargeInfo), which
+    /// the gift pack and grow month card purchases check before asking for an order.
     /// </summary>
     public class GiftPackLogic : BaseLogic
     {
@@ -19,6 +23,7 @@ namespace LoveDance.Client.Logic.GiftPack
             base.RegistNetMessage();
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDiscountGiftConfigResult, OnGetGiftPackInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BuyDiscountGiftOrderIdSuc, OnGetGiftPackOrderId);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncAdultRechargeRes, OnSyncAdultRecharge);
         }
 
         public static GiftPackLogic CreateLogic(NetMsgObserver netObserver)
@@ -64,6 +69,19 @@ namespace LoveDance.Client.Logic.GiftPack
                 json = "{" + json + "}";
                 Debug.Log("GiftPackLogic_OnGetGiftPackOrderId_str: " + json);
                 PCommonLogic.CallPlatformMethod("BuyDiscountGiftOrderId", new string[] { json });
+            }
+        }
+
+        private void OnSyncAdultRecharge(GameMsgBase msg)
+        {
+            GameMsg_S2C_AntiAddiction_SyncAdultRechargeRes res = msg as GameMsg_S2C_AntiAddiction_SyncAdultRechargeRes;
+            if (res != null)
+            {
+                if (GrowMonthCardData.m_SelfRechargeInfo == null)
+                {
+                    GrowMonthCardData.m_SelfRechargeInfo = new AntiAddictionRechargeInfo();
+                }
+                GrowMonthCardData.m_SelfRechargeInfo.RefreshRechargeData(res);
             }
         }
     }
