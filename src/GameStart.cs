@@ -63,6 +63,10 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.MiShu.PushFuncLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Guide.NewGuideLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mall.MallLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Title.TitleLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Dyeing.DyeingLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Chat.ChatLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();
@@ -353,11 +357,29 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
 
     public IScenceType AddCompent(ScenceType type)
     {
+        // The guide and ceremony scripts read their scene's behaviour on their own object
+        // (Awake), so they go on the scene's root object.
+        CSceneBehaviour current = CSceneBehaviour.Current;
+        switch (type)
+        {
+            case ScenceType.Novice:
+                return current != null ? current.gameObject.AddComponent<GuideScene>() : null;
+            case ScenceType.CeremonyIn_Scene:
+                return current != null ? current.gameObject.AddComponent<CeremonyInScene>() : null;
+            case ScenceType.CeremonyOut_Scene:
+                return current != null ? current.gameObject.AddComponent<CeremonyOutScene>() : null;
+        }
         GameObject scene = new GameObject(type.ToString());
         switch (type)
         {
             case ScenceType.Fairy_Scene:
                 return scene.AddComponent<FairyScene>();
+            case ScenceType.ChildCG:
+                // The cutscene's scene object: its scene logic, the cutscene, then the scene script
+                // that reads both when it wakes.
+                scene.AddComponent<CSceneBehaviour>();
+                scene.AddComponent<ChildCGBehaviour>();
+                return scene.AddComponent<ChildCGScene>();
             default:
                 Debug.LogError("GameStart: no scene script of type " + type + " in this client");
                 Destroy(scene);

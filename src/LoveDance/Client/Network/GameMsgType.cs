@@ -17,6 +17,7 @@ namespace LoveDance.Client.Network
         MSG_S2C_ChangeChatSkin = NetMsgTypeDef.MSG_TYPE_CHAT + 1,
         MSG_C2S_SendHeadEmoji = NetMsgTypeDef.MSG_TYPE_CHAT + 2,
         MSG_S2C_SendHeadEmoji = NetMsgTypeDef.MSG_TYPE_CHAT + 3,
+        MSG_C2S_ChangeChatSkin = NetMsgTypeDef.MSG_TYPE_CHAT + 4,
 
         // MSG_TYPE_SERVER
         MSG_C2S_SwitchLine = NetMsgTypeDef.MSG_TYPE_SERVER + 1,
@@ -332,6 +333,7 @@ namespace LoveDance.Client.Network
         MSG_S2C_StartInteractResult = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 35,
         MSG_S2C_SyncOtherStartInteract = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 36,
         MSG_C2S_TryEnterAmusementRoom = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 37,
+        MSG_C2S_HitDuck_ScoreResult = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 38,
 
         // MSG_TYPE_LANTERN
         MSG_C2S_ExchangeLanternItem = NetMsgTypeDef.MSG_TYPE_LANTERN + 1,

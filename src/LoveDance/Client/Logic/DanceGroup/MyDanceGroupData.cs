@@ -2,8 +2,8 @@ namespace LoveDance.Client.Logic.DanceGroup
 {
     /// <summary>
     /// 自己的舞团. The group info message (GameMsg_S2C_DanceGroupInfo) carries only the place the
-    /// request came from, so no group is known and its info never reads as loaded; no message
-    /// carries the player's contribution either, so it stays 0.
+    /// request came from, so no group is known and its info never reads as loaded; no message of
+    /// the game carries the player's contribution, so it stays 0.
     /// </summary>
     public class MyDanceGroupData
     {
