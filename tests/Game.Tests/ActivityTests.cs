@@ -5,11 +5,13 @@ using Billing;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.MiShu;
+using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.GiftPack;
 using LoveDance.Client.Logic.GrowMonthCard;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Activity;
 using UnityEngine;
 using Xunit;
 
@@ -301,6 +303,83 @@ public class ActivityTests
         {
             GrowMonthCardData.m_SelfRechargeInfo = null;
             LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    static ExpenseAndRechargeInfo Tier(int index, AwardType type, uint recharge, uint spend)
+    {
+        ExpenseAndRechargeInfo tier = new ExpenseAndRechargeInfo();
+        tier.m_nIndex = index;
+        tier.m_nAwardType = (int)type;
+        tier.m_nRechargeValue = recharge;
+        tier.m_nSpendValue = spend;
+        tier.m_nMoney = 100;
+        return tier;
+    }
+
+    static ActivityUI_ExpenseAndRechargeDayItem Row(int index)
+    {
+        foreach (ActivityUI_ExpenseAndRechargeDayItem row in Object.FindObjectsOfType(typeof(ActivityUI_ExpenseAndRechargeDayItem)))
+        {
+            if (row.gameObject.activeInHierarchy && TestUtil.Get<ExpenseAndRechargeInfo>(row, "m_info").m_nIndex == index)
+            {
+                return row;
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void TheActivityCentresDailyTopUpPanelClaimsAReachedTierAndTheServersAnswerMarksItTaken()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        ExpenseAndRechargeDayInfo day = new ExpenseAndRechargeDayInfo();
+        day.m_Recharge = 300;       // topped up 300 and spent 120 today
+        day.m_Expense = 120;
+        day.m_ListInfo.Add(Tier(1, AwardType.Recharge, 100, 0));
+        day.m_ListInfo.Add(Tier(2, AwardType.Spend, 0, 200));
+        day.m_ListInfo.Add(Tier(3, AwardType.RechargeSpend, 100, 100));
+        AllActivityData.m_ExpenseAndRechargeDay = day;
+        try
+        {
+            ActCenWndParam param = new ActCenWndParam();
+            param.m_ActType = (byte)ActivityType.Activity_ExpenseAndRecharge;
+            UIMgr.ShowUISync(UIFlag.ui_activitycenter, param);
+            TestUtil.Frames(2);
+            Assert.True(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn").isEnabled);
+            Assert.False(TestUtil.Get<UIImageButton>(Row(2), "m_GetRewardBtn").isEnabled);     // 120 of 200 spent
+            Assert.True(TestUtil.Get<UIImageButton>(Row(3), "m_GetRewardBtn").isEnabled);
+            bool notAllGot;
+            AwardType first;
+            Assert.Equal(2, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
+            Assert.Equal(AwardType.Recharge, first);
+
+            SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
+            Click(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn"));
+            Assert.Equal(1, SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
+            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            answer.PutInt(1);
+            answer.PutInt(0);
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.False(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn").isEnabled);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("SpendReward_AlreadyGet"), TestUtil.Get<UILabel>(Row(1), "m_BtnWord").text);
+            Assert.Equal(1, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
+
+            answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            answer.PutInt(3);
+            answer.PutInt(2);       // refused: tier 3 stays to take
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.True(box.activeSelf);
+            Assert.True(TestUtil.Get<UIImageButton>(Row(3), "m_GetRewardBtn").isEnabled);
+        }
+        finally
+        {
+            AllActivityData.m_ExpenseAndRechargeDay = null;
             Object.Destroy(box);
             Stop(listener, observer);
         }
