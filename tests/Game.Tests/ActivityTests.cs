@@ -12,6 +12,7 @@ using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.OptionalBox;
 using UnityEngine;
 using Xunit;
 
@@ -380,6 +381,79 @@ public class ActivityTests
         finally
         {
             AllActivityData.m_ExpenseAndRechargeDay = null;
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    // A box (item 30002) with one group of two options, one of them to pick, as
+    // OptionalBoxSendInfo.DoDecode reads it: option 4 gives item 10002, option 9 gives 500 gold.
+    static OptionalBoxSendInfo OptionalBox()
+    {
+        NetWriteBuffer body = new NetWriteBuffer();
+        body.PutUInt(30002);
+        body.PutUShort(1);
+        body.PutInt(1);
+        body.PutInt(1);
+        body.PutUShort(2);
+        body.PutUInt(4);
+        body.PutUShort(1);
+        body.PutUShort(1);
+        body.PutUInt(10002);
+        body.PutUShort(1);
+        body.PutInt(-1);
+        body.PutUShort(0);
+        body.PutUInt(0);
+        body.PutUInt(9);
+        body.PutUShort(1);
+        body.PutUShort(0);
+        body.PutUShort((ushort)Money_Type.GoldCoin);
+        body.PutUInt(500);
+        byte[] bytes = body.ToArray();
+        OptionalBoxSendInfo info = new OptionalBoxSendInfo();
+        info.DoDecode(new NetReadBuffer(bytes));
+        return info;
+    }
+
+    [Fact]
+    public void TheOptionalBoxOpensOnlyOnceItsGroupIsFullAndSendsThePickedOptionAndClosesOnTheServersYes()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        UILabel boxText = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_optional_box, OptionalBox());
+            TestUtil.Frames(2);
+            UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_optional_box);
+            Click(wnd.transform.Find("m_ConfirmBtn"));
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseNotEnough"), boxText.text);
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+
+            OptionalRewardUI_Item gold = null;
+            foreach (OptionalRewardUI_Item option in wnd.GetComponentsInChildren<OptionalRewardUI_Item>(false))
+            {
+                gold = TestUtil.Get<uint>(option, "m_ChooseIndex") == 9 ? option : gold;
+            }
+            Click(gold.CheckBox);
+            Click(wnd.transform.Find("m_ConfirmBtn"));
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseEnough"), boxText.text);
+            SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            NetReadBuffer sent = SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            Assert.Equal(30002u, sent.GetUInt());
+            Assert.Equal(1, sent.GetUShort());
+            Assert.Equal(9u, sent.GetUInt());
+
+            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_OpenOptionalBoxRes);
+            answer.PutByte(0);
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_optional_box));
+        }
+        finally
+        {
             Object.Destroy(box);
             Stop(listener, observer);
         }
