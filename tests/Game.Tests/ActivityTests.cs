@@ -458,4 +458,63 @@ public class ActivityTests
             Stop(listener, observer);
         }
     }
+
+    [Fact]
+    public void TheExchangeSealWindowShowsTheSealsRewardsOnceAndItsCloseHidesIt()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        ExchangeSealInfo seal = AllActivityData.m_ExchangeSealInfo;
+        seal.mTitle = "Seal";
+        seal.mListRewardElem.Add(CommonFunc.GetRewardItem("10002,2"));
+        UIMgr.ShowUISync(UIFlag.ui_exchangeseal);
+        TestUtil.Frames(1);
+        UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_exchangeseal);
+        Assert.Equal("Seal", TestUtil.Get<UILabel>(wnd, "m_Title").text);
+        Assert.Single(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(false));
+        Assert.Empty(seal.mListRewardElem);     // shown once
+
+        Click(wnd.transform.Find("m_CloseBtn"));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_exchangeseal));
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+    }
+
+    [Fact]
+    public void TheComebackLoginWindowsButtonOpensTheComebackPageOfTheQuestWindowAndClosesItself()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        UIMgr.ShowUISync(UIFlag.ui_comebacklogin);
+        TestUtil.Frames(1);
+        Click(UIMgr.GetUIWnd(UIFlag.ui_comebacklogin).transform.Find("m_GoToComebackBtn"));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_mishu));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_comebacklogin));
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+    }
+
+    [Fact]
+    public void AThemeActivityConfigSayingItIsOverTellsThePlayerAndClosesTheWindow()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_theme_activity, 1);
+            TestUtil.Frames(2);
+            Assert.True(TestUtil.Get<ThemeActivityUIControl>(UIMgr.GetUIWnd(UIFlag.ui_theme_activity), "m_ThemeActivityPage_1").gameObject.activeSelf);
+            NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes).ToArray());
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("ThemeActivityTimeOver"), box.transform.Find("m_TipsLabel").GetComponent<UILabel>().text);
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_theme_activity));
+        }
+        finally
+        {
+            Object.Destroy(box);
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
 }
