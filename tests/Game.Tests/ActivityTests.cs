@@ -517,4 +517,61 @@ public class ActivityTests
             TestUtil.Frames(1);
         }
     }
+
+    // The grow month card as the server offers it: 30.00, not bought, on sale.
+    static byte[] GrowMonthCardInfo()
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetGrowMonthCardInfoResult);
+        frame.PutInt(3000);
+        frame.PutInt(2);
+        frame.PutUInt(30);
+        frame.PutInt(300);
+        frame.PutInt(30);
+        frame.PutInt(10);
+        frame.PutInt(1);
+        frame.PutString("grow");
+        frame.PutBool(false);
+        frame.PutInt(0);
+        frame.PutBool(false);
+        frame.PutInt(3);
+        frame.PutInt(0);
+        frame.PutBool(true);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void BuyingTheGrowMonthCardAsksTheServerForAnOrderThatTheStoreLeavesUnpaid()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetGrowMonthCardInfo));
+            NetworkMgr.OnReceiveFrame(GrowMonthCardInfo());
+            GrowMonthCard_Control card = TestUtil.Get<GrowMonthCard_Control>(UIMgr.GetUIWnd(UIFlag.ui_special_discount), "m_GrowMonthCardControl");
+
+            int paid = BillingService.Requests.Count;
+            Click(TestUtil.Get<UIImageButton>(card, "m_btnDredge"));
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_BuyGrowMonthCardOrderId));
+            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyGrowMonthCardOrderIdSuc);
+            order.PutInt(0);
+            order.PutString("G9");
+            NetworkMgr.OnReceiveFrame(order.ToArray());
+            Assert.Equal(paid + 1, BillingService.Requests.Count);
+            Assert.StartsWith("BuyGrowMonthCardOrderId", BillingService.Requests[paid]);
+            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_OpenGrowMonthCard));      // unpaid: the card is not opened
+        }
+        finally
+        {
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
 }
