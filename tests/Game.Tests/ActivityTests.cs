@@ -574,4 +574,36 @@ public class ActivityTests
             Stop(listener, observer);
         }
     }
+
+    [Fact]
+    public void TheSignInBarFillsToTheDayShowsItsDaysAndHandsOnAClickOnAnUnclaimedDayOnly()
+    {
+        GameObject bar = (GameObject)Object.Instantiate(Resources.Load("UI/SigninProgress"));
+        try
+        {
+            SigninUI_progress progress = bar.GetComponent<SigninUI_progress>();
+            TestUtil.Frames(1);
+            KeyPointInfo day3 = new KeyPointInfo { dayID = ESignInDay.eDay3, hasGetReward = true, isActive = true };
+            KeyPointInfo day7 = new KeyPointInfo { dayID = ESignInDay.eDay7, isActive = false };
+            progress.DaysInfo = new System.Collections.Generic.List<KeyPointInfo> { day3, day7 };
+            progress.CurDay = ESignInDay.eDay5;
+            KeyPointInfo clicked = null;
+            progress.OnClickDayBox = delegate(KeyPointInfo info) { clicked = info; };
+            progress.Refresh();
+
+            Assert.Equal(5 / 7f, TestUtil.Get<UISlider>(progress, "mSlider").sliderValue, 3);
+            Assert.True(TestUtil.Get<GameObject>(progress, "mThumb").activeSelf);       // day 5 has no box of its own
+            SigninUI_progressKeyPoint[] points = TestUtil.Get<SigninUI_progressKeyPoint[]>(progress, "keyPoints");
+            Assert.True(TestUtil.Get<UISprite>(points[0], "mIconActive").gameObject.activeSelf);
+            Click(points[0]);
+            Assert.Null(clicked);       // day 3 is claimed
+            Click(points[1]);
+            Assert.Same(day7, clicked);
+        }
+        finally
+        {
+            Object.Destroy(bar);
+            TestUtil.Frames(1);
+        }
+    }
 }
