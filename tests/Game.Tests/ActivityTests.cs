@@ -12,6 +12,7 @@ using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckyToFlip;
 using LoveDance.Client.Network.OptionalBox;
 using UnityEngine;
 using Xunit;
@@ -603,6 +604,42 @@ public class ActivityTests
         finally
         {
             Object.Destroy(bar);
+            TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheLuckyPlayersListShowsTwiceTheVisibleRowsAndScrollsTheTopRowToTheBottomWithTheNextPlayer()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/LuckyToFlipPlayerList"));
+        try
+        {
+            LuckyToFlip_PlayerList list = go.GetComponent<LuckyToFlip_PlayerList>();
+            System.Collections.Generic.List<LuckyToFlipPlayerInfo> players = new System.Collections.Generic.List<LuckyToFlipPlayerInfo>();
+            for (int i = 0; i < 6; i++)
+            {
+                players.Add(new LuckyToFlipPlayerInfo { m_strPlayerName = "P" + i, m_TypeId = 30002, m_Num = (uint)(i + 1) });
+            }
+            list.OnInitData(players);
+            DragpanelItemCache<LuckyToFlip_PlayerItem> rows = TestUtil.Get<DragpanelItemCache<LuckyToFlip_PlayerItem>>(list, "m_ItemCache");
+            Assert.Equal(4, rows.ItemList.Count);       // two shown, two ready below
+            string rose = ItemDataMgr.GetByID(30002).m_strName;
+            Assert.Equal("P0 got " + rose + " x1", TestUtil.Get<UILabel>(rows.ItemList[0], "m_Tip").text);
+
+            LuckyToFlip_PlayerItem top = rows.ItemList[0];
+            for (int i = 0; i < 100 && rows.ItemList[0] == top; i++)
+            {
+                EngineLoop.RunFrame();      // until one 40-high cell has scrolled by
+            }
+            Assert.Same(top, rows.ItemList[3]);
+            Assert.True(top.transform.localPosition.y < rows.ItemList[2].transform.localPosition.y);
+            Assert.Equal("P1 got " + rose + " x2", TestUtil.Get<UILabel>(rows.ItemList[0], "m_Tip").text);
+            Assert.Equal("P5 got " + rose + " x6", TestUtil.Get<UILabel>(top, "m_Tip").text);      // the index moves on before the refill
+        }
+        finally
+        {
+            Object.Destroy(go);
             TestUtil.Frames(1);
         }
     }
