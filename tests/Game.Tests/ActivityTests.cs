@@ -643,4 +643,47 @@ public class ActivityTests
             TestUtil.Frames(1);
         }
     }
+
+    [Fact]
+    public void TheActivityJumpOpensTheHallWhosePictureOpensTheCentreOnItsActivityAndAJumpToAnActivityNotOnFails()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        AllActivityInfo on = new AllActivityInfo();
+        on.m_ActivityType = (byte)ActivityType.Activity_ExpenseAndRecharge;
+        AllActivityData.m_AllActList.Add(on);
+        HotActivityInfo picture = new HotActivityInfo();
+        picture.m_ActivityType = on.m_ActivityType;
+        AllActivityData.m_HotActList.Add(picture);
+        AllActivityData.m_ExpenseAndRechargeDay = new ExpenseAndRechargeDayInfo();
+        GameObject go = new GameObject("jump");
+        try
+        {
+            AdventureGoToTargetControl jump = go.AddComponent<AdventureGoToTargetControl>();
+            jump.GotoTarget(JumpType.CumuConsume);      // the total spending activity is not on
+            Assert.True(box.activeSelf);
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+
+            jump.GotoTarget(JumpType.ActivityCenter);
+            TestUtil.Frames(1);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activity));
+            ActivityUI_PictureList pictures = TestUtil.Get<ActivityUI_PictureList>(UIMgr.GetUIWnd(UIFlag.ui_activity), "m_PictureList");
+            pictures.gameObject.SendMessage("OnPress", (object)true);
+            pictures.gameObject.SendMessage("OnPress", (object)false);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
+            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+        }
+        finally
+        {
+            AllActivityData.m_AllActList.Clear();
+            AllActivityData.m_HotActList.Clear();
+            AllActivityData.m_ExpenseAndRechargeDay = null;
+            Object.Destroy(go);
+            Object.Destroy(box);
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
 }
