@@ -4,6 +4,7 @@ using System.Threading;
 using Billing;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.GiftPack;
@@ -684,6 +685,44 @@ public class ActivityTests
             Object.Destroy(box);
             UIMgr.DestoryAllUI();
             TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheOneYuanRoleDressesACopyOfThePlayerInItsClothOverFramesAndUnloadTakesItAway()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, null, null, true);
+        GameObject go = new GameObject("oneyuan");
+        try
+        {
+            OneYuanUIRole role = go.AddComponent<OneYuanUIRole>();
+            LoveDance.Client.Data.Item.CItemInfo cloth = ItemDataMgr.GetByID(10002);
+            role.Cloth = new LoveDance.Client.Data.Item.CItemInfo[] { null, cloth };
+            bool loaded = false;
+            role.OnFinishLoad = delegate() { loaded = true; };
+            role.Load();
+            for (int i = 0; i < 50 && !loaded; i++)
+            {
+                EngineLoop.RunFrame();
+            }
+            Assert.True(loaded);
+            PlayerBase model = role.PlayerModel;
+            Assert.NotSame(CommonLogicData.MainPlayer, model);
+            Assert.NotNull(model.GetBodyPart((ItemCloth_Type)cloth.GetClothPos()));
+
+            role.Unload();
+            TestUtil.Frames(1);
+            Assert.Null(role.PlayerModel);
+            Assert.True(model == null);
+        }
+        finally
+        {
+            Object.Destroy(go);
+            CommonLogicData.MainPlayer = null;
+            EngineLoop.Reset();
         }
     }
 }
