@@ -4,12 +4,17 @@ using System.Threading;
 using Billing;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Data.MiShu;
+using LoveDance.Client.Logic.Activity;
 using LoveDance.Client.Logic.GiftPack;
 using LoveDance.Client.Logic.GrowMonthCard;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MonthCard;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Activity;
+using LoveDance.Client.Network.LuckyToFlip;
+using LoveDance.Client.Network.OptionalBox;
 using UnityEngine;
 using Xunit;
 
@@ -177,6 +182,547 @@ public class ActivityTests
         finally
         {
             Stop(listener, observer);
+        }
+    }
+
+    // One discount gift pack as the server lists it (MsgGiftPackInfo.doDecode): index 7, 6.00,
+    // three left, 100 gold and item 10002.
+    static byte[] GiftPackConfig()
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetDiscountGiftConfigResult);
+        frame.PutBool(true);
+        frame.PutUShort(1);
+        frame.PutInt(7);
+        frame.PutString("Spring Pack");
+        frame.PutInt(600);
+        frame.PutInt(3);
+        frame.PutInt(1);
+        frame.PutString("2026-12-01");
+        frame.PutString("2026-12-31");
+        frame.PutString("1,100");
+        frame.PutString("10002,1,-1");
+        frame.PutInt(0);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void AGiftPackIsListedFromTheServerAndBuyingItAsksForAnOrderThatTheStoreLeavesUnpaid()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_special_discount);
+            SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig);
+            Click(TestUtil.Get<SpecialDiscountTabItem[]>(wnd, "m_Tabs")[1]);
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig));
+            Assert.True(TestUtil.Get<GameObject>(wnd, "m_GiftPackPage").activeSelf);
+
+            NetworkMgr.OnReceiveFrame(GiftPackConfig());
+            TestUtil.Frames(2);
+            GiftPackItem pack = null;
+            foreach (GiftPackItem item in Object.FindObjectsOfType(typeof(GiftPackItem)))
+            {
+                pack = item.gameObject.activeInHierarchy ? item : pack;
+            }
+            Assert.Equal("Spring Pack", TestUtil.Get<UILabel>(pack, "m_TitleLabel").text);
+            Assert.Equal("6元", TestUtil.Get<UILabel>(pack, "m_BuyBtnLabel").text);
+
+            int paid = BillingService.Requests.Count;
+            Click(TestUtil.Get<UIImageButton>(pack, "m_BuyBtn"));
+            Assert.True(box.activeSelf);
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            Assert.Equal(7, SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId).GetInt());
+            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyDiscountGiftOrderIdSuc);
+            order.PutInt(0);
+            order.PutString("A123");
+            NetworkMgr.OnReceiveFrame(order.ToArray());
+            Assert.Equal(paid + 1, BillingService.Requests.Count);
+            Assert.StartsWith("BuyDiscountGiftOrderId", BillingService.Requests[paid]);
+            Assert.Contains("A123", BillingService.Requests[paid]);
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));       // unpaid: no pack opened
+        }
+        finally
+        {
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    static byte[] RechargeLimits(int age, int single, int monthly, int monthlyMax)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_SyncAdultRechargeRes);
+        frame.PutBool(false);
+        frame.PutInt(single);
+        frame.PutInt(monthly);
+        frame.PutInt(age);
+        frame.PutInt(monthlyMax);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void AMinorsRechargeLimitsTheServerSyncsStopAGiftPackPurchaseBeforeAnyOrder()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        UILabel boxText = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            Click(TestUtil.Get<SpecialDiscountTabItem[]>(UIMgr.GetUIWnd(UIFlag.ui_special_discount), "m_Tabs")[1]);
+            NetworkMgr.OnReceiveFrame(GiftPackConfig());
+            TestUtil.Frames(2);
+            GiftPackItem pack = null;
+            foreach (GiftPackItem item in Object.FindObjectsOfType(typeof(GiftPackItem)))
+            {
+                pack = item.gameObject.activeInHierarchy ? item : pack;
+            }
+            UIImageButton buy = TestUtil.Get<UIImageButton>(pack, "m_BuyBtn");
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(7, 10000, 10000, 20000));
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_CantRecharge"), boxText.text);
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(15, 500, 10000, 20000));       // 5.00 a payment, the pack costs 6.00
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_OnceRechargeOver", 5), boxText.text);
+
+            NetworkMgr.OnReceiveFrame(RechargeLimits(15, 10000, 0, 20000));       // nothing left this month
+            Click(buy);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_MonthlyRechargeOver", 200), boxText.text);
+            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId));
+        }
+        finally
+        {
+            GrowMonthCardData.m_SelfRechargeInfo = null;
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    static ExpenseAndRechargeInfo Tier(int index, AwardType type, uint recharge, uint spend)
+    {
+        ExpenseAndRechargeInfo tier = new ExpenseAndRechargeInfo();
+        tier.m_nIndex = index;
+        tier.m_nAwardType = (int)type;
+        tier.m_nRechargeValue = recharge;
+        tier.m_nSpendValue = spend;
+        tier.m_nMoney = 100;
+        return tier;
+    }
+
+    static ActivityUI_ExpenseAndRechargeDayItem Row(int index)
+    {
+        foreach (ActivityUI_ExpenseAndRechargeDayItem row in Object.FindObjectsOfType(typeof(ActivityUI_ExpenseAndRechargeDayItem)))
+        {
+            if (row.gameObject.activeInHierarchy && TestUtil.Get<ExpenseAndRechargeInfo>(row, "m_info").m_nIndex == index)
+            {
+                return row;
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void TheActivityCentresDailyTopUpPanelClaimsAReachedTierAndTheServersAnswerMarksItTaken()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        ExpenseAndRechargeDayInfo day = new ExpenseAndRechargeDayInfo();
+        day.m_Recharge = 300;       // topped up 300 and spent 120 today
+        day.m_Expense = 120;
+        day.m_ListInfo.Add(Tier(1, AwardType.Recharge, 100, 0));
+        day.m_ListInfo.Add(Tier(2, AwardType.Spend, 0, 200));
+        day.m_ListInfo.Add(Tier(3, AwardType.RechargeSpend, 100, 100));
+        AllActivityData.m_ExpenseAndRechargeDay = day;
+        try
+        {
+            ActCenWndParam param = new ActCenWndParam();
+            param.m_ActType = (byte)ActivityType.Activity_ExpenseAndRecharge;
+            UIMgr.ShowUISync(UIFlag.ui_activitycenter, param);
+            TestUtil.Frames(2);
+            Assert.True(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn").isEnabled);
+            Assert.False(TestUtil.Get<UIImageButton>(Row(2), "m_GetRewardBtn").isEnabled);     // 120 of 200 spent
+            Assert.True(TestUtil.Get<UIImageButton>(Row(3), "m_GetRewardBtn").isEnabled);
+            bool notAllGot;
+            AwardType first;
+            Assert.Equal(2, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
+            Assert.Equal(AwardType.Recharge, first);
+
+            SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
+            Click(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn"));
+            Assert.Equal(1, SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
+            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            answer.PutInt(1);
+            answer.PutInt(0);
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.False(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn").isEnabled);
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("SpendReward_AlreadyGet"), TestUtil.Get<UILabel>(Row(1), "m_BtnWord").text);
+            Assert.Equal(1, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
+
+            answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            answer.PutInt(3);
+            answer.PutInt(2);       // refused: tier 3 stays to take
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.True(box.activeSelf);
+            Assert.True(TestUtil.Get<UIImageButton>(Row(3), "m_GetRewardBtn").isEnabled);
+        }
+        finally
+        {
+            AllActivityData.m_ExpenseAndRechargeDay = null;
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    // A box (item 30002) with one group of two options, one of them to pick, as
+    // OptionalBoxSendInfo.DoDecode reads it: option 4 gives item 10002, option 9 gives 500 gold.
+    static OptionalBoxSendInfo OptionalBox()
+    {
+        NetWriteBuffer body = new NetWriteBuffer();
+        body.PutUInt(30002);
+        body.PutUShort(1);
+        body.PutInt(1);
+        body.PutInt(1);
+        body.PutUShort(2);
+        body.PutUInt(4);
+        body.PutUShort(1);
+        body.PutUShort(1);
+        body.PutUInt(10002);
+        body.PutUShort(1);
+        body.PutInt(-1);
+        body.PutUShort(0);
+        body.PutUInt(0);
+        body.PutUInt(9);
+        body.PutUShort(1);
+        body.PutUShort(0);
+        body.PutUShort((ushort)Money_Type.GoldCoin);
+        body.PutUInt(500);
+        byte[] bytes = body.ToArray();
+        OptionalBoxSendInfo info = new OptionalBoxSendInfo();
+        info.DoDecode(new NetReadBuffer(bytes));
+        return info;
+    }
+
+    [Fact]
+    public void TheOptionalBoxOpensOnlyOnceItsGroupIsFullAndSendsThePickedOptionAndClosesOnTheServersYes()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        UILabel boxText = box.transform.Find("m_TipsLabel").GetComponent<UILabel>();
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_optional_box, OptionalBox());
+            TestUtil.Frames(2);
+            UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_optional_box);
+            Click(wnd.transform.Find("m_ConfirmBtn"));
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseNotEnough"), boxText.text);
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+
+            OptionalRewardUI_Item gold = null;
+            foreach (OptionalRewardUI_Item option in wnd.GetComponentsInChildren<OptionalRewardUI_Item>(false))
+            {
+                gold = TestUtil.Get<uint>(option, "m_ChooseIndex") == 9 ? option : gold;
+            }
+            Click(gold.CheckBox);
+            Click(wnd.transform.Find("m_ConfirmBtn"));
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseEnough"), boxText.text);
+            SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            NetReadBuffer sent = SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            Assert.Equal(30002u, sent.GetUInt());
+            Assert.Equal(1, sent.GetUShort());
+            Assert.Equal(9u, sent.GetUInt());
+
+            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_OpenOptionalBoxRes);
+            answer.PutByte(0);
+            NetworkMgr.OnReceiveFrame(answer.ToArray());
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_optional_box));
+        }
+        finally
+        {
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    [Fact]
+    public void TheExchangeSealWindowShowsTheSealsRewardsOnceAndItsCloseHidesIt()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        ExchangeSealInfo seal = AllActivityData.m_ExchangeSealInfo;
+        seal.mTitle = "Seal";
+        seal.mListRewardElem.Add(CommonFunc.GetRewardItem("10002,2"));
+        UIMgr.ShowUISync(UIFlag.ui_exchangeseal);
+        TestUtil.Frames(1);
+        UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_exchangeseal);
+        Assert.Equal("Seal", TestUtil.Get<UILabel>(wnd, "m_Title").text);
+        Assert.Single(wnd.GetComponentsInChildren<GlobUI_GoodsItem>(false));
+        Assert.Empty(seal.mListRewardElem);     // shown once
+
+        Click(wnd.transform.Find("m_CloseBtn"));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_exchangeseal));
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+    }
+
+    [Fact]
+    public void TheComebackLoginWindowsButtonOpensTheComebackPageOfTheQuestWindowAndClosesItself()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        UIMgr.ShowUISync(UIFlag.ui_comebacklogin);
+        TestUtil.Frames(1);
+        Click(UIMgr.GetUIWnd(UIFlag.ui_comebacklogin).transform.Find("m_GoToComebackBtn"));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_mishu));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_comebacklogin));
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+    }
+
+    [Fact]
+    public void AThemeActivityConfigSayingItIsOverTellsThePlayerAndClosesTheWindow()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_theme_activity, 1);
+            TestUtil.Frames(2);
+            Assert.True(TestUtil.Get<ThemeActivityUIControl>(UIMgr.GetUIWnd(UIFlag.ui_theme_activity), "m_ThemeActivityPage_1").gameObject.activeSelf);
+            NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes).ToArray());
+            Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("ThemeActivityTimeOver"), box.transform.Find("m_TipsLabel").GetComponent<UILabel>().text);
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_theme_activity));
+        }
+        finally
+        {
+            Object.Destroy(box);
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
+
+    // The grow month card as the server offers it: 30.00, not bought, on sale.
+    static byte[] GrowMonthCardInfo()
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetGrowMonthCardInfoResult);
+        frame.PutInt(3000);
+        frame.PutInt(2);
+        frame.PutUInt(30);
+        frame.PutInt(300);
+        frame.PutInt(30);
+        frame.PutInt(10);
+        frame.PutInt(1);
+        frame.PutString("grow");
+        frame.PutBool(false);
+        frame.PutInt(0);
+        frame.PutBool(false);
+        frame.PutInt(3);
+        frame.PutInt(0);
+        frame.PutBool(true);
+        return frame.ToArray();
+    }
+
+    [Fact]
+    public void BuyingTheGrowMonthCardAsksTheServerForAnOrderThatTheStoreLeavesUnpaid()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_special_discount);
+            TestUtil.Frames(2);
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetGrowMonthCardInfo));
+            NetworkMgr.OnReceiveFrame(GrowMonthCardInfo());
+            GrowMonthCard_Control card = TestUtil.Get<GrowMonthCard_Control>(UIMgr.GetUIWnd(UIFlag.ui_special_discount), "m_GrowMonthCardControl");
+
+            int paid = BillingService.Requests.Count;
+            Click(TestUtil.Get<UIImageButton>(card, "m_btnDredge"));
+            box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_BuyGrowMonthCardOrderId));
+            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyGrowMonthCardOrderIdSuc);
+            order.PutInt(0);
+            order.PutString("G9");
+            NetworkMgr.OnReceiveFrame(order.ToArray());
+            Assert.Equal(paid + 1, BillingService.Requests.Count);
+            Assert.StartsWith("BuyGrowMonthCardOrderId", BillingService.Requests[paid]);
+            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_OpenGrowMonthCard));      // unpaid: the card is not opened
+        }
+        finally
+        {
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.Recharge, false);
+            Object.Destroy(box);
+            Stop(listener, observer);
+        }
+    }
+
+    [Fact]
+    public void TheSignInBarFillsToTheDayShowsItsDaysAndHandsOnAClickOnAnUnclaimedDayOnly()
+    {
+        GameObject bar = (GameObject)Object.Instantiate(Resources.Load("UI/SigninProgress"));
+        try
+        {
+            SigninUI_progress progress = bar.GetComponent<SigninUI_progress>();
+            TestUtil.Frames(1);
+            KeyPointInfo day3 = new KeyPointInfo { dayID = ESignInDay.eDay3, hasGetReward = true, isActive = true };
+            KeyPointInfo day7 = new KeyPointInfo { dayID = ESignInDay.eDay7, isActive = false };
+            progress.DaysInfo = new System.Collections.Generic.List<KeyPointInfo> { day3, day7 };
+            progress.CurDay = ESignInDay.eDay5;
+            KeyPointInfo clicked = null;
+            progress.OnClickDayBox = delegate(KeyPointInfo info) { clicked = info; };
+            progress.Refresh();
+
+            Assert.Equal(5 / 7f, TestUtil.Get<UISlider>(progress, "mSlider").sliderValue, 3);
+            Assert.True(TestUtil.Get<GameObject>(progress, "mThumb").activeSelf);       // day 5 has no box of its own
+            SigninUI_progressKeyPoint[] points = TestUtil.Get<SigninUI_progressKeyPoint[]>(progress, "keyPoints");
+            Assert.True(TestUtil.Get<UISprite>(points[0], "mIconActive").gameObject.activeSelf);
+            Click(points[0]);
+            Assert.Null(clicked);       // day 3 is claimed
+            Click(points[1]);
+            Assert.Same(day7, clicked);
+        }
+        finally
+        {
+            Object.Destroy(bar);
+            TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheLuckyPlayersListShowsTwiceTheVisibleRowsAndScrollsTheTopRowToTheBottomWithTheNextPlayer()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/LuckyToFlipPlayerList"));
+        try
+        {
+            LuckyToFlip_PlayerList list = go.GetComponent<LuckyToFlip_PlayerList>();
+            System.Collections.Generic.List<LuckyToFlipPlayerInfo> players = new System.Collections.Generic.List<LuckyToFlipPlayerInfo>();
+            for (int i = 0; i < 6; i++)
+            {
+                players.Add(new LuckyToFlipPlayerInfo { m_strPlayerName = "P" + i, m_TypeId = 30002, m_Num = (uint)(i + 1) });
+            }
+            list.OnInitData(players);
+            DragpanelItemCache<LuckyToFlip_PlayerItem> rows = TestUtil.Get<DragpanelItemCache<LuckyToFlip_PlayerItem>>(list, "m_ItemCache");
+            Assert.Equal(4, rows.ItemList.Count);       // two shown, two ready below
+            string rose = ItemDataMgr.GetByID(30002).m_strName;
+            Assert.Equal("P0 got " + rose + " x1", TestUtil.Get<UILabel>(rows.ItemList[0], "m_Tip").text);
+
+            LuckyToFlip_PlayerItem top = rows.ItemList[0];
+            for (int i = 0; i < 100 && rows.ItemList[0] == top; i++)
+            {
+                EngineLoop.RunFrame();      // until one 40-high cell has scrolled by
+            }
+            Assert.Same(top, rows.ItemList[3]);
+            Assert.True(top.transform.localPosition.y < rows.ItemList[2].transform.localPosition.y);
+            Assert.Equal("P1 got " + rose + " x2", TestUtil.Get<UILabel>(rows.ItemList[0], "m_Tip").text);
+            Assert.Equal("P5 got " + rose + " x6", TestUtil.Get<UILabel>(top, "m_Tip").text);      // the index moves on before the refill
+        }
+        finally
+        {
+            Object.Destroy(go);
+            TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheActivityJumpOpensTheHallWhosePictureOpensTheCentreOnItsActivityAndAJumpToAnActivityNotOnFails()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        AllActivityInfo on = new AllActivityInfo();
+        on.m_ActivityType = (byte)ActivityType.Activity_ExpenseAndRecharge;
+        AllActivityData.m_AllActList.Add(on);
+        HotActivityInfo picture = new HotActivityInfo();
+        picture.m_ActivityType = on.m_ActivityType;
+        AllActivityData.m_HotActList.Add(picture);
+        AllActivityData.m_ExpenseAndRechargeDay = new ExpenseAndRechargeDayInfo();
+        GameObject go = new GameObject("jump");
+        try
+        {
+            AdventureGoToTargetControl jump = go.AddComponent<AdventureGoToTargetControl>();
+            jump.GotoTarget(JumpType.CumuConsume);      // the total spending activity is not on
+            Assert.True(box.activeSelf);
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
+            box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+
+            jump.GotoTarget(JumpType.ActivityCenter);
+            TestUtil.Frames(1);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activity));
+            ActivityUI_PictureList pictures = TestUtil.Get<ActivityUI_PictureList>(UIMgr.GetUIWnd(UIFlag.ui_activity), "m_PictureList");
+            pictures.gameObject.SendMessage("OnPress", (object)true);
+            pictures.gameObject.SendMessage("OnPress", (object)false);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
+            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+        }
+        finally
+        {
+            AllActivityData.m_AllActList.Clear();
+            AllActivityData.m_HotActList.Clear();
+            AllActivityData.m_ExpenseAndRechargeDay = null;
+            Object.Destroy(go);
+            Object.Destroy(box);
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
+    public void TheOneYuanRoleDressesACopyOfThePlayerInItsClothOverFramesAndUnloadTakesItAway()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, null, null, true);
+        GameObject go = new GameObject("oneyuan");
+        try
+        {
+            OneYuanUIRole role = go.AddComponent<OneYuanUIRole>();
+            LoveDance.Client.Data.Item.CItemInfo cloth = ItemDataMgr.GetByID(10002);
+            role.Cloth = new LoveDance.Client.Data.Item.CItemInfo[] { null, cloth };
+            bool loaded = false;
+            role.OnFinishLoad = delegate() { loaded = true; };
+            role.Load();
+            for (int i = 0; i < 50 && !loaded; i++)
+            {
+                EngineLoop.RunFrame();
+            }
+            Assert.True(loaded);
+            PlayerBase model = role.PlayerModel;
+            Assert.NotSame(CommonLogicData.MainPlayer, model);
+            Assert.NotNull(model.GetBodyPart((ItemCloth_Type)cloth.GetClothPos()));
+
+            role.Unload();
+            TestUtil.Frames(1);
+            Assert.Null(role.PlayerModel);
+            Assert.True(model == null);
+        }
+        finally
+        {
+            Object.Destroy(go);
+            CommonLogicData.MainPlayer = null;
+            EngineLoop.Reset();
         }
     }
 }
