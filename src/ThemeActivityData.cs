@@ -2,8 +2,8 @@ using System;
 using LoveDance.Client.Common;
 
 /// <summary>
-/// The theme activity config. No message class carries MSG_S2C_ThemeActivity_ConfigRes,
-/// so it keeps this default state.
+/// The theme activity config. Its reply (MSG_S2C_ThemeActivity_ConfigRes) carries no values, as
+/// its processors read none, so nothing fills the config and it keeps this default state.
 /// </summary>
 public class ThemeActivityData
 {

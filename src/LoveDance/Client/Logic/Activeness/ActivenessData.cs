@@ -8,7 +8,7 @@ namespace LoveDance.Client.Logic.Activeness
     /// </summary>
     public class ActivenessData
     {
-        // No message class reads MSG_S2C_GetActivenessDataRes and no table holds the tiers, so the points stay 0, there are no daily tiers and no weekly list.
+        // MSG_S2C_GetActivenessDataRes carries no values (its processor reads none) and no table holds the tiers, so the points stay 0, there are no daily tiers and no weekly list.
         private static List<ActivenessRewardInfo> s_RewardList = new List<ActivenessRewardInfo>();
 
         public static int DayActiveness

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace LoveDance.Client.Logic.Puzzle
 {
     /// <summary>
-    /// The puzzles of the puzzle activity. No message class carries
-    /// MSG_S2C_SyncPuzzleData, so it keeps this default state.
+    /// The puzzles of the puzzle activity. MSG_S2C_SyncPuzzleData carries no values, as its
+    /// processor reads none, so it keeps this default state.
     /// </summary>
     public class PuzzleData
     {
