@@ -109,4 +109,25 @@ public class WorldTests
         logics.Disable();
         Leave();
     }
+
+    [Fact]
+    public void TheWorldScenesHallOpensTheLobbyAndMovesTheDanceGuideOnOnlyAtItsThirdStep()
+    {
+        EnterWorld();
+        GameObject scene = CSceneBehaviour.Current.gameObject;
+        NewGuideData.m_NewGuideStep = NewGuideStep.HaveADance;
+        NewGuideData.m_CurrentStep = 2;
+        scene.SendMessage("OnHallClick");
+        TestUtil.Frames(2);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lobby));
+        Assert.Equal(2, NewGuideData.m_CurrentStep);
+
+        NewGuideData.m_CurrentStep = 3;
+        scene.SendMessage("OnHallClick");
+        Assert.Equal(4, NewGuideData.m_CurrentStep);
+
+        NewGuideData.m_NewGuideStep = NewGuideStep.None;
+        NewGuideData.m_CurrentStep = 1;
+        Leave();
+    }
 }
