@@ -50,6 +50,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         MonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.GiftPack.GiftPackLogic.CreateLogic(NetObserver).RegistNetMessage();
         MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Room.RoomLogic.CreateLogic(NetObserver).RegistNetMessage();
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
