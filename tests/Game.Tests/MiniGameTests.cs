@@ -7,7 +7,10 @@ using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Logic.Amusement;
 using LoveDance.Client.Network;
+using LoveDance.Client.Logic.Lantern;
 using LoveDance.Client.Network.HitDuck;
+using LoveDance.Client.Network.Lantern;
+using LoveDance.Client.Network.LWStar;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +43,12 @@ public class MiniGameTests : IDisposable
         EngineLoop.Reset();
         AmusementData.s_byteStage = null;
         AmusementData.s_IsHitDucking = false;
+        LanternData.m_ListPiece.Clear();
+        LanternData.m_IsChooseMainPlot = false;
+        LanternData.m_IsChooseThemedPlot = false;
+        LanternData.m_ChoosedZone = 0;
+        LanternData.m_ChoosedStage = 0;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
     }
 
     // The frames the client has sent since the last call: type and body.
@@ -189,5 +198,191 @@ public class MiniGameTests : IDisposable
 
         TestUtil.Frames(3);
         Assert.True(wnd.ReadyShow);
+    }
+
+    [Fact]
+    public void ARunWithNoHitReportsNoScoreAndRestartStartsOverWithFullHp()
+    {
+        HitDuckCtrl wnd = OpenHitDuck();
+        GameObject restart = TestUtil.Get<GameObject>(wnd, "m_RestartGo");
+        GameObject quit = TestUtil.Get<GameObject>(wnd, "m_QuitGo");
+        CHitDuckMatch match = TestUtil.Get<CHitDuckMatch>(wnd, "m_HitDuckMatch");
+        UISlider hp = TestUtil.Get<UISlider>(match, "m_HpSlider");
+        TestUtil.Get<GameObject>(wnd, "m_StartGo").SendMessage("OnClick");
+        for (int i = 0; i < 1500 && !restart.activeSelf; i++)
+        {
+            EngineLoop.RunFrame();
+        }
+        Assert.True(restart.activeSelf);
+        Assert.False(quit.activeSelf);
+        Assert.Equal("0", TestUtil.Get<UILabel>(match, "m_EndScoreLbl").text);
+        Assert.DoesNotContain(Sent(), delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key == GameMsgType.MSG_C2S_HitDuck_ScoreResult; });
+
+        restart.SendMessage("OnClick");
+        Assert.False(restart.activeSelf);
+        Assert.True(quit.activeSelf);
+        Assert.Equal(1f, hp.sliderValue);
+        Assert.Equal("0", TestUtil.Get<UILabel>(match, "m_ScoreLbl").text);
+    }
+
+    [Fact]
+    public void AStageKeepsOnlyItsLastPatternReadsItsSettingsInAnyCaseAndSkipsCommentsAndOtherMarks()
+    {
+        CHitDuckStageInfo stage = new CHitDuckStageInfo();
+        stage.LoadStageInfo(Encoding.UTF8.GetBytes(
+            "@ a comment: OFFSET:9\n offset : 4.5\nRoundTime:1.5\n#ROUND:1111\n#PATEND\n#ROUND: 1 0-x1\n#ROUND:0\n#PATEND\nBPM:120\n"));
+
+        Assert.Equal(4.5f, stage.mOffset);
+        Assert.Equal(1.5f, stage.RoundTime);
+        Assert.Equal(2, stage.RoundInfoList.Count);       // the first pattern is replaced
+        Assert.Equal(new[] { HitDuckBallType.Appear, HitDuckBallType.None, HitDuckBallType.Appear }, stage.RoundInfoList[0].m_BallList);
+        Assert.Equal(new[] { HitDuckBallType.None }, stage.RoundInfoList[1].m_BallList);
+    }
+
+    static LanternPieceInfo Piece(uint index, string name, uint have, uint demanded)
+    {
+        LanternPieceInfo piece = new LanternPieceInfo();
+        piece.m_PieceIndex = index;
+        piece.m_PieceName = name;
+        piece.m_PieceCount = have;
+        piece.m_PieceDemanded = demanded;
+        piece.m_MoneyType = (uint)EGoodsType.EGT_GOLD;
+        piece.m_MoneyCount = 100;
+        RewardItemElem reward = new RewardItemElem();
+        reward.m_nItemID = 10002;
+        reward.m_nCount = 1;
+        piece.m_ListRewardItem.Add(reward);
+        return piece;
+    }
+
+    [Fact]
+    public void APieceIsExchangedOnlyWithEnoughPiecesAndGoldAndTheExchangeAsksFirst()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        GameObject tips = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        PlayerBase me = PlayerManager.CreateLogic(new BriefAttr());
+        me.RoleAttr.Money = 150;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = me;
+        LanternData.m_ListPiece.Add(Piece(7, "Moon", 3, 2));
+        LanternData.m_ListPiece.Add(Piece(8, "Star", 1, 2));
+        LanternPiece panel = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/LanternPiece"))).GetComponent<LanternPiece>();
+        UIImageButton exchange = TestUtil.Get<UIImageButton>(panel, "m_BtnExchange");
+        panel.InitPieceList();
+        TestUtil.Frames(1);
+        LanternPieceItem[] items = panel.GetComponentsInChildren<LanternPieceItem>();
+        Assert.Equal(2, items.Length);
+        Assert.Equal("Moon", TestUtil.Get<UILabel>(panel, "m_LabelPieceName").text);     // the first is picked
+        Assert.True(exchange.isEnabled);
+
+        items[1].PieceCheckBox.CheckedInstantly = true;
+        Assert.Equal("Star", TestUtil.Get<UILabel>(panel, "m_LabelPieceName").text);
+        Assert.False(exchange.isEnabled);                // one piece of two
+
+        me.RoleAttr.Money = 99;
+        items[0].PieceCheckBox.CheckedInstantly = true;
+        Assert.False(exchange.isEnabled);                // gold short
+        me.RoleAttr.Money = 150;
+        items[1].PieceCheckBox.CheckedInstantly = true;
+        items[0].PieceCheckBox.CheckedInstantly = true;
+        Assert.True(exchange.isEnabled);
+
+        Sent();
+        exchange.SendMessage("OnClick");
+        Assert.Empty(Sent());                            // not before the player says yes
+        tips.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
+        KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_ExchangePieceReward, asked.Key);
+        Assert.Equal(7u, asked.Value.GetUInt());
+    }
+
+    [Fact]
+    public void ARankingRowsPopupOffersAddingOnlyANonFriendAndAsksForTheCardOfItsRow()
+    {
+        GameObject go = new GameObject("scan");
+        go.SetActive(false);
+        UIHitDuck_RankingDetailScan scan = go.AddComponent<UIHitDuck_RankingDetailScan>();
+        GameObject addFriend = new GameObject("add");
+        TestUtil.Set(scan, "m_TL", new GameObject("tl").transform);
+        TestUtil.Set(scan, "m_BR", new GameObject("br").transform);
+        TestUtil.Set(scan, "m_Camera", new GameObject("cam").AddComponent<Camera>());
+        TestUtil.Set(scan, "m_BackgroundTran", new GameObject("bg").transform);
+        TestUtil.Set(scan, "m_OptionParentTran", new GameObject("options").transform);
+        TestUtil.Set(scan, "m_MakeFriendBtn", addFriend);
+        TestUtil.Set(scan, "m_BackgroundHeight", 40f);
+        Transform row = new GameObject("row").transform;
+        row.parent = new GameObject("rows").transform;
+        LWStarRankingInfo info = new LWStarRankingInfo();
+        info.mRoleId = 31;
+        info.mRoleName = "Gus";
+
+        scan.OnShow(row, info);
+        Assert.True(go.activeSelf);
+        Assert.True(addFriend.activeSelf);              // not a friend: the option to add him
+        Assert.Equal(80f, TestUtil.Get<Transform>(scan, "m_BackgroundTran").localScale.y);
+
+        Sent();
+        scan.SendMessage("OnClickScanInfo");
+        Assert.False(go.activeSelf);
+        KeyValuePair<GameMsgType, NetReadBuffer> asked = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_GetPersonInfo, asked.Key);
+        Assert.Equal(31u, asked.Value.GetUInt());
+    }
+
+    // The lantern world's scene as its scene file would hold it: the scene's behaviour with a stand,
+    // and the lantern scene's script.
+    static LanternScene LanternWorldScene()
+    {
+        GameObject root = new GameObject("LanternWorld");
+        CSceneBehaviour behaviour = root.AddComponent<CSceneBehaviour>();
+        GameObject stand = new GameObject("stand");
+        stand.transform.parent = root.transform;
+        Transform place = new GameObject("place").transform;
+        place.parent = stand.transform;
+        IStandPlayerPosition standPosition = stand.AddComponent<IStandPlayerPosition>();
+        TestUtil.Set(standPosition, "m_PlayerPosition", new Transform[] { place });
+        TestUtil.Set(behaviour, "m_StandPlayerPosition", new IStandPlayerPosition[] { standPosition });
+        return root.AddComponent<LanternScene>();
+    }
+
+    static byte[] Frame(GameMsgType type, params byte[] body)
+    {
+        byte[] frame = new byte[2 + body.Length];
+        frame[0] = (byte)type;
+        frame[1] = (byte)((ushort)type >> 8);
+        body.CopyTo(frame, 2);
+        return frame;
+    }
+
+    [Fact]
+    public void TheLanternBookOpensOnItsCoverAndTheMainPlotAsksTheStagesThenTheZoneAndShowsItsSection()
+    {
+        LanternWorldScene();
+        LanternData.m_ListTotlePicName.Add("lantern_pic1");
+        LanternData.m_ListTotlePicName.Add("lantern_pic2");
+        UIMgr.ShowUISync(UIFlag.ui_lanternworld, null);
+        TestUtil.Frames(2);
+        LanternControl wnd = (LanternControl)UIMgr.GetUIWnd(UIFlag.ui_lanternworld);
+        Assert.True(TestUtil.Get<GameObject>(wnd, "m_GoMainCover").activeSelf);            // the book's cover
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoBlocking").activeSelf);
+        LanternPictureList album = TestUtil.Get<LanternPictureList>(wnd, "m_PictureList");
+        Assert.Equal(2, album.GetComponentsInChildren<LanternPictureSpotItem>().Length);   // a spot a picture
+
+        Sent();
+        wnd.transform.Find("MainPlotBtn").gameObject.SendMessage("OnClick");
+        Assert.Equal(new[] { GameMsgType.MSG_C2S_RequestMainStageList }, Sent().ConvertAll(delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key; }).ToArray());
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_RequestMainStageListRes));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternzone));
+        KeyValuePair<GameMsgType, NetReadBuffer> zone = Assert.Single(Sent());
+        Assert.Equal(GameMsgType.MSG_C2S_RequestInstanceZoneInfo, zone.Key);
+
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_SendInstanceZoneInfo, 2, 8));     // zone 2, at stage 8
+        LanternSection section = TestUtil.Get<LanternSection>(wnd, "m_LanternSection");
+        Assert.Equal(2, LanternData.m_ChoosedZone);
+        Assert.Equal(8, LanternData.m_ChoosedStage);
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoMainCover").activeSelf);
+        Assert.True(section.gameObject.activeSelf);
+        Assert.True(TestUtil.Get<GameObject>(section, "m_GoLeftBtn").activeSelf);          // stage 8: the middle place
+        Assert.True(TestUtil.Get<GameObject>(section, "m_GoRightBtn").activeSelf);
+        Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoBlocking").activeSelf);
     }
 }

@@ -1136,6 +1136,7 @@ namespace LoveDance.Client.Common{
         UseRoomProps,
         A = Amusement,
         None = Normal,
+        UIShowNull,
     }
     public enum ChildStateType : byte
     {
