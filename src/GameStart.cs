@@ -42,6 +42,8 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         PlayerSetting.InitPlayerSetting(Application.persistentDataPath + "/");
         AutoChatSetting.InitAutoChatSetting(Application.persistentDataPath + "/");
         StaticData.LoadStaticData(StaticData.DataDir);
+        // The labels' font is art, which is missing here: a blank font that measures text.
+        GlobalValue.s_UIFont = (UIFont)Resources.Load("UI/Font/UIFont", typeof(UIFont));
         CommonLogicData.UnityLogic = this;
         gameObject.AddComponent<NetworkMgr>();
         MsgBoxLogic.CreateLogic(NetObserver).RegistNetMessage();

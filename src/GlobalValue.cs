@@ -6,6 +6,6 @@ public static class GlobalValue
     /// <summary>
     /// 界面文字使用的字体
     /// </summary>
-    // No file of the client says which font to load, so nothing sets it and labels keep their own.
+    // Set by the start (GameStart): the font is art, so a blank one that measures text.
     public static UIFont s_UIFont = null;
 }
