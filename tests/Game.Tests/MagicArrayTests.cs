@@ -75,16 +75,23 @@ public class MagicArrayTests : System.IDisposable
         TestUtil.Frames(3);
     }
 
-    // The server's config: open, one array of index 1 paid in MB (10 a call, 90 for ten), with
-    // its next free call freeIn seconds away.
+    // The server's config: open, the arrays of index 1 and 2 paid in MB (10 a call, 90 for ten),
+    // the first's next free call freeIn seconds away, the second's a minute.
     static NetWriteBuffer Config(int freeIn)
     {
         NetWriteBuffer f = Frame(GameMsgType.MSG_S2C_SyncMagicArrayConfig);
         f.PutBool(true);
         f.PutUInt(30003);                   // the exchange item
-        f.PutUShort(1);
-        f.PutUShort(1);
-        f.PutString("Starry array");
+        f.PutUShort(2);
+        PutArray(f, 1, "Starry array", freeIn);
+        PutArray(f, 2, "Golden array", 60);
+        return f;
+    }
+
+    static void PutArray(NetWriteBuffer f, ushort index, string title, int freeIn)
+    {
+        f.PutUShort(index);
+        f.PutString(title);
         f.PutString("Call for a dress");
         f.PutByte(1);
         f.PutInt(10);
@@ -104,7 +111,6 @@ public class MagicArrayTests : System.IDisposable
             f.PutUShort(0);
         }
         f.PutUInt(0);
-        return f;
     }
 
     MagicArray_ControlWnd OpenMagicArray(int freeIn)
@@ -194,5 +200,72 @@ public class MagicArrayTests : System.IDisposable
         List<LoveDance.Client.Network.MagicArray.MagicArrayExchangeInfo> second = MagicArrayData.GetExchangListBytePage(1, 2);
         Assert.Equal(3, Assert.Single(second).m_nIndex);
         Assert.Equal(15u, second[0].m_nLwCoinCount);
+    }
+
+    [Fact]
+    public void TheSwitchShowsTheArrayOfTheClickedTypeAndItsCallsGoToIt()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(60);
+        MagicSwitchControl switcher = TestUtil.Get<MagicSwitchControl>(wnd, "m_SwitchControl");
+        object golden = TestUtil.Get<System.Array>(switcher, "m_ChkArray").GetValue(1);
+        TestUtil.Get<UICheckboxExtern>(golden, "m_Chk").gameObject.SendMessage("OnClick");
+        TestUtil.Frames(2);
+        Assert.Equal(2, wnd.LastArrayIndex);
+        Assert.Equal("Golden array", TestUtil.Get<UILabel>(TestUtil.Get<MagicArray_MainUIControl>(wnd, "m_MainUICtrl"), "m_labelTitle").text);
+
+        Sent();
+        Click(wnd, "CallTenBtn");
+        Click(TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl"), "m_BtnYes");
+        NetReadBuffer call = Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
+        Assert.Equal(2, call.GetUShort());
+        Assert.Equal(1, call.GetByte());
+    }
+
+    [Fact]
+    public void TheLuckyStarsOfTheShownArrayAreAskedAndListed()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(60);
+        Sent();
+        Click(wnd, "LuckyStarBtn");
+        Assert.Equal(1, Sent()[GameMsgType.MSG_C2S_GetLuckyStarInfo].GetUShort());
+
+        NetWriteBuffer stars = Frame(GameMsgType.MSG_S2C_GetLuckyStarResult);
+        stars.PutUShort(1);
+        stars.PutUInt(42);
+        stars.PutString("Lucky Lin");
+        stars.PutByte((byte)Sex_Type.Female);
+        stars.PutUShort(0);
+        stars.PutUInt(30002);
+        stars.PutUShort(1);
+        stars.PutInt(0);
+        Receive(stars);
+        MagicArray_LuckyStarItem star = Assert.Single(wnd.GetComponentsInChildren<MagicArray_LuckyStarItem>(false));
+        Assert.Equal("Lucky Lin", TestUtil.Get<UILabel>(star, "m_labelRoleName").text);
+    }
+
+    [Fact]
+    public void ThePreviewAsksForTheArraysRewardsAndListsTheGeneralOnes()
+    {
+        MagicArray_ControlWnd wnd = OpenMagicArray(60);
+        Sent();
+        Click(wnd, "PreviewBtn");
+        TestUtil.Frames(3);
+        NetReadBuffer ask = Sent()[GameMsgType.MSG_C2S_RequestPreviewReward];
+        Assert.Equal(1, ask.GetUShort());
+
+        NetWriteBuffer page = Frame(GameMsgType.MSG_S2C_RequestPreviewRewardRes);
+        page.PutUShort(1);
+        page.PutByte((byte)LoveDance.Client.Network.MagicArray.MagicArrayRewardLevel.MAREWLV_General);
+        page.PutInt(0);
+        page.PutInt(1);
+        page.PutUShort(1);
+        page.PutUShort(1);
+        page.PutUInt(30002);
+        page.PutUShort(1);
+        page.PutInt(0);
+        page.PutUShort(0);
+        page.PutUShort(0);
+        Receive(page);
+        Assert.Single(wnd.GetComponentsInChildren<MagicArray_PreviewItem>(false));
     }
 }
