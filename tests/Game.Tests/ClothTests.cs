@@ -162,4 +162,122 @@ public class ClothTests : System.IDisposable
         Assert.Equal(new Color32(0, 255, 255, 255), (Color32)kept);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
     }
+
+    [Fact]
+    public void ADyePlanOfTheServerColoursThePartAndSavingOneSendsThePlanAndItsColour()
+    {
+        MainPlayerOwns(2, 10002, 1);
+        // no dyed cloth; plan 1 empty, plan 2 holds red
+        ServerSends(GameMsgType.MSG_S2C_DyedClothDataRes, (ushort)0, (ushort)2, (ushort)1, 0, (ushort)2, unchecked((int)0xff0000ff));
+        UIMgr.ShowUISync(UIFlag.ui_dyeing, null);
+        TestUtil.Frames(3);
+        DyeingCtrl dyeing = (DyeingCtrl)UIMgr.GetUIWnd(UIFlag.ui_dyeing);
+        foreach (DyeingClothItem item in dyeing.GetComponentsInChildren<DyeingClothItem>(false))
+        {
+            Click(Part<UICheckboxExtern>(item, "m_Checkbox"));
+        }
+        Click(Part<UIImageButton>(dyeing, "m_DyeingBtn"));
+        TestUtil.Frames(2);
+        DyeingPlanItem[] plans = dyeing.GetComponentsInChildren<DyeingPlanItem>(false);
+        Assert.Equal(2, plans.Length);
+        Assert.False(Part<UIImageButton>(plans[0], "m_UseBtn").isEnabled);      // nothing saved in plan 1
+
+        Click(Part<UIImageButton>(plans[1], "m_UseBtn"));
+        DyeingCheckbox picker = Part<DyeingCheckbox>(dyeing, "m_DyeCheckbox");
+        Assert.Equal("0", Part<UILabel>(picker, "m_HueLbl").text);
+        Assert.Equal("100", Part<UILabel>(picker, "m_SaturationLbl").text);
+        Assert.True(Part<UIImageButton>(dyeing, "m_ConfirmBtn").isEnabled);     // red differs from the white worn
+
+        SentBody(GameMsgType.MSG_C2S_SaveDyePlan);
+        Click(plans[0]);
+        ClickYes();
+        NetReadBuffer save = SentBody(GameMsgType.MSG_C2S_SaveDyePlan);
+        Assert.Equal(1u, save.GetUInt());
+        ServerSends(GameMsgType.MSG_S2C_SaveDyePlanRes, (byte)0, 1u, unchecked((int)0xff0000ff));
+        Assert.True(Part<UIImageButton>(dyeing.GetComponentsInChildren<DyeingPlanItem>(false)[0], "m_UseBtn").isEnabled);
+        Assert.Equal(Color.red, DyeingData.GetColorByPlanId(1));
+    }
+
+    static UITitleItem TitleRow(UITitleCtrl titles, string name)
+    {
+        foreach (UITitleItem row in titles.GetComponentsInChildren<UITitleItem>(false))
+        {
+            if (Part<UILabel>(row, "m_LName").text == name)
+            {
+                return row;
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void TheTitlesWindowListsATabsTitlesAndPickingOneAsksTheServerToWearIt()
+    {
+        ServerSends(GameMsgType.MSG_S2C_ChangeTitleResult, (byte)0, 101u);     // wearing Dance Rookie
+        UIMgr.ShowUISync(UIFlag.ui_title, null);
+        TestUtil.Frames(3);
+        UITitleCtrl titles = (UITitleCtrl)UIMgr.GetUIWnd(UIFlag.ui_title);
+        Assert.Equal(2u, titles.CurrentTabID);
+        UITitleItem rookie = TitleRow(titles, "Dance Rookie");
+        Assert.Equal(1f, Part<UISprite>(rookie, "m_Selected").alpha);
+        Assert.Equal(SystemTipsText("ChengHao_Forever"), Part<UILabel>(titles, "m_StrUseTimes").text);
+
+        UITitle_TabItem fame = null;
+        foreach (UITitle_TabItem tab in titles.GetComponentsInChildren<UITitle_TabItem>(false))
+        {
+            fame = Part<UILabel>(tab, "m_labelBtnContext").text == "Fame" ? tab : fame;
+        }
+        Click(Part<UICheckboxExtern>(fame, "m_checkBoxExtern"));
+        UITitleItem star = TitleRow(titles, "Rising Star");
+        Assert.Null(TitleRow(titles, "Dance Rookie"));
+        Assert.True(Part<UISprite>(star, "m_SpriteLock").gameObject.activeSelf);     // not owned
+        Assert.Equal(SystemTipsText("ChengHao_NoHave"), Part<UILabel>(titles, "m_StrUseTimes").text);
+
+        SentBody(GameMsgType.MSG_C2S_ChangeTitle);
+        Part<GameObject>(star, "m_PreviewBtn").SendMessage("OnClick");
+        Assert.Equal(102u, SentBody(GameMsgType.MSG_C2S_ChangeTitle).GetUInt());
+        ServerSends(GameMsgType.MSG_S2C_ChangeTitleResult, (byte)0, 102u);
+        Assert.Equal(1f, Part<UISprite>(star, "m_Selected").alpha);
+        Assert.Equal(102u, LoveDance.Client.Logic.Title.TitleData.CurrentTitle);
+        Assert.Equal(SystemTipsText("ChengHao_Forever"), Part<UILabel>(titles, "m_StrUseTimes").text);
+    }
+
+    [Fact]
+    public void AClothOfTheStarLevelBagTakesCrystalsAndRisesAStarOnTheServersWord()
+    {
+        MainPlayerOwns(2, 10005, 1, 1, 30003, 30);     // the crystal coat, thirty star crystals
+        UIMgr.ShowUISync(UIFlag.ui_starlevel, null);
+        TestUtil.Frames(2);
+        StarLevelCtrl starLevel = (StarLevelCtrl)UIMgr.GetUIWnd(UIFlag.ui_starlevel);
+        Click(Part<GameObject>(starLevel, "m_JiaoHao").transform);
+        TestUtil.Frames(2);
+        StarLevelBagItem[] bag = starLevel.GetComponentsInChildren<StarLevelBagItem>(false);
+        Assert.Equal(10005u, Assert.Single(bag).CurItemBase.ItemType);
+        Click(bag[0]);
+        Assert.False(Part<StarLevelBagCtrl>(starLevel, "m_BagCtrl").gameObject.activeSelf);
+        Assert.False(Part<UIImageButton>(starLevel, "m_StarLevelUpBtn").isEnabled);
+
+        Click(Part<UIImageButton>(starLevel, "m_FusionBtn"));
+        ItemBagMutipleUse use = Part<ItemBagMutipleUse>(starLevel, "m_MutipleUse");
+        Part<UIInput>(use, "m_CountInput").text = "15";            // the coat's first star: 10 crystals x 1.5 for a body part
+        SentBody(GameMsgType.MSG_C2S_RequestFusion);
+        Click(Part<UILabel>(use, "m_BtnLabel"));
+        NetReadBuffer fusion = SentBody(GameMsgType.MSG_C2S_RequestFusion);
+        Assert.Equal(10005u, fusion.GetUInt());
+        Assert.Equal(15u, fusion.GetUInt());
+        ServerSends(GameMsgType.MSG_S2C_RequestFusionRes, (byte)0, 10005u, 15u);
+        Assert.True(Part<UIImageButton>(starLevel, "m_StarLevelUpBtn").isEnabled);
+
+        Click(Part<UIImageButton>(starLevel, "m_StarLevelUpBtn"));
+        Assert.Equal(10005u, SentBody(GameMsgType.MSG_C2S_RequestStarLevelUp).GetUInt());
+        ServerSends(GameMsgType.MSG_S2C_RequestStarLevelUpRes, (byte)0, 10005u, (byte)1, (byte)0);
+        Assert.Equal(1, LoveDance.Client.Logic.StarLevel.StarLevelData.GetStarLevelInfoByID(10005).m_StarLevel);
+        Assert.Equal("t_xing", Part<UISprite[]>(starLevel, "m_LeftStarSpriteArr")[0].spriteName);
+        Assert.True(Part<UIImageButton>(starLevel, "m_FusionBtn").isEnabled);     // the next star wants crystals again
+    }
+
+    static string SystemTipsText(string key)
+    {
+        return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);
+    }
 }

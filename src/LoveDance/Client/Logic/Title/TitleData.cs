@@ -64,11 +64,12 @@ namespace LoveDance.Client.Logic.Title
         }
 
         /// <summary>
-        /// 1 when the player owns the title, 0 when not.
+        /// The result of looking the title up among the player's: 0 when found (owned), 1 when not
+        /// (the title list shows its lock then).
         /// </summary>
         public static int FindTitleResult(uint titleID)
         {
-            return GetSurplusTime(titleID) != 0 ? 1 : 0;
+            return GetSurplusTime(titleID) != 0 ? 0 : 1;
         }
 
         /// <summary>
