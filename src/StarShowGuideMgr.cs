@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.Config;
 using LoveDance.Client.Common;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic.StarShow;
-using LoveDance.Client.Datas.Starshow;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.Prefab;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Datas.Starshow;
 
 /// <summary>
 /// 明星秀页码

@@ -1,22 +1,11 @@
 using UnityEngine;
 using LoveDance.Client.Common;
-using LoveDance.Client.Common.StarShow;
 using LoveDance.Client.Common.Messengers;
-using LoveDance.Client.Common.Config;
-using LoveDance.Client.Sound;
-using LoveDance.Client.Data.Dress;
 using LoveDance.Client.Data.Item;
-using LoveDance.Client.Logic.Dress;
 using LoveDance.Client.Logic.Prefab;
 using LoveDance.Client.Logic.StarShow;
 using LoveDance.Client.Network;
-using LoveDance.Client.Network.Send;
-using LoveDance.Client.Network.StarGift.Send;
-using LoveDance.Client.Datas.Account;
-using LoveDance.Client.Datas.StarGift;
 using LoveDance.Client.Data.Tips;
-using LoveDance.Client.Data.Voice;
-using LoveDance.Client.Logic.Error;
 
 /// <summary>
 /// 明星秀Tab继承类

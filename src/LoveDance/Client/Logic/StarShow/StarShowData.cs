@@ -35,5 +35,48 @@ namespace LoveDance.Client.Logic.StarShow
         public static void GoToNextGuide()
         {
         }
+
+        /// <summary>
+        /// The guide's text at a step; no table of the first commit carries the guide's texts.
+        /// </summary>
+        public static string GetGuideTips(StarShowGuideStep step)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Whether the step shows as a dialog rather than an arrow; no table of the first commit
+        /// says which steps are dialogs, so none is.
+        /// </summary>
+        public static bool IsGuidingDialog(StarShowGuideStep step)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The guide goes back to the step when it has passed it; with no guide there is none.
+        /// </summary>
+        public static bool TryRevertGuide(StarShowGuideStep step)
+        {
+            return false;
+        }
+
+        public static bool IsGuidingAgent()
+        {
+            return CurGuideStep == StarShowGuideStep.TabAgent;
+        }
+
+        public static bool IsGuidingAnn()
+        {
+            return CurGuideStep == StarShowGuideStep.TabAnn;
+        }
+
+        /// <summary>
+        /// Whether the guide is at the mall; no step of the guide names the mall.
+        /// </summary>
+        public static bool IsGuidingMall()
+        {
+            return false;
+        }
     }
 }

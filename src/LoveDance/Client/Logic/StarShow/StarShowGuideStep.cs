@@ -7,5 +7,7 @@ namespace LoveDance.Client.Logic.StarShow
     {
         None = 0,
         EnterStarShow,
+        TabAgent,
+        TabAnn,
     }
 }
