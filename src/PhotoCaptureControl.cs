@@ -36,6 +36,14 @@ public class PhotoCaptureControl : MonoBehaviour
         s_PhotoCapture.gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// A vertical photo with no start or end handler.
+    /// </summary>
+    public static void AttachPhotoCapture(Transform dock)
+    {
+        AttachPhotoCapture(dock, false, null, null);
+    }
+
     public static void DettachPhotoCapture()
     {
         if (s_PhotoCapture != null)

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LoveDance.Client.Network.LWStar;
+
 namespace LoveDance.Client.Logic.LWStar
 {
     /// <summary>
@@ -11,6 +14,9 @@ namespace LoveDance.Client.Logic.LWStar
 
         //今日勋章是否已领取
         public static bool IsGainMedal = false;
+
+        //名人堂的角色；名人堂信息的请求没有消息（LWStarMsgSender.SendGetFameOfHallInfoReq），所以为空
+        public static List<LWStarRankingInfo> FameRoleInfoList = new List<LWStarRankingInfo>();
 
         //是否可晋升
         public static bool IsCanPromote()
