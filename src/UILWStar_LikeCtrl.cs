@@ -1,7 +1,6 @@
 #region Using
 
 using LoveDance.Client.Data.LWStar;
-using LoveDance.Client.Data.SkillObj;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;

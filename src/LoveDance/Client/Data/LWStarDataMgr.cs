@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LoveDance.Client.Data.LWStar;
+
 namespace LoveDance.Client.Data
 {
     /// <summary>
@@ -13,5 +16,23 @@ namespace LoveDance.Client.Data
         {
             get { return string.Empty; }
         }
+
+        /// <summary>
+        /// The star privileges (none).
+        /// </summary>
+        public static List<CLWStarPrivilegeInfo> GetPrivilegeInfoList
+        {
+            get { return s_PrivilegeInfoList; }
+        }
+
+        /// <summary>
+        /// The title of a charm level (0: none).
+        /// </summary>
+        public static int GetTitleIDByCharmLv(int charmLv)
+        {
+            return 0;
+        }
+
+        private static List<CLWStarPrivilegeInfo> s_PrivilegeInfoList = new List<CLWStarPrivilegeInfo>();
     }
 }

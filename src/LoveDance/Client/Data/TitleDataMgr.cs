@@ -9,6 +9,14 @@ namespace LoveDance.Client.Data
     /// </summary>
     public static class TitleDataMgr
     {
+        /// <summary>
+        /// Null for an id the table lacks (a negative id too).
+        /// </summary>
+        public static CTitleInfo GetTitleInfoByID(int id)
+        {
+            return id >= 0 ? StaticData.TitleDataMgr.GetTitleInfoByID((uint)id) : null;
+        }
+
         public static List<CChildTitleInfo> GetChildTitleInfoList()
         {
             return StaticData.TitleDataMgr.GetChildTitleInfoList();

@@ -18,6 +18,12 @@ namespace LoveDance.Client.Logic.LWStar
         //名人堂的角色；名人堂信息的请求没有消息（LWStarMsgSender.SendGetFameOfHallInfoReq），所以为空
         public static List<LWStarRankingInfo> FameRoleInfoList = new List<LWStarRankingInfo>();
 
+        //今日特权已使用次数；没有消息带来，所以为0
+        public static int GetPrivilegeUsedCount(byte privilegeID)
+        {
+            return 0;
+        }
+
         //是否可晋升
         public static bool IsCanPromote()
         {
