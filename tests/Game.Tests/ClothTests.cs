@@ -276,6 +276,87 @@ public class ClothTests : System.IDisposable
         Assert.True(Part<UIImageButton>(starLevel, "m_FusionBtn").isEnabled);     // the next star wants crystals again
     }
 
+    static T Child<T>(Component owner, string field) where T : Component
+    {
+        GameObject go = new GameObject(field);
+        go.transform.parent = owner.transform;
+        T part = go.AddComponent<T>();
+        TestUtil.Set(owner, field, part);
+        return part;
+    }
+
+    [Fact]
+    public void TheFamePanelAsksTheServerForTheRankingPageAndShowsItsRoles()
+    {
+        GameObject go = new GameObject("fame");
+        go.SetActive(false);
+        UILWStar_FameCtrl fame = go.AddComponent<UILWStar_FameCtrl>();
+        UILWStar_RankingDetailGrid grid = Child<UILWStar_RankingDetailGrid>(fame, "mRankingDetailGrid");
+        UILWStar_RankingDetailUnit unit = Child<UILWStar_RankingDetailUnit>(grid, "m_Unit");
+        TestUtil.Set(fame, "mRankingDetailUnit", unit);
+        UILabel[] names = new UILabel[] { new GameObject("n1").AddComponent<UILabel>(), new GameObject("n2").AddComponent<UILabel>() };
+        TestUtil.Set(unit, "m_NameLabels", names);
+        UILabel page = Child<UILabel>(grid, "m_PageLabel");
+        GameObject detail = new GameObject("detail");
+        TestUtil.Set(fame, "m_RankingDetail", detail);
+        go.SetActive(true);
+        fame.InitUI(null);
+        TestUtil.Frames(1);
+        Assert.False(detail.activeSelf);
+
+        SentBody(GameMsgType.MSG_C2S_LWStar_SeeRankingList);
+        go.SendMessage("OnClickBtnRanking");
+        NetReadBuffer ask = SentBody(GameMsgType.MSG_C2S_LWStar_SeeRankingList);
+        Assert.Equal(0, ask.GetInt());          // the first page
+        Assert.Equal(2, ask.GetInt());          // of the rows a page shows
+        ServerSends(GameMsgType.MSG_S2C_LWStar_SeeRankingList, 0, 3, (ushort)2, 7u, "Ann", 8u, "Bo");
+        Assert.True(detail.activeSelf);
+        Assert.Equal("Ann", names[0].text);
+        Assert.Equal("Bo", names[1].text);
+        Assert.Equal("1/2", page.text);         // three roles fill two pages of two
+
+        grid.SendMessage("OnClickNextPage");
+        ask = SentBody(GameMsgType.MSG_C2S_LWStar_SeeRankingList);
+        Assert.Equal(1, ask.GetInt());
+        ServerSends(GameMsgType.MSG_S2C_LWStar_SeeRankingList, 1, 3, (ushort)1, 9u, "Cy");
+        Assert.Equal("Cy", names[0].text);
+        Assert.False(names[1].gameObject.activeSelf);
+        Object.Destroy(go);
+        Object.Destroy(detail);
+        Object.Destroy(names[0].gameObject);
+        Object.Destroy(names[1].gameObject);
+    }
+
+    [Fact]
+    public void AWornTitleLastsTheServersDurationAndExpiringTakesItOff()
+    {
+        ServerSends(GameMsgType.MSG_S2C_ChangeTitleResult, (byte)0, 102u);
+        Assert.Equal(-1f, LoveDance.Client.Logic.Title.TitleData.GetSurplusTime(102));     // forever until told
+        ServerSends(GameMsgType.MSG_S2C_SyncTitleInfo, 3600u);
+        float left = LoveDance.Client.Logic.Title.TitleData.GetSurplusTime(102);
+        Assert.InRange(left, 3590f, 3600f);
+        ServerSends(GameMsgType.MSG_S2C_ChangeTitleResult, (byte)3, 101u);                // refused: still wearing 102
+        Assert.Equal(102u, LoveDance.Client.Logic.Title.TitleData.CurrentTitle);
+
+        ServerSends(GameMsgType.MSG_S2C_SyncTitleInfo, 0u);
+        Assert.Equal(0u, LoveDance.Client.Logic.Title.TitleData.CurrentTitle);
+        Assert.Equal(1, LoveDance.Client.Logic.Title.TitleData.FindTitleResult(102));      // no longer owned
+    }
+
+    [Fact]
+    public void ADyeTheServerRefusesShowsWhyAndKeepsTheClothsColour()
+    {
+        MainPlayerOwns(2, 10002, 1);
+        UIMgr.ShowUISync(UIFlag.ui_dyeing, null);
+        TestUtil.Frames(2);
+        ServerSends(GameMsgType.MSG_S2C_DyeClothRes, (byte)1, 10002u, (byte)1, 0x00ff00ff);
+        Assert.True(m_TipsBox.activeSelf);
+        Color kept;
+        Assert.False(DyeingData.GetDyeingColor(10002, 1, out kept));
+        Assert.Equal(new Color32(40, 80, 200, 255), (Color32)kept);      // the dye table's colour of part 2
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_reward));
+    }
+
     static string SystemTipsText(string key)
     {
         return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);
