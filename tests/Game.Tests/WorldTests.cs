@@ -1,15 +1,11 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
-using LoveDance.Client.Data.MiShu;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Network;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -96,41 +92,21 @@ public class WorldTests
     }
 
     [Fact]
-    public void TheQuestItemsClaimButtonAsksTheServerForTheReward()
+    public void TheFresherQuestsWaitingForTheirRewardLightTheBarsRedPointUntilTaken()
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-        NetworkStream server = listener.AcceptTcpClient().GetStream();
-        server.ReadTimeout = 2000;
         NetMsgObserver logics = new NetMsgObserver();
         QuestLogic.CreateLogic(logics).RegistNetMessage();
         logics.Enable();
-        ServerSays(GameMsgType.MSG_S2C_GetQuestStateRes, (ushort)1, (ushort)101, (ushort)QuestState.UnAward);
-        UIMgr.ShowUISync(UIFlag.ui_mishu, (int)MishuType.EVERYDAY);
-        TestUtil.Frames(5);
-        DailyQuestItem dance = null;
-        foreach (DailyQuestItem item in Object.FindObjectsOfType(typeof(DailyQuestItem)))
-        {
-            dance = item.gameObject.activeInHierarchy ? item : dance;
-        }
+        GameObject redPoint = EnterWorld().transform.Find("m_FresherQuestCtrl/m_RedPoint").gameObject;
 
-        Thread.Sleep(50);
-        while (server.DataAvailable)
-        {
-            server.ReadByte();      // what the window asked on opening
-        }
-        TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").SendMessage("OnClick");
-        Thread.Sleep(50);
-        byte[] sent = new byte[6];
-        server.Read(sent, 0, 6);
-        Assert.Equal((ushort)GameMsgType.MSG_C2S_GetReward, (ushort)(sent[2] | (sent[3] << 8)));
-        Assert.Equal(101, sent[4] | (sent[5] << 8));
+        ServerSays(GameMsgType.MSG_S2C_UnRewardFresherQuest, (ushort)2, (ushort)5, (ushort)6);
+        Assert.True(redPoint.activeSelf);
+        ServerSays(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, (ushort)5);
+        Assert.True(redPoint.activeSelf);       // quest 6 still waits
+        ServerSays(GameMsgType.MSG_S2C_GetFresherQuestRewardSuc, (ushort)6);
+        Assert.False(redPoint.activeSelf);
 
         logics.Disable();
-        UIMgr.DestoryAllUI();
-        TestUtil.Frames(1);
-        NetworkMgr.Close();
-        listener.Stop();
+        Leave();
     }
 }
