@@ -357,6 +357,21 @@ public class ClothTests : System.IDisposable
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_reward));
     }
 
+    [Fact]
+    public void TheStarShowWindowMarksTheTabClicked()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_starshow, null);
+        TestUtil.Frames(2);
+        StarShowCtrl show = (StarShowCtrl)UIMgr.GetUIWnd(UIFlag.ui_starshow);
+        StarShowTabItem[] tabs = Part<StarShowTabItem[]>(show, "m_Tabs");
+        Assert.True(Part<GameObject>(tabs[0], "m_GoCheckedIcon").activeSelf);     // it opens on the agent tab
+
+        tabs[1].SendMessage("OnClick");
+        Assert.Equal(LoveDance.Client.Logic.StarShow.StarShowTabType.Announce, show.CurTab);
+        Assert.True(Part<GameObject>(tabs[1], "m_GoCheckedIcon").activeSelf);
+        Assert.False(Part<GameObject>(tabs[0], "m_GoCheckedIcon").activeSelf);
+    }
+
     static string SystemTipsText(string key)
     {
         return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);
