@@ -5,24 +5,49 @@ using LoveDance.Client.Loader;
 
 /// <summary>
 /// A title shown over a player's row: a sprite of the title atlas, or a particle effect loaded
-/// by name, scaled by the given scale.
+/// by name, under a title parent whose place the owner may move (from the place it had at first).
+/// Width is the title's width: the sprite's, or the effect width the title table gives.
 /// </summary>
 public class HornUIParam : MonoBehaviour
 {
     [SerializeField]
-    private UISprite m_SpriteTitle;
+    private Transform m_TitleParent;
     [SerializeField]
-    private Transform m_EffectParent;
+    private UISprite m_SpriteTitle;
 
+    private Vector3 m_TitleParentCachedPos = Vector3.zero;
+    private bool m_PosCached = false;
     private string m_EffectName = null;
     private GameObject m_Effect = null;
     private float m_Scale = 1f;
+    private float m_Width = 0f;
+
+    public Vector3 TitleParentCachedPos
+    {
+        get
+        {
+            CachePos();
+            return m_TitleParentCachedPos;
+        }
+    }
+
+    public float Width
+    {
+        get { return m_Width; }
+    }
+
+    public void ShowTitle(IconStruct icon, short effectWidth)
+    {
+        ShowTitle(icon, effectWidth, 1f);
+    }
 
     public void ShowTitle(IconStruct icon, short effectWidth, float scale)
     {
         Release();
+        CachePos();
         gameObject.SetActive(true);
         m_Scale = scale;
+        m_Width = 0f;
         if (icon == null)
         {
             return;
@@ -34,12 +59,23 @@ public class HornUIParam : MonoBehaviour
                 m_SpriteTitle.gameObject.SetActive(true);
                 m_SpriteTitle.spriteName = icon.m_strName;
                 m_SpriteTitle.transform.localScale = GlobalFunc.SpriteScale(m_SpriteTitle.atlas, icon.m_strName) * scale;
+                m_Width = m_SpriteTitle.transform.localScale.x;
             }
         }
         else if (icon.GetFlagType == TitleResFrom.FormParticle)
         {
+            m_Width = effectWidth * scale;
             m_EffectName = icon.m_strName;
             EffectLoader.LoadEffectAsync(m_EffectName, OnLoadEffect);
+        }
+    }
+
+    public void UpdateTitleParentPos(Vector3 localPos)
+    {
+        CachePos();
+        if (m_TitleParent != null)
+        {
+            m_TitleParent.localPosition = localPos;
         }
     }
 
@@ -70,13 +106,22 @@ public class HornUIParam : MonoBehaviour
         }
     }
 
+    private void CachePos()
+    {
+        if (!m_PosCached && m_TitleParent != null)
+        {
+            m_TitleParentCachedPos = m_TitleParent.localPosition;
+            m_PosCached = true;
+        }
+    }
+
     private void OnLoadEffect(string effectName)
     {
         GameObject source = EffectLoader.GetEffectSource(effectName);
         if (source != null && effectName == m_EffectName)
         {
             m_Effect = (GameObject)Instantiate(source);
-            m_Effect.transform.parent = m_EffectParent != null ? m_EffectParent : transform;
+            m_Effect.transform.parent = m_TitleParent != null ? m_TitleParent : transform;
             m_Effect.transform.localPosition = Vector3.zero;
             m_Effect.transform.localScale = Vector3.one * m_Scale;
             CommonFunc.SetLayer(m_Effect, GameLayer.UI, true);

@@ -39,6 +39,7 @@ namespace LoveDance.Client.Data
         public static CChatMotionMgr ChatDataMgr { get; private set; }
         public static VehicleInfoMgr VehicleMgr { get; private set; }
         public static CTitleManager TitleDataMgr { get; private set; }
+        public static LoveDance.Client.Data.LWStar.CLWStarDataMgr LWStarDataMgr { get; private set; }
         public static StarLevelMgr StarLevelMgr { get; private set; }
         public static CTransfomrInfoMgr TransfomrInfoMgr { get; private set; }
 
@@ -119,6 +120,7 @@ namespace LoveDance.Client.Data
             ChatDataMgr = new CChatMotionMgr();
             VehicleMgr = new VehicleInfoMgr();
             TitleDataMgr = new CTitleManager();
+            LWStarDataMgr = new LoveDance.Client.Data.LWStar.CLWStarDataMgr();
             StarLevelMgr = new StarLevelMgr();
             TransfomrInfoMgr = new CTransfomrInfoMgr();
             TransformAniMgr = new LoveDance.Client.Data.PlayerMotion.CTransformAniMgr();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LoveDance.Client.Network.LWStar;
+using LoveDance.Client.Data.Item;
 
 namespace LoveDance.Client.Logic.LWStar
 {
@@ -22,6 +23,28 @@ namespace LoveDance.Client.Logic.LWStar
         public static int GetPrivilegeUsedCount(byte privilegeID)
         {
             return 0;
+        }
+
+        //魅力等级；同步魅力的消息（MSG_S2C_LWStar_SyncCharmInfoRes）不带值，所以为0
+        public static int CharmLevel = 0;
+
+        //兑换用的勋章道具；没有表或消息指出是哪个道具，所以是空的道具
+        public static CItemInfo ExchangeNeedItem = new CItemInfo();
+
+        private static List<uint> s_Exchanged = new List<uint>();
+
+        //永久兑换到的物品
+        public static void AddExchanged(uint itemID)
+        {
+            if (!s_Exchanged.Contains(itemID))
+            {
+                s_Exchanged.Add(itemID);
+            }
+        }
+
+        public static bool IsExchanged(uint itemID)
+        {
+            return s_Exchanged.Contains(itemID);
         }
 
         //是否可晋升
