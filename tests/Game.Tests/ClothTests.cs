@@ -372,6 +372,33 @@ public class ClothTests : System.IDisposable
         Assert.False(Part<GameObject>(tabs[0], "m_GoCheckedIcon").activeSelf);
     }
 
+    [Fact]
+    public void TheMedalExchangeTakesTheServersDiscountAndTheMedalTakenTurnsItsButtonOff()
+    {
+        MainPlayerOwns(2, 10002, 1);
+        GameObject go = new GameObject("titlecloth");
+        go.SetActive(false);
+        UILWStar_TitleCloth exchange = go.AddComponent<UILWStar_TitleCloth>();
+        UIImageButton reward = Child<UIImageButton>(exchange, "mRewardBtn");
+        go.SetActive(true);
+        exchange.InitUI(null);
+        TestUtil.Frames(1);
+        LoveDance.Client.Logic.LWStar.LWStarData.IsGainMedal = false;
+
+        ServerSends(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, 5, 80, 600, (ushort)1, 10002u);
+        Assert.Equal(159, exchange.GetDiscountPrice(10002, 199));        // 80 percent, cut down
+        Assert.Equal(199, exchange.GetDiscountPrice(10003, 199));        // not on the discount list
+        Assert.Equal(5, exchange.ExtraMedal);
+        Assert.True(reward.isEnabled);
+
+        LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(m_Logics).RegistNetMessage();
+        ServerSends(GameMsgType.MSG_S2C_LWStar_GetMedalRes, (byte)0);
+        Assert.False(reward.isEnabled);
+        LoveDance.Client.Logic.LWStar.LWStarData.IsGainMedal = false;
+        exchange.HideUI();
+        Object.Destroy(go);
+    }
+
     static string SystemTipsText(string key)
     {
         return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);
