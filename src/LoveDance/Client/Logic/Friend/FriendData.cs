@@ -25,5 +25,29 @@ namespace LoveDance.Client.Logic.Friend
             }
             return false;
         }
+
+        /// <summary>
+        /// The friend's info; null for a role not on the list.
+        /// </summary>
+        public static FriendInfo GetFriend(uint roleId)
+        {
+            for (int i = 0; i < s_FriendList.Count; i++)
+            {
+                if (s_FriendList[i] != null && s_FriendList[i].m_nRoleID == roleId)
+                {
+                    return s_FriendList[i];
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The info of a role on the black list; no first-commit message carries the black list
+        /// either, so none.
+        /// </summary>
+        public static FriendInfo GetBlackFriend(uint roleId)
+        {
+            return null;
+        }
     }
 }

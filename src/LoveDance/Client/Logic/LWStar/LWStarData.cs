@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using LoveDance.Client.Network.LWStar;
+using LoveDance.Client.Data.Item;
+
 namespace LoveDance.Client.Logic.LWStar
 {
     /// <summary>
@@ -11,6 +15,37 @@ namespace LoveDance.Client.Logic.LWStar
 
         //今日勋章是否已领取
         public static bool IsGainMedal = false;
+
+        //名人堂的角色；名人堂信息的请求没有消息（LWStarMsgSender.SendGetFameOfHallInfoReq），所以为空
+        public static List<LWStarRankingInfo> FameRoleInfoList = new List<LWStarRankingInfo>();
+
+        //今日特权已使用次数；没有消息带来，所以为0
+        public static int GetPrivilegeUsedCount(byte privilegeID)
+        {
+            return 0;
+        }
+
+        //魅力等级；同步魅力的消息（MSG_S2C_LWStar_SyncCharmInfoRes）不带值，所以为0
+        public static int CharmLevel = 0;
+
+        //兑换用的勋章道具；没有表或消息指出是哪个道具，所以是空的道具
+        public static CItemInfo ExchangeNeedItem = new CItemInfo();
+
+        private static List<uint> s_Exchanged = new List<uint>();
+
+        //永久兑换到的物品
+        public static void AddExchanged(uint itemID)
+        {
+            if (!s_Exchanged.Contains(itemID))
+            {
+                s_Exchanged.Add(itemID);
+            }
+        }
+
+        public static bool IsExchanged(uint itemID)
+        {
+            return s_Exchanged.Contains(itemID);
+        }
 
         //是否可晋升
         public static bool IsCanPromote()
