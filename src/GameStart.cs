@@ -372,6 +372,9 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
                 return current != null ? current.gameObject.AddComponent<CeremonyInScene>() : null;
             case ScenceType.CeremonyOut_Scene:
                 return current != null ? current.gameObject.AddComponent<CeremonyOutScene>() : null;
+            case ScenceType.StarShow_Scene:
+                // Its headlines (StarShowSceneEvent) look for it on the current scene's object.
+                return current != null ? current.gameObject.AddComponent<StarShowScene>() : null;
         }
         GameObject scene = new GameObject(type.ToString());
         switch (type)

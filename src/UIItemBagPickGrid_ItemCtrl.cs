@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LoveDance.Client.Common;
@@ -51,14 +52,50 @@ public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// 点中道具：试穿它，列表里的道具重新标出哪些穿着
+    /// 点中道具：试穿它，列表里的道具重新标出哪些穿着，选取界面中打开者的面板得到通知
     /// </summary>
     public void OnClickItem(CItemBase itemBase)
     {
         m_Fitting.Fit(itemBase.ItemInfo);
+        ResetShow();
+        UIItemBagPickGrid main = GetComponentInParent<UIItemBagPickGrid>();
+        if (main != null)
+        {
+            foreach (ItemBagPickOtherBase other in main.GetComponentsInChildren<ItemBagPickOtherBase>())
+            {
+                other.OnSelectItem();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 列表里的道具按试穿中的服饰重新标出哪些穿着
+    /// </summary>
+    public void ResetShow()
+    {
         foreach (UI_ItemBagPickItem item in GetComponentsInChildren<UI_ItemBagPickItem>())
         {
             item.RefreshItem();
+        }
+    }
+
+    /// <summary>
+    /// 换上一套服饰（部位到服饰ID，0为该部位不穿）：列表里的道具一帧一件重新标出，都标完后回调
+    /// </summary>
+    public IEnumerator RefreshPickGrid(Dictionary<ItemCloth_Type, uint> cloths, Callback onFinish)
+    {
+        foreach (KeyValuePair<ItemCloth_Type, uint> kv in cloths)
+        {
+            m_Fitting.CurrentFittingCloths[kv.Key] = kv.Value;
+        }
+        foreach (UI_ItemBagPickItem item in GetComponentsInChildren<UI_ItemBagPickItem>())
+        {
+            item.RefreshItem();
+            yield return null;
+        }
+        if (onFinish != null)
+        {
+            onFinish();
         }
     }
 }

@@ -399,6 +399,102 @@ public class ClothTests : System.IDisposable
         Object.Destroy(go);
     }
 
+    [Fact]
+    public void AHeadlineClickedInTheStarShowSceneReachesTheSceneOnceItIsEntered()
+    {
+        GameObject host = new GameObject("GameStart");
+        host.SetActive(false);              // only its scene services, as the start sets them going
+        CommonLogicData.UnityLogic = host.AddComponent<GameStart>();
+        GameObject root = new GameObject("StarShow");
+        root.AddComponent<CSceneBehaviour>();
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
+        StarShowSceneEvent headline = new GameObject("headline").AddComponent<StarShowSceneEvent>();
+        TestUtil.Set(headline, "m_SexType", Sex_Type.Female);
+        TestUtil.Set(headline, "m_Index", (byte)2);
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.IO.TextWriter err = System.Console.Error, output = System.Console.Out;
+        System.Console.SetError(log);
+        System.Console.SetOut(log);
+        try
+        {
+            headline.SendMessage("OnClick");        // the scene is not entered yet
+            System.Collections.IEnumerator itor = LoveDance.Client.Logic.Scene.SceneSwitchMgr.SwitchToScence(
+                new LoveDance.Client.Logic.Scene.ScenceTypeSwitch(ScenceType.StarShow_Scene));
+            while (itor.MoveNext())
+            {
+            }
+            headline.SendMessage("OnClick");        // looked up again, found on the scene's object
+        }
+        finally
+        {
+            System.Console.SetError(err);
+            System.Console.SetOut(output);
+            CommonLogicData.UnityLogic = null;
+        }
+        Assert.NotNull(root.GetComponent<StarShowScene>());
+        Assert.Equal(PlayerStyleType.World, CommonLogicData.MainPlayer.CurrentStyle);
+        string[] lines = log.ToString().Split('\n');
+        Assert.Contains("m_CurScene can not be null", lines[0]);
+        Assert.Contains(lines, delegate(string l) { return l.Contains("headline Female 2"); });
+        Object.Destroy(headline.gameObject);
+        Object.Destroy(root);
+        Object.Destroy(host);
+    }
+
+    // The star picker of two rounds as the item bag picker holds it: the picker, its item list
+    // (with the list's camera) and the star's panel.
+    [Fact]
+    public void TheStarPickerStartsOnlyWhenEveryRoundIsSavedWithOwnedClothAndGivesEachRoundsOutfit()
+    {
+        MainPlayerOwns(2, 10002, 1);
+        ItemCloth_Type body = (ItemCloth_Type)LoveDance.Client.Data.ItemDataMgr.GetByID(10002).GetClothPos();
+        UIItemBagPickGrid picker = new GameObject("ui_itembagpick").AddComponent<UIItemBagPickGrid>();
+        UIItemBagPickGrid_ItemCtrl items = new GameObject("items").AddComponent<UIItemBagPickGrid_ItemCtrl>();
+        items.transform.parent = picker.transform;
+        new GameObject("2_SecondUI").AddComponent<Camera>().transform.parent = items.transform;
+        TestUtil.Set(picker, "m_ItemCtrl", items);
+        UILWStar_ItemBagPick star = new GameObject("star").AddComponent<UILWStar_ItemBagPick>();
+        star.transform.parent = picker.transform;
+        LoveDance.Client.Logic.LWStar.LWStarItemBagPickOtherData data = new LoveDance.Client.Logic.LWStar.LWStarItemBagPickOtherData();
+        data.m_nRoleId = 7;
+        data.m_nSession = 2;
+        data.m_DefaultShow[body] = 0;
+        uint pickedFor = 0;
+        System.Collections.Generic.List<System.Collections.Generic.Dictionary<ItemCloth_Type, uint>> picked = null;
+        data.mSelectClothCallBack = delegate(uint role, System.Collections.Generic.List<System.Collections.Generic.Dictionary<ItemCloth_Type, uint>> outfits) { pickedFor = role; picked = outfits; };
+        star.OnShow(data);
+
+        items.Fitting.CurrentFittingCloths[body] = 10002;
+        star.SendMessage("OnClickSaveBtn");
+        star.SendMessage("OnClickStartBtn");        // round 2 is not saved: OK goes to it
+        ClickOk();
+        TestUtil.Frames(3);
+        Assert.Equal(1, Part<int>(star, "mCurIndex"));
+        Assert.Equal(0u, items.Fitting.CurrentFittingCloths[body]);     // round 2 starts from the default
+
+        items.Fitting.CurrentFittingCloths[body] = 10005;       // the crystal coat is not in the bag: not saved
+        star.SendMessage("OnClickSaveBtn");
+        star.SendMessage("OnClickStartBtn");
+        ClickYes();         // only the OK box of the unsaved round is up, so nothing starts
+        ClickOk();
+        Assert.Null(picked);
+
+        items.Fitting.CurrentFittingCloths[body] = 10002;
+        star.SendMessage("OnClickSaveBtn");
+        star.SendMessage("OnClickStartBtn");
+        ClickYes();
+        Assert.Equal(7u, pickedFor);
+        Assert.Equal(2, picked.Count);
+        Assert.Equal(10002u, picked[0][body]);
+        Assert.Equal(10002u, picked[1][body]);
+        Object.Destroy(picker.gameObject);
+    }
+
+    void ClickOk()
+    {
+        m_TipsBox.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
+    }
+
     static string SystemTipsText(string key)
     {
         return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);

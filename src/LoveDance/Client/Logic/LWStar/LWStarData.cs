@@ -47,6 +47,21 @@ namespace LoveDance.Client.Logic.LWStar
             return s_Exchanged.Contains(itemID);
         }
 
+        //服饰中是否有主角不能穿的：ID不为0而背包中没有未过期的这件
+        public static bool IsHaveUselessCloth(List<uint> clothIDList)
+        {
+            PlayerBase mainPlayer = CommonLogicData.MainPlayer;
+            for (int i = 0; i < clothIDList.Count; i++)
+            {
+                if (clothIDList[i] != 0
+                    && (mainPlayer == null || mainPlayer.RoleItem.GetAllItemTotalCount(clothIDList[i]) == 0))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         //是否可晋升
         public static bool IsCanPromote()
         {
