@@ -38,6 +38,21 @@ namespace LoveDance.Client.Logic
             return item != null ? item.GetAllItemTotalCount(itemType) : 0;
         }
 
+        /// <summary>
+        /// 主角的物品是否够列表中每一项的数量
+        /// </summary>
+        public static bool CheckItemCountEnough<T>(System.Collections.Generic.List<T> itemList) where T : IItemBriefInfo
+        {
+            for (int i = 0; i < itemList.Count; i++)
+            {
+                if (itemList[i] != null && GetAllItemTotalCount(itemList[i].ItemId) < itemList[i].Count)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public static CItemBase GetItemByType(uint itemType)
         {
             PlayerItem item = GetMainPlayerItem();
