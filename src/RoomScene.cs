@@ -13,11 +13,11 @@ public class RoomScene : IScenceType
 	{
 		if (bNewStyle)
 		{
-			foreach (KeyValuePair<uint, PlayerBase> kv in RoomData.RoomPlayers)
+			foreach (PlayerBase player in RoomData.RoomPlayers)
 			{
-				if (kv.Value != null)
+				if (player != null)
 				{
-					kv.Value.CurrentStyle = PlayerStyleType.Room;
+					player.CurrentStyle = PlayerStyleType.Room;
 				}
 			}
 		}

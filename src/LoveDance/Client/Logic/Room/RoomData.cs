@@ -37,9 +37,12 @@ namespace LoveDance.Client.Logic.Room
             get { return GetPlayerInfoByID(RoleRoomType.Dancer, CommonLogicData.MainPlayerID) ?? GetPlayerInfoByID(RoleRoomType.Audience, CommonLogicData.MainPlayerID); }
         }
 
-        public static Dictionary<uint, PlayerBase> RoomPlayers
+        /// <summary>
+        /// 房间里的角色（一份新的列表）
+        /// </summary>
+        public static List<PlayerBase> RoomPlayers
         {
-            get { return s_RoomPlayers; }
+            get { return new List<PlayerBase>(s_RoomPlayers.Values); }
         }
 
         /// <summary>
