@@ -30,4 +30,13 @@ public static class MainLogic
         msg.m_RoleID = roleID;
         NetworkMgr.SendMsg(msg);
     }
+
+    /// <summary>
+    /// 请求加一个玩家为好友
+    /// </summary>
+    public static void RequestAddFriend(LoveDance.Client.Network.Friend.FriendInfo info)
+    {
+        // No message type of the first commit asks the server to add a friend.
+        Debug.LogWarning("MainLogic.RequestAddFriend: no message adds friend " + info.m_nRoleID);
+    }
 }

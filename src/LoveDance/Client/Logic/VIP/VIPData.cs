@@ -26,6 +26,16 @@ namespace LoveDance.Client.Logic.VIP
         {
         }
 
+        /// <summary>
+        /// 名字的颜色：VIP等级为0时是普通的白色
+        /// </summary>
+        public static UnityEngine.Color GetVIPNameColor(ushort vipLevel)
+        {
+            // No table of the first commit gives the VIP levels' name colours, so every VIP level
+            // shows in one gold.
+            return vipLevel > 0 ? new UnityEngine.Color(1f, 0.84f, 0f) : UnityEngine.Color.white;
+        }
+
         public CVIPInfo VIPInfo
         {
             get { return m_VIPInfo; }
