@@ -52,8 +52,14 @@ public class PlayerStyle
 			case PlayerStyleType.CeremonyOut:
 				style = new PlayerCeremonyOutStyle();
 				break;
+			case PlayerStyleType.Review:
+				style = new PlayerReviewStyle();
+				break;
 			case PlayerStyleType.PickUpItem:
 				style = new PlayerPickUpStyle();
+				break;
+			case PlayerStyleType.Stage:
+				style = new PlayerStageStyle();
 				break;
 			default:
 				style = new PlayerStyle();
