@@ -184,4 +184,167 @@ public class AmusementTests
         Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
         Close(listener);
     }
+
+    // The park entered with the main player (role 1) and a guest, Amy (role 9), at the given place,
+    // as the room's info fills the park data (no message of the first commit carries it), served
+    // by GameStart as the game's IUnityLogic (its own start is not run).
+    static void EnterPark(float amyX)
+    {
+        GameObject start = new GameObject("start");
+        start.SetActive(false);
+        LoveDance.Client.Logic.CommonLogicData.UnityLogic = start.AddComponent<GameStart>();
+        BriefAttr me = new BriefAttr();
+        me.m_nRoleID = 1;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = PlayerManager.CreateLogic(me, true, null, null, true);
+        LoveDance.Client.Network.Amusement.AmusementRoomInfo room = new LoveDance.Client.Network.Amusement.AmusementRoomInfo();
+        LoveDance.Client.Network.Amusement.AmusementPlayer mine = new LoveDance.Client.Network.Amusement.AmusementPlayer();
+        mine.m_RoleId = 1;
+        LoveDance.Client.Network.Amusement.AmusementPlayer amy = new LoveDance.Client.Network.Amusement.AmusementPlayer();
+        amy.m_RoleId = 9;
+        amy.m_RoleName = "Amy";
+        amy.m_fPosX = amyX;
+        room.m_PlayerList.Add(mine);
+        room.m_PlayerList.Add(amy);
+        LoveDance.Client.Logic.Amusement.AmusementData.SerializeAmusementRoom(room);
+    }
+
+    static void LeavePark(TcpListener listener)
+    {
+        LoveDance.Client.Logic.CommonLogicData.UnityLogic = null;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
+        Close(listener);
+    }
+
+    [Fact]
+    public void AGuestsInvitationShowsTheAcceptPromptAndAgreeingTellsTheServerAndWaits()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        EnterPark(1f);
+        UIMgr.ShowUISync(UIFlag.ui_amusementroom);
+        TestUtil.Frames(2);
+        AmusementUI_InteractMainCtrl interact = ((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementroom)).InteractMainCtrl;
+
+        NetWriteBuffer invite = Frame(GameMsgType.MSG_S2C_InteractRequest);
+        invite.PutUInt(9);
+        invite.PutByte(1);              // a hug
+        invite.PutBool(true);           // the player decides
+        NetworkMgr.OnReceiveFrame(invite.ToArray());
+        AmusementUI_InteractAccept accept = interact.InteractAccept;
+        Assert.True(accept.gameObject.activeSelf);
+        Assert.Equal("Amy invites you to Hug.", TestUtil.Get<UILabel>(accept, "m_LabelContent").text);
+
+        Click(accept, "BtnYes");
+        NetReadBuffer agree = SentBody(server, GameMsgType.MSG_C2S_AgreeInteractRequest);
+        Assert.Equal(0, agree.GetByte());
+        Assert.True(agree.GetBool());
+        Assert.Equal("Hug", agree.GetPerfixString());
+        Assert.False(accept.gameObject.activeSelf);
+        Assert.True(interact.AutoPathingInstance.gameObject.activeSelf);
+        LeavePark(listener);
+    }
+
+    [Fact]
+    public void AnActionForAGuestTooFarOrBusyIsNotAskedForAndANearOneIsAndTheServersAnswerShows()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        EnterPark(10f);
+        UIMgr.ShowUISync(UIFlag.ui_amusementroom);
+        TestUtil.Frames(2);
+        AmusementUI_InteractMainCtrl interact = ((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementroom)).InteractMainCtrl;
+        AmusementUI_InteractionCtrl actions = TestUtil.Get<AmusementUI_InteractionCtrl>(interact, "m_InteractionCtrl");
+        LoveDance.Client.Logic.Prefab.ToastTips toast = LoveDance.Client.Logic.Prefab.DynamicPrefabMgr.Instance.ToastTips;
+        LoveDance.Client.Network.Amusement.AmusementPlayer amy = LoveDance.Client.Logic.Amusement.AmusementData.GetAmusementGuestById(9);
+        s_Tips.Clear();
+        Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
+
+        Messenger<uint>.Broadcast("AMUSEMENT_INTERACT_PLAYER_EVT", 9);      // a click on Amy
+        Assert.True(actions.gameObject.activeSelf);
+        actions.RequestChooseInteractAction(1);
+        Assert.Equal("Walk closer to the other player first.", TestUtil.Get<string>(toast, "m_Current"));
+        Assert.False(actions.gameObject.activeSelf);
+        amy.m_fPosX = 1f;
+        amy.m_PoseAniID = 2;
+        TestUtil.Frames(200);           // the toast goes
+        Messenger<uint>.Broadcast("AMUSEMENT_INTERACT_PLAYER_EVT", 9);
+        actions.RequestChooseInteractAction(1);
+        Assert.Equal("The other player is busy.", TestUtil.Get<string>(toast, "m_Current"));
+        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction));
+
+        amy.m_PoseAniID = 0;
+        Messenger<uint>.Broadcast("AMUSEMENT_INTERACT_PLAYER_EVT", 9);
+        actions.RequestChooseInteractAction(1);
+        NetReadBuffer choose = SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction);
+        Assert.Equal(9u, choose.GetUInt());
+        Assert.Equal(1, choose.GetByte());
+        NetWriteBuffer refused = Frame(GameMsgType.MSG_S2C_ChooseRes);
+        refused.PutByte(3);
+        NetworkMgr.OnReceiveFrame(refused.ToArray());
+        Assert.Equal(new[] { "The other player can not interact now." }, s_Tips.ToArray());
+        NetWriteBuffer asked = Frame(GameMsgType.MSG_S2C_ChooseRes);
+        asked.PutByte(0);
+        NetworkMgr.OnReceiveFrame(asked.ToArray());
+        Assert.Equal("Waiting for an answer...", TestUtil.Get<UILabel>(interact.AutoPathingInstance, "m_ContentLabel").text);
+
+        Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
+        LeavePark(listener);
+    }
+
+    [Fact]
+    public void TheVehicleInviteListsTheParksOtherPlayersAndInvitesThoseTicked()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        EnterPark(1f);
+        s_Tips.Clear();
+        Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
+        UIMgr.ShowUISync(UIFlag.ui_amusementroom);
+        TestUtil.Frames(2);
+        Component room = UIMgr.GetUIWnd(UIFlag.ui_amusementroom);
+
+        Click(room, "m_InteractMainCtrl/m_VehicleControl/m_BtnInvite");
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_vehicleinvite));
+        Component invite = UIMgr.GetUIWnd(UIFlag.ui_vehicleinvite);
+        Vehicle_InviteItem amy = Assert.Single(invite.GetComponentsInChildren<Vehicle_InviteItem>());
+        Assert.Equal("Amy", TestUtil.Get<UILabel>(amy, "m_LabelName").text);
+        Click(invite, "BtnInvite");
+        Assert.Equal(new[] { "Pick the players to invite first." }, s_Tips.ToArray());
+        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle));
+
+        amy.SendMessage("OnClick");     // ticked
+        Click(invite, "BtnInvite");
+        NetReadBuffer sent = SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle);
+        Assert.Equal((ushort)SceneMove.Amusement, sent.GetUShort());
+        Assert.Equal(1, sent.GetUShort());
+        Assert.Equal(9u, sent.GetUInt());
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_vehicleinvite));
+
+        Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
+        LeavePark(listener);
+    }
+
+    [Fact]
+    public void TheHeartbeatPartnerIsOfferedAsAFriendWithTheVipNameColourAndTheCardAskedFor()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        LoveDance.Client.Logic.Friend.HeartBeatMakeFriendData partner = new LoveDance.Client.Logic.Friend.HeartBeatMakeFriendData();
+        partner.m_FriendID = 9;
+        partner.m_FriendName = "Amy";
+        partner.m_IsVip = true;
+        partner.m_VipLev = 3;
+
+        UIMgr.ShowUISync(UIFlag.ui_heartbeatmakefriend, partner);
+        Component window = UIMgr.GetUIWnd(UIFlag.ui_heartbeatmakefriend);
+        UILabel name = TestUtil.Get<UILabel>(window, "m_RoleName");
+        Assert.Equal("Amy", name.text);
+        Assert.Equal(LoveDance.Client.Logic.VIP.VIPData.GetVIPNameColor(3, Color.white), name.color);
+        Assert.NotEqual(Color.white, name.color);
+        Click(window, "BtnView");
+        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_GetPersonInfo).GetUInt());
+        Click(window, "BtnConfirm");
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_heartbeatmakefriend));
+        Close(listener);
+    }
 }
