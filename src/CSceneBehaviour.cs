@@ -56,6 +56,26 @@ public class CSceneBehaviour : SceneBehaviourBase
         get { return m_CameraFixed; }
     }
 
+    /// <summary>
+    /// 镜头对准一处：场景相机跟随它
+    /// </summary>
+    public void CameraInFocus(UnityEngine.Transform target)
+    {
+        CSceneCamera sceneCamera = CameraControl as CSceneCamera;
+        if (sceneCamera != null && sceneCamera.SpringControl != null)
+        {
+            sceneCamera.SpringControl.PlayerTran = target;
+        }
+    }
+
+    /// <summary>
+    /// 镜头不再对准哪里
+    /// </summary>
+    public void CameraNoFocus()
+    {
+        CameraInFocus(null);
+    }
+
     void OnDestroy()
     {
         if (s_Current == this)

@@ -119,6 +119,16 @@ namespace LoveDance.Client.Logic.Room
         }
 
         /// <summary>
+        /// 心动模式选完舞伴后的各队
+        /// </summary>
+        public static List<HeartBeatTeamInfo> GetHeartBeatTeamList()
+        {
+            // No processor of the first commit takes the end of the partner pick
+            // (MSG_S2C_EndToSelectPartner), so no team is known.
+            return new List<HeartBeatTeamInfo>();
+        }
+
+        /// <summary>
         /// 心动模式中一个队伍的心动值；没有这个队伍时为null
         /// </summary>
         public static HeartBeatMarkInfo GetHeartBeatMark(byte team)

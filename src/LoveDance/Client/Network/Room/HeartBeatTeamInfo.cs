@@ -3,17 +3,20 @@ using System.Collections.Generic;
 namespace LoveDance.Client.Network.Room
 {
     /// <summary>
-    /// One heart-beat team after partners are chosen: team byte, then a ushort count of role ids.
+    /// One heart-beat team after partners are chosen: whether its members chose each other, a
+    /// ushort count of its members' role ids, then the team byte.
     /// </summary>
     public class HeartBeatTeamInfo
     {
-        public byte m_nTeam;
-        public List<uint> m_ListRoleID = new List<uint>();
+        public bool m_SelectEachOther;
+        public List<uint> m_TeamMember = new List<uint>();
+        public byte m_HeartBeatTeam;
 
         public void doDecode(NetReadBuffer DataIn)
         {
-            m_nTeam = DataIn.GetByte();
-            m_ListRoleID = DataIn.GetList(NetReadBuffer.GetUInt);
+            m_SelectEachOther = DataIn.GetBool();
+            m_TeamMember = DataIn.GetList(NetReadBuffer.GetUInt);
+            m_HeartBeatTeam = DataIn.GetByte();
         }
     }
 }
