@@ -347,4 +347,41 @@ public class AmusementTests
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_heartbeatmakefriend));
         Close(listener);
     }
+
+    [Fact]
+    public void TheHeartbeatWindowHidesItsPartsUntilTheMatchIsSetAndAPickedPartnersMarkerTellsTheServer()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        UIMgr.ShowUISync(UIFlag.ui_heartbeat);
+        HeartBeatUI_Control window = (HeartBeatUI_Control)UIMgr.GetUIWnd(UIFlag.ui_heartbeat);
+        Assert.False(TestUtil.Get<GameObject[]>(window, "m_SelfNeedHide")[0].activeSelf);
+        TestUtil.Frames(3);
+        Assert.True(window.ReadyShow);
+
+        LoveDance.Client.Logic.Room.RoomPlayer amy = new LoveDance.Client.Logic.Room.RoomPlayer();
+        amy.RoleID = 9;
+        LoveDance.Client.Logic.Room.RoomData.AddPlayerInfo(amy);
+        HeartBeatSelectControl select = new GameObject("select").AddComponent<HeartBeatSelectControl>();
+        HeartBeatSelectItem marker = new GameObject("marker").AddComponent<HeartBeatSelectItem>();
+        HeartBeatSelectItem unbound = new GameObject("unbound").AddComponent<HeartBeatSelectItem>();
+        TestUtil.Set(select, "m_SelectBoy", new HeartBeatSelectItem[] { marker });
+        TestUtil.Set(select, "m_SelectGirl", new HeartBeatSelectItem[] { unbound });
+        marker.gameObject.SetActive(false);
+        unbound.InitSelectItem(0, select);      // no role: never valid
+        unbound.SendMessage("OnSelectPartner");
+        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_SelectPartner));
+        marker.InitSelectItem(9, select);
+        marker.ShowSelectItem();
+        Assert.True(marker.gameObject.activeSelf);
+        marker.SendMessage("OnSelectPartner");
+        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_SelectPartner).GetUInt());
+        Assert.False(marker.gameObject.activeSelf);
+
+        LoveDance.Client.Logic.Room.RoomData.DestroyRoom();
+        Object.Destroy(select.gameObject);
+        Object.Destroy(marker.gameObject);
+        Object.Destroy(unbound.gameObject);
+        Close(listener);
+    }
 }
