@@ -38,4 +38,13 @@ public class LobbyUI_Ctrl : UIWnd
             m_CurLobbyType = (LobbyRoomType)wndData.ExData;
         }
     }
+
+    /// <summary>
+    /// 点了一个房间：请求进入它
+    /// </summary>
+    public void RequestTryEnterRoom(uint roomID)
+    {
+        // No message type of the first commit asks to enter a dance room of the lobby.
+        UnityEngine.Debug.LogWarning("LobbyUI_Ctrl.RequestTryEnterRoom: no message enters room " + roomID);
+    }
 }
