@@ -384,4 +384,58 @@ public class AmusementTests
         Object.Destroy(unbound.gameObject);
         Close(listener);
     }
+
+    [Fact]
+    public void ClickingAParkDeviceWalksThereAndAsksForItAndOnItThePlayerRidesInThePlaceOfTheRoomWindow()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        EnterPark(1f);
+        // The park's root object as a scene file would give it: its stand (the entry point) and a
+        // swing, device 3, whose seat the rider is put on.
+        GameObject root = new GameObject("AmusementScene");
+        root.SetActive(false);
+        CSceneBehaviour scene = root.AddComponent<CSceneBehaviour>();
+        IStandPlayerPosition stand = new GameObject("stand").AddComponent<IStandPlayerPosition>();
+        TestUtil.Set(stand, "m_PlayerPosition", new Transform[] { new GameObject("entry").transform, new GameObject("door").transform });
+        TestUtil.Set(scene, "m_StandPlayerPosition", new IStandPlayerPosition[] { stand });
+        GameObject swing = new GameObject("swing");
+        swing.transform.parent = root.transform;
+        swing.transform.position = new Vector3(0.3f, 0f, 0f);     // within reach: the stand-in moves no rigid body
+        SceneItem device = swing.AddComponent<SceneItem>();
+        TestUtil.Set(device, "m_ItemIndex", 3);
+        TestUtil.Set(device, "m_Distance", 0.5f);
+        Transform seat = new GameObject("seat").transform;
+        TestUtil.Set(swing.AddComponent<BehaviourOperation>(), "m_PlayerMoveTo", seat);
+        root.SetActive(true);
+        AmusementScene park = root.AddComponent<AmusementScene>();
+        scene.CurScene = park;
+        PlayerBase me = LoveDance.Client.Logic.CommonLogicData.MainPlayer;
+        System.Collections.IEnumerator body = me.CreatePhysics(true, PhysicsType.Player);     // the main player's body, made on entering the world
+        while (body.MoveNext())
+        {
+            TestUtil.Frames(1);
+        }
+        park.PlayerEnterScene(true);
+        UIMgr.ShowUISync(UIFlag.ui_amusementroom);
+        Assert.Equal(PlayerStyleType.Amusement, me.CurrentStyle);
+
+        root.SendMessage("OnClickItem", swing);
+        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction));     // asked once there
+        TestUtil.Frames(2);
+        NetReadBuffer use = SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction);
+        Assert.Equal((byte)AmusementActionType.UseDevice, use.GetByte());
+        Assert.Equal(3, use.GetByte());
+
+        LoveDance.Client.Logic.Amusement.AmusementData.DoActionUseItem(1, 3, 0, 0f, true);
+        Assert.Same(seat, me.cachedTransform.parent);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_amusementroom));
+        LoveDance.Client.Logic.Amusement.AmusementData.StopActionUseItem(1);
+        Assert.Null(me.cachedTransform.parent);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_amusementroom));
+
+        Object.Destroy(root);
+        Object.Destroy(stand.gameObject);
+        LeavePark(listener);
+    }
 }
