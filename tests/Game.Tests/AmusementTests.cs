@@ -438,4 +438,46 @@ public class AmusementTests
         Object.Destroy(stand.gameObject);
         LeavePark(listener);
     }
+
+    class PoseHandler : ISingleActionHandler
+    {
+        public LoveDance.Client.Data.Pose.PoseInfo m_Picked;
+
+        public void OnPoseSingleAction(LoveDance.Client.Data.Pose.PoseInfo info)
+        {
+            m_Picked = info;
+        }
+    }
+
+    [Fact]
+    public void TheMainPlayersPosesComeFromThePoseTableByHisSexAndAnOpenOnePickedGoesToTheListsHandler()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        BriefAttr me = new BriefAttr();
+        me.m_nRoleID = 1;
+        me.m_bIsBoy = true;
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = PlayerManager.CreateLogic(me, true, null, null, true);
+        LoveDance.Client.Data.Pose.PoseInfo wave = Assert.Single(LoveDance.Client.Logic.Pose.PoseData.GetMainPlayerPoseList());
+        Assert.Equal("wave_m", wave.StrAniName);
+        Assert.Empty(LoveDance.Client.Logic.Pose.PoseData.GetChildPoseList());
+
+        SingleActionList list = new GameObject("poses").AddComponent<SingleActionList>();
+        PoseHandler handler = new PoseHandler();
+        list.InitActionList(handler);
+        SingleActionItem item = new GameObject("wave").AddComponent<SingleActionItem>();
+        TestUtil.Set(item, "m_OverlappedContent", item.gameObject.AddComponent<UIOverlappedContents>());
+        GameObject locked = new GameObject("lock");
+        TestUtil.Set(item, "m_Lock", locked);
+        item.SetOverlappedItemCtrl(list, null);
+        item.InitItem(wave);
+        Assert.False(locked.activeSelf);        // a pose that needs no unlocking is open
+        item.SendMessage("OnActionClickEvent");
+        Assert.Same(wave, handler.m_Picked);
+
+        Object.Destroy(list.gameObject);
+        Object.Destroy(item.gameObject);
+        Object.Destroy(locked);
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
+        TestUtil.Frames(1);
+    }
 }
