@@ -1,6 +1,7 @@
 using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.Friend;
 using LoveDance.Client.Network.Wedding;
 
 /// <summary>
@@ -32,11 +33,19 @@ public static class MainLogic
     }
 
     /// <summary>
-    /// 请求加一个玩家为好友
+    /// 请求加一个玩家为好友，并提示结果
     /// </summary>
-    public static void RequestAddFriend(LoveDance.Client.Network.Friend.FriendInfo info)
+    public static void RequestAddFriend(FriendInfo friendInfo)
     {
-        // No message type of the first commit asks the server to add a friend.
-        Debug.LogWarning("MainLogic.RequestAddFriend: no message adds friend " + info.m_nRoleID);
+        RequestAddFriend(friendInfo, true);
+    }
+
+    /// <summary>
+    /// 加好友：请求服务器把这个玩家加为好友
+    /// </summary>
+    public static void RequestAddFriend(FriendInfo friendInfo, bool showTips)
+    {
+        // No first-commit message asks the server to add a friend, so the request is refused here.
+        Debug.LogError("MainLogic: no message carries a friend request, " + (friendInfo != null ? friendInfo.m_strRoleName : string.Empty) + " is not asked");
     }
 }
