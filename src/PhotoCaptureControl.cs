@@ -36,6 +36,33 @@ public class PhotoCaptureControl : MonoBehaviour
         s_PhotoCapture.gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// Docks the photo button as above, at the docking window's scale; the last number names
+    /// nothing the first commit reads, so it is not kept.
+    /// </summary>
+    public static void AttachPhotoCapture(Transform dock, Vector3 scale, bool bHorizontal, Callback onStartPhoto, Callback onEndPhoto, int index)
+    {
+        AttachPhotoCapture(dock, bHorizontal, onStartPhoto, onEndPhoto);
+        s_PhotoCapture.transform.localScale = scale;
+    }
+
+    /// <summary>
+    /// The photo button's object (made if not yet docked), which the docking window places.
+    /// </summary>
+    public static Transform PhotoCapturePanel
+    {
+        get
+        {
+            if (s_PhotoCapture == null)
+            {
+                GameObject go = new GameObject("PhotoCapture");
+                s_PhotoCapture = go.AddComponent<PhotoCaptureControl>();
+                go.SetActive(false);
+            }
+            return s_PhotoCapture.transform;
+        }
+    }
+
     public static void DettachPhotoCapture()
     {
         if (s_PhotoCapture != null)

@@ -9,5 +9,9 @@ namespace LoveDance.Client.Common
         SingleMainStory,
         SingleChooseLv,
         Finish,
+        /// <summary>
+        /// 多人房间的菜单介绍；单人的引导到Finish为止，不会走到这一步
+        /// </summary>
+        MultiIntro5,
     }
 }

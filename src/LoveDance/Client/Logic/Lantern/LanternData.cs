@@ -79,6 +79,15 @@ namespace LoveDance.Client.Logic.Lantern
         }
 
         /// <summary>
+        /// 体力提醒的条数
+        /// </summary>
+        public static int AlertCount
+        {
+            // No message of the first commit carries the vitality alerts.
+            get { return 0; }
+        }
+
+        /// <summary>
         /// 引导进到下一步，最后停在Finish
         /// </summary>
         public static void Go2NextGuide()

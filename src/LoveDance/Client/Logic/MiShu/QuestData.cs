@@ -65,6 +65,14 @@ namespace LoveDance.Client.Logic.MiShu
             get { return GetRewardCount(EQuestType.ACTIVITY); }
         }
 
+        /// <summary>
+        /// Quests whose reward can be taken, on every page.
+        /// </summary>
+        public static int HasRewardCount
+        {
+            get { return DailyRewardCount + SideRewardCount + ActivityRewardCount; }
+        }
+
         public static void RegisterOnChangeReward(Callback callback)
         {
             s_OnChangeReward += callback;
