@@ -480,4 +480,38 @@ public class AmusementTests
         LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
         TestUtil.Frames(1);
     }
+
+    [Fact]
+    public void AReceivedRideInviteShowsTheRideAndIsAnsweredYesByConfirmAndNoWhenItsCountdownRunsOut()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        LoveDance.Client.Network.Vehicle.VehicleInviteInfo invite = new LoveDance.Client.Network.Vehicle.VehicleInviteInfo();
+        invite.m_nInviteID = 9;
+        invite.m_strInviteName = "Amy";
+        invite.m_nVehicleID = 1;
+        invite.m_nSceneID = (ushort)SceneMove.Amusement;
+
+        UIMgr.ShowUISync(UIFlag.ui_vehiclereceive, invite);
+        Component window = UIMgr.GetUIWnd(UIFlag.ui_vehiclereceive);
+        Assert.Equal("Amy", TestUtil.Get<UILabel>(window, "m_LabelPlayerName").text);
+        Assert.Equal("invites you to ride the Red Scooter.", TestUtil.Get<UILabel>(window, "m_LabelVehicleName").text);
+        Click(window, "BtnConfirm");
+        NetReadBuffer yes = SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
+        Assert.Equal(9u, yes.GetUInt());
+        Assert.Equal(1u, yes.GetUInt());
+        Assert.Equal((ushort)SceneMove.Amusement, yes.GetUShort());
+        Assert.True(yes.GetBool());
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_vehiclereceive));
+
+        UIMgr.ShowUISync(UIFlag.ui_vehiclereceive, invite);
+        TestUtil.Frames((int)(35f / Time.deltaTime));     // the countdown runs past 0
+        NetReadBuffer no = SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
+        Assert.Equal(9u, no.GetUInt());
+        no.GetUInt();
+        no.GetUShort();
+        Assert.False(no.GetBool());
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_vehiclereceive));
+        Close(listener);
+    }
 }
