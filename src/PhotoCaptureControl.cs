@@ -63,6 +63,14 @@ public class PhotoCaptureControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A vertical photo with no start or end handler.
+    /// </summary>
+    public static void AttachPhotoCapture(Transform dock)
+    {
+        AttachPhotoCapture(dock, false, null, null);
+    }
+
     public static void DettachPhotoCapture()
     {
         if (s_PhotoCapture != null)

@@ -1,0 +1,331 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LoveDance.Client.Common;
+using LoveDance.Client.Common.Messengers;
+using LoveDance.Client.Data;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Child;
+using LoveDance.Client.Logic.ChildExplore;
+using LoveDance.Client.Logic.Mall;
+using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Logic.Tips;
+using LoveDance.Client.Network;
+using UnityEngine;
+using Xunit;
+
+public class ChildTests : System.IDisposable
+{
+    TcpListener m_Listener;
+    NetworkStream m_Server;
+    NetMsgObserver m_Observer = new NetMsgObserver();
+    GameObject m_Logic;
+    CallBKNoData m_Yes;
+
+    // A boy connected to a listening "server", the tables loaded, the child and mall logics
+    // receiving and the game's logic host serving scene changes, as the start sets them going.
+    public ChildTests()
+    {
+        EngineLoop.Reset();
+        UIMgr.DestoryAllUI();
+        NetworkMgr.Close();
+        m_Listener = new TcpListener(IPAddress.Loopback, 0);
+        m_Listener.Start();
+        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        m_Logic = new GameObject("GameStart");
+        m_Logic.SetActive(false);
+        CommonLogicData.UnityLogic = m_Logic.AddComponent<GameStart>();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, null, null, true);
+        ChildLogic.CreateLogic(m_Observer).RegistNetMessage();
+        MallLogic.CreateLogic(m_Observer).RegistNetMessage();
+        m_Observer.Enable();
+        Messenger<string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM3", OnYesNo);
+        Messenger<string, string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM4", OnYesNo4);
+    }
+
+    public void Dispose()
+    {
+        Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", OnYesNo);
+        Messenger<string, string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM4", OnYesNo4);
+        m_Observer.Disable();
+        NetworkMgr.Close();
+        m_Listener.Stop();
+        UIMgr.DestoryAllUI();
+        CommonLogicData.UnityLogic = null;
+        EngineLoop.Reset();
+    }
+
+    void OnYesNo(string tips, CallBKNoData yes, CallBKNoData no)
+    {
+        m_Yes = yes;
+    }
+
+    void OnYesNo4(string tips, string yesText, CallBKNoData yes, CallBKNoData no)
+    {
+        m_Yes = yes;
+    }
+
+    // The bodies of the frames the client has sent since the last call, by type.
+    Dictionary<GameMsgType, NetReadBuffer> Sent()
+    {
+        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
+        Thread.Sleep(20);
+        while (m_Server.DataAvailable)
+        {
+            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
+            byte[] frame = new byte[length];
+            for (int n = 0; n < length; )
+            {
+                n += m_Server.Read(frame, n, length - n);
+            }
+            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
+        }
+        return sent;
+    }
+
+    static NetWriteBuffer Frame(GameMsgType type)
+    {
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)type);
+        return frame;
+    }
+
+    static void Receive(NetWriteBuffer frame)
+    {
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        TestUtil.Frames(3);
+    }
+
+    static void Click(Component owner, string path)
+    {
+        Transform t = owner.transform.Find(path);
+        Assert.NotNull(t);
+        t.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        TestUtil.Frames(2);
+    }
+
+    // One dock of the explore map: task, state, no children, end time, no exp, no rewards.
+    static NetWriteBuffer DockInfo(ushort taskID, ChildExploreState state)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetChildExploreInfo);
+        frame.PutUShort(1);
+        frame.PutUShort(taskID);
+        frame.PutByte((byte)state);
+        frame.PutUShort(0);
+        frame.PutUInt(0);
+        frame.PutUInt(0);
+        frame.PutUShort(0);
+        return frame;
+    }
+
+    [Fact]
+    public void ExploreShowsTheDockDetailAndSendsTheChildOut()
+    {
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(0);
+        Receive(home);
+        Receive(DockInfo(1, ChildExploreState.NotDo));
+        UIMgr.ShowUISync(UIFlag.ui_childexplore);
+        TestUtil.Frames(3);
+        ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
+        ChildExplore_DetailInfo detail = TestUtil.Get<ChildExplore_DetailInfo>(wnd, "m_DetailUI");
+        Assert.False(detail.gameObject.activeSelf);
+        ChildExploreDockItem dock = TestUtil.Get<List<ChildExploreDockItem>>(wnd, "m_DockList")[0];
+        Assert.Equal("tansuo", TestUtil.Get<UISprite>(dock, "m_ExploreState").spriteName);
+
+        dock.SendMessage("OnClick");
+        Assert.Equal(1, Sent()[GameMsgType.MSG_C2S_GetChildExploreInfo].GetUShort());
+        Receive(DockInfo(1, ChildExploreState.NotDo));
+
+        Assert.True(detail.gameObject.activeSelf);
+        Assert.Equal("Walk in the forest", TestUtil.Get<UILabel>(detail, "m_TitleRequest").text);
+        Assert.True(TestUtil.Get<GameObject>(detail, "m_NotDoBtn").activeSelf);
+
+        TestUtil.Get<GameObject>(detail, "m_NotDoBtn").SendMessage("OnClick");
+        Assert.NotNull(m_Yes);
+        m_Yes();
+        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_RequestExploreTask));
+        Assert.Equal(1, sent[GameMsgType.MSG_C2S_RequestExploreTask].GetUShort());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestExploreTaskRes);
+        res.PutByte(0);
+        res.PutUShort(1);
+        res.PutUInt(3600);
+        res.PutUShort(0);
+        Receive(res);
+        Assert.False(detail.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheShopAsksForTheChildGoodsShowsThemAndBuyingWithoutMBOffersTheStore()
+    {
+        ChildShopData.DestroyData();
+        UIMgr.ShowUISync(UIFlag.ui_childshop);
+        TestUtil.Frames(3);
+        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_MallGoodsInfo));
+        Assert.Equal((int)GoodsType.ChildAll, sent[GameMsgType.MSG_C2S_MallGoodsInfo].GetInt());
+
+        NetWriteBuffer goods = Frame(GameMsgType.MSG_S2C_AllMallGoodsInfo);
+        goods.PutUShort(1);
+        goods.PutUShort(1);
+        goods.PutUShort(1);
+        goods.PutUInt(60001);
+        goods.PutUInt(60001);
+        goods.PutByte((byte)Pay_Type.MB);
+        goods.PutUInt(100);
+        goods.PutUInt(0);
+        goods.PutByte(0);
+        goods.PutBool(false);
+        goods.PutByte(1);
+        Receive(goods);
+
+        ChildShopCtrl wnd = (ChildShopCtrl)UIMgr.GetUIWnd(UIFlag.ui_childshop);
+        ChildShopItem item = wnd.GetComponentsInChildren<ChildShopItem>(true)[0];
+        Assert.Equal("Baby Overalls", TestUtil.Get<UILabel>(TestUtil.Get<MallGoodsItem>(item, "m_ChildShopItem"), "m_LabelName").text);
+
+        int payments = Billing.BillingService.Requests.Count;
+        Click(item, "BuyBtn");
+        Assert.NotNull(m_Yes);
+        m_Yes();
+        Assert.Equal(payments + 1, Billing.BillingService.Requests.Count);
+        Assert.Empty(Sent());
+    }
+
+    [Fact]
+    public void TheCutsceneOpensItsWindowAndClosingItGoesBackToTheWorld()
+    {
+        SceneSwitchMgr.TrySwitch(new ChildCGSceneSwitch(CGType.SongZou));
+        TestUtil.Frames(5);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
+        Assert.True(ChildData.IsInCG);
+        Assert.Equal(CGType.SongZou, CSceneBehaviour.Current.GetComponent<ChildCGBehaviour>().CurCGType);
+
+        Click(UIMgr.GetUIWnd(UIFlag.ui_child_cg), "CloseBtn");
+        TestUtil.Frames(80);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
+        Assert.False(ChildData.IsInCG);
+    }
+
+    [Fact]
+    public void AnExplorationUnderWayIsSpedUpWithAFeatherFromTheBag()
+    {
+        NetWriteBuffer bag = new NetWriteBuffer();
+        bag.PutUShort(1);
+        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+        bag.PutUShort(0);
+        bag.PutUInt(60002);
+        bag.PutUShort(2);
+        bag.PutInt(-1);
+        bag.PutBool(false);
+        bag.PutUInt(0);
+        byte[] items = bag.ToArray();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(0);
+        Receive(home);
+        UIMgr.ShowUISync(UIFlag.ui_childexplore);
+        TestUtil.Frames(3);
+        ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
+        Receive(DockInfo(1, ChildExploreState.Doing));
+
+        Click(wnd, "SpeedBtn");
+        ChildExplore_SpeedCtrl speed = TestUtil.Get<ChildExplore_SpeedCtrl>(wnd, "m_SpeedUI");
+        Assert.True(speed.gameObject.activeSelf);
+        ChildExplore_SpeedItem feather = Assert.Single(speed.GetComponentsInChildren<ChildExplore_SpeedItem>(false));
+
+        // the dock's end time (0 here) is not above the feather's limit: it only tells so
+        int tips = 0;
+        Callback<string, CallBKNoData> onTip = delegate(string tip, CallBKNoData ok) { tips++; };
+        Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+        Click(feather, "ItemBtn");
+        Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+        Assert.Equal(1, tips);
+        Assert.Empty(Sent());
+
+        ChildExploreData.GetExploreDockByID(1).m_EndTime = 3600;
+        CallBKWithData yes = null;
+        object yesData = null;
+        Callback<string, CallBKWithData, object, CallBKWithData, object> onYesNo = delegate(string tip, CallBKWithData y, object data, CallBKWithData n, object nData) { yes = y; yesData = data; };
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        Click(feather, "ItemBtn");
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        yes(yesData);
+        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_RequestSpeedUp];
+        Assert.Equal(1, sent.GetUShort());
+        Assert.Equal(60002u, sent.GetUInt());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestSpeedUpRes);
+        res.PutByte(0);
+        res.PutUShort(1);
+        res.PutUInt(1800);
+        Receive(res);
+        Assert.False(speed.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ARoomPropFromTheBagIsUsedOnTheChildOutAndTheAnswerClosesTheWindow()
+    {
+        NetWriteBuffer bag = new NetWriteBuffer();
+        bag.PutUShort(1);
+        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+        bag.PutUShort(0);
+        bag.PutUInt(60003);
+        bag.PutUShort(1);
+        bag.PutInt(-1);
+        bag.PutBool(false);
+        bag.PutUInt(0);
+        byte[] items = bag.ToArray();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        boy.m_nRoleID = 7;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(1);
+        home.PutUInt(11);
+        home.PutString("Lily");
+        home.PutByte((byte)Sex_Type.Female);
+        home.PutUShort(1);
+        home.PutUInt(0);
+        home.PutByte(0);
+        home.PutUInt(0);
+        home.PutUInt(0);
+        home.PutUInt(7);
+        home.PutUInt(7);
+        home.PutUInt(0);
+        home.PutUShort(0);
+        Receive(home);
+
+        UIMgr.ShowUISync(UIFlag.ui_childroomprops);
+        TestUtil.Frames(3);
+        ChildRoomPropsCtrl wnd = (ChildRoomPropsCtrl)UIMgr.GetUIWnd(UIFlag.ui_childroomprops);
+        ChildRoomPropsItem toyBox = Assert.Single(wnd.GetComponentsInChildren<ChildRoomPropsItem>(false));
+
+        CallBKWithData yes = null;
+        object yesData = null;
+        Callback<string, CallBKWithData, object, CallBKWithData, object> onYesNo = delegate(string tip, CallBKWithData y, object data, CallBKWithData n, object nData) { yes = y; yesData = data; };
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        Click(toyBox, "ItemBtn");
+        Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
+        yes(yesData);
+        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_UseInterAct];
+        Assert.Equal(60003u, sent.GetUInt());
+        Assert.Equal(11u, sent.GetUInt());
+
+        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_UseInterActRes);
+        res.PutByte(0);
+        res.PutUInt(11);
+        res.PutUInt(60003);
+        Receive(res);
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_childroomprops));
+    }
+}
