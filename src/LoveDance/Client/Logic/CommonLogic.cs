@@ -39,6 +39,21 @@ namespace LoveDance.Client.Logic
         }
 
         /// <summary>
+        /// 主角的物品是否够列表中每一项的数量
+        /// </summary>
+        public static bool CheckItemCountEnough<T>(System.Collections.Generic.List<T> itemList) where T : IItemBriefInfo
+        {
+            for (int i = 0; i < itemList.Count; i++)
+            {
+                if (itemList[i] != null && GetAllItemTotalCount(itemList[i].ItemId) < itemList[i].Count)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// 主角手上的钱：M币、金券和绑定M币；没有主角时为null
         /// </summary>
         public static LoveDance.Client.Logic.Mall.PayInfo GetMainPlayerPayInfo()

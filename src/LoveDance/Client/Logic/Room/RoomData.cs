@@ -72,9 +72,12 @@ namespace LoveDance.Client.Logic.Room
             get { return GetPlayerInfoByID(RoleRoomType.Dancer, CommonLogicData.MainPlayerID) ?? GetPlayerInfoByID(RoleRoomType.Audience, CommonLogicData.MainPlayerID); }
         }
 
-        public static Dictionary<uint, PlayerBase> RoomPlayers
+        /// <summary>
+        /// 房间里的角色（一份新的列表）
+        /// </summary>
+        public static List<PlayerBase> RoomPlayers
         {
-            get { return s_RoomPlayers; }
+            get { return new List<PlayerBase>(s_RoomPlayers.Values); }
         }
 
         /// <summary>
@@ -132,6 +135,16 @@ namespace LoveDance.Client.Logic.Room
         {
             RoomPlayer info = GetPlayerInfoByPos(RoleRoomType.Dancer, pos);
             return info != null ? GetRoomPlayerByID(info.RoleID) : null;
+        }
+
+        /// <summary>
+        /// 心动模式选完舞伴后的各队
+        /// </summary>
+        public static List<HeartBeatTeamInfo> GetHeartBeatTeamList()
+        {
+            // No processor of the first commit takes the end of the partner pick
+            // (MSG_S2C_EndToSelectPartner), so no team is known.
+            return new List<HeartBeatTeamInfo>();
         }
 
         /// <summary>
