@@ -28,6 +28,14 @@ namespace LoveDance.Client.Logic.VIP
         }
 
         /// <summary>
+        /// 名字的颜色：VIP等级为0时是普通的白色
+        /// </summary>
+        public static Color GetVIPNameColor(ushort vipLevel)
+        {
+            return GetVIPNameColor(vipLevel, Color.white);
+        }
+
+        /// <summary>
         /// The sprite of a VIP level: vip plus the level, vip0 for no VIP.
         /// </summary>
         public static string GetVIPSpriteName(bool isVip, ushort vipLevel)
