@@ -1,8 +1,8 @@
 // The host's part, as the Unity player would do it: the first scene is one GameObject carrying the
 // game's start component; then frames run, a frame step apart, until the game quits or the frame
 // count given on the command line runs out. Standard input stands in for the mouse: each line names
-// a GameObject by its path (UIRoot/ui_world/...); on the next frame it is sent OnClick, as NGUI's
-// camera sends it, and the windows shown after it are printed.
+// a GameObject by its path (UIRoot/ui_world/...); once that object shows (it is waited for a few
+// seconds) it is sent OnClick, as NGUI's camera sends it, and the windows shown after it are printed.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -20,6 +20,7 @@ static class Program
 		mouse.Start();
 		GameObject scene = new GameObject("GameStart");
 		scene.AddComponent<GameStart>();
+		int waited = 0;
 		for (int i = 0; i < frames && !Application.isQuitting; i++)
 		{
 			string click = null;
@@ -27,12 +28,23 @@ static class Program
 			{
 				if (s_Clicks.Count > 0)
 				{
-					click = s_Clicks.Dequeue();
+					click = s_Clicks.Peek();
 				}
 			}
-			if (click != null)
+			// A click waits a while for its object to show (the world opens after the connection).
+			GameObject target = click != null ? GameObject.Find(click) : null;
+			if (click != null && (target != null || ++waited > CLICK_WAIT_FRAMES))
 			{
-				Click(click);
+				lock (s_Clicks)
+				{
+					s_Clicks.Dequeue();
+				}
+				waited = 0;
+				Click(click, target);
+			}
+			else
+			{
+				click = null;
 			}
 			EngineLoop.RunFrame();
 			if (click != null)
@@ -43,6 +55,8 @@ static class Program
 		}
 		return 0;
 	}
+
+	const int CLICK_WAIT_FRAMES = 200;
 
 	static void ReadClicks()
 	{
@@ -59,9 +73,8 @@ static class Program
 		}
 	}
 
-	static void Click(string path)
+	static void Click(string path, GameObject go)
 	{
-		GameObject go = GameObject.Find(path);
 		if (go == null)
 		{
 			Console.WriteLine("click: nothing shown at " + path);
