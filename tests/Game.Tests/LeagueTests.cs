@@ -7,6 +7,7 @@ using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DiamondLeague;
+using LoveDance.Client.Logic.Selection;
 using LoveDance.Client.Network;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,7 @@ public class LeagueTests : System.IDisposable
 		StaticData.LoadStaticData(StaticData.DataDir);
 		CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
 		DiamondLeagueLogic.CreateLogic(m_Observer).RegistNetMessage();
+		SelectionLogic.CreatLogic(m_Observer).RegistNetMessage();
 		m_Observer.Enable();
 		m_Server = m_Listener.AcceptTcpClient().GetStream();
 	}
@@ -133,5 +135,77 @@ public class LeagueTests : System.IDisposable
 
 		stage.GetComponentInChildren<UIImageButton>().SendMessage("OnClick");
 		Assert.Single(Sent(GameMsgType.MSG_C2S_DiamondLeague_ChallengeRoom));
+	}
+
+	static uint Seconds(System.DateTime local)
+	{
+		return (uint)(local.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
+	}
+
+	// A contestant as the selection messages carry one: id, sex, name, cloth, count, rank, partner.
+	static void PutContestant(NetWriteBuffer frame, uint roleId, string name, uint count, ushort rank)
+	{
+		frame.PutUInt(roleId);
+		frame.PutByte((byte)Sex_Type.Female);
+		frame.PutString(name);
+		frame.PutUShort(0);
+		frame.PutUInt(count);
+		frame.PutUShort(rank);
+		frame.PutUInt(0);
+	}
+
+	// The server's answer to the contest's info request: today's praises and refreshes, the
+	// player's own entry, its clock, the friends praised and given gifts today.
+	static void SelectionInfo(System.DateTime now, ushort rank)
+	{
+		NetWriteBuffer info = Frame(GameMsgType.MSG_S2C_RequestSelectionInfoRes);
+		info.PutUShort(0);
+		info.PutUShort(0);
+		PutContestant(info, 5, "Me", 12, rank);
+		info.PutUInt(Seconds(now));
+		info.PutUShort(0);
+		info.PutUShort(0);
+		NetworkMgr.OnReceiveFrame(info.ToArray());
+	}
+
+	[Fact]
+	public void TheContestWindowShowsThePlayersEntryAndItsJudgeButtonOpensTwoContestantsToPraise()
+	{
+		UIMgr.ShowUISync(UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		Assert.Single(Sent(GameMsgType.MSG_C2S_RequestSelectionInfo));
+		SelectionInfo(new System.DateTime(2027, 3, 1), 4);
+		TestUtil.Frames(3);
+		UISelectionCtrl wnd = (UISelectionCtrl)UIMgr.GetUIWnd(UIFlag.ui_selection);
+		Assert.Equal("第4名", Part<UILabel>(wnd, "m_RankingLbl").text);
+		Assert.Equal("12", Part<UILabel>(wnd, "m_PraiseCountLbl").text);
+		Assert.Equal("简约", Part<UILabel>(wnd, "m_ThemeLbl").text);
+
+		Part<UIImageButton[]>(wnd, "m_HideBtns")[1].SendMessage("OnClick");
+		TestUtil.Frames(1);
+		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_selectionjudge));
+		NetReadBuffer refresh = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Refresh));
+		Assert.True(refresh.GetBool());         // the first look asks for new contestants for free
+		NetWriteBuffer pair = Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
+		pair.PutByte(0);
+		pair.PutUShort(2);
+		PutContestant(pair, 31, "Cora", 40, 2);
+		PutContestant(pair, 32, "Dina", 3, 0);
+		pair.PutBool(true);
+		NetworkMgr.OnReceiveFrame(pair.ToArray());
+		TestUtil.Frames(3);
+		UISelectionJudgeControl judge = (UISelectionJudgeControl)UIMgr.GetUIWnd(UIFlag.ui_selectionjudge);
+		Assert.Equal("Dina", Part<UILabel>(Part<SelectionJudgePlayerCtrl>(judge, "m_PlayerCtrl_2"), "m_NameLabel").text);
+
+		Part<UIImageButton[]>(judge, "m_PraiseBtns")[0].SendMessage("OnClick");
+		NetReadBuffer praise = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Praise));
+		Assert.Equal(31u, praise.GetUInt());
+		Assert.False(praise.GetBool());
+		NetWriteBuffer praised = Frame(GameMsgType.MSG_S2C_Selection_PraiseRes);
+		praised.PutByte(0);
+		PutContestant(praised, 31, "Cora", 41, 2);
+		NetworkMgr.OnReceiveFrame(praised.ToArray());
+		Assert.Equal(1u, SelectionData.m_DailyPraiseCount);
+		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));      // the first praise of the day is rewarded
 	}
 }
