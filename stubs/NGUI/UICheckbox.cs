@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UICheckbox: a check box, or a radio button when radioButtonRoot is set
 // (checking one unchecks the other check boxes under that root). A click (OnClick) toggles it, except
-// that a checked radio button stays checked. A change is reported to onStateChange.
+// that a checked radio button stays checked. A change is reported to onStateChange, and sent with
+// the new state as functionName to eventReceiver.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -9,6 +10,8 @@ public class UICheckbox : MonoBehaviour
 
 	public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
 
 	bool mChecked;
 
@@ -37,5 +40,9 @@ public class UICheckbox : MonoBehaviour
 			}
 		}
 		if (onStateChange != null) onStateChange(state);
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }

@@ -5,9 +5,11 @@ using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
+using LoveDance.Client.Network.Item;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DiamondLeague;
 using LoveDance.Client.Logic.Selection;
+using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using UnityEngine;
 using Xunit;
@@ -207,5 +209,73 @@ public class LeagueTests : System.IDisposable
 		NetworkMgr.OnReceiveFrame(praised.ToArray());
 		Assert.Equal(1u, SelectionData.m_DailyPraiseCount);
 		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));      // the first praise of the day is rewarded
+	}
+
+	// The contest window opened on the server's info, then its judge window on two contestants.
+	UISelectionJudgeControl OpenJudge()
+	{
+		UIMgr.ShowUISync(UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		SelectionInfo(new System.DateTime(2027, 3, 1), 0);
+		UIMgr.ShowUISync(UIFlag.ui_selectionjudge, UIFlag.ui_selection, null, UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		NetWriteBuffer pair = Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
+		pair.PutByte(0);
+		pair.PutUShort(2);
+		PutContestant(pair, 31, "Cora", 40, 2);
+		PutContestant(pair, 32, "Dina", 3, 0);
+		pair.PutBool(true);
+		NetworkMgr.OnReceiveFrame(pair.ToArray());
+		TestUtil.Frames(2);
+		Sent(GameMsgType.MSG_C2S_Selection_Present);
+		return (UISelectionJudgeControl)UIMgr.GetUIWnd(UIFlag.ui_selectionjudge);
+	}
+
+	[Fact]
+	public void AGiftForAContestantShowsItsPriceAndSendsTheChosenGiftAndCount()
+	{
+		UISelectionJudgeControl judge = OpenJudge();
+		Part<SelectionJudgePlayerCtrl>(judge, "m_PlayerCtrl_2").SendMessage("OnClickPresent");
+		TestUtil.Frames(1);
+		SelectionGiftControl gift = (SelectionGiftControl)UIMgr.GetUIWnd(UIFlag.ui_selectiongift);
+		Assert.Equal("Dina", Part<UILabel>(gift, "m_PlayerNameLabel").text);
+		SelectionGiftItem[] gifts = gift.GetComponentsInChildren<SelectionGiftItem>();
+		Assert.Equal(2, gifts.Length);
+		Assert.Equal("10", Part<UILabel>(gift, "m_SingleMindLabel").text);     // the first gift is picked
+		SelectionCountItem[] counts = gift.GetComponentsInChildren<SelectionCountItem>();
+		Assert.Equal(2, counts.Length);
+		Part<UICheckboxExtern>(counts[1], "m_CheckBox").SendMessage("OnClick");    // 9 roses
+		Assert.Equal("9", Part<UILabel>(gift, "m_TotalHeartLabel").text);
+		Assert.Equal("90", Part<UILabel>(gift, "m_TotalMindLabel").text);
+
+		// Without the hearts the gift needs, the player is asked to buy them: yes opens the mall.
+		List<CallBKWithData> buy = new List<CallBKWithData>();
+		Callback<string, CallBKWithData, object, CallBKWithData, object> onBuy = delegate(string text, CallBKWithData yes, object data, CallBKWithData no, object noData) { buy.Add(yes); yes(data); };
+		Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onBuy);
+		gift.SendMessage("OnClickPresent");
+		Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onBuy);
+		Assert.Single(buy);
+		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_mall));
+		Assert.Empty(Sent(GameMsgType.MSG_C2S_Selection_Present));
+
+		CItemBase hearts = CItemBase.CreateItem(ItemDataMgr.GetByID(CommonDef.SELECTION_BIXIN_ID));
+		hearts.m_nCount = 9;
+		CommonLogicData.MainPlayer.RoleItem.AddItem(hearts);
+		CallBKNoData present = null;
+		Callback<string, CallBKNoData, CallBKNoData> onPresent = delegate(string text, CallBKNoData yes, CallBKNoData no) { present = yes; };
+		Messenger<string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM3", onPresent);
+		gift.SendMessage("OnClickPresent");
+		Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", onPresent);
+		present();
+		NetReadBuffer sent = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Present));
+		Assert.Equal(32u, sent.GetUInt());
+		Assert.Equal(1, sent.GetUShort());      // the rose
+		Assert.Equal(1, sent.GetUShort());      // its second count, 9
+		Assert.False(sent.GetBool());
+		NetWriteBuffer given = Frame(GameMsgType.MSG_S2C_Selection_PresentRes);
+		given.PutByte(0);
+		given.PutUInt(32);
+		NetworkMgr.OnReceiveFrame(given.ToArray());
+		Assert.False(UIMgr.IsUIShowing(UIFlag.ui_selectiongift));
 	}
 }
