@@ -1,6 +1,6 @@
 using System.Collections;
-using UnityEngine;
 using LoveDance.Client.Common;
+using UnityEngine;
 
 namespace LoveDance.Client.Loader
 {
@@ -31,7 +31,15 @@ namespace LoveDance.Client.Loader
         }
 
         /// <summary>
-        /// 释放贴图，并取消callback尚未送出的加载完成通知
+        /// 加载并计数一次，回调在下一帧送出
+        /// </summary>
+        public static void LoadExtraTextureAsync(string textureName, Callback<string> callback)
+        {
+            s_Textures.LoadAsync(textureName, callback);
+        }
+
+        /// <summary>
+        /// 计数减一，并取消这个回调尚未送出的通知
         /// </summary>
         public static void ReleaseExtraTexture(string textureName, Callback<string> callback)
         {

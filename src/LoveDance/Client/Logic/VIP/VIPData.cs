@@ -1,5 +1,6 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Network.VIP;
+using UnityEngine;
 
 namespace LoveDance.Client.Logic.VIP
 {
@@ -26,14 +27,52 @@ namespace LoveDance.Client.Logic.VIP
         {
         }
 
+        /// <summary>
+        /// The sprite of a VIP level: vip plus the level, vip0 for no VIP.
+        /// </summary>
+        public static string GetVIPSpriteName(bool isVip, ushort vipLevel)
+        {
+            return "vip" + (isVip ? vipLevel : 0);
+        }
+
         public CVIPInfo VIPInfo
         {
             get { return m_VIPInfo; }
         }
 
+        /// <summary>
+        /// The privileges of a VIP level.
+        /// </summary>
+        public CVIPPrivilegeInfo GetVIPPrivilegeInfoByLevel(byte level)
+        {
+            // No table or message of the first commit carries the VIP privileges: none at any level.
+            return new CVIPPrivilegeInfo();
+        }
+
         public bool HasBecomeVip()
         {
             return m_VIPInfo.m_bValid;
+        }
+
+        /// <summary>
+        /// The highest VIP level.
+        /// </summary>
+        // No message or table of the client gives the VIP levels, so the top level is a fixed 10.
+        public ushort VIPMaxLevel
+        {
+            get { return 10; }
+        }
+
+        /// <summary>
+        /// A VIP's name is gold; a player without VIP keeps the given colour.
+        /// </summary>
+        public static Color GetVIPNameColor(ushort vipLevel, Color defaultColor)
+        {
+            if (vipLevel > 0)
+            {
+                return new Color32(255, 210, 0, 255);
+            }
+            return defaultColor;
         }
     }
 }
