@@ -96,6 +96,12 @@ public class LeagueTests : System.IDisposable
 		frame.PutBool(voted);
 	}
 
+	// A click on the button of that name under the part, as NGUI's camera sends it.
+	static void Click(Component part, string button)
+	{
+		part.transform.Find(button).gameObject.SendMessage("OnClick");
+	}
+
 	static T Part<T>(object owner, string field)
 	{
 		return TestUtil.Get<T>(owner, field);
@@ -183,7 +189,7 @@ public class LeagueTests : System.IDisposable
 		Assert.Equal("12", Part<UILabel>(wnd, "m_PraiseCountLbl").text);
 		Assert.Equal("简约", Part<UILabel>(wnd, "m_ThemeLbl").text);
 
-		Part<UIImageButton[]>(wnd, "m_HideBtns")[1].SendMessage("OnClick");
+		Click(wnd, "JudgeBtn");
 		TestUtil.Frames(1);
 		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_selectionjudge));
 		NetReadBuffer refresh = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Refresh));
@@ -235,7 +241,7 @@ public class LeagueTests : System.IDisposable
 	public void AGiftForAContestantShowsItsPriceAndSendsTheChosenGiftAndCount()
 	{
 		UISelectionJudgeControl judge = OpenJudge();
-		Part<SelectionJudgePlayerCtrl>(judge, "m_PlayerCtrl_2").SendMessage("OnClickPresent");
+		Click(Part<SelectionJudgePlayerCtrl>(judge, "m_PlayerCtrl_2"), "PresentBtn");
 		TestUtil.Frames(1);
 		SelectionGiftControl gift = (SelectionGiftControl)UIMgr.GetUIWnd(UIFlag.ui_selectiongift);
 		Assert.Equal("Dina", Part<UILabel>(gift, "m_PlayerNameLabel").text);
@@ -252,7 +258,7 @@ public class LeagueTests : System.IDisposable
 		List<CallBKWithData> buy = new List<CallBKWithData>();
 		Callback<string, CallBKWithData, object, CallBKWithData, object> onBuy = delegate(string text, CallBKWithData yes, object data, CallBKWithData no, object noData) { buy.Add(yes); yes(data); };
 		Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onBuy);
-		gift.SendMessage("OnClickPresent");
+		Click(gift, "PresentBtn");
 		Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onBuy);
 		Assert.Single(buy);
 		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_mall));
@@ -264,7 +270,7 @@ public class LeagueTests : System.IDisposable
 		CallBKNoData present = null;
 		Callback<string, CallBKNoData, CallBKNoData> onPresent = delegate(string text, CallBKNoData yes, CallBKNoData no) { present = yes; };
 		Messenger<string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM3", onPresent);
-		gift.SendMessage("OnClickPresent");
+		Click(gift, "PresentBtn");
 		Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", onPresent);
 		present();
 		NetReadBuffer sent = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Present));
