@@ -284,4 +284,39 @@ public class LeagueTests : System.IDisposable
 		NetworkMgr.OnReceiveFrame(given.ToArray());
 		Assert.False(UIMgr.IsUIShowing(UIFlag.ui_selectiongift));
 	}
+
+	[Fact]
+	public void TheFriendsPageAsksForTheFriendsRankingAndAFriendCanBePraisedOrGivenAGift()
+	{
+		UIMgr.ShowUISync(UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		SelectionInfo(new System.DateTime(2027, 3, 1), 0);
+		Click(UIMgr.GetUIWnd(UIFlag.ui_selection), "FriendsBtn");
+		TestUtil.Frames(1);
+		NetReadBuffer ask = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_GetRankingData));
+		Assert.Equal((byte)LoveDance.Client.Network.Selection.SelectionRankingType.eSelectionRankingType_FriendRank, ask.GetByte());
+		Assert.Equal(0, ask.GetInt());
+		Assert.Equal(8, ask.GetInt());
+
+		NetWriteBuffer friends = Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
+		friends.PutInt(0);
+		friends.PutInt(2);
+		friends.PutUShort(2);
+		PutContestant(friends, 41, "Erin", 30, 1);
+		PutContestant(friends, 42, "Fay", 9, 5);
+		friends.PutUShort(0);
+		NetworkMgr.OnReceiveFrame(friends.ToArray());
+		TestUtil.Frames(2);
+		List<SelectionFriendsItem> rows = new List<SelectionFriendsItem>(UIMgr.GetUIWnd(UIFlag.ui_selectionfriends).GetComponentsInChildren<SelectionFriendsItem>());
+		Assert.Equal(2, rows.Count);
+		Assert.Equal("Fay", Part<UILabel>(rows[1], "m_NameLabel").text);
+		Assert.Equal("NO.5", Part<UILabel>(rows[1], "m_RankLabel").text);
+
+		Part<UIImageButton>(rows[1], "m_PraiseBtn").SendMessage("OnClick");
+		NetReadBuffer praise = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Praise));
+		Assert.Equal(42u, praise.GetUInt());
+		Assert.True(praise.GetBool());          // a friend's praise is the special one
+		Part<UIImageButton>(rows[1], "m_PresentBtn").SendMessage("OnClick");
+		Assert.Equal("Fay", Part<UILabel>(UIMgr.GetUIWnd(UIFlag.ui_selectiongift), "m_PlayerNameLabel").text);
+	}
 }
