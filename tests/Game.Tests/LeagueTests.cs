@@ -319,4 +319,42 @@ public class LeagueTests : System.IDisposable
 		Part<UIImageButton>(rows[1], "m_PresentBtn").SendMessage("OnClick");
 		Assert.Equal("Fay", Part<UILabel>(UIMgr.GetUIWnd(UIFlag.ui_selectiongift), "m_PlayerNameLabel").text);
 	}
+
+	[Fact]
+	public void TheRankingsAskForTheWeeksPraiseRankingShowItAndTheRulesListTheTablesRewards()
+	{
+		UIMgr.ShowUISync(UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		SelectionInfo(new System.DateTime(2027, 3, 1), 0);
+		Click(UIMgr.GetUIWnd(UIFlag.ui_selection), "RankingBtn");
+		TestUtil.Frames(1);
+		UISelectionRankingDetailControl ranking = (UISelectionRankingDetailControl)UIMgr.GetUIWnd(UIFlag.ui_selectionranking);
+		NetReadBuffer ask = Sent(GameMsgType.MSG_C2S_Selection_GetRankingData).FindLast(delegate(NetReadBuffer b) { return true; });
+		Assert.Equal((byte)LoveDance.Client.Network.Selection.SelectionRankingType.eSelectionRankingType_PraiseRank, ask.GetByte());
+
+		NetWriteBuffer rows = Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
+		rows.PutInt(0);
+		rows.PutInt(1);
+		rows.PutUShort(1);
+		PutContestant(rows, 51, "Gil", 88, 1);
+		rows.PutUShort(3);
+		NetworkMgr.OnReceiveFrame(rows.ToArray());
+		TestUtil.Frames(2);
+		SelectionRankingItem top = ranking.GetComponentInChildren<SelectionRankingItem>();
+		Assert.Equal("Gil", Part<UILabel>(top, "m_NameLabel").text);
+		Assert.Equal("NO.3", Part<UILabel>(ranking, "m_MyRankingLabel").text);
+
+		Click(ranking, "LastWeekTab");
+		ask = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_GetRankingData));
+		Assert.Equal((byte)LoveDance.Client.Network.Selection.SelectionRankingType.eSelectionRankingType_LastPraiseRank, ask.GetByte());
+
+		Click(ranking, "RulesBtn");
+		TestUtil.Frames(1);
+		List<string> ranks = new List<string>();
+		foreach (RankingRewardItem reward in ranking.GetComponentsInChildren<RankingRewardItem>())
+		{
+			ranks.Add(Part<UILabel>(reward, "m_LblRank").text);
+		}
+		Assert.Equal(new[] { "1", "2" }, ranks.ToArray());     // period 1's praise ranking rewards
+	}
 }
