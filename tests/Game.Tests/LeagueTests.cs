@@ -357,4 +357,45 @@ public class LeagueTests : System.IDisposable
 		}
 		Assert.Equal(new[] { "1", "2" }, ranks.ToArray());     // period 1's praise ranking rewards
 	}
+
+	[Fact]
+	public void TheContestShopListsThePraiseGoodsAndAnExchangeTheGoldPaysForAsksTheServer()
+	{
+		UIMgr.ShowUISync(UIFlag.ui_selection);
+		TestUtil.Frames(1);
+		Click(UIMgr.GetUIWnd(UIFlag.ui_selection), "ShopBtn");
+		TestUtil.Frames(3);
+		SelectionMallCtrl shop = (SelectionMallCtrl)UIMgr.GetUIWnd(UIFlag.ui_selectionshop);
+		SelectionMallItem goods = Assert.Single(new List<SelectionMallItem>(shop.GetComponentsInChildren<SelectionMallItem>()));
+		Part<UICheckboxExtern>(goods, "m_CheckBox").SendMessage("OnClick");        // picked, its exchange button shows
+		Part<GameObject>(goods, "m_GoBtnExchange").SendMessage("OnClick");
+		ShopExchangeDetial detail = shop.GetComponentInChildren<ShopExchangeDetial>();
+		Assert.True(detail.gameObject.activeSelf);
+
+		// The table's goods cost 500 gold: a player without it is told so, and nothing is sent.
+		List<string> oks = new List<string>();
+		Callback<string, CallBKNoData> onOk = delegate(string text, CallBKNoData ok) { oks.Add(text); };
+		Callback<string, CallBKNoData, CallBKNoData> onYes = delegate(string text, CallBKNoData yes, CallBKNoData no) { yes(); };
+		Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", onOk);
+		Messenger<string, CallBKNoData, CallBKNoData>.AddListener("TIPBOX_SHOW_YRSNO_PARAM3", onYes);
+		try
+		{
+			Part<UIImageButton>(detail, "m_BtnExchange").SendMessage("OnClick");
+			Assert.Single(oks);
+			Assert.Empty(Sent(GameMsgType.MSG_C2S_Selection_Exchange));
+
+			CommonLogicData.MainPlayer.RoleAttr.Money = 600;
+			Part<UIImageButton>(detail, "m_BtnExchange").SendMessage("OnClick");
+			Assert.Equal(1, Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Exchange)).GetUShort());
+			NetWriteBuffer done = Frame(GameMsgType.MSG_S2C_Selection_ExchangeRes);
+			done.PutByte(0);
+			NetworkMgr.OnReceiveFrame(done.ToArray());
+			Assert.False(detail.gameObject.activeSelf);
+		}
+		finally
+		{
+			Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onOk);
+			Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", onYes);
+		}
+	}
 }
