@@ -5,6 +5,7 @@ using System.Threading;
 using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
+using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Item;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.DiamondLeague;
@@ -397,5 +398,80 @@ public class LeagueTests : System.IDisposable
 			Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onOk);
 			Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", onYes);
 		}
+	}
+
+	static NetWriteBuffer VoteResult(uint roleId, uint votes, DiamondVoteError error)
+	{
+		NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_DiamondLeague_VoteForRes);
+		res.PutUInt(roleId);
+		res.PutUInt(votes);
+		res.PutByte((byte)error);
+		return res;
+	}
+
+	[Fact]
+	public void InTheVoteAVotePaidForIsSentAndTheServersYesCountsItAndGivesTheVoteReward()
+	{
+		Sync(new System.DateTime(2029, 3, 1), 0);
+		UIMgr.ShowUISync(UIFlag.ui_diamondleague);
+		TestUtil.Frames(2);
+		UIDiamondLeagueWnd wnd = (UIDiamondLeagueWnd)UIMgr.GetUIWnd(UIFlag.ui_diamondleague);
+		Assert.StartsWith("Vote:", Part<UILabel>(Part<DiamondLeagueStageMgr>(wnd, "m_StageMgr"), "m_OverviewLbl").text);
+		NetWriteBuffer ranking = Frame(GameMsgType.MSG_S2C_DiamondLeague_PersonRankingList);
+		ranking.PutInt(0);
+		ranking.PutInt(1);
+		ranking.PutUShort(1);
+		PutPerson(ranking, 21, "Ann", 1, false);
+		ranking.PutUShort(0);
+		NetworkMgr.OnReceiveFrame(ranking.ToArray());
+		DiamondLeaguePersonItem ann = wnd.GetComponentInChildren<DiamondLeaguePersonItem>();
+		GameObject vote = Part<GameObject>(ann, "m_VoteBtn");
+		Assert.True(vote.activeSelf);
+
+		// A vote costs 10 bound coins (the table's vote row): without them the player is told so.
+		List<string> oks = new List<string>();
+		Callback<string, CallBKNoData> onOk = delegate(string text, CallBKNoData ok) { oks.Add(text); };
+		Callback<string, CallBKWithData, object, CallBKWithData, object> onYes = delegate(string text, CallBKWithData yes, object data, CallBKWithData no, object noData) { yes(data); };
+		Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", onOk);
+		Messenger<string, CallBKWithData, object, CallBKWithData, object>.AddListener("TIPBOX_SHOW_YRSNO_PARAM5", onYes);
+		try
+		{
+			vote.SendMessage("OnClick");
+			Assert.Equal(new[] { SystemTips.GetTipsContent("DiamondVoteError_Money") }, oks.ToArray());
+			Assert.Empty(Sent(GameMsgType.MSG_C2S_DiamondLeague_VoteForReq));
+
+			CommonLogicData.MainPlayer.RoleAttr.PtBind = 10;
+			vote.SendMessage("OnClick");
+			Assert.Equal(21u, Assert.Single(Sent(GameMsgType.MSG_C2S_DiamondLeague_VoteForReq)).GetUInt());
+			NetworkMgr.OnReceiveFrame(VoteResult(21, 8, DiamondVoteError.Success).ToArray());
+			Assert.Equal("8", Part<UILabel>(ann, "m_VoteNum").text);
+			Assert.False(vote.activeSelf);
+			Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
+
+			// A refusal shows the tip its error names.
+			NetworkMgr.OnReceiveFrame(VoteResult(21, 8, DiamondVoteError.DiamondVoteError_Done).ToArray());
+			Assert.Equal(SystemTips.GetTipsContent("DiamondVoteError_Done"), oks[oks.Count - 1]);
+		}
+		finally
+		{
+			Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onOk);
+			Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYes);
+		}
+	}
+
+	[Fact]
+	public void TheLeaguesStageAndScheduleFollowTheServersClockThroughTheSeasonTable()
+	{
+		Sync(new System.DateTime(2025, 6, 1), 0);       // before the season: the qualifiers are next
+		Assert.Equal(MatchStage.Empty, DiamondLeagueData.TimeInfo.Stage);
+		Assert.Equal(Schedule.Next, DiamondLeagueData.TimeInfo.Schedule);
+		Sync(new System.DateTime(2029, 7, 1, 12, 0, 0), 0);     // the knockout's entry is open
+		Assert.Equal(MatchStage.Knockout, DiamondLeagueData.TimeInfo.Stage);
+		Assert.Equal(Schedule.Enterable, DiamondLeagueData.TimeInfo.Schedule);
+		Sync(new System.DateTime(2029, 7, 2, 21, 0, 0), 3);     // its matches are being settled
+		Assert.Equal(Schedule.Clearing, DiamondLeagueData.TimeInfo.Schedule);
+		Assert.Equal(3, DiamondLeagueData.Count);
+		Sync(new System.DateTime(2031, 1, 1), 0);       // after the last season: nothing
+		Assert.Equal(Schedule.None, DiamondLeagueData.TimeInfo.Schedule);
 	}
 }
