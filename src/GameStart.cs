@@ -50,6 +50,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         MonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.GiftPack.GiftPackLogic.CreateLogic(NetObserver).RegistNetMessage();
         MusicListLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Room.RoomLogic.CreateLogic(NetObserver).RegistNetMessage();
         AdventureLogic.CreateLogic(NetObserver).RegistNetMessage();
         SelectionLogic.CreatLogic(NetObserver).RegistNetMessage();
         VehicleLogic.CreateLogic(NetObserver).RegistNetMessage();
@@ -67,6 +68,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.Dyeing.DyeingLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Chat.ChatLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mail.MailLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.MagicArray.MagicArrayLogic.CreateLogic(NetObserver).RegistNetMessage();
         Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
 
         DownLoadControl.InitDownLoadControl();

@@ -1,7 +1,8 @@
 namespace LoveDance.Client.Network.Room
 {
     /// <summary>
-    /// Tells that the room the player asked for has started; it carries no values.
+    /// Tells that the room's dance started (the answer to GameMsg_C2S_StartRoom); it carries no
+    /// values.
     /// </summary>
     public class GameMsg_S2C_StartRoomSuc : GameMsgBase
     {
