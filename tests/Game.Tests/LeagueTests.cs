@@ -474,4 +474,23 @@ public class LeagueTests : System.IDisposable
 		Sync(new System.DateTime(2031, 1, 1), 0);       // after the last season: nothing
 		Assert.Equal(Schedule.None, DiamondLeagueData.TimeInfo.Schedule);
 	}
+
+	[Fact]
+	public void TheRewardPanelListsThePeriodsPersonRewardTiersFromTheTable()
+	{
+		Sync(new System.DateTime(2026, 3, 1), 0);
+		UIMgr.ShowUISync(UIFlag.ui_diamondleague);
+		TestUtil.Frames(2);
+		UIDiamondLeagueWnd wnd = (UIDiamondLeagueWnd)UIMgr.GetUIWnd(UIFlag.ui_diamondleague);
+		GameObject panel = Part<GameObject>(wnd, "m_RewardPanel");
+		Assert.False(panel.activeSelf);
+		Click(wnd, "RewardBtn");
+		TestUtil.Frames(1);
+		Assert.True(panel.activeSelf);
+		List<RowRewardItem> tiers = new List<RowRewardItem>(Part<DiamondLeagueRewardCheckbox>(wnd, "m_PersonRewardbox").GetComponentsInChildren<RowRewardItem>());
+		Assert.Equal(2, tiers.Count);           // rank 1, then ranks 2 to 10
+		Assert.Equal("1", Part<UILabel>(tiers[0], "m_LblRank").text);
+		Click(panel.GetComponent<Transform>(), "CloseRewardBtn");
+		Assert.False(panel.activeSelf);
+	}
 }
