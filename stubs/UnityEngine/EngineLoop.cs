@@ -22,7 +22,12 @@ namespace UnityEngine
 
 		internal static void Unregister(GameObject go)
 		{
-			s_Objects.Remove(go);
+			// by reference: a destroyed object equals any other destroyed one, as null does
+			int index = s_Objects.FindIndex(delegate(GameObject o) { return ReferenceEquals(o, go); });
+			if (index >= 0)
+			{
+				s_Objects.RemoveAt(index);
+			}
 		}
 
 		internal static GameObject[] LiveObjects()
