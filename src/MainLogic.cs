@@ -33,6 +33,14 @@ public static class MainLogic
     }
 
     /// <summary>
+    /// 请求加一个玩家为好友，并提示结果
+    /// </summary>
+    public static void RequestAddFriend(FriendInfo friendInfo)
+    {
+        RequestAddFriend(friendInfo, true);
+    }
+
+    /// <summary>
     /// 加好友：请求服务器把这个玩家加为好友
     /// </summary>
     public static void RequestAddFriend(FriendInfo friendInfo, bool showTips)
