@@ -248,7 +248,7 @@ public class QuestTests
         Assert.Equal(4, rewards);           // exp, money, VIP bound coins and the item
 
         SentBody(server, GameMsgType.MSG_C2S_GetReward);
-        dance.SendMessage("OnClickGetReward");
+        TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").SendMessage("OnClick");     // as a player clicks it
         Assert.Equal(101, SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
         NetWriteBuffer result = new NetWriteBuffer();
         result.PutUShort((ushort)GameMsgType.MSG_S2C_GetQuestRewardResult);
