@@ -46,6 +46,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         GlobalValue.s_UIFont = (UIFont)Resources.Load("UI/Font/UIFont", typeof(UIFont));
         CommonLogicData.UnityLogic = this;
         gameObject.AddComponent<NetworkMgr>();
+        LoveDance.Client.Logic.Role.PlayerLogic.CreateLogic(NetObserver).RegistNetMessage();
         MsgBoxLogic.CreateLogic(NetObserver).RegistNetMessage();
         ChildLogic.CreateLogic(NetObserver).RegistNetMessage();
         GrowMonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();

@@ -6,10 +6,12 @@ using LoveDance.Client.Common;
 using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Item;
+using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Adventure;
 using LoveDance.Client.Logic.Child;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.Room;
+using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Logic.Vehicle;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
@@ -366,5 +368,149 @@ public class LogicTests
 		Assert.Equal(2, NewGuideData.m_CurrentStep);
 		NewGuideData.m_GuideStepComplete = true;
 		UnityEngine.Object.Destroy(mgr.gameObject);
+	}
+
+	// The main player and the player logic receiving, as GameStart registers it before any window.
+	static NetMsgObserver PlayerLogicReceiving()
+	{
+		EngineLoop.Reset();
+		UIMgr.DestoryAllUI();
+		StaticData.LoadStaticData(StaticData.DataDir);
+		CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
+		NetMsgObserver observer = new NetMsgObserver();
+		LoveDance.Client.Logic.Role.PlayerLogic.CreateLogic(observer).RegistNetMessage();
+		LoveDance.Client.Logic.MagicArray.MagicArrayLogic.CreateLogic(observer).RegistNetMessage();
+		observer.Enable();
+		return observer;
+	}
+
+	static void Refresh(GameMsgType type, uint value, bool isShort)
+	{
+		NetWriteBuffer frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)type);
+		if (isShort)
+		{
+			frame.PutUShort((ushort)value);
+		}
+		else
+		{
+			frame.PutUInt(value);
+		}
+		NetworkMgr.OnReceiveFrame(frame.ToArray());
+		TestUtil.Frames(2);
+	}
+
+	[Fact]
+	public void TheServersMoneyRefreshesSetTheMainPlayersMoneyAndTheMagicArrayShowsTheNewMB()
+	{
+		NetMsgObserver observer = PlayerLogicReceiving();
+		NetWriteBuffer config = new NetWriteBuffer();
+		config.PutUShort((ushort)GameMsgType.MSG_S2C_SyncMagicArrayConfig);
+		config.PutBool(true);
+		config.PutUInt(30003);
+		config.PutUShort(1);
+		config.PutUShort(1);
+		config.PutString("Starry array");
+		config.PutString("Call for a dress");
+		config.PutByte((byte)Money_Type.MB);
+		config.PutInt(10);
+		config.PutInt(90);
+		config.PutFloat(1f);
+		config.PutInt(60);
+		config.PutInt(3600);
+		config.PutByte(1);
+		config.PutInt(5);
+		config.PutUShort(0);
+		config.PutUShort(0);
+		for (int model = 0; model < 2; model++)
+		{
+			config.PutBool(model == 0);
+			config.PutUInt(0);
+			config.PutUShort(0);
+		}
+		config.PutUInt(0);
+		NetworkMgr.OnReceiveFrame(config.ToArray());
+		UIMgr.ShowUISync(UIFlag.ui_magicarray);
+		TestUtil.Frames(3);
+		MagicArray_MainUIControl main = TestUtil.Get<MagicArray_MainUIControl>(UIMgr.GetUIWnd(UIFlag.ui_magicarray), "m_MainUICtrl");
+		Assert.Equal("0", TestUtil.Get<UILabel>(main, "m_labelOwnCurrency").text);
+
+		Refresh(GameMsgType.MSG_S2C_RefreshPt, 250, false);
+		Assert.Equal("250", TestUtil.Get<UILabel>(main, "m_labelOwnCurrency").text);
+		Refresh(GameMsgType.MSG_S2C_RefreshMoney, 7000, false);
+		Refresh(GameMsgType.MSG_S2C_RefreshPtBind, 30, false);
+		Refresh(GameMsgType.MSG_S2C_RefreshExp, 120, false);
+		observer.Disable();
+		LoveDance.Client.Logic.Role.PlayerAttr attr = CommonLogicData.MainPlayer.RoleAttr;
+		Assert.Equal(250u, attr.Pt);
+		Assert.Equal(7000u, attr.Money);
+		Assert.Equal(30u, attr.PtBind);
+		Assert.Equal(120u, attr.Exp);
+		UIMgr.DestoryAllUI();
+	}
+
+	[Fact]
+	public void TheServersLevelOpensTheAmusementBuildingOnlyFromLevel20()
+	{
+		NetMsgObserver observer = PlayerLogicReceiving();
+		GameObject start = new GameObject("start");
+		start.SetActive(false);
+		CommonLogicData.UnityLogic = start.AddComponent<GameStart>();
+		IEnumerator itor = SceneSwitchMgr.SwitchToScence(new WorldSceneSwitch(UIFlag.ui_world, null));
+		while (itor.MoveNext())
+		{
+			EngineLoop.RunFrame();
+		}
+		GameObject scene = CSceneBehaviour.Current.gameObject;
+
+		Refresh(GameMsgType.MSG_S2C_RefreshLevel, 19, true);
+		scene.SendMessage("OnAmusementClick");
+		TestUtil.Frames(5);
+		Assert.False(UIMgr.IsUIShowing(UIFlag.ui_amusementhall));
+		Refresh(GameMsgType.MSG_S2C_RefreshLevel, 20, true);
+		scene.SendMessage("OnAmusementClick");
+		TestUtil.Frames(5);
+		observer.Disable();
+		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_amusementhall));
+		UIMgr.DestoryAllUI();
+		UnityEngine.Object.Destroy(scene);
+		TestUtil.Frames(1);
+	}
+
+	[Fact]
+	public void TheServersItemRefreshTakesTheSlotOfTheSameColumnAndIndexAndCountZeroEmptiesIt()
+	{
+		NetMsgObserver observer = PlayerLogicReceiving();
+		NetWriteBuffer frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)GameMsgType.MSG_S2C_RefreshItem);
+		frame.PutUShort(2);
+		PutItem(frame, 1, 30002, 3);
+		PutItem(frame, 2, 30003, 1);
+		NetworkMgr.OnReceiveFrame(frame.ToArray());
+		LoveDance.Client.Logic.Role.PlayerItem items = CommonLogicData.MainPlayer.RoleItem;
+		Assert.Equal(3u, items.GetAllItemTotalCount(30002));
+		Assert.Equal(1u, items.GetAllItemTotalCount(30003));
+
+		frame = new NetWriteBuffer();
+		frame.PutUShort((ushort)GameMsgType.MSG_S2C_RefreshItem);
+		frame.PutUShort(2);
+		PutItem(frame, 1, 30002, 5);
+		PutItem(frame, 2, 30003, 0);
+		NetworkMgr.OnReceiveFrame(frame.ToArray());
+		observer.Disable();
+		Assert.Equal(5u, items.GetAllItemTotalCount(30002));
+		Assert.Null(items.GetItemByType(30003));
+		Assert.Single(items.GetItemList(Item_Column.ItemBagColumn_Expandable));
+	}
+
+	static void PutItem(NetWriteBuffer f, ushort index, uint itemType, ushort count)
+	{
+		f.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+		f.PutUShort(index);
+		f.PutUInt(itemType);
+		f.PutUShort(count);
+		f.PutInt(-1);
+		f.PutBool(false);
+		f.PutUInt(0);
 	}
 }

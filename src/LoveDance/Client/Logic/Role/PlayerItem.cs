@@ -16,8 +16,7 @@ namespace LoveDance.Client.Logic.Role
         private Dictionary<ItemCloth_Type, CEquipItem> m_Equips = new Dictionary<ItemCloth_Type, CEquipItem>();
 
         /// <summary>
-        /// 从服务器的物品数据建立：物品个数，然后每个物品的栏、格子、物品ID、数量、有效期、是否穿着、服饰光效。
-        /// 物品表中没有的物品被跳过。
+        /// 从服务器的物品数据建立（格式见ReadItems）
         /// </summary>
         public void DoDecode(NetReadBuffer DataIn)
         {
@@ -28,6 +27,20 @@ namespace LoveDance.Client.Logic.Role
                 return;
             }
 
+            List<CItemBase> items = ReadItems(DataIn);
+            for (int i = 0; i < items.Count; i++)
+            {
+                AddItem(items[i]);
+            }
+        }
+
+        /// <summary>
+        /// 读服务器的物品数据：物品个数，然后每个物品的栏、格子、物品ID、数量、有效期、是否穿着、服饰光效。
+        /// 物品表中没有的物品被跳过。
+        /// </summary>
+        public static List<CItemBase> ReadItems(NetReadBuffer DataIn)
+        {
+            List<CItemBase> items = new List<CItemBase>();
             ushort count = DataIn.GetUShort();
             for (ushort i = 0; i < count; i++)
             {
@@ -55,7 +68,45 @@ namespace LoveDance.Client.Logic.Role
                     equip.m_bEquiped = equiped;
                     equip.m_EffectId = effectId;
                 }
+                items.Add(item);
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// 服务器改动的物品：取代同一栏同一格子里的物品，数量为0的物品已不在了
+        /// </summary>
+        public void RefreshItem(CItemBase item)
+        {
+            List<CItemBase> list = null;
+            if (m_Columns.TryGetValue((Item_Column)item.m_nColumn, out list))
+            {
+                for (int i = list.Count - 1; i >= 0; i--)
+                {
+                    if (list[i].m_nIndex == item.m_nIndex)
+                    {
+                        RemoveEquip(list[i]);
+                        list.RemoveAt(i);
+                    }
+                }
+            }
+            if (item.m_nCount > 0)
+            {
                 AddItem(item);
+            }
+        }
+
+        private void RemoveEquip(CItemBase item)
+        {
+            CEquipItem equip = item as CEquipItem;
+            if (equip != null && equip.IsCloth())
+            {
+                CEquipItem current = null;
+                ItemCloth_Type pos = (ItemCloth_Type)equip.GetClothPos();
+                if (m_Equips.TryGetValue(pos, out current) && current == equip)
+                {
+                    m_Equips.Remove(pos);
+                }
             }
         }
 

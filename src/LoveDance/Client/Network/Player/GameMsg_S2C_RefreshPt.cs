@@ -1,14 +1,21 @@
 namespace LoveDance.Client.Network.Player
 {
     /// <summary>
-    /// Tells that the player's M coins changed;
-    /// the windows show the amount from the player's attributes, so it carries no values.
+    /// Tells the player's M coins: their new amount.
     /// </summary>
     public class GameMsg_S2C_RefreshPt : GameMsgBase
     {
+        public uint m_nPt;
+
         public GameMsg_S2C_RefreshPt()
             : base(GameMsgType.MSG_S2C_RefreshPt)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nPt = DataIn.GetUInt();
+            return true;
         }
     }
 }

@@ -1,14 +1,21 @@
 namespace LoveDance.Client.Network.Player
 {
     /// <summary>
-    /// Tells that the player's bound M coins changed;
-    /// the windows show the amount from the player's attributes, so it carries no values.
+    /// Tells the player's bound M coins: their new amount.
     /// </summary>
     public class GameMsg_S2C_RefreshPtBind : GameMsgBase
     {
+        public uint m_nPtBind;
+
         public GameMsg_S2C_RefreshPtBind()
             : base(GameMsgType.MSG_S2C_RefreshPtBind)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nPtBind = DataIn.GetUInt();
+            return true;
         }
     }
 }
