@@ -64,6 +64,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.MiShu.PushFuncLogic.CreateLogic(NetObserver).RegistNetMessage();
+        LoveDance.Client.Logic.Activeness.ActivenessLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Guide.NewGuideLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Mall.MallLogic.CreateLogic(NetObserver).RegistNetMessage();
         LoveDance.Client.Logic.Title.TitleLogic.CreateLogic(NetObserver).RegistNetMessage();

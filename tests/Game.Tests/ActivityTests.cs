@@ -725,4 +725,60 @@ public class ActivityTests
             EngineLoop.Reset();
         }
     }
+
+    [Fact]
+    public void TheDailyTabAsksForActivenessShowsThePointsTheServerSendsAndAClaimedTierShowsItsReward()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        LoveDance.Client.Logic.Activeness.ActivenessLogic.CreateLogic(observer).RegistNetMessage();
+        NetworkStream server = Start(listener, observer);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_mishu, (int)MishuType.EVERYDAY);
+            TestUtil.Frames(2);
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetActivenessData));
+            ActivenessUI_Controller panel = TestUtil.Get<ActivenessUI_Controller>(UIMgr.GetUIWnd(UIFlag.ui_mishu), "m_ActivenessCtrl");
+            Assert.Equal("0", TestUtil.Get<UILabel>(panel, "m_DailyActiveness").text);
+
+            NetWriteBuffer data = Frame(GameMsgType.MSG_S2C_GetActivenessDataRes);
+            data.PutInt(30);                // today's points
+            data.PutInt(120);               // this week's
+            data.PutUShort(1);              // one daily tier: index 4 at 20 points, 100 coins, no items
+            data.PutUShort(4);
+            data.PutUInt(20);
+            data.PutUInt(100);
+            data.PutUInt(0);
+            data.PutUShort(0);
+            data.PutUShort(0);              // no weekly tier
+            NetworkMgr.OnReceiveFrame(data.ToArray());
+            Assert.Equal("30", TestUtil.Get<UILabel>(panel, "m_DailyActiveness").text);
+            Assert.Equal("120", TestUtil.Get<UILabel>(panel, "m_WeekActiveness").text);
+            UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_mishu);
+            TestUtil.Get<UICheckboxExtern>(wnd, "m_SideQuestExtren").gameObject.SendMessage("OnClick");
+            TestUtil.Get<UICheckboxExtern>(wnd, "m_DailyQuestExtern").gameObject.SendMessage("OnClick");     // back: the tiers are laid out
+            ActivenessReward tier = Assert.Single(panel.GetComponentsInChildren<ActivenessReward>(false));
+            Assert.Equal("20", TestUtil.Get<UILabel>(tier, "m_ActivenessLabel").text);
+            Assert.True(TestUtil.Get<GameObject>(tier, "m_ReachedObj").activeSelf);
+            Assert.Equal(120f, TestUtil.Get<UISprite>(panel, "m_ProgressSprite").transform.localScale.x);
+
+            NetWriteBuffer claimed = Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
+            claimed.PutString("");
+            claimed.PutBool(false);
+            claimed.PutUShort(5);           // no such tier: nothing to show
+            NetworkMgr.OnReceiveFrame(claimed.ToArray());
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_reward));
+            claimed = Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
+            claimed.PutString("");
+            claimed.PutBool(false);
+            claimed.PutUShort(4);
+            NetworkMgr.OnReceiveFrame(claimed.ToArray());
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
+        }
+        finally
+        {
+            LoveDance.Client.Logic.Activeness.ActivenessData.SetActivenessData(0, 0, new System.Collections.Generic.List<LoveDance.Client.Logic.Activeness.ActivenessRewardInfo>(), null);
+            Stop(listener, observer);
+        }
+    }
 }

@@ -499,4 +499,15 @@ public class ClothTests : System.IDisposable
     {
         return LoveDance.Client.Data.Tips.SystemTips.GetTipsContent(key);
     }
+
+    // The charm level sets the star hall's title and daily medals (UILWStar_TitleCloth); the star
+    // hall table that maps a level to them carries no rows, so the level itself is what shows here.
+    [Fact]
+    public void TheSyncedCharmInfoSetsTheCharmLevelTheStarHallReads()
+    {
+        LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(m_Logics).RegistNetMessage();
+        ServerSends(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, 3);
+        Assert.Equal(3, LoveDance.Client.Logic.LWStar.LWStarData.CharmLevel);
+        LoveDance.Client.Logic.LWStar.LWStarData.CharmLevel = 0;
+    }
 }

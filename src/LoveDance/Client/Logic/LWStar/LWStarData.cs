@@ -5,8 +5,8 @@ using LoveDance.Client.Data.Item;
 namespace LoveDance.Client.Logic.LWStar
 {
     /// <summary>
-    /// The star state the world shortcut reads. Only the medal taken today comes from a
-    /// message (through LWStarLogic); the event and promotion flags keep their default state.
+    /// The star state the world shortcut reads. The medal taken today and the charm level come
+    /// from messages (through LWStarLogic); the event and promotion flags keep their default state.
     /// </summary>
     public class LWStarData
     {
@@ -25,7 +25,7 @@ namespace LoveDance.Client.Logic.LWStar
             return 0;
         }
 
-        //魅力等级；同步魅力的消息（MSG_S2C_LWStar_SyncCharmInfoRes）不带值，所以为0
+        //魅力等级（LWStarLogic按同步魅力的消息设置）
         public static int CharmLevel = 0;
 
         //兑换用的勋章道具；没有表或消息指出是哪个道具，所以是空的道具

@@ -15,6 +15,7 @@ namespace LoveDance.Client.Logic.LWStar
             base.RegistNetMessage();
 
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LWStar_GetMedalRes, OnGetMedalRes);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, OnSyncCharmInfoRes);
         }
 
         public static LWStarLogic CreateLogic(NetMsgObserver netObserver)
@@ -29,6 +30,16 @@ namespace LoveDance.Client.Logic.LWStar
             if (res != null && res.Error == ErrorCode.Success)
             {
                 LWStarData.IsGainMedal = true;
+            }
+        }
+
+        //同步魅力：魅力等级
+        private void OnSyncCharmInfoRes(GameMsgBase msg)
+        {
+            GameMsg_S2C_LWStar_SyncCharmInfoRes res = msg as GameMsg_S2C_LWStar_SyncCharmInfoRes;
+            if (res != null)
+            {
+                LWStarData.CharmLevel = res.m_nCharmLevel;
             }
         }
     }
