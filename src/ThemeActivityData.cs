@@ -1,9 +1,10 @@
 using System;
 using LoveDance.Client.Common;
+using LoveDance.Client.Network.Activity;
 
 /// <summary>
-/// The theme activity config. Its reply (MSG_S2C_ThemeActivity_ConfigRes) carries no values, as
-/// its processors read none, so nothing fills the config and it keeps this default state.
+/// The theme activity config, as the server's MSG_S2C_ThemeActivity_ConfigRes gives it
+/// (ActivityLogic fills it); until then the activity is not on.
 /// </summary>
 public class ThemeActivityData
 {
@@ -31,6 +32,25 @@ public class ThemeActivityData
 
     //活动奖励
     public static CommonFunc.RewardParam m_RewardParam = null;
+
+    /// <summary>
+    /// Takes the server's config; a closed activity keeps the rest as it was.
+    /// </summary>
+    public static void RefreshConfig(GameMsg_S2C_ThemeActivity_ConfigRes msg)
+    {
+        m_nIsOpen = msg.m_bIsOpen;
+        if (!msg.m_bIsOpen)
+        {
+            return;
+        }
+        m_ActivityType = msg.m_nActivityType;
+        m_isOpenRank = msg.m_nIsOpenRank;
+        m_nStartTime = CommonFunc.GetDateTimeByUnsignedInt32From1970(msg.m_nStartTime);
+        m_nEndTime = CommonFunc.GetDateTimeByUnsignedInt32From1970(msg.m_nEndTime);
+        m_ItemName = msg.m_strItemName;
+        m_strActivityPicure = msg.m_strActivityPicture;
+        m_RewardParam = new CommonFunc.RewardParam(msg.m_listItem, msg.m_listNumerical);
+    }
 
     //是否有未领取的奖励
     public static bool HasUnAward()

@@ -507,7 +507,9 @@ public class ActivityTests
             UIMgr.ShowUISync(UIFlag.ui_theme_activity, 1);
             TestUtil.Frames(2);
             Assert.True(TestUtil.Get<ThemeActivityUIControl>(UIMgr.GetUIWnd(UIFlag.ui_theme_activity), "m_ThemeActivityPage_1").gameObject.activeSelf);
-            NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes).ToArray());
+            NetWriteBuffer over = Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
+            over.PutBool(false);
+            NetworkMgr.OnReceiveFrame(over.ToArray());
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("ThemeActivityTimeOver"), box.transform.Find("m_TipsLabel").GetComponent<UILabel>().text);
             box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_theme_activity));
@@ -723,6 +725,144 @@ public class ActivityTests
             Object.Destroy(go);
             CommonLogicData.MainPlayer = null;
             EngineLoop.Reset();
+        }
+    }
+
+    // The server's activities (MSG_S2C_GetAllActivitiesInfoSuc): the daily top-up activity, not yet
+    // looked at, the player topped up 300 today, one top-up tier of 100 (index 7) giving 100 coins;
+    // then no hall pictures. cut drops the last bytes, as a frame broken on the way.
+    static byte[] AllActivities(int cut)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        frame.PutUShort(1);
+        frame.PutByte((byte)ActivityType.Activity_ExpenseAndRecharge);
+        frame.PutBool(false);
+        frame.PutUInt(0);
+        frame.PutUInt(0);
+        frame.PutString("Daily top-up");
+        frame.PutString("Top up today for rewards");
+        frame.PutUInt(300);
+        frame.PutUInt(0);
+        frame.PutUShort(1);
+        frame.PutInt(7);
+        frame.PutInt((int)AwardType.Recharge);
+        frame.PutUInt(100);
+        frame.PutUInt(0);
+        frame.PutBool(false);
+        frame.PutUShort(0);
+        frame.PutUInt(100);
+        frame.PutUInt(0);
+        frame.PutUShort(0);
+        byte[] bytes = frame.ToArray();
+        System.Array.Resize(ref bytes, bytes.Length - cut);
+        return bytes;
+    }
+
+    [Fact]
+    public void TheServersActivitiesOpenTheCentreFromTheWorldBarOnTheDailyTopUpPanelWhoseClaimReachesTheServer()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_world);
+            TestUtil.Frames(2);
+            NetworkMgr.OnReceiveFrame(AllActivities(0));
+            Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_DailyRechargeSpendCtrl"));
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
+            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+            Assert.True(TestUtil.Get<UIImageButton>(Row(7), "m_GetRewardBtn").isEnabled);     // 300 of 100 topped up
+
+            SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
+            Click(TestUtil.Get<UIImageButton>(Row(7), "m_GetRewardBtn"));
+            Assert.Equal(7, SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
+        }
+        finally
+        {
+            AllActivityData.m_AllActList.Clear();
+            AllActivityData.m_ExpenseAndRechargeDay = null;
+            Stop(listener, observer);
+        }
+    }
+
+    [Fact]
+    public void AnActivitiesFrameStandsInPlaceOfTheLastOneAndACutFrameChangesNothing()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        try
+        {
+            NetworkMgr.OnReceiveFrame(AllActivities(0));
+            Assert.True(AllActivityData.isOpened(ActivityType.Activity_ExpenseAndRecharge));
+            NetWriteBuffer none = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            none.PutUShort(0);
+            none.PutUShort(0);
+            NetworkMgr.OnReceiveFrame(none.ToArray());
+            Assert.False(AllActivityData.isOpened(ActivityType.Activity_ExpenseAndRecharge));
+            Assert.Null(AllActivityData.m_ExpenseAndRechargeDay);
+            NetworkMgr.OnReceiveFrame(AllActivities(1));
+            Assert.False(AllActivityData.isOpened(ActivityType.Activity_ExpenseAndRecharge));
+        }
+        finally
+        {
+            observer.Disable();
+            AllActivityData.m_AllActList.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheServersThemeConfigOpensTheThemeWindowFromTheWorldBarOnItsPageWithItsTimeAndRankings()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.ThemeActivity, true);
+        LoveDance.Client.Logic.Guide.NewGuideData.SetUnlockState((uint)UnlockFuncType.ThemeActivity, true);
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_world);
+            TestUtil.Frames(2);
+            NetWriteBuffer config = Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
+            config.PutBool(true);
+            config.PutInt(2);       // the second page
+            config.PutInt(1);       // the collecting ranking open
+            config.PutUInt(1700000000);
+            config.PutUInt(1700600000);
+            config.PutString("Rose");
+            config.PutString("theme_spring");
+            config.PutUShort(1);
+            config.PutUInt(10002);
+            config.PutUShort(1);
+            config.PutInt(-1);
+            config.PutUShort(0);
+            NetworkMgr.OnReceiveFrame(config.ToArray());
+            Transform button = UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_ThemeActivityCtrl");
+            Assert.True(button.gameObject.activeSelf);      // the bar shows the activity on
+            Click(button);
+            UIWnd theme = UIMgr.GetUIWnd(UIFlag.ui_theme_activity);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_theme_activity));
+            ThemeActivityUIControl page = TestUtil.Get<ThemeActivityUIControl>(theme, "m_ThemeActivityPage_2");
+            Assert.True(page.gameObject.activeSelf);
+            Assert.False(TestUtil.Get<ThemeActivityUIControl>(theme, "m_ThemeActivityPage_1").gameObject.activeSelf);
+            Assert.True(TestUtil.Get<GameObject>(theme, "m_RankBtn_1").activeSelf);
+            string time = CommonFunc.GetActivityDateTime(CommonFunc.GetDateTimeByUnsignedInt32From1970(1700000000)) + "至" + CommonFunc.GetActivityDateTime(CommonFunc.GetDateTimeByUnsignedInt32From1970(1700600000));
+            Assert.Equal(time, TestUtil.Get<UILabel>(page, "m_TimeLabel").text);
+        }
+        finally
+        {
+            LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.ThemeActivity, false);
+            LoveDance.Client.Logic.Guide.NewGuideData.SetUnlockState((uint)UnlockFuncType.ThemeActivity, false);
+            ThemeActivityData.m_nIsOpen = false;
+            ThemeActivityData.m_isOpenRank = 0;
+            ThemeActivityData.m_RewardParam = null;
+            observer.Disable();
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
         }
     }
 }

@@ -5,9 +5,9 @@ using LoveDance.Client.Network.Activity;
 namespace LoveDance.Client.Logic.Activity
 {
     /// <summary>
-    /// The activities on now, with the rewards of each that the player can take. No message
-    /// carries the activities on or their contents, so none is on until game code fills them;
-    /// the claims that messages answer (the daily top-up and spending tiers) are kept here.
+    /// The activities on now, with the rewards of each that the player can take, as the server's
+    /// MSG_S2C_GetAllActivitiesInfoSuc gives them (ActivityLogic fills them); the claims that
+    /// messages answer (the daily top-up and spending tiers) are kept here.
     /// </summary>
     public static class AllActivityData
     {
@@ -39,6 +39,25 @@ namespace LoveDance.Client.Logic.Activity
         /// True until the player opens the welfare window in this session.
         /// </summary>
         public static bool m_nFirstInGame = true;
+
+        /// <summary>
+        /// Takes the server's activities and their panels' info in place of what was there: an
+        /// activity the message leaves out is no longer on.
+        /// </summary>
+        public static void RefreshAllActivities(GameMsg_S2C_GetAllActivitiesInfoSuc msg)
+        {
+            m_AllActList = msg.m_AllActList;
+            m_HotActList = msg.m_HotActList;
+            m_ChargeRewardInfo = msg.m_ChargeRewardInfo;
+            m_HourlyOnlineInfo = msg.m_HourlyOnlineInfo;
+            m_PlainTextInfo = msg.m_PlainTextInfo;
+            m_OnLineTimeInfo = msg.m_OnLineTimeInfo;
+            m_proprietaryDataInfo = msg.m_ProprietaryInfo;
+            m_RedEnvelopeInfo = msg.m_RedEnvelopeInfo;
+            m_ExpenseAndRechargeDay = msg.m_ExpenseAndRechargeDay;
+            m_OldUserReturnInfo = msg.m_OldUserReturnInfo;
+            m_OldUserInviteShareInfo = msg.m_OldUserInviteShareInfo;
+        }
 
         public static bool isOpened(ActivityType type)
         {

@@ -1,3 +1,5 @@
+using LoveDance.Client.Network;
+
 namespace LoveDance.Client.Logic.Activity
 {
     /// <summary>
@@ -7,5 +9,14 @@ namespace LoveDance.Client.Logic.Activity
     {
         public byte m_ActivityType;
         public string m_PictureName = string.Empty;
+
+        /// <summary>
+        /// Reads the activity type, then the picture's name.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_ActivityType = DataIn.GetByte();
+            m_PictureName = DataIn.GetPerfixString();
+        }
     }
 }

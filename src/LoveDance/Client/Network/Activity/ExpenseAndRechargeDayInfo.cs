@@ -15,5 +15,27 @@ namespace LoveDance.Client.Network.Activity
         public uint m_Recharge;
         public uint m_Expense;
         public List<ExpenseAndRechargeInfo> m_ListInfo = new List<ExpenseAndRechargeInfo>();
+
+        /// <summary>
+        /// Reads start and end (seconds since 1970), name, text, today's top-up and spending, then
+        /// a ushort count of tiers, each as ExpenseAndRechargeInfo reads itself.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_StartTime = DataIn.GetUInt();
+            m_EndTime = DataIn.GetUInt();
+            m_strActivityName = DataIn.GetPerfixString();
+            m_strContent = DataIn.GetPerfixString();
+            m_Recharge = DataIn.GetUInt();
+            m_Expense = DataIn.GetUInt();
+            m_ListInfo.Clear();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; ++i)
+            {
+                ExpenseAndRechargeInfo info = new ExpenseAndRechargeInfo();
+                info.doDecode(DataIn);
+                m_ListInfo.Add(info);
+            }
+        }
     }
 }

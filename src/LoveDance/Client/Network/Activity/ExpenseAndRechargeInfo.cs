@@ -22,5 +22,28 @@ namespace LoveDance.Client.Network.Activity
         {
             return (AwardType)m_nAwardType;
         }
+
+        /// <summary>
+        /// Reads index, award type, top-up and spending needed, claimed, the items (a ushort
+        /// count, then each), money, bound coins.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_nIndex = DataIn.GetInt();
+            m_nAwardType = DataIn.GetInt();
+            m_nRechargeValue = DataIn.GetUInt();
+            m_nSpendValue = DataIn.GetUInt();
+            m_bAlreadyGet = DataIn.GetBool();
+            m_ListItem.Clear();
+            ushort itemCount = DataIn.GetUShort();
+            for (int i = 0; i < itemCount; ++i)
+            {
+                RewardItemElem item = new RewardItemElem();
+                item.doDecode(DataIn);
+                m_ListItem.Add(item);
+            }
+            m_nMoney = DataIn.GetUInt();
+            m_nBindMCoin = DataIn.GetUInt();
+        }
     }
 }

@@ -14,5 +14,26 @@ namespace LoveDance.Client.Network.Activity
         public int m_nEndTime;
         public int m_nHasInviteCount;
         public List<OldUserInviteShareReward> m_listInviteShareReward = new List<OldUserInviteShareReward>();
+
+        /// <summary>
+        /// Reads title, text, begin and end (seconds since 1970, -1 no end), the players invited,
+        /// then a ushort count of rewards, each as OldUserInviteShareReward reads itself.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_strActivityTitle = DataIn.GetPerfixString();
+            m_strActivityContent = DataIn.GetPerfixString();
+            m_nBeginTime = DataIn.GetInt();
+            m_nEndTime = DataIn.GetInt();
+            m_nHasInviteCount = DataIn.GetInt();
+            m_listInviteShareReward.Clear();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; ++i)
+            {
+                OldUserInviteShareReward reward = new OldUserInviteShareReward();
+                reward.doDecode(DataIn);
+                m_listInviteShareReward.Add(reward);
+            }
+        }
     }
 }

@@ -11,5 +11,18 @@ namespace LoveDance.Client.Network.Activity
         public int m_nBeginTime;
         public int m_nEndTime;
         public RewardItemWithCurrency m_RewardItemWithCurrency = new RewardItemWithCurrency();
+
+        /// <summary>
+        /// Reads title, text, begin and end (seconds since 1970, -1 no end), then the reward as
+        /// RewardItemWithCurrency reads itself.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_strActivityTitle = DataIn.GetPerfixString();
+            m_strActivityContent = DataIn.GetPerfixString();
+            m_nBeginTime = DataIn.GetInt();
+            m_nEndTime = DataIn.GetInt();
+            m_RewardItemWithCurrency.doDecode(DataIn);
+        }
     }
 }

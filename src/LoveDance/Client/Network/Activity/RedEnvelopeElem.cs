@@ -9,5 +9,15 @@ namespace LoveDance.Client.Network.Activity
         public int m_RealMoney;
         public byte m_MoneyType;
         public int m_MoneyCount;
+
+        /// <summary>
+        /// Reads the top-up, the currency type, the amount given.
+        /// </summary>
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_RealMoney = DataIn.GetInt();
+            m_MoneyType = DataIn.GetByte();
+            m_MoneyCount = DataIn.GetInt();
+        }
     }
 }
