@@ -865,4 +865,52 @@ public class ActivityTests
             TestUtil.Frames(1);
         }
     }
+
+    [Fact]
+    public void TheTotalTopUpTiersReadyToTakeFollowTheServersNewTotalAndClaims()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        try
+        {
+            NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            frame.PutUShort(1);
+            frame.PutByte((byte)ActivityType.Activity_ChargeReward);
+            frame.PutBool(true);
+            frame.PutString("Total top-up");
+            frame.PutString("");
+            frame.PutInt(300);      // topped up 300 so far; tiers of 100 and 500
+            frame.PutUShort(2);
+            foreach (int target in new int[] { 100, 500 })
+            {
+                frame.PutInt(target);
+                frame.PutInt(target);
+                frame.PutBool(false);
+                frame.PutUShort(0);
+                frame.PutInt(10);
+                frame.PutInt(0);
+            }
+            frame.PutUShort(0);
+            NetworkMgr.OnReceiveFrame(frame.ToArray());
+            bool notAllGot;
+            Assert.Equal(1, AllActivityData.GetChargeRewardNum(out notAllGot));
+
+            NetWriteBuffer total = Frame(GameMsgType.MSG_S2C_UpdateCumulativeRechargeNum);
+            total.PutInt(600);
+            NetworkMgr.OnReceiveFrame(total.ToArray());
+            Assert.Equal(2, AllActivityData.GetChargeRewardNum(out notAllGot));
+            NetWriteBuffer claimed = Frame(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc);
+            claimed.PutInt(100);
+            NetworkMgr.OnReceiveFrame(claimed.ToArray());
+            Assert.Equal(1, AllActivityData.GetChargeRewardNum(out notAllGot));
+            Assert.True(notAllGot);
+        }
+        finally
+        {
+            observer.Disable();
+            AllActivityData.m_AllActList.Clear();
+            AllActivityData.m_ChargeRewardInfo = null;
+        }
+    }
 }

@@ -182,6 +182,25 @@ namespace LoveDance.Client.Logic.Activity
         }
 
         /// <summary>
+        /// Marks the total top-up tier of that index claimed, as the server's claim answer says.
+        /// </summary>
+        public static void SetChargeRewardGot(int index)
+        {
+            if (m_ChargeRewardInfo == null)
+            {
+                return;
+            }
+            for (int i = 0; i < m_ChargeRewardInfo.m_ListRewardInfo.Count; ++i)
+            {
+                ChargeRewardInfo info = m_ChargeRewardInfo.m_ListRewardInfo[i];
+                if (info != null && info.m_nIndex == index)
+                {
+                    info.m_bAlreadyGet = true;
+                }
+            }
+        }
+
+        /// <summary>
         /// Marks the daily tier of that index claimed, as the server's claim answer says.
         /// </summary>
         public static void SetExpenseAndRechargeGot(int index)
