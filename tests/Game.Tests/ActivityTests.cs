@@ -913,4 +913,48 @@ public class ActivityTests
             AllActivityData.m_ChargeRewardInfo = null;
         }
     }
+
+    [Fact]
+    public void TheOnlineRewardButtonOpensTheCentreOnTheServersOnlineStepsWithTheirRewards()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        try
+        {
+            NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            frame.PutUShort(1);
+            frame.PutByte((byte)ActivityType.Activity_OnLineTime);
+            frame.PutBool(false);
+            frame.PutInt(1);        // on step 1, its reward ready
+            frame.PutUInt(0);
+            frame.PutUShort(1);
+            frame.PutInt(1);
+            frame.PutUInt(60);
+            frame.PutUShort(1);
+            frame.PutUInt(10002);
+            frame.PutUShort(1);
+            frame.PutInt(-1);
+            frame.PutInt(50);
+            frame.PutUShort(0);
+            NetworkMgr.OnReceiveFrame(frame.ToArray());
+            UIMgr.ShowUISync(UIFlag.ui_world);
+            TestUtil.Frames(2);
+            Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_OnlineRewardCtrl"));
+            Assert.Equal(ActivityType.Activity_OnLineTime, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+            ActivityUI_OnLineTimeRewardItem row = (ActivityUI_OnLineTimeRewardItem)Object.FindObjectsOfType(typeof(ActivityUI_OnLineTimeRewardItem))[0];
+            Assert.True(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn").isEnabled);
+            Assert.Equal(2, TestUtil.Get<UISimpleGrid>(row, "m_RewardsGrid").transform.childCount);     // the item and the money
+        }
+        finally
+        {
+            observer.Disable();
+            AllActivityData.m_AllActList.Clear();
+            AllActivityData.m_OnLineTimeInfo = new OnLineTimeInfo();
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
 }
