@@ -17,16 +17,8 @@ public class MagicArray_RewardControl : MonoBehaviour
     [SerializeField]
     private MagicArray_ControlWnd m_Wnd = null;
 
-    private ushort m_nIndex = 0;
-
-    public ushort Index
-    {
-        get { return m_nIndex; }
-    }
-
     public void InitReward(ushort index, uint itemType, ushort itemCount, List<RewardItemElem> rewards)
     {
-        m_nIndex = index;
         for (int i = 0; i < m_RewardItems.Length; i++)
         {
             bool shown = rewards != null && i < rewards.Count;
@@ -43,7 +35,6 @@ public class MagicArray_RewardControl : MonoBehaviour
 
     public void ClearReward()
     {
-        m_nIndex = 0;
         for (int i = 0; i < m_RewardItems.Length; i++)
         {
             UIUtils.SetActive(m_RewardItems[i], false);

@@ -15,8 +15,7 @@ using Xunit;
 
 public class AdventureTests : System.IDisposable
 {
-    TcpListener m_Listener;
-    NetworkStream m_Server;
+    TestServer m_Server;
     NetMsgObserver m_Observer = new NetMsgObserver();
 
     // A boy connected to a listening "server", the tables loaded and the adventure logic
@@ -25,11 +24,7 @@ public class AdventureTests : System.IDisposable
     {
         EngineLoop.Reset();
         UIMgr.DestoryAllUI();
-        NetworkMgr.Close();
-        m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        m_Listener.Start();
-        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server = new TestServer();
         StaticData.LoadStaticData(StaticData.DataDir);
         BriefAttr boy = new BriefAttr();
         boy.m_bIsBoy = true;
@@ -41,41 +36,9 @@ public class AdventureTests : System.IDisposable
     public void Dispose()
     {
         m_Observer.Disable();
-        NetworkMgr.Close();
-        m_Listener.Stop();
+        m_Server.Dispose();
         UIMgr.DestoryAllUI();
         EngineLoop.Reset();
-    }
-
-    // The bodies of the frames the client has sent since the last call, by type.
-    Dictionary<GameMsgType, NetReadBuffer> Sent()
-    {
-        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
-        Thread.Sleep(20);
-        while (m_Server.DataAvailable)
-        {
-            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += m_Server.Read(frame, n, length - n);
-            }
-            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
-        }
-        return sent;
-    }
-
-    static NetWriteBuffer Frame(GameMsgType type)
-    {
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)type);
-        return frame;
-    }
-
-    static void Receive(NetWriteBuffer frame)
-    {
-        NetworkMgr.OnReceiveFrame(frame.ToArray());
-        TestUtil.Frames(3);
     }
 
     // A boy's and a girl's item lists, the boy's holding one item.
@@ -92,7 +55,7 @@ public class AdventureTests : System.IDisposable
     // levels of 100 points each, levelling up for 20 of money type 1.
     static NetWriteBuffer Config()
     {
-        NetWriteBuffer f = Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
+        NetWriteBuffer f = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
         f.PutBool(true);
         f.PutBool(true);
         f.PutUInt(0);
@@ -145,7 +108,7 @@ public class AdventureTests : System.IDisposable
 
     static NetWriteBuffer PlayerInfo(int level, int points, SuitType suit)
     {
-        NetWriteBuffer f = Frame(GameMsgType.MSG_S2C_Adventure_RequestPlayerInfoRes);
+        NetWriteBuffer f = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestPlayerInfoRes);
         f.PutInt(level);
         f.PutInt(points);
         f.PutInt(0);
@@ -157,8 +120,8 @@ public class AdventureTests : System.IDisposable
     {
         UIMgr.ShowUISync(UIFlag.ui_adventure);
         TestUtil.Frames(3);
-        Receive(Config());
-        Receive(PlayerInfo(3, 30, SuitType.None));
+        TestServer.Receive(Config());
+        TestServer.Receive(PlayerInfo(3, 30, SuitType.None));
         return (AdventureUIControl)UIMgr.GetUIWnd(UIFlag.ui_adventure);
     }
 
@@ -166,7 +129,7 @@ public class AdventureTests : System.IDisposable
     public void TheAdventureWindowAsksForItsConfigAndShowsThePlayersLevelAndProgress()
     {
         AdventureUIControl wnd = OpenAdventure();
-        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Dictionary<GameMsgType, NetReadBuffer> sent = m_Server.Sent();
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestConfig));
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestPlayerInfo));
         Assert.Equal("3", TestUtil.Get<UILabel>(wnd, "m_LevelLbl").text);
@@ -177,8 +140,8 @@ public class AdventureTests : System.IDisposable
     public void AReachedLevelRewardIsClaimedFromItsItemAndTheRewardShownOnTheServersYes()
     {
         AdventureUIControl wnd = OpenAdventure();
-        Receive(PlayerInfo(3, 30, SuitType.Normal));
-        NetWriteBuffer states = Frame(GameMsgType.MSG_S2C_Adventure_RequestRewardInfoRes);
+        TestServer.Receive(PlayerInfo(3, 30, SuitType.Normal));
+        NetWriteBuffer states = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestRewardInfoRes);
         states.PutUShort(2);
         states.PutInt(1);
         states.PutInt((int)AdventureRewardState.NeedGet);
@@ -186,8 +149,8 @@ public class AdventureTests : System.IDisposable
         states.PutInt(2);
         states.PutInt((int)AdventureRewardState.NotReach);
         states.PutInt((int)AdventureRewardState.NotReach);
-        Receive(states);
-        Sent();
+        TestServer.Receive(states);
+        m_Server.Sent();
 
         AdventureRewardItem levelOne = null;
         foreach (AdventureRewardItem item in wnd.GetComponentsInChildren<AdventureRewardItem>(true))
@@ -200,15 +163,15 @@ public class AdventureTests : System.IDisposable
         // the normal suit: the senior track stays locked though the server says it is reached
         Assert.Equal("未解锁", TestUtil.Get<UILabel>(levelOne, "m_SeniorGetLbl").text);
         TestUtil.Get<UIImageButton>(levelOne, "m_NormalGetBtn").gameObject.SendMessage("OnClick");
-        NetReadBuffer claim = Sent()[GameMsgType.MSG_C2S_Adventure_RequestGetLevelReward];
+        NetReadBuffer claim = m_Server.Sent()[GameMsgType.MSG_C2S_Adventure_RequestGetLevelReward];
         Assert.Equal(1, claim.GetInt());
         Assert.Equal((int)AdventureRewardType.Normal, claim.GetInt());
 
-        NetWriteBuffer yes = Frame(GameMsgType.MSG_S2C_Adventure_RequestGetLevelRewardRes);
+        NetWriteBuffer yes = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestGetLevelRewardRes);
         yes.PutInt(0);
-        Receive(yes);
+        TestServer.Receive(yes);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));
-        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestRewardInfo));
+        Assert.True(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestRewardInfo));
     }
 
     [Fact]
@@ -222,31 +185,31 @@ public class AdventureTests : System.IDisposable
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_adventuresuit));
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_adventure));
         UIWnd suit = UIMgr.GetUIWnd(UIFlag.ui_adventuresuit);
-        Sent();
+        m_Server.Sent();
 
         TestUtil.Get<UIImageButton>(suit, "m_NormalBuyBtn").gameObject.SendMessage("OnClick");
-        Assert.False(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestBuySuit));
+        Assert.False(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestBuySuit));
         box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
-        Assert.Equal((int)SuitType.Normal, Sent()[GameMsgType.MSG_C2S_Adventure_RequestBuySuit].GetInt());
+        Assert.Equal((int)SuitType.Normal, m_Server.Sent()[GameMsgType.MSG_C2S_Adventure_RequestBuySuit].GetInt());
 
-        NetWriteBuffer refused = Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
+        NetWriteBuffer refused = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
         refused.PutInt(2);
         refused.PutInt(0);
         refused.PutInt(3);
         refused.PutInt(30);
         refused.PutInt(0);
-        Receive(refused);
+        TestServer.Receive(refused);
         Assert.Equal(SystemTips.GetTipsContent("EAdventureBuySuitError_2"), boxText.text);
         Assert.Equal(SuitType.None, AdventureData.m_PlayerInfo.m_nSuitType);
         box.transform.Find("m_OkButton").gameObject.SendMessage("OnClick");
 
-        NetWriteBuffer bought = Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
+        NetWriteBuffer bought = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestBuySuitRes);
         bought.PutInt(0);
         bought.PutInt((int)SuitType.Senior);
         bought.PutInt(8);
         bought.PutInt(0);
         bought.PutInt(0);
-        Receive(bought);
+        TestServer.Receive(bought);
         Assert.Equal(SuitType.Senior, AdventureData.m_PlayerInfo.m_nSuitType);
         Assert.Equal(8, AdventureData.m_PlayerInfo.m_nLevel);
         Object.Destroy(box);
@@ -257,22 +220,22 @@ public class AdventureTests : System.IDisposable
     {
         // the server's quest states come at login, the adventure quest 101 among them
         LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(m_Observer).RegistNetMessage();
-        NetWriteBuffer state = Frame(GameMsgType.MSG_S2C_GetQuestStateRes);
+        NetWriteBuffer state = TestServer.Frame(GameMsgType.MSG_S2C_GetQuestStateRes);
         state.PutUShort(1);
         state.PutUShort(101);
         state.PutUShort((ushort)LoveDance.Client.Data.MiShu.QuestState.Doing);
-        Receive(state);
+        TestServer.Receive(state);
         AdventureUIControl wnd = OpenAdventure();
         wnd.transform.Find("m_QuestBtn").gameObject.SendMessage("OnClick");
-        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestQuestInfo));
-        NetWriteBuffer quests = Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
+        Assert.True(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestQuestInfo));
+        NetWriteBuffer quests = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
         quests.PutUShort(1);
         quests.PutInt(101);
         quests.PutInt(0);
         quests.PutInt(1);
         quests.PutInt(0);
         quests.PutInt((int)AdventureQuestState.Accepted);
-        Receive(quests);
+        TestServer.Receive(quests);
 
         AdventureQuestItem item = Assert.Single(wnd.GetComponentsInChildren<AdventureQuestItem>(false));
         Assert.Equal("Dance twice", TestUtil.Get<UILabel>(item, "m_QuestTitle").text);

@@ -17,8 +17,7 @@ using Xunit;
 
 public class ChildTests : System.IDisposable
 {
-    TcpListener m_Listener;
-    NetworkStream m_Server;
+    TestServer m_Server;
     NetMsgObserver m_Observer = new NetMsgObserver();
     GameObject m_Logic;
     CallBKNoData m_Yes;
@@ -29,11 +28,7 @@ public class ChildTests : System.IDisposable
     {
         EngineLoop.Reset();
         UIMgr.DestoryAllUI();
-        NetworkMgr.Close();
-        m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        m_Listener.Start();
-        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server = new TestServer();
         StaticData.LoadStaticData(StaticData.DataDir);
         m_Logic = new GameObject("GameStart");
         m_Logic.SetActive(false);
@@ -53,8 +48,7 @@ public class ChildTests : System.IDisposable
         Messenger<string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM3", OnYesNo);
         Messenger<string, string, CallBKNoData, CallBKNoData>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM4", OnYesNo4);
         m_Observer.Disable();
-        NetworkMgr.Close();
-        m_Listener.Stop();
+        m_Server.Dispose();
         UIMgr.DestoryAllUI();
         CommonLogicData.UnityLogic = null;
         EngineLoop.Reset();
@@ -70,37 +64,6 @@ public class ChildTests : System.IDisposable
         m_Yes = yes;
     }
 
-    // The bodies of the frames the client has sent since the last call, by type.
-    Dictionary<GameMsgType, NetReadBuffer> Sent()
-    {
-        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
-        Thread.Sleep(20);
-        while (m_Server.DataAvailable)
-        {
-            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += m_Server.Read(frame, n, length - n);
-            }
-            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
-        }
-        return sent;
-    }
-
-    static NetWriteBuffer Frame(GameMsgType type)
-    {
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)type);
-        return frame;
-    }
-
-    static void Receive(NetWriteBuffer frame)
-    {
-        NetworkMgr.OnReceiveFrame(frame.ToArray());
-        TestUtil.Frames(3);
-    }
-
     static void Click(Component owner, string path)
     {
         Transform t = owner.transform.Find(path);
@@ -112,7 +75,7 @@ public class ChildTests : System.IDisposable
     // One dock of the explore map: task, state, no children, end time, no exp, no rewards.
     static NetWriteBuffer DockInfo(ushort taskID, ChildExploreState state)
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetChildExploreInfo);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetChildExploreInfo);
         frame.PutUShort(1);
         frame.PutUShort(taskID);
         frame.PutByte((byte)state);
@@ -126,10 +89,10 @@ public class ChildTests : System.IDisposable
     [Fact]
     public void ExploreShowsTheDockDetailAndSendsTheChildOut()
     {
-        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
         home.PutUShort(0);
-        Receive(home);
-        Receive(DockInfo(1, ChildExploreState.NotDo));
+        TestServer.Receive(home);
+        TestServer.Receive(DockInfo(1, ChildExploreState.NotDo));
         UIMgr.ShowUISync(UIFlag.ui_childexplore);
         TestUtil.Frames(3);
         ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
@@ -139,8 +102,8 @@ public class ChildTests : System.IDisposable
         Assert.Equal("tansuo", TestUtil.Get<UISprite>(dock, "m_ExploreState").spriteName);
 
         dock.SendMessage("OnClick");
-        Assert.Equal(1, Sent()[GameMsgType.MSG_C2S_GetChildExploreInfo].GetUShort());
-        Receive(DockInfo(1, ChildExploreState.NotDo));
+        Assert.Equal(1, m_Server.Sent()[GameMsgType.MSG_C2S_GetChildExploreInfo].GetUShort());
+        TestServer.Receive(DockInfo(1, ChildExploreState.NotDo));
 
         Assert.True(detail.gameObject.activeSelf);
         Assert.Equal("Walk in the forest", TestUtil.Get<UILabel>(detail, "m_TitleRequest").text);
@@ -149,16 +112,16 @@ public class ChildTests : System.IDisposable
         TestUtil.Get<GameObject>(detail, "m_NotDoBtn").SendMessage("OnClick");
         Assert.NotNull(m_Yes);
         m_Yes();
-        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Dictionary<GameMsgType, NetReadBuffer> sent = m_Server.Sent();
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_RequestExploreTask));
         Assert.Equal(1, sent[GameMsgType.MSG_C2S_RequestExploreTask].GetUShort());
 
-        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestExploreTaskRes);
+        NetWriteBuffer res = TestServer.Frame(GameMsgType.MSG_S2C_RequestExploreTaskRes);
         res.PutByte(0);
         res.PutUShort(1);
         res.PutUInt(3600);
         res.PutUShort(0);
-        Receive(res);
+        TestServer.Receive(res);
         Assert.False(detail.gameObject.activeSelf);
     }
 
@@ -168,11 +131,11 @@ public class ChildTests : System.IDisposable
         ChildShopData.DestroyData();
         UIMgr.ShowUISync(UIFlag.ui_childshop);
         TestUtil.Frames(3);
-        Dictionary<GameMsgType, NetReadBuffer> sent = Sent();
+        Dictionary<GameMsgType, NetReadBuffer> sent = m_Server.Sent();
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_MallGoodsInfo));
         Assert.Equal((int)GoodsType.ChildAll, sent[GameMsgType.MSG_C2S_MallGoodsInfo].GetInt());
 
-        NetWriteBuffer goods = Frame(GameMsgType.MSG_S2C_AllMallGoodsInfo);
+        NetWriteBuffer goods = TestServer.Frame(GameMsgType.MSG_S2C_AllMallGoodsInfo);
         goods.PutUShort(1);
         goods.PutUShort(1);
         goods.PutUShort(1);
@@ -184,7 +147,7 @@ public class ChildTests : System.IDisposable
         goods.PutByte(0);
         goods.PutBool(false);
         goods.PutByte(1);
-        Receive(goods);
+        TestServer.Receive(goods);
 
         ChildShopCtrl wnd = (ChildShopCtrl)UIMgr.GetUIWnd(UIFlag.ui_childshop);
         ChildShopItem item = wnd.GetComponentsInChildren<ChildShopItem>(true)[0];
@@ -195,7 +158,7 @@ public class ChildTests : System.IDisposable
         Assert.NotNull(m_Yes);
         m_Yes();
         Assert.Equal(payments + 1, Billing.BillingService.Requests.Count);
-        Assert.Empty(Sent());
+        Assert.Empty(m_Server.Sent());
     }
 
     [Fact]
@@ -230,13 +193,13 @@ public class ChildTests : System.IDisposable
         BriefAttr boy = new BriefAttr();
         boy.m_bIsBoy = true;
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
-        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
         home.PutUShort(0);
-        Receive(home);
+        TestServer.Receive(home);
         UIMgr.ShowUISync(UIFlag.ui_childexplore);
         TestUtil.Frames(3);
         ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
-        Receive(DockInfo(1, ChildExploreState.Doing));
+        TestServer.Receive(DockInfo(1, ChildExploreState.Doing));
 
         Click(wnd, "SpeedBtn");
         ChildExplore_SpeedCtrl speed = TestUtil.Get<ChildExplore_SpeedCtrl>(wnd, "m_SpeedUI");
@@ -250,7 +213,7 @@ public class ChildTests : System.IDisposable
         Click(feather, "ItemBtn");
         Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onTip);
         Assert.Equal(1, tips);
-        Assert.Empty(Sent());
+        Assert.Empty(m_Server.Sent());
 
         ChildExploreData.GetExploreDockByID(1).m_EndTime = 3600;
         CallBKWithData yes = null;
@@ -260,15 +223,15 @@ public class ChildTests : System.IDisposable
         Click(feather, "ItemBtn");
         Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
         yes(yesData);
-        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_RequestSpeedUp];
+        NetReadBuffer sent = m_Server.Sent()[GameMsgType.MSG_C2S_RequestSpeedUp];
         Assert.Equal(1, sent.GetUShort());
         Assert.Equal(60002u, sent.GetUInt());
 
-        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestSpeedUpRes);
+        NetWriteBuffer res = TestServer.Frame(GameMsgType.MSG_S2C_RequestSpeedUpRes);
         res.PutByte(0);
         res.PutUShort(1);
         res.PutUInt(1800);
-        Receive(res);
+        TestServer.Receive(res);
         Assert.False(speed.gameObject.activeSelf);
     }
 
@@ -289,7 +252,7 @@ public class ChildTests : System.IDisposable
         boy.m_bIsBoy = true;
         boy.m_nRoleID = 7;
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
-        NetWriteBuffer home = Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
         home.PutUShort(1);
         home.PutUInt(11);
         home.PutString("Lily");
@@ -303,7 +266,7 @@ public class ChildTests : System.IDisposable
         home.PutUInt(7);
         home.PutUInt(0);
         home.PutUShort(0);
-        Receive(home);
+        TestServer.Receive(home);
 
         UIMgr.ShowUISync(UIFlag.ui_childroomprops);
         TestUtil.Frames(3);
@@ -317,15 +280,15 @@ public class ChildTests : System.IDisposable
         Click(toyBox, "ItemBtn");
         Messenger<string, CallBKWithData, object, CallBKWithData, object>.RemoveListener("TIPBOX_SHOW_YRSNO_PARAM5", onYesNo);
         yes(yesData);
-        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_UseInterAct];
+        NetReadBuffer sent = m_Server.Sent()[GameMsgType.MSG_C2S_UseInterAct];
         Assert.Equal(60003u, sent.GetUInt());
         Assert.Equal(11u, sent.GetUInt());
 
-        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_UseInterActRes);
+        NetWriteBuffer res = TestServer.Frame(GameMsgType.MSG_S2C_UseInterActRes);
         res.PutByte(0);
         res.PutUInt(11);
         res.PutUInt(60003);
-        Receive(res);
+        TestServer.Receive(res);
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_childroomprops));
     }
 }

@@ -13,8 +13,7 @@ using Xunit;
 
 public class MagicArrayTests : System.IDisposable
 {
-    TcpListener m_Listener;
-    NetworkStream m_Server;
+    TestServer m_Server;
     NetMsgObserver m_Observer = new NetMsgObserver();
 
     // A player with 100 MB connected to a listening "server", the tables loaded and the magic
@@ -23,11 +22,7 @@ public class MagicArrayTests : System.IDisposable
     {
         EngineLoop.Reset();
         UIMgr.DestoryAllUI();
-        NetworkMgr.Close();
-        m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        m_Listener.Start();
-        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server = new TestServer();
         StaticData.LoadStaticData(StaticData.DataDir);
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
         CommonLogicData.MainPlayer.RoleAttr.Pt = 100;
@@ -38,48 +33,16 @@ public class MagicArrayTests : System.IDisposable
     public void Dispose()
     {
         m_Observer.Disable();
-        NetworkMgr.Close();
-        m_Listener.Stop();
+        m_Server.Dispose();
         UIMgr.DestoryAllUI();
         EngineLoop.Reset();
-    }
-
-    // The bodies of the frames the client has sent since the last call, by type.
-    Dictionary<GameMsgType, NetReadBuffer> Sent()
-    {
-        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
-        Thread.Sleep(20);
-        while (m_Server.DataAvailable)
-        {
-            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += m_Server.Read(frame, n, length - n);
-            }
-            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
-        }
-        return sent;
-    }
-
-    static NetWriteBuffer Frame(GameMsgType type)
-    {
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)type);
-        return frame;
-    }
-
-    static void Receive(NetWriteBuffer frame)
-    {
-        NetworkMgr.OnReceiveFrame(frame.ToArray());
-        TestUtil.Frames(3);
     }
 
     // The server's config: open, the arrays of index 1 and 2 paid in MB (10 a call, 90 for ten),
     // the first's next free call freeIn seconds away, the second's a minute.
     static NetWriteBuffer Config(int freeIn)
     {
-        NetWriteBuffer f = Frame(GameMsgType.MSG_S2C_SyncMagicArrayConfig);
+        NetWriteBuffer f = TestServer.Frame(GameMsgType.MSG_S2C_SyncMagicArrayConfig);
         f.PutBool(true);
         f.PutUInt(30003);                   // the exchange item
         f.PutUShort(2);
@@ -115,7 +78,7 @@ public class MagicArrayTests : System.IDisposable
 
     MagicArray_ControlWnd OpenMagicArray(int freeIn)
     {
-        Receive(Config(freeIn));
+        TestServer.Receive(Config(freeIn));
         UIMgr.ShowUISync(UIFlag.ui_magicarray);
         TestUtil.Frames(3);
         return (MagicArray_ControlWnd)UIMgr.GetUIWnd(UIFlag.ui_magicarray);
@@ -132,18 +95,18 @@ public class MagicArrayTests : System.IDisposable
     {
         MagicArray_ControlWnd wnd = OpenMagicArray(60);
         Assert.Equal("Starry array", TestUtil.Get<UILabel>(TestUtil.Get<MagicArray_MainUIControl>(wnd, "m_MainUICtrl"), "m_labelTitle").text);
-        Sent();
+        m_Server.Sent();
 
         Click(wnd, "CallOnceBtn");
         MagicArray_TipsControl tips = TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl");
         Assert.True(tips.gameObject.activeSelf);
-        Assert.False(Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
+        Assert.False(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
         Click(tips, "m_BtnYes");
-        NetReadBuffer call = Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
+        NetReadBuffer call = m_Server.Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
         Assert.Equal(1, call.GetUShort());
         Assert.Equal(0, call.GetByte());
 
-        NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_RequestCallMagicArrayRes);
+        NetWriteBuffer res = TestServer.Frame(GameMsgType.MSG_S2C_RequestCallMagicArrayRes);
         res.PutByte(0);
         res.PutUShort(1);
         res.PutUInt(60);
@@ -153,7 +116,7 @@ public class MagicArrayTests : System.IDisposable
         res.PutUInt(30002);
         res.PutUShort(1);
         res.PutInt(0);
-        Receive(res);
+        TestServer.Receive(res);
         MagicArray_RewardControl reward = TestUtil.Get<MagicArray_RewardControl>(wnd, "m_RewardCtrl");
         Assert.True(reward.gameObject.activeSelf);
         GlobUI_GoodsItem[] items = TestUtil.Get<GlobUI_GoodsItem[]>(reward, "m_RewardItems");
@@ -165,16 +128,16 @@ public class MagicArrayTests : System.IDisposable
     public void AFreeCallGoesStraightToTheServerAndTheServersNoticeMakesTheNextCallFree()
     {
         MagicArray_ControlWnd wnd = OpenMagicArray(0);
-        Sent();
+        m_Server.Sent();
         Click(wnd, "CallOnceBtn");
         Assert.False(TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl").gameObject.activeSelf);
-        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
+        Assert.True(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestCallMagicArray));
 
-        Receive(Config(60));
+        TestServer.Receive(Config(60));
         Assert.False(MagicArrayData.HasFreeCall());
-        NetWriteBuffer notice = Frame(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray);
+        NetWriteBuffer notice = TestServer.Frame(GameMsgType.MSG_S2C_NoticeFreeCallMagicArray);
         notice.PutUShort(1);
-        Receive(notice);
+        TestServer.Receive(notice);
         Assert.True(MagicArrayData.HasFreeCallByIndex(1));
     }
 
@@ -182,11 +145,11 @@ public class MagicArrayTests : System.IDisposable
     public void TheExchangeAsksForItsListAndTheServersListIsPaged()
     {
         MagicArray_ControlWnd wnd = OpenMagicArray(60);
-        Sent();
+        m_Server.Sent();
         Click(wnd, "m_ExchangeBtn");
-        Assert.False(Sent()[GameMsgType.MSG_C2S_RequestExchangeList].GetBool());    // MB, not bound
+        Assert.False(m_Server.Sent()[GameMsgType.MSG_C2S_RequestExchangeList].GetBool());    // MB, not bound
 
-        NetWriteBuffer list = Frame(GameMsgType.MSG_S2C_RequestExchangeListRes);
+        NetWriteBuffer list = TestServer.Frame(GameMsgType.MSG_S2C_RequestExchangeListRes);
         list.PutUShort(3);
         for (ushort i = 1; i <= 3; i++)
         {
@@ -196,7 +159,7 @@ public class MagicArrayTests : System.IDisposable
             list.PutUShort(1);
             list.PutInt(0);
         }
-        Receive(list);
+        TestServer.Receive(list);
         List<LoveDance.Client.Network.MagicArray.MagicArrayExchangeInfo> second = MagicArrayData.GetExchangListBytePage(1, 2);
         Assert.Equal(3, Assert.Single(second).m_nIndex);
         Assert.Equal(15u, second[0].m_nLwCoinCount);
@@ -213,10 +176,10 @@ public class MagicArrayTests : System.IDisposable
         Assert.Equal(2, wnd.LastArrayIndex);
         Assert.Equal("Golden array", TestUtil.Get<UILabel>(TestUtil.Get<MagicArray_MainUIControl>(wnd, "m_MainUICtrl"), "m_labelTitle").text);
 
-        Sent();
+        m_Server.Sent();
         Click(wnd, "CallTenBtn");
         Click(TestUtil.Get<MagicArray_TipsControl>(wnd, "m_TipsCtrl"), "m_BtnYes");
-        NetReadBuffer call = Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
+        NetReadBuffer call = m_Server.Sent()[GameMsgType.MSG_C2S_RequestCallMagicArray];
         Assert.Equal(2, call.GetUShort());
         Assert.Equal(1, call.GetByte());
     }
@@ -225,11 +188,11 @@ public class MagicArrayTests : System.IDisposable
     public void TheLuckyStarsOfTheShownArrayAreAskedAndListed()
     {
         MagicArray_ControlWnd wnd = OpenMagicArray(60);
-        Sent();
+        m_Server.Sent();
         Click(wnd, "LuckyStarBtn");
-        Assert.Equal(1, Sent()[GameMsgType.MSG_C2S_GetLuckyStarInfo].GetUShort());
+        Assert.Equal(1, m_Server.Sent()[GameMsgType.MSG_C2S_GetLuckyStarInfo].GetUShort());
 
-        NetWriteBuffer stars = Frame(GameMsgType.MSG_S2C_GetLuckyStarResult);
+        NetWriteBuffer stars = TestServer.Frame(GameMsgType.MSG_S2C_GetLuckyStarResult);
         stars.PutUShort(1);
         stars.PutUInt(42);
         stars.PutString("Lucky Lin");
@@ -238,7 +201,7 @@ public class MagicArrayTests : System.IDisposable
         stars.PutUInt(30002);
         stars.PutUShort(1);
         stars.PutInt(0);
-        Receive(stars);
+        TestServer.Receive(stars);
         MagicArray_LuckyStarItem star = Assert.Single(wnd.GetComponentsInChildren<MagicArray_LuckyStarItem>(false));
         Assert.Equal("Lucky Lin", TestUtil.Get<UILabel>(star, "m_labelRoleName").text);
     }
@@ -247,13 +210,13 @@ public class MagicArrayTests : System.IDisposable
     public void ThePreviewAsksForTheArraysRewardsAndListsTheGeneralOnes()
     {
         MagicArray_ControlWnd wnd = OpenMagicArray(60);
-        Sent();
+        m_Server.Sent();
         Click(wnd, "PreviewBtn");
         TestUtil.Frames(3);
-        NetReadBuffer ask = Sent()[GameMsgType.MSG_C2S_RequestPreviewReward];
+        NetReadBuffer ask = m_Server.Sent()[GameMsgType.MSG_C2S_RequestPreviewReward];
         Assert.Equal(1, ask.GetUShort());
 
-        NetWriteBuffer page = Frame(GameMsgType.MSG_S2C_RequestPreviewRewardRes);
+        NetWriteBuffer page = TestServer.Frame(GameMsgType.MSG_S2C_RequestPreviewRewardRes);
         page.PutUShort(1);
         page.PutByte((byte)LoveDance.Client.Network.MagicArray.MagicArrayRewardLevel.MAREWLV_General);
         page.PutInt(0);
@@ -265,7 +228,7 @@ public class MagicArrayTests : System.IDisposable
         page.PutInt(0);
         page.PutUShort(0);
         page.PutUShort(0);
-        Receive(page);
+        TestServer.Receive(page);
         Assert.Single(wnd.GetComponentsInChildren<MagicArray_PreviewItem>(false));
     }
 }

@@ -16,8 +16,7 @@ using Xunit;
 
 public class SocialTests : System.IDisposable
 {
-    TcpListener m_Listener;
-    NetworkStream m_Server;
+    TestServer m_Server;
     NetMsgObserver m_Observer = new NetMsgObserver();
     List<string> m_Tips = new List<string>();
 
@@ -27,11 +26,7 @@ public class SocialTests : System.IDisposable
     {
         EngineLoop.Reset();
         UIMgr.DestoryAllUI();
-        NetworkMgr.Close();
-        m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        m_Listener.Start();
-        NetworkMgr.Connect("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server = new TestServer();
         StaticData.LoadStaticData(StaticData.DataDir);
         BriefAttr boy = new BriefAttr();
         boy.m_bIsBoy = true;
@@ -49,8 +44,7 @@ public class SocialTests : System.IDisposable
     {
         Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", OnTip);
         m_Observer.Disable();
-        NetworkMgr.Close();
-        m_Listener.Stop();
+        m_Server.Dispose();
         UIMgr.DestoryAllUI();
         EngineLoop.Reset();
     }
@@ -58,24 +52,6 @@ public class SocialTests : System.IDisposable
     void OnTip(string tip, CallBKNoData ok)
     {
         m_Tips.Add(tip);
-    }
-
-    // The bodies of the frames the client has sent since the last call, by type.
-    Dictionary<GameMsgType, NetReadBuffer> Sent()
-    {
-        Dictionary<GameMsgType, NetReadBuffer> sent = new Dictionary<GameMsgType, NetReadBuffer>();
-        Thread.Sleep(20);
-        while (m_Server.DataAvailable)
-        {
-            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += m_Server.Read(frame, n, length - n);
-            }
-            sent[(GameMsgType)(frame[0] | (frame[1] << 8))] = new NetReadBuffer(frame, 2, length - 2);
-        }
-        return sent;
     }
 
     static void Receive(GameMsgType type, params object[] fields)
@@ -134,7 +110,7 @@ public class SocialTests : System.IDisposable
         rose.SendMessage("OnClick");
         Assert.True(ctrl.IsChoose(2));
         Click(ctrl, "ConfirmBtn");
-        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_ChangeChatSkin];
+        NetReadBuffer sent = m_Server.Sent()[GameMsgType.MSG_C2S_ChangeChatSkin];
         Assert.Equal((byte)ChatChannel.World, sent.GetByte());
         Assert.Equal(2, sent.GetUShort());
 
@@ -157,12 +133,12 @@ public class SocialTests : System.IDisposable
 
         // no skin is no skin of the channel: confirming it only tells so
         Click(ctrl, "ConfirmBtn");
-        Assert.Empty(Sent());
+        Assert.Empty(m_Server.Sent());
         Assert.Equal(2, m_Tips.Count);
 
         SkinItem(ctrl, 2).SendMessage("OnClick");
         Click(ctrl, "ConfirmBtn");
-        Assert.True(Sent().ContainsKey(GameMsgType.MSG_C2S_ChangeChatSkin));
+        Assert.True(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_ChangeChatSkin));
         Receive(GameMsgType.MSG_S2C_ChangeChatSkin, (byte)3);
         Assert.True(ctrl.gameObject.activeSelf);
         Assert.Equal(0, ChatData.GetCurSkin(ChatChannel.World));
@@ -178,7 +154,7 @@ public class SocialTests : System.IDisposable
         Assert.Equal(2, items.Length);
 
         items[0].SendMessage("OnClick");
-        NetReadBuffer sent = Sent()[GameMsgType.MSG_C2S_SendHeadEmoji];
+        NetReadBuffer sent = m_Server.Sent()[GameMsgType.MSG_C2S_SendHeadEmoji];
         Assert.Equal(101u, sent.GetUInt());
         Assert.Equal(1, sent.GetByte());
 
@@ -189,7 +165,7 @@ public class SocialTests : System.IDisposable
 
         // a click while cooling down only tells so
         items[1].SendMessage("OnClick");
-        Assert.Empty(Sent());
+        Assert.Empty(m_Server.Sent());
         Assert.Single(m_Tips);
 
         TestUtil.Frames(100);

@@ -14,13 +14,5 @@ namespace LoveDance.Client.Data
         {
             s_ActionEffects[actionName] = effectName;
         }
-
-        /// <summary>The effect of an action; null when none is registered.</summary>
-        public static string GetEffect(string actionName)
-        {
-            string effectName = null;
-            s_ActionEffects.TryGetValue(actionName, out effectName);
-            return effectName;
-        }
     }
 }

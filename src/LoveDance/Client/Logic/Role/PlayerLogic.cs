@@ -23,78 +23,49 @@ namespace LoveDance.Client.Logic.Role
         {
             base.RegistNetMessage();
 
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshMoney, OnRefreshMoney);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshPt, OnRefreshPt);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshPtBind, OnRefreshPtBind);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshLevel, OnRefreshLevel);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshExp, OnRefreshExp);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshTransformID, OnRefreshTransformID);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshMoney, OnRefreshAttr);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshPt, OnRefreshAttr);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshPtBind, OnRefreshAttr);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshLevel, OnRefreshAttr);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshExp, OnRefreshAttr);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshTransformID, OnRefreshAttr);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, OnRefreshItem);
         }
 
-        static PlayerAttr MainPlayerAttr()
+        /// <summary>
+        /// The attribute the refresh names takes its new value.
+        /// </summary>
+        void OnRefreshAttr(GameMsgBase msg)
         {
             PlayerBase player = CommonLogicData.MainPlayer;
-            return player != null ? player.RoleAttr : null;
-        }
-
-        void OnRefreshMoney(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshMoney res = msg as GameMsg_S2C_RefreshMoney;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            PlayerAttr attr = player != null ? player.RoleAttr : null;
+            if (attr == null)
             {
-                attr.Money = res.m_nMoney;
+                return;
             }
-        }
-
-        void OnRefreshPt(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshPt res = msg as GameMsg_S2C_RefreshPt;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            if (msg is GameMsg_S2C_RefreshMoney)
             {
-                attr.Pt = res.m_nPt;
+                attr.Money = ((GameMsg_S2C_RefreshMoney)msg).m_nMoney;
             }
-        }
-
-        void OnRefreshPtBind(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshPtBind res = msg as GameMsg_S2C_RefreshPtBind;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            else if (msg is GameMsg_S2C_RefreshPt)
             {
-                attr.PtBind = res.m_nPtBind;
+                attr.Pt = ((GameMsg_S2C_RefreshPt)msg).m_nPt;
             }
-        }
-
-        void OnRefreshLevel(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshLevel res = msg as GameMsg_S2C_RefreshLevel;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            else if (msg is GameMsg_S2C_RefreshPtBind)
             {
-                attr.Level = res.m_nLevel;
+                attr.PtBind = ((GameMsg_S2C_RefreshPtBind)msg).m_nPtBind;
             }
-        }
-
-        void OnRefreshExp(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshExp res = msg as GameMsg_S2C_RefreshExp;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            else if (msg is GameMsg_S2C_RefreshLevel)
             {
-                attr.Exp = res.m_nExp;
+                attr.Level = ((GameMsg_S2C_RefreshLevel)msg).m_nLevel;
             }
-        }
-
-        void OnRefreshTransformID(GameMsgBase msg)
-        {
-            GameMsg_S2C_RefreshTransformID res = msg as GameMsg_S2C_RefreshTransformID;
-            PlayerAttr attr = MainPlayerAttr();
-            if (res != null && attr != null)
+            else if (msg is GameMsg_S2C_RefreshExp)
             {
-                attr.TransformID = res.m_nTransformID;
+                attr.Exp = ((GameMsg_S2C_RefreshExp)msg).m_nExp;
+            }
+            else if (msg is GameMsg_S2C_RefreshTransformID)
+            {
+                attr.TransformID = ((GameMsg_S2C_RefreshTransformID)msg).m_nTransformID;
             }
         }
 
