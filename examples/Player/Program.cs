@@ -2,7 +2,8 @@
 // game's start component; then frames run, a frame step apart, until the game quits or the frame
 // count given on the command line runs out. Standard input stands in for the mouse: each line names
 // a GameObject by its path (UIRoot/ui_world/...); once that object shows (it is waited for a few
-// seconds) it is sent OnClick, as NGUI's camera sends it, and the windows shown after it are printed.
+// seconds) it is pressed, released and sent OnClick, as NGUI's camera sends a mouse click, and the
+// windows shown after it are printed.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -81,6 +82,9 @@ static class Program
 			return;
 		}
 		Console.WriteLine("click: " + path);
+		// NGUI's camera: OnPress(true) on the button down, OnPress(false) on the release, then OnClick.
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -1013,4 +1013,258 @@ public class ActivityTests
             TestUtil.Frames(1);
         }
     }
+
+    // The server's activities with one activity on (its type, not looked at), its panel's info as
+    // fill writes it, and its picture in the activity hall.
+    static byte[] OneActivity(ActivityType type, System.Action<NetWriteBuffer> fill)
+    {
+        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        frame.PutUShort(1);
+        frame.PutByte((byte)type);
+        frame.PutBool(false);
+        fill(frame);
+        frame.PutUShort(1);
+        frame.PutByte((byte)type);
+        frame.PutString("hall_picture");
+        return frame.ToArray();
+    }
+
+    // A reward line: item 10002 once (its table row), then the money.
+    static void Rewards(NetWriteBuffer frame, int money)
+    {
+        frame.PutUShort(1);
+        frame.PutUInt(10002);
+        frame.PutUShort(1);
+        frame.PutInt(-1);
+        frame.PutInt(money);
+    }
+
+    static string Date(uint seconds)
+    {
+        return CommonFunc.GetDateTimeByUnsignedInt32From1970(seconds).ToString("yyyy-MM-dd");
+    }
+
+    // From the world bar's activity button to the hall, whose picture (pressed and released, as
+    // NGUI's camera sends a click) opens the centre on the server's activity.
+    static ActivityCenterUI_Control OpenFromHall(byte[] activities)
+    {
+        NetworkMgr.OnReceiveFrame(activities);
+        UIMgr.ShowUISync(UIFlag.ui_world);
+        TestUtil.Frames(2);
+        Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_ActivityEffectCtrl"));
+        GameObject picture = UIMgr.GetUIWnd(UIFlag.ui_activity).transform.Find("m_PictureList").gameObject;
+        picture.SendMessage("OnPress", (object)true);
+        picture.SendMessage("OnPress", (object)false);
+        TestUtil.Frames(1);
+        return (ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter);
+    }
+
+    static NetMsgObserver HallObserver()
+    {
+        NetMsgObserver observer = new NetMsgObserver();
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        return observer;
+    }
+
+    static void CloseHall(NetMsgObserver observer)
+    {
+        NetWriteBuffer none = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        none.PutUShort(0);
+        none.PutUShort(0);
+        NetworkMgr.OnReceiveFrame(none.ToArray());
+        observer.Disable();
+        UIMgr.DestoryAllUI();
+        TestUtil.Frames(1);
+    }
+
+    static T[] Shown<T>() where T : Component
+    {
+        System.Collections.Generic.List<T> shown = new System.Collections.Generic.List<T>();
+        foreach (T row in Object.FindObjectsOfType(typeof(T)))
+        {
+            if (row.gameObject.activeInHierarchy)
+            {
+                shown.Add(row);
+            }
+        }
+        return shown.ToArray();
+    }
+
+    [Fact]
+    public void TheHallsHourlyPictureOpensTheHourlyPanelWithEachHourAndItsRewardsAndTheDatesOnce()
+    {
+        NetMsgObserver observer = HallObserver();
+        try
+        {
+            ActivityCenterUI_Control centre = OpenFromHall(OneActivity(ActivityType.Activity_HourlyOnline, delegate(NetWriteBuffer f)
+            {
+                f.PutString("Hourly gifts");
+                f.PutString("Be online on the hour");
+                f.PutUShort(2);
+                foreach (int hour in new int[] { 12, 20 })      // one period for both hours
+                {
+                    f.PutUInt(1765000000);
+                    f.PutUInt(1800000000);
+                    f.PutInt(hour);
+                    f.PutInt(0);
+                    Rewards(f, 20);
+                }
+            }));
+            Assert.Equal(ActivityType.Activity_HourlyOnline, centre.CurActType);
+            ActivityUI_HourlyOnlineItem[] rows = Shown<ActivityUI_HourlyOnlineItem>();
+            Assert.Equal(2, rows.Length);
+            System.Array.Sort(rows, delegate(ActivityUI_HourlyOnlineItem a, ActivityUI_HourlyOnlineItem b)
+            {
+                return TestUtil.Get<UILabel>(a, "m_ActiveTriggerTime").text.CompareTo(TestUtil.Get<UILabel>(b, "m_ActiveTriggerTime").text);
+            });
+            Assert.Equal("12:00", TestUtil.Get<UILabel>(rows[0], "m_ActiveTriggerTime").text);
+            Assert.Equal("20:00", TestUtil.Get<UILabel>(rows[1], "m_ActiveTriggerTime").text);
+            UILabel dates = TestUtil.Get<UILabel>(rows[0], "m_ActiveTime");
+            Assert.Equal(Date(1765000000) + " to " + Date(1800000000), dates.text);
+            Assert.True(dates.gameObject.activeSelf);
+            Assert.False(TestUtil.Get<UILabel>(rows[1], "m_ActiveTime").gameObject.activeSelf);     // the same period
+            Assert.Equal(2, TestUtil.Get<UISimpleGrid>(rows[1], "m_RewardsGrid").transform.childCount);
+        }
+        finally
+        {
+            CloseHall(observer);
+        }
+    }
+
+    [Fact]
+    public void TheHallsPlainTextPictureOpensItsPanelWithItsTextAndRewardLines()
+    {
+        NetMsgObserver observer = HallObserver();
+        try
+        {
+            OpenFromHall(OneActivity(ActivityType.Activity_PlainText, delegate(NetWriteBuffer f)
+            {
+                f.PutString("Spring notes");
+                f.PutString("Dance every day this week");
+                f.PutUShort(1);
+                f.PutString("Top 10 get");
+                Rewards(f, 30);
+            }));
+            ActivityUI_PlainTextControl panel = Assert.Single(Shown<ActivityUI_PlainTextControl>());
+            Assert.Equal("Spring notes", TestUtil.Get<UILabel>(panel, "m_ActiveTitle").text);
+            ActivityUI_PlainTextLevItem line = Assert.Single(Shown<ActivityUI_PlainTextLevItem>());
+            Assert.Equal("Top 10 get", TestUtil.Get<UILabel>(line, "m_LevTitle").text);
+            Assert.Equal(2, TestUtil.Get<UISimpleGrid>(line, "m_RewardsGrid").transform.childCount);
+        }
+        finally
+        {
+            CloseHall(observer);
+        }
+    }
+
+    [Fact]
+    public void TheHallsRedEnvelopePictureOpensItsPanelWithItsDatesAndATopUpRuleALine()
+    {
+        NetMsgObserver observer = HallObserver();
+        try
+        {
+            OpenFromHall(OneActivity(ActivityType.Activity_RedEnvelope, delegate(NetWriteBuffer f)
+            {
+                f.PutUInt(1765000000);
+                f.PutUInt(1800000000);
+                f.PutString("Red envelopes");
+                f.PutString("Top up and your group gets envelopes");
+                f.PutUShort(2);
+                f.PutInt(600);
+                f.PutByte((byte)Money_Type.MB);
+                f.PutInt(100);
+                f.PutInt(3000);
+                f.PutByte((byte)Money_Type.GoldCoin);
+                f.PutInt(600);
+            }));
+            ActivityUI_RedEnvelopeControl panel = Assert.Single(Shown<ActivityUI_RedEnvelopeControl>());
+            Assert.Equal(Date(1765000000) + " to " + Date(1800000000), TestUtil.Get<UILabel>(panel, "m_ActiveTime").text);
+            Assert.Equal("Top up 600: your dance group gets 100 MB\nTop up 3000: your dance group gets 600 gold coupons\n", TestUtil.Get<UILabel>(panel, "m_ActiveReward").text);
+        }
+        finally
+        {
+            CloseHall(observer);
+        }
+    }
+
+    [Fact]
+    public void TheReturningPlayersShareReachesTheServerAndAFailedShareIsTold()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetMsgObserver observer = new NetMsgObserver();
+        NetworkStream server = Start(listener, observer);
+        ActivityLogic.CreateLogic(observer).RegistNetMessage();
+        GameObject box = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
+        try
+        {
+            OpenFromHall(OneActivity(ActivityType.Activity_OldUserReturn, delegate(NetWriteBuffer f)
+            {
+                f.PutString("Welcome back");
+                f.PutString("Share your story");
+                f.PutInt(1765000000);
+                f.PutInt(1800000000);
+                f.PutUShort(0);
+                f.PutByte((byte)Money_Type.MB);
+                f.PutInt(100);
+            }));
+            ActivityUI_OldUserReturnControl panel = Assert.Single(Shown<ActivityUI_OldUserReturnControl>());
+            Assert.Equal(Date(1765000000) + " to " + Date(1800000000), TestUtil.Get<UILabel>(panel, "m_ActivityTime").text);
+            SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare);
+            Click(TestUtil.Get<UIImageButton>(panel, "m_BtnShare"));
+            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare));
+            NetWriteBuffer failed = Frame(GameMsgType.MSG_S2C_PlayerReturnShareResult);
+            failed.PutInt(1);
+            NetworkMgr.OnReceiveFrame(failed.ToArray());
+            Assert.True(box.activeSelf);
+            Assert.Equal("The story could not be shared.", box.transform.Find("m_TipsLabel").GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            Object.Destroy(box);
+            CloseHall(observer);
+            Stop(listener, observer);
+        }
+    }
+
+    [Fact]
+    public void TheHallsInviteSharePictureOpensItsPanelWithTheInvitesAndEachTargetsRewards()
+    {
+        NetMsgObserver observer = HallObserver();
+        try
+        {
+            OpenFromHall(OneActivity(ActivityType.Activity_InviteShare, delegate(NetWriteBuffer f)
+            {
+                f.PutString("Invite friends");
+                f.PutString("Invite old friends back");
+                f.PutInt(1765000000);
+                f.PutInt(1800000000);
+                f.PutInt(1);        // one friend back so far; targets of 1 and 3
+                f.PutUShort(2);
+                foreach (int target in new int[] { 1, 3 })
+                {
+                    f.PutInt(target);
+                    f.PutBool(false);
+                    f.PutUShort(0);
+                    f.PutByte((byte)Money_Type.MB);
+                    f.PutInt(50 * target);
+                }
+            }));
+            ActivityUI_OldUserShareControl panel = Assert.Single(Shown<ActivityUI_OldUserShareControl>());
+            Assert.Equal("Friends invited back: 1", TestUtil.Get<UILabel>(panel, "m_ActivityInviteCount").text);
+            System.Collections.Generic.List<string> targets = new System.Collections.Generic.List<string>();
+            foreach (ActivitUI_OldUserShareRewardItem row in Shown<ActivitUI_OldUserShareRewardItem>())
+            {
+                targets.Add(TestUtil.Get<UILabel>(row, "m_RewardTarget").text);
+            }
+            targets.Sort();
+            Assert.Equal(new string[] { "Reward 1: invite 1 friends back", "Reward 2: invite 3 friends back" }, targets.ToArray());
+        }
+        finally
+        {
+            CloseHall(observer);
+        }
+    }
 }
