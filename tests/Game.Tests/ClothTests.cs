@@ -118,10 +118,10 @@ public class ClothTests : System.IDisposable
         m_TipsBox.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
     }
 
-    [Fact]
-    public void DyeingAClothSendsItsPartAndColourAndTheServersAnswerKeepsTheColour()
+    // The dyeing window on the colour page of the white shirt, the player owning three star crystals.
+    static DyeingCtrl DyeingPageOfTheWhiteShirt()
     {
-        MainPlayerOwns(2, 10002, 1, 1, 30003, 3);       // the white shirt, three star crystals
+        MainPlayerOwns(2, 10002, 1, 1, 30003, 3);
         UIMgr.ShowUISync(UIFlag.ui_dyeing, null);
         TestUtil.Frames(3);
         DyeingCtrl dyeing = (DyeingCtrl)UIMgr.GetUIWnd(UIFlag.ui_dyeing);
@@ -130,16 +130,19 @@ public class ClothTests : System.IDisposable
         {
             shirt = item.gameObject.activeInHierarchy ? item : shirt;
         }
-        Assert.NotNull(shirt);
-
         Click(Part<UICheckboxExtern>(shirt, "m_Checkbox"));
         Click(Part<UIImageButton>(dyeing, "m_DyeingBtn"));
         TestUtil.Frames(2);
+        return dyeing;
+    }
+
+    [Fact]
+    public void DyeingAClothSendsItsPartAndColourAndTheServersAnswerKeepsTheColour()
+    {
+        DyeingCtrl dyeing = DyeingPageOfTheWhiteShirt();
         Assert.True(Part<GameObject>(dyeing, "m_HSVPage").activeSelf);
         DyeingCheckbox picker = Part<DyeingCheckbox>(dyeing, "m_DyeCheckbox");
-        Part<UISlider>(picker, "m_HueSlider").sliderValue = 0.5f;      // cyan
-        Part<UISlider>(picker, "m_SaturationSlider").sliderValue = 1f;
-        Part<UISlider>(picker, "m_ValueSlider").sliderValue = 1f;
+        Click(Part<Transform>(picker, "m_ColorItemParent").Find("04"));       // the cyan swatch
         Assert.Equal("180", Part<UILabel>(picker, "m_HueLbl").text);
         int mats = 0;
         foreach (DyeingMatItem mat in dyeing.GetComponentsInChildren<DyeingMatItem>(false))
@@ -161,6 +164,27 @@ public class ClothTests : System.IDisposable
         Assert.True(DyeingData.GetDyeingColor(10002, 0, out kept));
         Assert.Equal(new Color32(0, 255, 255, 255), (Color32)kept);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
+    }
+
+    // The star crystal's row names the star show (jump 7) among the ways to get it.
+    [Fact]
+    public void TheDyeMaterialsTipJumpsToTheStarShowWhoseCloseGoesBackToDyeing()
+    {
+        DyeingCtrl dyeing = DyeingPageOfTheWhiteShirt();
+        Click(dyeing.GetComponentsInChildren<DyeingMatItem>(false)[0]);
+        TestUtil.Frames(1);
+        ItemTips_control tip = (ItemTips_control)UIMgr.GetUIWnd(UIFlag.ui_itemtip);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_itemtip));
+        ItemTips_jumpItem jump = Assert.Single(tip.GetComponentsInChildren<ItemTips_jumpItem>(false));
+        Assert.Equal("jump-7", Part<UILabel>(jump, "m_title").text);
+
+        Click(jump);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_starshow));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_itemtip));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_dyeing));
+        Click(UIMgr.GetUIWnd(UIFlag.ui_starshow).transform.Find("m_CloseBtn"));
+        TestUtil.Frames(2);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_dyeing));
     }
 
     [Fact]
