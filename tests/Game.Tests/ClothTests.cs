@@ -31,6 +31,7 @@ public class ClothTests : System.IDisposable
         LoveDance.Client.Logic.Title.TitleLogic.CreateLogic(m_Logics).RegistNetMessage();
         LoveDance.Client.Logic.StarLevel.StarLevelLogic.CreateLogic(m_Logics).RegistNetMessage();
         m_Logics.Enable();
+        DyeingData.SaveDyedClothData(null, null);      // nothing dyed and no plan until the server says
         m_TipsBox = (GameObject)Object.Instantiate(Resources.Load("UI/TipsBoxControlTemp"));
     }
 
@@ -142,13 +143,14 @@ public class ClothTests : System.IDisposable
         DyeingCtrl dyeing = DyeingPageOfTheWhiteShirt();
         Assert.True(Part<GameObject>(dyeing, "m_HSVPage").activeSelf);
         DyeingCheckbox picker = Part<DyeingCheckbox>(dyeing, "m_DyeCheckbox");
+        Click(Part<UICheckboxExtern[]>(dyeing, "m_CheckParts")[1]);         // the shirt's second part
         Click(Part<Transform>(picker, "m_ColorItemParent").Find("04"));       // the cyan swatch
         Assert.Equal("180", Part<UILabel>(picker, "m_HueLbl").text);
         int mats = 0;
         foreach (DyeingMatItem mat in dyeing.GetComponentsInChildren<DyeingMatItem>(false))
         {
             mats++;
-            Assert.Equal("3/2", Part<UILabel>(mat, "m_Num").text);
+            Assert.Equal("3/1", Part<UILabel>(mat, "m_Num").text);         // three crystals owned, one wanted
         }
         Assert.Equal(1, mats);
 
@@ -157,11 +159,11 @@ public class ClothTests : System.IDisposable
         ClickYes();
         NetReadBuffer req = SentBody(GameMsgType.MSG_C2S_DyeClothReq);
         Assert.Equal(10002u, req.GetUInt());
-        Assert.Equal(0, req.GetByte());
+        Assert.Equal(1, req.GetByte());
 
-        ServerSends(GameMsgType.MSG_S2C_DyeClothRes, (byte)0, 10002u, (byte)0, 0x00ffffff);
+        ServerSends(GameMsgType.MSG_S2C_DyeClothRes, (byte)0, 10002u, (byte)1, 0x00ffffff);
         Color kept;
-        Assert.True(DyeingData.GetDyeingColor(10002, 0, out kept));
+        Assert.True(DyeingData.GetDyeingColor(10002, 1, out kept));
         Assert.Equal(new Color32(0, 255, 255, 255), (Color32)kept);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
     }
