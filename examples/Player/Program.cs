@@ -3,6 +3,7 @@
 // count given on the command line runs out. Standard input stands in for the mouse: each line names
 // a GameObject by its path (UIRoot/ui_world/...); once that object shows (it is waited for a few
 // seconds) it is sent OnClick, as NGUI's camera sends it, and the windows shown after it are printed.
+// A line "PATH = TEXT" stands in for the keyboard: TEXT is typed into the UIInput at PATH.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -32,7 +33,7 @@ static class Program
 				}
 			}
 			// A click waits a while for its object to show (the world opens after the connection).
-			GameObject target = click != null ? GameObject.Find(click) : null;
+			GameObject target = click != null ? GameObject.Find(PathOf(click)) : null;
 			if (click != null && (target != null || ++waited > CLICK_WAIT_FRAMES))
 			{
 				lock (s_Clicks)
@@ -73,11 +74,32 @@ static class Program
 		}
 	}
 
-	static void Click(string path, GameObject go)
+	const string TYPED = " = ";
+
+	static string PathOf(string line)
 	{
+		int typed = line.IndexOf(TYPED);
+		return typed < 0 ? line : line.Substring(0, typed);
+	}
+
+	static void Click(string line, GameObject go)
+	{
+		string path = PathOf(line);
 		if (go == null)
 		{
 			Console.WriteLine("click: nothing shown at " + path);
+			return;
+		}
+		if (path != line)
+		{
+			UIInput input = go.GetComponent<UIInput>();
+			if (input == null)
+			{
+				Console.WriteLine("type: no input at " + path);
+				return;
+			}
+			input.text = line.Substring(path.Length + TYPED.Length);
+			Console.WriteLine("type: " + path + " = " + input.text);
 			return;
 		}
 		Console.WriteLine("click: " + path);

@@ -138,6 +138,79 @@ public class AmusementTests
     }
 
     [Fact]
+    public void AnAdventureQuestWhoseJumpIsTheHallOpensItInThePlaceOfTheAdventureWindowAndItsBackButtonReturns()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        NetworkStream server = Connect(listener);
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
+        NetMsgObserver observer = new NetMsgObserver();
+        LoveDance.Client.Logic.Adventure.AdventureLogic.CreateLogic(observer).RegistNetMessage();
+        LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetWriteBuffer state = Frame(GameMsgType.MSG_S2C_GetQuestStateRes);     // at login: quest 101 under way
+        state.PutUShort(1);
+        state.PutUShort(101);
+        state.PutUShort((ushort)LoveDance.Client.Data.MiShu.QuestState.Doing);
+        NetworkMgr.OnReceiveFrame(state.ToArray());
+
+        UIMgr.ShowUISync(UIFlag.ui_adventure);
+        TestUtil.Frames(3);
+        NetWriteBuffer config = Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
+        config.PutBool(true);
+        config.PutBool(true);               // the quests open
+        foreach (int n in new[] { 0, 1, 0, 0, 0, 0, 0, 500 })
+        {
+            config.PutInt(n);               // the week's end, the activity (week 1)
+        }
+        config.PutUShort(0);                // no items for either sex, no money
+        config.PutUShort(0);
+        config.PutUShort(0);
+        foreach (int n in new[] { 1, 50, 1, 200, 0, 5 })
+        {
+            config.PutInt(n);               // the suits
+        }
+        config.PutUShort(0);                // the senior suit's items: none; its horn 2
+        config.PutUShort(0);
+        config.PutInt(2);
+        config.PutUShort(1);                // quest 101, jumping to the amusement hall
+        config.PutInt(1);
+        config.PutInt(101);
+        config.PutString("Have fun");
+        config.PutString("Visit the park");
+        foreach (int n in new[] { 3, 2, 0, 1, 10, (int)LoveDance.Client.Data.MiShu.JumpType.AmusementHall, (int)LoveDance.Client.Network.Adventure.AdventureQuestType.Normal })
+        {
+            config.PutInt(n);
+        }
+        config.PutUShort(0);                // no levels
+        NetworkMgr.OnReceiveFrame(config.ToArray());
+        Component adventure = UIMgr.GetUIWnd(UIFlag.ui_adventure);
+        Click(adventure, "m_QuestBtn");
+        NetWriteBuffer quests = Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
+        quests.PutUShort(1);
+        foreach (int n in new[] { 101, 0, 1, 0, (int)LoveDance.Client.Network.Adventure.AdventureQuestState.Accepted })
+        {
+            quests.PutInt(n);
+        }
+        NetworkMgr.OnReceiveFrame(quests.ToArray());
+        TestUtil.Frames(2);
+        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList));
+
+        AdventureQuestItem quest = Assert.Single(adventure.GetComponentsInChildren<AdventureQuestItem>());
+        Click(quest, "m_JumpBtn");
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_amusementhall));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_adventure));
+        TestUtil.Frames(2);
+        Assert.Equal(0, SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList).GetUShort());
+        Click(UIMgr.GetUIWnd(UIFlag.ui_amusementhall), "BtnBack");
+        TestUtil.Frames(2);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_adventure));
+
+        observer.Disable();
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = null;
+        Close(listener);
+    }
+
+    [Fact]
     public void TheHallCreatesARoomOfAChosenTypeAndFindsOneByIdButSendsNeitherAChinesePasswordNorAnIdThatIsNoNumber()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
