@@ -1267,4 +1267,15 @@ public class ActivityTests
             CloseHall(observer);
         }
     }
+
+    // The adventure window lists quests the player may not hold (no quest item: the row's progress
+    // is then hidden); quest 101's song goal reads as no song danced rather than failing the row.
+    [Fact]
+    public void AnAdventureQuestThePlayerDoesNotHoldCountsNoSongDancedYet()
+    {
+        StaticData.LoadStaticData(StaticData.DataDir);
+        IQuestComplete songs = LoveDance.Client.Logic.MiShu.QuestData.GetLocalDataByID(101).Complete[Quest_Complete_Type.UseMusic];
+        Assert.Equal(0, Quest_Uitl.GetCompleteCount(songs, null));
+        Assert.Equal(string.Format(CompleteString.Instance.cs_UseMusicCount, 0, Quest_Uitl.GetTargetCount(songs, null)), Quest_Uitl.GetCompleteString(songs, null));
+    }
 }

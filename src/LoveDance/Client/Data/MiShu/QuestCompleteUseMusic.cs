@@ -40,7 +40,9 @@ namespace LoveDance.Client.Data.MiShu
             int count = 0;
             foreach (CompleteMusicInfo info in m_MusicList.Values)
             {
-                uint times = item.GetTargetTimes(info.MusicID);
+                // A quest the player does not hold (the adventure window lists such quests) has
+                // no item: no song danced yet.
+                uint times = item != null ? item.GetTargetTimes(info.MusicID) : 0;
                 count += (int)(times < info.CompleteCount ? times : info.CompleteCount);
             }
             return count;
