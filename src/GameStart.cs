@@ -385,9 +385,16 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
             case ScenceType.Fairy_Scene:
                 return scene.AddComponent<FairyScene>();
             case ScenceType.ChildCG:
-                // The cutscene's scene object: its scene logic, the cutscene, then the scene script
-                // that reads both when it wakes.
-                scene.AddComponent<CSceneBehaviour>();
+                // The cutscene's scene as its file holds it (Scene/ChildCG: the scene logic with its
+                // stand, a place by Sex_Type value), the scene left before going as loading a scene
+                // unloads it; then the cutscene and the scene script that reads both when it wakes.
+                Destroy(scene);
+                if (current != null)
+                {
+                    Destroy(current.gameObject);
+                }
+                scene = (GameObject)Instantiate(Resources.Load("Scene/ChildCG"));
+                scene.name = type.ToString();
                 scene.AddComponent<ChildCGBehaviour>();
                 return scene.AddComponent<ChildCGScene>();
             default:

@@ -161,20 +161,64 @@ public class ChildTests : System.IDisposable
         Assert.Empty(m_Server.Sent());
     }
 
+    // The server's home info while the adventure window is up opens the child home, the child in
+    // its slot; sending it away asks first, then asks the server for that child.
+    [Fact]
+    public void TheHomeInfoOverTheAdventureOpensTheHomeWithTheChildAndSendingItAwayAsksTheServer()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_adventure);
+        TestUtil.Frames(3);
+        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(1);
+        home.PutUInt(11);
+        home.PutString("Lily");
+        home.PutByte((byte)Sex_Type.Female);
+        home.PutUShort(1);
+        home.PutUInt(0);
+        home.PutByte(0);
+        home.PutUInt(0);
+        home.PutUInt(0);
+        home.PutUInt(0);                    // at home
+        home.PutUInt(0);
+        home.PutUInt(0);
+        home.PutUShort(0);
+        TestServer.Receive(home);
+
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_childhome));
+        ChildOperateBase[] slots = TestUtil.Get<ChildOperateBase[]>(UIMgr.GetUIWnd(UIFlag.ui_childhome), "m_OperateBase");
+        Assert.True(slots[0].gameObject.activeSelf);
+        Assert.Equal("Lily", TestUtil.Get<UILabel>(slots[0], "m_ChildName").text);
+        Assert.False(slots[1].gameObject.activeSelf);
+
+        m_Server.Sent();
+        Click(slots[0], "SentAwayBtn");
+        Assert.Empty(m_Server.Sent());
+        m_Yes();
+        Assert.Equal(11u, m_Server.Sent()[GameMsgType.MSG_C2S_SendAwayChild].GetUInt());
+    }
+
+    // The cutscene's scene takes the world scene's place, the main player standing at the male
+    // place of its stand; closing it brings one world scene back.
     [Fact]
     public void TheCutsceneOpensItsWindowAndClosingItGoesBackToTheWorld()
     {
+        SceneSwitchMgr.TrySwitch(new WorldSceneSwitch(UIFlag.ui_world, null));
+        TestUtil.Frames(5);
         SceneSwitchMgr.TrySwitch(new ChildCGSceneSwitch(CGType.SongZou));
         TestUtil.Frames(5);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
         Assert.True(ChildData.IsInCG);
-        Assert.Equal(CGType.SongZou, CSceneBehaviour.Current.GetComponent<ChildCGBehaviour>().CurCGType);
+        CSceneBehaviour scene = (CSceneBehaviour)Assert.Single(Object.FindObjectsOfType(typeof(CSceneBehaviour)));
+        Assert.Equal(CGType.SongZou, scene.GetComponent<ChildCGBehaviour>().CurCGType);
+        Assert.NotNull(scene.GetStandPlayerPositions(0)[(int)Sex_Type.Male].GetComponent<PlayerBase>());
 
         Click(UIMgr.GetUIWnd(UIFlag.ui_child_cg), "CloseBtn");
         TestUtil.Frames(80);
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_child_cg));
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_world));
         Assert.False(ChildData.IsInCG);
+        scene = (CSceneBehaviour)Assert.Single(Object.FindObjectsOfType(typeof(CSceneBehaviour)));
+        Assert.IsType<WorldScene>(scene.CurScene);
     }
 
     [Fact]

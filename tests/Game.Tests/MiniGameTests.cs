@@ -385,4 +385,34 @@ public class MiniGameTests : IDisposable
         Assert.True(TestUtil.Get<GameObject>(section, "m_GoRightBtn").activeSelf);
         Assert.False(TestUtil.Get<GameObject>(wnd, "m_GoBlocking").activeSelf);
     }
+
+    // The shortest way a player goes to the lantern shop: an adventure quest whose jump (as the
+    // server's config gives it) is the lantern mall opens it over the adventure window.
+    [Fact]
+    public void AnAdventureQuestsJumpToTheLanternMallOpensTheLanternShopOverTheAdventure()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        NetMsgObserver observer = new NetMsgObserver();
+        LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetworkMgr.OnReceiveFrame(Frame(GameMsgType.MSG_S2C_GetQuestStateRes, 1, 0, 101, 0, 3, 0));   // quest 101 under way, as at login
+        observer.Disable();
+        UIMgr.ShowUISync(UIFlag.ui_adventure);
+        TestUtil.Frames(2);
+        AdventureQuestControl quests = TestUtil.Get<AdventureQuestControl>(UIMgr.GetUIWnd(UIFlag.ui_adventure), "m_QuestControl");
+        AdventureQuestItem item = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/AdventureQuestItem"))).GetComponent<AdventureQuestItem>();
+        LoveDance.Client.Network.Adventure.AdventureQuestInfo quest = new LoveDance.Client.Network.Adventure.AdventureQuestInfo();
+        quest.m_nQuestID = 101;
+        quest.m_nJumpTarget = LoveDance.Client.Data.MiShu.JumpType.LanternMall;
+        quest.m_nQuestState = LoveDance.Client.Network.Adventure.AdventureQuestState.Accepted;
+        item.SetOverlappedItemCtrl(quests, null);
+        item.InitItem(quest);
+
+        item.transform.Find("m_JumpBtn").gameObject.SendMessage("OnClick");
+        TestUtil.Frames(2);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternshop));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_adventure));
+        Assert.Equal(UIFlag.ui_adventure, UIMgr.GetUIWnd(UIFlag.ui_lanternshop).PreWndID);
+        UnityEngine.Object.Destroy(item.gameObject);
+    }
 }
