@@ -415,4 +415,25 @@ public class MiniGameTests : IDisposable
         Assert.Equal(UIFlag.ui_adventure, UIMgr.GetUIWnd(UIFlag.ui_lanternshop).PreWndID);
         UnityEngine.Object.Destroy(item.gameObject);
     }
+
+    // The shop switch of the selection shop checks the shop it stands in, and its lantern button
+    // opens the lantern shop in the selection shop's place.
+    [Fact]
+    public void TheSelectionShopsSwitchOpensTheLanternShopInItsPlace()
+    {
+        LoveDance.Client.Data.StaticData.LoadStaticData(LoveDance.Client.Data.StaticData.DataDir);
+        LoveDance.Client.Logic.CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr(), true, null, null, true);
+        UIMgr.ShowUISync(UIFlag.ui_selection, null);
+        UIMgr.ShowUISync(UIFlag.ui_selectionshop, UIFlag.ui_selection, null, UIFlag.ui_selection);
+        TestUtil.Frames(2);
+        MallSwitchControl mallSwitch = UIMgr.GetUIWnd(UIFlag.ui_selectionshop).GetComponentInChildren<MallSwitchControl>();
+        Assert.True(mallSwitch.transform.Find("SelectionShopBtn").GetComponent<UICheckboxExtern>().isChecked);
+        Assert.False(mallSwitch.transform.Find("LanternMallBtn").GetComponent<UICheckboxExtern>().isChecked);
+
+        mallSwitch.transform.Find("LanternMallBtn").gameObject.SendMessage("OnClick");
+        TestUtil.Frames(2);
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternshop));
+        Assert.False(UIMgr.IsUIShowing(UIFlag.ui_selectionshop));
+        Assert.Equal(UIFlag.ui_selection, UIMgr.GetUIWnd(UIFlag.ui_lanternshop).PreWndID);
+    }
 }
