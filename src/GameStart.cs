@@ -378,25 +378,24 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
             case ScenceType.StarShow_Scene:
                 // Its headlines (StarShowSceneEvent) look for it on the current scene's object.
                 return current != null ? current.gameObject.AddComponent<StarShowScene>() : null;
+            case ScenceType.ChildCG:
+                // The cutscene's scene as its file holds it (Scene/ChildCG: the scene logic with its
+                // stand, a place by Sex_Type value), the scene left before going as loading a scene
+                // unloads it; then the cutscene and the scene script that reads both when it wakes.
+                if (current != null)
+                {
+                    Destroy(current.gameObject);
+                }
+                GameObject cutscene = (GameObject)Instantiate(Resources.Load("Scene/ChildCG"));
+                cutscene.name = type.ToString();
+                cutscene.AddComponent<ChildCGBehaviour>();
+                return cutscene.AddComponent<ChildCGScene>();
         }
         GameObject scene = new GameObject(type.ToString());
         switch (type)
         {
             case ScenceType.Fairy_Scene:
                 return scene.AddComponent<FairyScene>();
-            case ScenceType.ChildCG:
-                // The cutscene's scene as its file holds it (Scene/ChildCG: the scene logic with its
-                // stand, a place by Sex_Type value), the scene left before going as loading a scene
-                // unloads it; then the cutscene and the scene script that reads both when it wakes.
-                Destroy(scene);
-                if (current != null)
-                {
-                    Destroy(current.gameObject);
-                }
-                scene = (GameObject)Instantiate(Resources.Load("Scene/ChildCG"));
-                scene.name = type.ToString();
-                scene.AddComponent<ChildCGBehaviour>();
-                return scene.AddComponent<ChildCGScene>();
             default:
                 Debug.LogError("GameStart: no scene script of type " + type + " in this client");
                 Destroy(scene);
