@@ -168,21 +168,7 @@ public class ChildTests : System.IDisposable
     {
         UIMgr.ShowUISync(UIFlag.ui_adventure);
         TestUtil.Frames(3);
-        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
-        home.PutUShort(1);
-        home.PutUInt(11);
-        home.PutString("Lily");
-        home.PutByte((byte)Sex_Type.Female);
-        home.PutUShort(1);
-        home.PutUInt(0);
-        home.PutByte(0);
-        home.PutUInt(0);
-        home.PutUInt(0);
-        home.PutUInt(0);                    // at home
-        home.PutUInt(0);
-        home.PutUInt(0);
-        home.PutUShort(0);
-        TestServer.Receive(home);
+        TestServer.Receive(HomeInfo(0, 0));
 
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_childhome));
         ChildOperateBase[] slots = TestUtil.Get<ChildOperateBase[]>(UIMgr.GetUIWnd(UIFlag.ui_childhome), "m_OperateBase");
@@ -296,21 +282,7 @@ public class ChildTests : System.IDisposable
         boy.m_bIsBoy = true;
         boy.m_nRoleID = 7;
         CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
-        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
-        home.PutUShort(1);
-        home.PutUInt(11);
-        home.PutString("Lily");
-        home.PutByte((byte)Sex_Type.Female);
-        home.PutUShort(1);
-        home.PutUInt(0);
-        home.PutByte(0);
-        home.PutUInt(0);
-        home.PutUInt(0);
-        home.PutUInt(7);
-        home.PutUInt(7);
-        home.PutUInt(0);
-        home.PutUShort(0);
-        TestServer.Receive(home);
+        TestServer.Receive(HomeInfo(7, 7));
 
         UIMgr.ShowUISync(UIFlag.ui_childroomprops);
         TestUtil.Frames(3);
@@ -335,4 +307,25 @@ public class ChildTests : System.IDisposable
         TestServer.Receive(res);
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_childroomprops));
     }
+
+    // The server's home info with one child, Lily (11): who brought her out (0: at home), her parent.
+    static NetWriteBuffer HomeInfo(uint bringOutID, uint parentsID)
+    {
+        NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
+        home.PutUShort(1);
+        home.PutUInt(11);
+        home.PutString("Lily");
+        home.PutByte((byte)Sex_Type.Female);
+        home.PutUShort(1);
+        home.PutUInt(0);
+        home.PutByte(0);
+        home.PutUInt(0);
+        home.PutUInt(0);
+        home.PutUInt(bringOutID);
+        home.PutUInt(parentsID);
+        home.PutUInt(0);
+        home.PutUShort(0);
+        return home;
+    }
+
 }
