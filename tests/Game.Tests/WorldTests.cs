@@ -1,5 +1,6 @@
 using LoveDance.Client.Common;
 using LoveDance.Client.Data;
+using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.MiShu;
@@ -129,5 +130,24 @@ public class WorldTests
         NewGuideData.m_NewGuideStep = NewGuideStep.None;
         NewGuideData.m_CurrentStep = 1;
         Leave();
+    }
+
+    // The bar's star show button asks the server for the headlines; the answer clears the star
+    // show's "new" marker and tells the server so.
+    [Fact]
+    public void TheBarsStarShowButtonAsksForTheHeadlinesWhoseAnswerClearsItsNewMarker()
+    {
+        using (TestServer server = new TestServer())
+        {
+            GameObject world = EnterWorld();
+            PlayerSetting.FunctionIsNewDic[1] = true;
+            world.transform.Find("m_StarShowEffectCtrl").gameObject.SendMessage("OnClick");
+            Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_StarShow_GetHeadlineInfo));
+
+            TestServer.Receive(TestServer.Frame(GameMsgType.MSG_S2C_StarShow_GetHeadlineInfoRes));
+            Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_CloseNewFuntionPoint));
+            Assert.False(PlayerSetting.FunctionIsNewDic[1]);
+            Leave();
+        }
     }
 }

@@ -404,6 +404,8 @@ namespace LoveDance.Client.Network
         MSG_S2C_StarShow_GetHeadlineInfoRes = NetMsgTypeDef.MSG_TYPE_STARSHOW + 2,
         MSG_C2S_TShow_Enter = NetMsgTypeDef.MSG_TYPE_STARSHOW + 3,
         MSG_S2C_StarShow_ExchangeItem = NetMsgTypeDef.MSG_TYPE_STARSHOW + 4,
+        // The headline request (StarShowMsgSender), which no first-commit line names.
+        MSG_C2S_StarShow_GetHeadlineInfo = NetMsgTypeDef.MSG_TYPE_STARSHOW + 5,
 
         // MSG_TYPE_ONEYUAN
         MSG_C2S_GetUnitaryBuyInfo = NetMsgTypeDef.MSG_TYPE_ONEYUAN + 1,

@@ -1,3 +1,6 @@
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.StarShow;
+
 namespace LoveDance.Client.Logic.StarShow
 {
     /// <summary>
@@ -6,11 +9,11 @@ namespace LoveDance.Client.Logic.StarShow
     public class StarShowMsgSender
     {
         /// <summary>
-        /// Asks for the headlines (answered by MSG_S2C_StarShow_GetHeadlineInfoRes). The client
-        /// has no message for this request, so nothing is sent.
+        /// Asks for the headlines (answered by MSG_S2C_StarShow_GetHeadlineInfoRes).
         /// </summary>
         public static void SendHeadlineMsg()
         {
+            NetworkMgr.SendMsg(new GameMsg_C2S_StarShow_GetHeadlineInfo());
         }
     }
 }
