@@ -409,6 +409,7 @@ public class ClothTests : System.IDisposable
         go.SetActive(true);
         exchange.InitUI(null);
         TestUtil.Frames(1);
+        Assert.NotNull(SentBody(GameMsgType.MSG_C2S_LWStar_GetExchangeCloth));
         LoveDance.Client.Logic.LWStar.LWStarData.IsGainMedal = false;
 
         ServerSends(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, 5, 80, 600, (ushort)1, 10002u);
@@ -416,6 +417,9 @@ public class ClothTests : System.IDisposable
         Assert.Equal(199, exchange.GetDiscountPrice(10003, 199));        // not on the discount list
         Assert.Equal(5, exchange.ExtraMedal);
         Assert.True(reward.isEnabled);
+
+        exchange.SendExchangeReq(null, 3, null);
+        Assert.Equal(3, SentBody(GameMsgType.MSG_C2S_LWStar_Exchange).GetUShort());
 
         LoveDance.Client.Logic.LWStar.LWStarLogic.CreateLogic(m_Logics).RegistNetMessage();
         ServerSends(GameMsgType.MSG_S2C_LWStar_GetMedalRes, (byte)0);

@@ -150,4 +150,20 @@ public class WorldTests
             Leave();
         }
     }
+
+    // The bar's love fund button asks the server for the fund; its answer opens the fund's window.
+    [Fact]
+    public void TheBarsLoveFundButtonAsksTheServerWhoseAnswerOpensTheFund()
+    {
+        using (TestServer server = new TestServer())
+        {
+            GameObject world = EnterWorld();
+            world.transform.Find("m_LoveFundCtrl").gameObject.SendMessage("OnClick");
+            Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_GetInvestorReceiveState));
+
+            TestServer.Receive(TestServer.Frame(GameMsgType.MSG_S2C_InvestorReceiveStateResult));
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lovefund));
+            Leave();
+        }
+    }
 }

@@ -283,6 +283,8 @@ namespace LoveDance.Client.Network
         // line names.
         MSG_C2S_RequestCallMagicArray = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 78,
         MSG_C2S_GetLuckyStarInfo = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 79,
+        // The love fund request (LoveFundLogic), which no first-commit line names.
+        MSG_C2S_GetInvestorReceiveState = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 80,
 
         // MSG_TYPE_DANCEGROUP
         MSG_S2C_DanceGroupInfo = NetMsgTypeDef.MSG_TYPE_DANCEGROUP + 1,
@@ -379,6 +381,13 @@ namespace LoveDance.Client.Network
         MSG_C2S_LWStar_SeeRankingList = NetMsgTypeDef.MSG_TYPE_LWSTAR + 5,
         MSG_S2C_LWStar_SeeRankingList = NetMsgTypeDef.MSG_TYPE_LWSTAR + 6,
         MSG_S2C_LWStar_SyncCharmInfoRes = NetMsgTypeDef.MSG_TYPE_LWSTAR + 7,
+        // The star hall's requests (LWStarMsgSender), which no first-commit line names.
+        MSG_C2S_LWStar_GetFameOfHallInfo = NetMsgTypeDef.MSG_TYPE_LWSTAR + 8,
+        MSG_C2S_LWStar_GetPrivilegeInfo = NetMsgTypeDef.MSG_TYPE_LWSTAR + 9,
+        MSG_C2S_LWStar_UsePrivilege = NetMsgTypeDef.MSG_TYPE_LWSTAR + 10,
+        MSG_C2S_LWStar_GetExchangeCloth = NetMsgTypeDef.MSG_TYPE_LWSTAR + 11,
+        MSG_C2S_LWStar_Exchange = NetMsgTypeDef.MSG_TYPE_LWSTAR + 12,
+        MSG_C2S_LWStar_GetMedal = NetMsgTypeDef.MSG_TYPE_LWSTAR + 13,
 
         // MSG_TYPE_MEDAL
         MSG_S2C_GET_MEDALINFO = NetMsgTypeDef.MSG_TYPE_MEDAL + 1,

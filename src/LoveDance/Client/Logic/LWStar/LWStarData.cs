@@ -16,7 +16,7 @@ namespace LoveDance.Client.Logic.LWStar
         //今日勋章是否已领取
         public static bool IsGainMedal = false;
 
-        //名人堂的角色；名人堂信息的请求没有消息（LWStarMsgSender.SendGetFameOfHallInfoReq），所以为空
+        //名人堂的角色；没有消息带来名人堂信息（请求见LWStarMsgSender.SendGetFameOfHallInfoReq），所以为空
         public static List<LWStarRankingInfo> FameRoleInfoList = new List<LWStarRankingInfo>();
 
         //今日特权已使用次数；没有消息带来，所以为0

@@ -1,13 +1,16 @@
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Activity;
+
 namespace LoveDance.Client.Logic.LoveFund
 {
     public class LoveFundLogic
     {
         /// <summary>
-        /// Asks for the love fund (the reply is MSG_S2C_InvestorReceiveStateResult). No
-        /// message carries this request, so nothing is sent.
+        /// Asks for the love fund (the reply is MSG_S2C_InvestorReceiveStateResult).
         /// </summary>
         public static void SendLoveFundRequest()
         {
+            NetworkMgr.SendMsg(new GameMsg_C2S_GetInvestorReceiveState());
         }
 
         /// <summary>
