@@ -6,7 +6,7 @@ namespace LoveDance.Client.Logic.VIP
 {
     /// <summary>
     /// The main player's VIP info and the VIP tips to show. No message or table carries
-    /// them (MSG_S2C_UpdateVIPInfo has no message class), so they keep their plain default state.
+    /// them (MSG_S2C_UpdateVIPInfo only tells of a change), so they keep their plain default state.
     /// </summary>
     public class VIPData : InstanceBase<VIPData>
     {
