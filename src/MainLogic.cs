@@ -1,4 +1,3 @@
-using UnityEngine;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.Friend;
@@ -45,7 +44,8 @@ public static class MainLogic
     /// </summary>
     public static void RequestAddFriend(FriendInfo friendInfo, bool showTips)
     {
-        // No first-commit message asks the server to add a friend, so the request is refused here.
-        Debug.LogError("MainLogic: no message carries a friend request, " + (friendInfo != null ? friendInfo.m_strRoleName : string.Empty) + " is not asked");
+        GameMsg_C2S_AddFriend msg = new GameMsg_C2S_AddFriend();
+        msg.m_nRoleID = friendInfo.m_nRoleID;
+        NetworkMgr.SendMsg(msg);
     }
 }

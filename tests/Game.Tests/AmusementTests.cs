@@ -398,7 +398,7 @@ public class AmusementTests
     }
 
     [Fact]
-    public void TheHeartbeatPartnerIsOfferedAsAFriendWithTheVipNameColourAndTheCardAskedFor()
+    public void TheHeartbeatPartnerIsOfferedAsAFriendWithTheVipNameColourAndTheCardAskedForAndConfirmAsksTheServer()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         NetworkStream server = Connect(listener);
@@ -417,6 +417,7 @@ public class AmusementTests
         Click(window, "BtnView");
         Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_GetPersonInfo).GetUInt());
         Click(window, "BtnConfirm");
+        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_AddFriend).GetUInt());
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_heartbeatmakefriend));
         Close(listener);
     }

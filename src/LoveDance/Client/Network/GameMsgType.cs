@@ -69,6 +69,8 @@ namespace LoveDance.Client.Network
         MSG_S2C_SaveDyePlanRes = NetMsgTypeDef.MSG_TYPE_PLAYER + 43,
         MSG_S2C_SyncTitleInfo = NetMsgTypeDef.MSG_TYPE_PLAYER + 44,
         MSG_S2C_UpdateRewardState = NetMsgTypeDef.MSG_TYPE_PLAYER + 45,
+        // The pose unlock request (PoseData.SendUnlockPose), which no first-commit line names.
+        MSG_C2S_UnlockPose = NetMsgTypeDef.MSG_TYPE_PLAYER + 46,
 
         // MSG_TYPE_QUEST
         MSG_S2C_AcceptQuestResult = NetMsgTypeDef.MSG_TYPE_QUEST + 1,
@@ -130,6 +132,8 @@ namespace LoveDance.Client.Network
         MSG_C2S_StarFriendProgress = NetMsgTypeDef.MSG_TYPE_FRIEND + 29,
         MSG_S2C_StarFriendProgress = NetMsgTypeDef.MSG_TYPE_FRIEND + 30,
         MSG_C2S_UpdateLBSPositon = NetMsgTypeDef.MSG_TYPE_FRIEND + 31,
+        // The friend request (MainLogic.RequestAddFriend), which no first-commit line names.
+        MSG_C2S_AddFriend = NetMsgTypeDef.MSG_TYPE_FRIEND + 32,
 
         // MSG_TYPE_MAIL
         MSG_S2C_UNREADMAIL = NetMsgTypeDef.MSG_TYPE_MAIL + 1,

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
-using UnityEngine;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Pose;
+using LoveDance.Client.Network;
+using LoveDance.Client.Network.Player;
 
 namespace LoveDance.Client.Logic.Pose
 {
@@ -75,8 +76,9 @@ namespace LoveDance.Client.Logic.Pose
         /// </summary>
         public static void SendUnlockPose(byte poseId)
         {
-            // No message type of the first commit asks the server to unlock a pose.
-            Debug.LogWarning("PoseData.SendUnlockPose: no message unlocks pose " + poseId);
+            GameMsg_C2S_UnlockPose msg = new GameMsg_C2S_UnlockPose();
+            msg.m_PoseID = poseId;
+            NetworkMgr.SendMsg(msg);
         }
     }
 }
