@@ -140,11 +140,11 @@ public class ActivityCenterUI_Control : UIWnd
     }
 
     /// <summary>
-    /// No message of the game claims the platform's own activity, so nothing is sent.
+    /// Claims the platform's own activity.
     /// </summary>
     public void RequestGetProprietaryReward()
     {
-        Debug.Log("ActivityCenterUI_Control.RequestGetProprietaryReward: no claim request");
+        NetworkMgr.SendMsg(new GameMsg_C2S_GetProprietaryReward());
     }
 
     private void OnGetDailyRechargeSpendRewardResult(GameMsgBase msg)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Logic.Activity;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Item;
 using LoveDance.Client.Data.Tips;
@@ -85,12 +86,13 @@ public class ActivityUI_ChargeRewardControl : MonoBehaviour
     }
 
     /// <summary>
-    /// No message of the game claims a total top-up tier (only its answer is named), so the click
-    /// sends nothing.
+    /// Claims the tier of that index; the answer marks it taken.
     /// </summary>
     public void ClickGetReward(int index)
     {
-        Debug.Log("ActivityUI_ChargeRewardControl.ClickGetReward " + index + ": no claim request");
+        GameMsg_C2S_GetCumulativeRechargeReward msg = new GameMsg_C2S_GetCumulativeRechargeReward();
+        msg.m_nIndex = index;
+        NetworkMgr.SendMsg(msg);
     }
 
     public void OnClickPreview(CItemInfo info)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using LoveDance.Client.Logic.Activity;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.Activity;
 using LoveDance.Client.Data.Item;
 
@@ -60,10 +61,10 @@ public class ActivityUI_OnLineTimeRewardControl : MonoBehaviour
         m_RewardPos = tempPos;
     }
 
-    //领取当前一步的奖励：游戏没有领取的请求消息（只有回复），所以不发送
+    //领取当前一步的奖励
     public void ClickGetReward()
     {
-        Debug.Log("ActivityUI_OnLineTimeRewardControl.ClickGetReward: no claim request");
+        NetworkMgr.SendMsg(new GameMsg_C2S_GetOnlineReward());
     }
 
     public void OnClickPreview(CItemInfo info)

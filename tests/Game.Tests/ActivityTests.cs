@@ -923,11 +923,14 @@ public class ActivityTests
     }
 
     [Fact]
-    public void TheTotalTopUpTiersReadyToTakeFollowTheServersNewTotalAndClaims()
+    public void TheTotalTopUpButtonsReadyTierIsClaimedFromTheServerAndTheTiersFollowItsTotalAndClaims()
     {
         NetMsgObserver observer = new NetMsgObserver();
         ActivityLogic.CreateLogic(observer).RegistNetMessage();
         observer.Enable();
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        TestServer server = new TestServer();
         try
         {
             NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
@@ -951,6 +954,17 @@ public class ActivityTests
             NetworkMgr.OnReceiveFrame(frame.ToArray());
             bool notAllGot;
             Assert.Equal(1, AllActivityData.GetChargeRewardNum(out notAllGot));
+            UIMgr.ShowUISync(UIFlag.ui_world);
+            TestUtil.Frames(2);
+            Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_CumulativeRechargeCtrl"));
+            foreach (ActivityUI_ChargeRewardLevItem row in Object.FindObjectsOfType(typeof(ActivityUI_ChargeRewardLevItem)))
+            {
+                if (TestUtil.Get<ChargeRewardInfo>(row, "m_info").m_nIndex == 100)
+                {
+                    Click(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn"));
+                }
+            }
+            Assert.Equal(100, server.Sent()[GameMsgType.MSG_C2S_GetCumulativeRechargeReward].GetInt());
 
             NetWriteBuffer total = Frame(GameMsgType.MSG_S2C_UpdateCumulativeRechargeNum);
             total.PutInt(600);
@@ -964,20 +978,24 @@ public class ActivityTests
         }
         finally
         {
+            server.Dispose();
             observer.Disable();
             AllActivityData.m_AllActList.Clear();
             AllActivityData.m_ChargeRewardInfo = null;
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
         }
     }
 
     [Fact]
-    public void TheOnlineRewardButtonOpensTheCentreOnTheServersOnlineStepsWithTheirRewards()
+    public void TheOnlineRewardButtonOpensTheCentreOnTheServersOnlineStepsWithTheirRewardsAndAReadyOneIsClaimed()
     {
         NetMsgObserver observer = new NetMsgObserver();
         ActivityLogic.CreateLogic(observer).RegistNetMessage();
         observer.Enable();
         UIMgr.DestoryAllUI();
         StaticData.LoadStaticData(StaticData.DataDir);
+        TestServer server = new TestServer();
         try
         {
             NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
@@ -1003,9 +1021,12 @@ public class ActivityTests
             ActivityUI_OnLineTimeRewardItem row = (ActivityUI_OnLineTimeRewardItem)Object.FindObjectsOfType(typeof(ActivityUI_OnLineTimeRewardItem))[0];
             Assert.True(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn").isEnabled);
             Assert.Equal(2, TestUtil.Get<UISimpleGrid>(row, "m_RewardsGrid").transform.childCount);     // the item and the money
+            Click(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn"));
+            Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_GetOnlineReward));
         }
         finally
         {
+            server.Dispose();
             observer.Disable();
             AllActivityData.m_AllActList.Clear();
             AllActivityData.m_OnLineTimeInfo = new OnLineTimeInfo();

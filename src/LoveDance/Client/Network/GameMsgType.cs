@@ -289,6 +289,11 @@ namespace LoveDance.Client.Network
         MSG_C2S_GetLuckyStarInfo = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 79,
         // The love fund request (LoveFundLogic), which no first-commit line names.
         MSG_C2S_GetInvestorReceiveState = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 80,
+        // The claims of a total top-up tier, the online-time step and the platform's own activity
+        // (their panels), which no first-commit line names.
+        MSG_C2S_GetCumulativeRechargeReward = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 81,
+        MSG_C2S_GetOnlineReward = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 82,
+        MSG_C2S_GetProprietaryReward = NetMsgTypeDef.MSG_TYPE_ACTIVITY + 83,
 
         // MSG_TYPE_DANCEGROUP
         MSG_S2C_DanceGroupInfo = NetMsgTypeDef.MSG_TYPE_DANCEGROUP + 1,
