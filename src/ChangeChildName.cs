@@ -1,4 +1,5 @@
 using UnityEngine;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.Child;
 
 /// <summary>
@@ -23,5 +24,25 @@ public class ChangeChildName : MonoBehaviour
         {
             m_NameInput.text = childAttr.StrChildName;
         }
+    }
+
+    /// <summary>
+    /// Asks the server to give the child the name typed; its answer (the child's operate part)
+    /// renames the child and hides the panel.
+    /// </summary>
+    void OnClickConfirm()
+    {
+        if (m_ChildAttr != null && m_NameInput != null)
+        {
+            GameMsg_C2S_ChangeChildName msg = new GameMsg_C2S_ChangeChildName();
+            msg.m_ChildID = m_ChildAttr.ChildID;
+            msg.m_strChildName = m_NameInput.text;
+            NetworkMgr.SendMsg(msg);
+        }
+    }
+
+    void OnClickCancel()
+    {
+        gameObject.SetActive(false);
     }
 }

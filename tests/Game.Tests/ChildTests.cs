@@ -183,6 +183,36 @@ public class ChildTests : System.IDisposable
         Assert.Equal(11u, m_Server.Sent()[GameMsgType.MSG_C2S_SendAwayChild].GetUInt());
     }
 
+    // A slot's rename button opens the rename panel on the child's name; its confirm asks the
+    // server for the name typed, and the server's answer renames the child and hides the panel.
+    [Fact]
+    public void RenamingAChildAsksTheServerWhoseAnswerRenamesIt()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_adventure);
+        TestUtil.Frames(3);
+        TestServer.Receive(HomeInfo(0, 0));
+        ChildOperateBase slot = TestUtil.Get<ChildOperateBase[]>(UIMgr.GetUIWnd(UIFlag.ui_childhome), "m_OperateBase")[0];
+        Click(slot, "ChangeNameBtn");
+        ChangeChildName panel = TestUtil.Get<ChangeChildName>(slot, "m_ChildChangeNameObj");
+        UIInput input = TestUtil.Get<UIInput>(panel, "m_NameInput");
+        Assert.Equal("Lily", input.text);
+
+        input.text = "Mia";
+        m_Server.Sent();
+        Click(panel, "BtnConfirm");
+        NetReadBuffer asked = m_Server.Sent()[GameMsgType.MSG_C2S_ChangeChildName];
+        Assert.Equal(11u, asked.GetUInt());
+        Assert.Equal("Mia", asked.GetPerfixString());
+
+        NetWriteBuffer renamed = TestServer.Frame(GameMsgType.MSG_S2C_ChangeChildNameRes);
+        renamed.PutByte(0);
+        renamed.PutUInt(11);
+        renamed.PutString("Mia");
+        TestServer.Receive(renamed);
+        Assert.Equal("Mia", TestUtil.Get<UILabel>(slot, "m_ChildName").text);
+        Assert.False(panel.gameObject.activeSelf);
+    }
+
     // The cutscene's scene takes the world scene's place, the main player standing at the male
     // place of its stand; closing it brings one world scene back.
     [Fact]
