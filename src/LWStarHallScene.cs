@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,35 +6,18 @@ using UnityEngine;
 /// </summary>
 public class LWStarHallScene : MonoBehaviour
 {
-    private List<PlayerBase> m_FamePlayers = new List<PlayerBase>();
-    private bool m_ShowTitle = false;
-
     /// <summary>
-    /// A fame role standing in the hall; its title follows the panel's switch.
+    /// Shows or hides the titles of the roles standing in the hall's scene.
     /// </summary>
-    public void AddFamePlayer(PlayerBase player)
-    {
-        if (player != null && !m_FamePlayers.Contains(player))
-        {
-            m_FamePlayers.Add(player);
-            EnablePlayerTitle(player, m_ShowTitle);
-        }
-    }
-
     public void ShowPlayerTitle(bool isShow)
     {
-        m_ShowTitle = isShow;
-        for (int i = 0; i < m_FamePlayers.Count; i++)
+        PlayerBase[] players = GetComponentsInChildren<PlayerBase>();
+        for (int i = 0; i < players.Length; i++)
         {
-            EnablePlayerTitle(m_FamePlayers[i], isShow);
-        }
-    }
-
-    private static void EnablePlayerTitle(PlayerBase player, bool isShow)
-    {
-        if (player != null && player.RoleTitle != null)
-        {
-            player.RoleTitle.EnableTitle(isShow);
+            if (players[i].RoleTitle != null)
+            {
+                players[i].RoleTitle.EnableTitle(isShow);
+            }
         }
     }
 }

@@ -99,33 +99,7 @@ public class ActivityTests
         listener.Stop();
     }
 
-    // The body of the first frame of the type the client has sent since the last call.
-    static NetReadBuffer SentBody(NetworkStream server, GameMsgType type)
-    {
-        Thread.Sleep(20);
-        NetReadBuffer found = null;
-        while (server.DataAvailable)
-        {
-            int length = server.ReadByte() | (server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += server.Read(frame, n, length - n);
-            }
-            if (found == null && (GameMsgType)(frame[0] | (frame[1] << 8)) == type)
-            {
-                found = new NetReadBuffer(frame, 2, length - 2);
-            }
-        }
-        return found;
-    }
 
-    static NetWriteBuffer Frame(GameMsgType type)
-    {
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)type);
-        return frame;
-    }
 
     static void Click(Component button)
     {
@@ -137,7 +111,7 @@ public class ActivityTests
     // left, the daily reward not taken, 50 bound coins a day.
     static byte[] MonthCardInfo(byte state, byte gotGift)
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_RequestMonthCardRes);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_RequestMonthCardRes);
         frame.PutByte(state);
         frame.PutInt(1000000);
         frame.PutInt(1000000 + 10 * 86400);
@@ -162,7 +136,7 @@ public class ActivityTests
         {
             UIMgr.ShowUISync(UIFlag.ui_special_discount);
             TestUtil.Frames(2);
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_RequestMonthCard));
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestMonthCard));
             UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_special_discount);
             MonthCard_Control card = TestUtil.Get<MonthCard_Control>(wnd, "m_MonthCardControl");
 
@@ -173,8 +147,8 @@ public class ActivityTests
             Assert.False(TestUtil.Get<UIImageButton>(card, "m_btnDredge").isEnabled);     // opened, no renewal
 
             Click(claim);
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetMonthCardRewards));
-            NetWriteBuffer got = Frame(GameMsgType.MSG_S2C_GetMonthCardRewardsSuc);
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_GetMonthCardRewards));
+            NetWriteBuffer got = TestServer.Frame(GameMsgType.MSG_S2C_GetMonthCardRewardsSuc);
             got.PutByte(1);
             NetworkMgr.OnReceiveFrame(got.ToArray());
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
@@ -189,7 +163,7 @@ public class ActivityTests
     // three left, 100 gold and item 10002.
     static byte[] GiftPackConfig()
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetDiscountGiftConfigResult);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetDiscountGiftConfigResult);
         frame.PutBool(true);
         frame.PutUShort(1);
         frame.PutInt(7);
@@ -218,9 +192,9 @@ public class ActivityTests
             UIMgr.ShowUISync(UIFlag.ui_special_discount);
             TestUtil.Frames(2);
             UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_special_discount);
-            SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig);
+            TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig);
             Click(TestUtil.Get<SpecialDiscountTabItem[]>(wnd, "m_Tabs")[1]);
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig));
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDiscountGiftConfig));
             Assert.True(TestUtil.Get<GameObject>(wnd, "m_GiftPackPage").activeSelf);
 
             NetworkMgr.OnReceiveFrame(GiftPackConfig());
@@ -237,8 +211,8 @@ public class ActivityTests
             Click(TestUtil.Get<UIImageButton>(pack, "m_BuyBtn"));
             Assert.True(box.activeSelf);
             box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
-            Assert.Equal(7, SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId).GetInt());
-            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyDiscountGiftOrderIdSuc);
+            Assert.Equal(7, TestServer.SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId).GetInt());
+            NetWriteBuffer order = TestServer.Frame(GameMsgType.MSG_S2C_BuyDiscountGiftOrderIdSuc);
             order.PutInt(0);
             order.PutString("A123");
             NetworkMgr.OnReceiveFrame(order.ToArray());
@@ -257,7 +231,7 @@ public class ActivityTests
 
     static byte[] RechargeLimits(int age, int single, int monthly, int monthlyMax)
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_SyncAdultRechargeRes);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_SyncAdultRechargeRes);
         frame.PutBool(false);
         frame.PutInt(single);
         frame.PutInt(monthly);
@@ -300,7 +274,7 @@ public class ActivityTests
             NetworkMgr.OnReceiveFrame(RechargeLimits(15, 10000, 0, 20000));       // nothing left this month
             Click(buy);
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("AntiAddictionNew_MonthlyRechargeOver", 200), boxText.text);
-            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId));
+            Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_BuyDiscountGiftOrderId));
         }
         finally
         {
@@ -362,10 +336,10 @@ public class ActivityTests
             Assert.Equal(2, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
             Assert.Equal(AwardType.Recharge, first);
 
-            SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
+            TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
             Click(TestUtil.Get<UIImageButton>(Row(1), "m_GetRewardBtn"));
-            Assert.Equal(1, SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
-            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            Assert.Equal(1, TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
+            NetWriteBuffer answer = TestServer.Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
             answer.PutInt(1);
             answer.PutInt(0);
             NetworkMgr.OnReceiveFrame(answer.ToArray());
@@ -373,7 +347,7 @@ public class ActivityTests
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("SpendReward_AlreadyGet"), TestUtil.Get<UILabel>(Row(1), "m_BtnWord").text);
             Assert.Equal(1, AllActivityData.GetSpendRewardDayNum(out notAllGot, out first));
 
-            answer = Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
+            answer = TestServer.Frame(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult);
             answer.PutInt(3);
             answer.PutInt(2);       // refused: tier 3 stays to take
             NetworkMgr.OnReceiveFrame(answer.ToArray());
@@ -442,14 +416,14 @@ public class ActivityTests
             Click(gold.CheckBox);
             Click(wnd.transform.Find("m_ConfirmBtn"));
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseEnough"), boxText.text);
-            SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            TestServer.SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
             box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
-            NetReadBuffer sent = SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
+            NetReadBuffer sent = TestServer.SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
             Assert.Equal(30002u, sent.GetUInt());
             Assert.Equal(1, sent.GetUShort());
             Assert.Equal(9u, sent.GetUInt());
 
-            NetWriteBuffer answer = Frame(GameMsgType.MSG_S2C_OpenOptionalBoxRes);
+            NetWriteBuffer answer = TestServer.Frame(GameMsgType.MSG_S2C_OpenOptionalBoxRes);
             answer.PutByte(0);
             NetworkMgr.OnReceiveFrame(answer.ToArray());
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_optional_box));
@@ -507,7 +481,7 @@ public class ActivityTests
             UIMgr.ShowUISync(UIFlag.ui_theme_activity, 1);
             TestUtil.Frames(2);
             Assert.True(TestUtil.Get<ThemeActivityUIControl>(UIMgr.GetUIWnd(UIFlag.ui_theme_activity), "m_ThemeActivityPage_1").gameObject.activeSelf);
-            NetWriteBuffer over = Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
+            NetWriteBuffer over = TestServer.Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
             over.PutBool(false);
             NetworkMgr.OnReceiveFrame(over.ToArray());
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("ThemeActivityTimeOver"), box.transform.Find("m_TipsLabel").GetComponent<UILabel>().text);
@@ -525,7 +499,7 @@ public class ActivityTests
     // The grow month card as the server offers it: 30.00, not bought, on sale.
     static byte[] GrowMonthCardInfo()
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetGrowMonthCardInfoResult);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetGrowMonthCardInfoResult);
         frame.PutInt(3000);
         frame.PutInt(2);
         frame.PutUInt(30);
@@ -555,21 +529,21 @@ public class ActivityTests
         {
             UIMgr.ShowUISync(UIFlag.ui_special_discount);
             TestUtil.Frames(2);
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetGrowMonthCardInfo));
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_GetGrowMonthCardInfo));
             NetworkMgr.OnReceiveFrame(GrowMonthCardInfo());
             GrowMonthCard_Control card = TestUtil.Get<GrowMonthCard_Control>(UIMgr.GetUIWnd(UIFlag.ui_special_discount), "m_GrowMonthCardControl");
 
             int paid = BillingService.Requests.Count;
             Click(TestUtil.Get<UIImageButton>(card, "m_btnDredge"));
             box.transform.Find("m_YesButton").gameObject.SendMessage("OnClick");
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_BuyGrowMonthCardOrderId));
-            NetWriteBuffer order = Frame(GameMsgType.MSG_S2C_BuyGrowMonthCardOrderIdSuc);
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_BuyGrowMonthCardOrderId));
+            NetWriteBuffer order = TestServer.Frame(GameMsgType.MSG_S2C_BuyGrowMonthCardOrderIdSuc);
             order.PutInt(0);
             order.PutString("G9");
             NetworkMgr.OnReceiveFrame(order.ToArray());
             Assert.Equal(paid + 1, BillingService.Requests.Count);
             Assert.StartsWith("BuyGrowMonthCardOrderId", BillingService.Requests[paid]);
-            Assert.Null(SentBody(server, GameMsgType.MSG_C2S_OpenGrowMonthCard));      // unpaid: the card is not opened
+            Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_OpenGrowMonthCard));      // unpaid: the card is not opened
         }
         finally
         {
@@ -739,11 +713,11 @@ public class ActivityTests
         {
             UIMgr.ShowUISync(UIFlag.ui_mishu, (int)MishuType.EVERYDAY);
             TestUtil.Frames(2);
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetActivenessData));
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_GetActivenessData));
             ActivenessUI_Controller panel = TestUtil.Get<ActivenessUI_Controller>(UIMgr.GetUIWnd(UIFlag.ui_mishu), "m_ActivenessCtrl");
             Assert.Equal("0", TestUtil.Get<UILabel>(panel, "m_DailyActiveness").text);
 
-            NetWriteBuffer data = Frame(GameMsgType.MSG_S2C_GetActivenessDataRes);
+            NetWriteBuffer data = TestServer.Frame(GameMsgType.MSG_S2C_GetActivenessDataRes);
             data.PutInt(30);                // today's points
             data.PutInt(120);               // this week's
             data.PutUShort(1);              // one daily tier: index 4 at 20 points, 100 coins, no items
@@ -764,13 +738,13 @@ public class ActivityTests
             Assert.True(TestUtil.Get<GameObject>(tier, "m_ReachedObj").activeSelf);
             Assert.Equal(120f, TestUtil.Get<UISprite>(panel, "m_ProgressSprite").transform.localScale.x);
 
-            NetWriteBuffer claimed = Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
+            NetWriteBuffer claimed = TestServer.Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
             claimed.PutString("");
             claimed.PutBool(false);
             claimed.PutUShort(5);           // no such tier: nothing to show
             NetworkMgr.OnReceiveFrame(claimed.ToArray());
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_reward));
-            claimed = Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
+            claimed = TestServer.Frame(GameMsgType.MSG_S2C_GetActivenessRewardRes);
             claimed.PutString("");
             claimed.PutBool(false);
             claimed.PutUShort(4);
@@ -789,7 +763,7 @@ public class ActivityTests
     // then no hall pictures. cut drops the last bytes, as a frame broken on the way.
     static byte[] AllActivities(int cut)
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
         frame.PutUShort(1);
         frame.PutByte((byte)ActivityType.Activity_ExpenseAndRecharge);
         frame.PutBool(false);
@@ -831,9 +805,9 @@ public class ActivityTests
             Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
             Assert.True(TestUtil.Get<UIImageButton>(Row(7), "m_GetRewardBtn").isEnabled);     // 300 of 100 topped up
 
-            SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
+            TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
             Click(TestUtil.Get<UIImageButton>(Row(7), "m_GetRewardBtn"));
-            Assert.Equal(7, SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
+            Assert.Equal(7, TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward).GetInt());
         }
         finally
         {
@@ -853,7 +827,7 @@ public class ActivityTests
         {
             NetworkMgr.OnReceiveFrame(AllActivities(0));
             Assert.True(AllActivityData.isOpened(ActivityType.Activity_ExpenseAndRecharge));
-            NetWriteBuffer none = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            NetWriteBuffer none = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
             none.PutUShort(0);
             none.PutUShort(0);
             NetworkMgr.OnReceiveFrame(none.ToArray());
@@ -872,18 +846,14 @@ public class ActivityTests
     [Fact]
     public void TheServersThemeConfigOpensTheThemeWindowFromTheWorldBarOnItsPageWithItsTimeAndRankings()
     {
-        NetMsgObserver observer = new NetMsgObserver();
-        ActivityLogic.CreateLogic(observer).RegistNetMessage();
-        observer.Enable();
-        UIMgr.DestoryAllUI();
-        StaticData.LoadStaticData(StaticData.DataDir);
+        NetMsgObserver observer = HallObserver();
         LoveDance.Client.Network.SystemSetting.SystemManager.SysMgr.SetFunctionState(FunctionSwitch.ThemeActivity, true);
         LoveDance.Client.Logic.Guide.NewGuideData.SetUnlockState((uint)UnlockFuncType.ThemeActivity, true);
         try
         {
             UIMgr.ShowUISync(UIFlag.ui_world);
             TestUtil.Frames(2);
-            NetWriteBuffer config = Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
+            NetWriteBuffer config = TestServer.Frame(GameMsgType.MSG_S2C_ThemeActivity_ConfigRes);
             config.PutBool(true);
             config.PutInt(2);       // the second page
             config.PutInt(1);       // the collecting ranking open
@@ -925,15 +895,11 @@ public class ActivityTests
     [Fact]
     public void TheTotalTopUpButtonsReadyTierIsClaimedFromTheServerAndTheTiersFollowItsTotalAndClaims()
     {
-        NetMsgObserver observer = new NetMsgObserver();
-        ActivityLogic.CreateLogic(observer).RegistNetMessage();
-        observer.Enable();
-        UIMgr.DestoryAllUI();
-        StaticData.LoadStaticData(StaticData.DataDir);
+        NetMsgObserver observer = HallObserver();
         TestServer server = new TestServer();
         try
         {
-            NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
             frame.PutUShort(1);
             frame.PutByte((byte)ActivityType.Activity_ChargeReward);
             frame.PutBool(true);
@@ -966,11 +932,11 @@ public class ActivityTests
             }
             Assert.Equal(100, server.Sent()[GameMsgType.MSG_C2S_GetCumulativeRechargeReward].GetInt());
 
-            NetWriteBuffer total = Frame(GameMsgType.MSG_S2C_UpdateCumulativeRechargeNum);
+            NetWriteBuffer total = TestServer.Frame(GameMsgType.MSG_S2C_UpdateCumulativeRechargeNum);
             total.PutInt(600);
             NetworkMgr.OnReceiveFrame(total.ToArray());
             Assert.Equal(2, AllActivityData.GetChargeRewardNum(out notAllGot));
-            NetWriteBuffer claimed = Frame(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc);
+            NetWriteBuffer claimed = TestServer.Frame(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc);
             claimed.PutInt(100);
             NetworkMgr.OnReceiveFrame(claimed.ToArray());
             Assert.Equal(1, AllActivityData.GetChargeRewardNum(out notAllGot));
@@ -990,15 +956,11 @@ public class ActivityTests
     [Fact]
     public void TheOnlineRewardButtonOpensTheCentreOnTheServersOnlineStepsWithTheirRewardsAndAReadyOneIsClaimed()
     {
-        NetMsgObserver observer = new NetMsgObserver();
-        ActivityLogic.CreateLogic(observer).RegistNetMessage();
-        observer.Enable();
-        UIMgr.DestoryAllUI();
-        StaticData.LoadStaticData(StaticData.DataDir);
+        NetMsgObserver observer = HallObserver();
         TestServer server = new TestServer();
         try
         {
-            NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+            NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
             frame.PutUShort(1);
             frame.PutByte((byte)ActivityType.Activity_OnLineTime);
             frame.PutBool(false);
@@ -1039,7 +1001,7 @@ public class ActivityTests
     // fill writes it, and its picture in the activity hall.
     static byte[] OneActivity(ActivityType type, System.Action<NetWriteBuffer> fill)
     {
-        NetWriteBuffer frame = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
         frame.PutUShort(1);
         frame.PutByte((byte)type);
         frame.PutBool(false);
@@ -1092,7 +1054,7 @@ public class ActivityTests
 
     static void CloseHall(NetMsgObserver observer)
     {
-        NetWriteBuffer none = Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
+        NetWriteBuffer none = TestServer.Frame(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc);
         none.PutUShort(0);
         none.PutUShort(0);
         NetworkMgr.OnReceiveFrame(none.ToArray());
@@ -1233,10 +1195,10 @@ public class ActivityTests
             }));
             ActivityUI_OldUserReturnControl panel = Assert.Single(Shown<ActivityUI_OldUserReturnControl>());
             Assert.Equal(Date(1765000000) + " to " + Date(1800000000), TestUtil.Get<UILabel>(panel, "m_ActivityTime").text);
-            SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare);
+            TestServer.SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare);
             Click(TestUtil.Get<UIImageButton>(panel, "m_BtnShare"));
-            Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare));
-            NetWriteBuffer failed = Frame(GameMsgType.MSG_S2C_PlayerReturnShareResult);
+            Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_PlayerReturnShare));
+            NetWriteBuffer failed = TestServer.Frame(GameMsgType.MSG_S2C_PlayerReturnShareResult);
             failed.PutInt(1);
             NetworkMgr.OnReceiveFrame(failed.ToArray());
             Assert.True(box.activeSelf);

@@ -33,33 +33,7 @@ public class AmusementTests
         listener.Stop();
     }
 
-    // The body of the first frame of the type the client has sent since the last call.
-    static NetReadBuffer SentBody(NetworkStream server, GameMsgType type)
-    {
-        Thread.Sleep(20);
-        NetReadBuffer found = null;
-        while (server.DataAvailable)
-        {
-            int length = server.ReadByte() | (server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += server.Read(frame, n, length - n);
-            }
-            if (found == null && (GameMsgType)(frame[0] | (frame[1] << 8)) == type)
-            {
-                found = new NetReadBuffer(frame, 2, length - 2);
-            }
-        }
-        return found;
-    }
 
-    static NetWriteBuffer Frame(GameMsgType type)
-    {
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)type);
-        return frame;
-    }
 
     static void Click(Component window, string path)
     {
@@ -84,9 +58,9 @@ public class AmusementTests
 
         UIMgr.ShowUISync(UIFlag.ui_amusementhall);
         TestUtil.Frames(2);
-        Assert.Equal(0, SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList).GetUShort());
+        Assert.Equal(0, TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList).GetUShort());
 
-        NetWriteBuffer list = Frame(GameMsgType.MSG_S2C_GetAmuseRoomListRes);
+        NetWriteBuffer list = TestServer.Frame(GameMsgType.MSG_S2C_GetAmuseRoomListRes);
         list.PutUShort(0);              // page
         list.PutUShort(1);              // rooms in all
         list.PutUShort(1);
@@ -116,20 +90,20 @@ public class AmusementTests
         Assert.Equal("1/1", TestUtil.Get<UILabel>(hall, "m_Page").text);
 
         room.SendMessage("OnClick");
-        Assert.Equal(7u, SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom).GetUInt());
-        NetWriteBuffer needPwd = Frame(GameMsgType.MSG_S2C_AmuseRoomRequirePwd);
+        Assert.Equal(7u, TestServer.SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom).GetUInt());
+        NetWriteBuffer needPwd = TestServer.Frame(GameMsgType.MSG_S2C_AmuseRoomRequirePwd);
         needPwd.PutUInt(7);
         NetworkMgr.OnReceiveFrame(needPwd.ToArray());
         AmusementHall_Password pwd = TestUtil.Get<AmusementHall_Password>(hall, "m_RoomPwd");
         Assert.True(pwd.gameObject.activeSelf);
         TestUtil.Get<UIInput>(pwd, "m_InputPwd").text = "abc";
         Click(pwd, "BtnConfirm");
-        NetReadBuffer enter = SentBody(server, GameMsgType.MSG_C2S_RequestEnterAmusementRoom);
+        NetReadBuffer enter = TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestEnterAmusementRoom);
         Assert.Equal(7u, enter.GetUInt());
         Assert.Equal("abc", enter.GetPerfixString());
         Assert.False(pwd.gameObject.activeSelf);
 
-        NetWriteBuffer wrong = Frame(GameMsgType.MSG_S2C_EnterAmuseRoomFail);
+        NetWriteBuffer wrong = TestServer.Frame(GameMsgType.MSG_S2C_EnterAmuseRoomFail);
         wrong.PutString("AmuseRoom_PwdError");
         NetworkMgr.OnReceiveFrame(wrong.ToArray());
         Assert.Equal(new[] { "The password is wrong." }, s_Tips.ToArray());
@@ -147,7 +121,7 @@ public class AmusementTests
         LoveDance.Client.Logic.Adventure.AdventureLogic.CreateLogic(observer).RegistNetMessage();
         LoveDance.Client.Logic.MiShu.QuestLogic.CreateLogic(observer).RegistNetMessage();
         observer.Enable();
-        NetWriteBuffer state = Frame(GameMsgType.MSG_S2C_GetQuestStateRes);     // at login: quest 101 under way
+        NetWriteBuffer state = TestServer.Frame(GameMsgType.MSG_S2C_GetQuestStateRes);     // at login: quest 101 under way
         state.PutUShort(1);
         state.PutUShort(101);
         state.PutUShort((ushort)LoveDance.Client.Data.MiShu.QuestState.Doing);
@@ -155,7 +129,7 @@ public class AmusementTests
 
         UIMgr.ShowUISync(UIFlag.ui_adventure);
         TestUtil.Frames(3);
-        NetWriteBuffer config = Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
+        NetWriteBuffer config = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
         config.PutBool(true);
         config.PutBool(true);               // the quests open
         foreach (int n in new[] { 0, 1, 0, 0, 0, 0, 0, 500 })
@@ -185,7 +159,7 @@ public class AmusementTests
         NetworkMgr.OnReceiveFrame(config.ToArray());
         Component adventure = UIMgr.GetUIWnd(UIFlag.ui_adventure);
         Click(adventure, "m_QuestBtn");
-        NetWriteBuffer quests = Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
+        NetWriteBuffer quests = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestQuestInfoRes);
         quests.PutUShort(1);
         foreach (int n in new[] { 101, 0, 1, 0, (int)LoveDance.Client.Network.Adventure.AdventureQuestState.Accepted })
         {
@@ -193,14 +167,14 @@ public class AmusementTests
         }
         NetworkMgr.OnReceiveFrame(quests.ToArray());
         TestUtil.Frames(2);
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList));
 
         AdventureQuestItem quest = Assert.Single(adventure.GetComponentsInChildren<AdventureQuestItem>());
         Click(quest, "m_JumpBtn");
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_amusementhall));
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_adventure));
         TestUtil.Frames(2);
-        Assert.Equal(0, SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList).GetUShort());
+        Assert.Equal(0, TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList).GetUShort());
         Click(UIMgr.GetUIWnd(UIFlag.ui_amusementhall), "BtnBack");
         TestUtil.Frames(2);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_adventure));
@@ -220,7 +194,7 @@ public class AmusementTests
         UIMgr.ShowUISync(UIFlag.ui_amusementhall);
         TestUtil.Frames(2);
         AmusementHall_Control hall = (AmusementHall_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementhall);
-        SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList);
+        TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestAmusementRoomList);
 
         Click(hall, "BtnCreate");
         AmusementHall_Create create = TestUtil.Get<AmusementHall_Create>(hall, "m_RoomCreate");
@@ -231,11 +205,11 @@ public class AmusementTests
         Assert.True(TestUtil.Get<UIImageButton>(create, "m_goSureBtn").isEnabled);
         TestUtil.Get<UIInput>(create, "m_InputPwd").text = "\u5bc6\u7801";
         Click(create, "m_goSureBtn");
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_RequestCreateAmusementRoom));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestCreateAmusementRoom));
         Assert.Equal(new[] { "The password may not contain Chinese characters." }, s_Tips.ToArray());
         TestUtil.Get<UIInput>(create, "m_InputPwd").text = "pw";
         Click(create, "m_goSureBtn");
-        NetReadBuffer created = SentBody(server, GameMsgType.MSG_C2S_RequestCreateAmusementRoom);
+        NetReadBuffer created = TestServer.SentBody(server, GameMsgType.MSG_C2S_RequestCreateAmusementRoom);
         Assert.Equal(2, created.GetByte());
         Assert.Equal(1, created.GetByte());
         Assert.Equal("My Room", created.GetPerfixString());
@@ -248,11 +222,11 @@ public class AmusementTests
         TestUtil.Get<UIInput>(find, "m_InputRoomId").text = "abc";
         Click(find, "BtnFind");
         Assert.False(find.gameObject.activeSelf);
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom));
         Click(hall, "BtnFind");
         TestUtil.Get<UIInput>(find, "m_InputRoomId").text = "12";
         Click(find, "BtnFind");
-        Assert.Equal(12u, SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom).GetUInt());
+        Assert.Equal(12u, TestServer.SentBody(server, GameMsgType.MSG_C2S_TryEnterAmusementRoom).GetUInt());
 
         Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", OnTips);
         Close(listener);
@@ -298,7 +272,7 @@ public class AmusementTests
         TestUtil.Frames(2);
         AmusementUI_InteractMainCtrl interact = ((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementroom)).InteractMainCtrl;
 
-        NetWriteBuffer invite = Frame(GameMsgType.MSG_S2C_InteractRequest);
+        NetWriteBuffer invite = TestServer.Frame(GameMsgType.MSG_S2C_InteractRequest);
         invite.PutUInt(9);
         invite.PutByte(1);              // a hug
         invite.PutBool(true);           // the player decides
@@ -308,7 +282,7 @@ public class AmusementTests
         Assert.Equal("Amy invites you to Hug.", TestUtil.Get<UILabel>(accept, "m_LabelContent").text);
 
         Click(accept, "BtnYes");
-        NetReadBuffer agree = SentBody(server, GameMsgType.MSG_C2S_AgreeInteractRequest);
+        NetReadBuffer agree = TestServer.SentBody(server, GameMsgType.MSG_C2S_AgreeInteractRequest);
         Assert.Equal(0, agree.GetByte());
         Assert.True(agree.GetBool());
         Assert.Equal("Hug", agree.GetPerfixString());
@@ -343,19 +317,19 @@ public class AmusementTests
         Messenger<uint>.Broadcast("AMUSEMENT_INTERACT_PLAYER_EVT", 9);
         actions.RequestChooseInteractAction(1);
         Assert.Equal("The other player is busy.", TestUtil.Get<string>(toast, "m_Current"));
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction));
 
         amy.m_PoseAniID = 0;
         Messenger<uint>.Broadcast("AMUSEMENT_INTERACT_PLAYER_EVT", 9);
         actions.RequestChooseInteractAction(1);
-        NetReadBuffer choose = SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction);
+        NetReadBuffer choose = TestServer.SentBody(server, GameMsgType.MSG_C2S_ChooseInteractAction);
         Assert.Equal(9u, choose.GetUInt());
         Assert.Equal(1, choose.GetByte());
-        NetWriteBuffer refused = Frame(GameMsgType.MSG_S2C_ChooseRes);
+        NetWriteBuffer refused = TestServer.Frame(GameMsgType.MSG_S2C_ChooseRes);
         refused.PutByte(3);
         NetworkMgr.OnReceiveFrame(refused.ToArray());
         Assert.Equal(new[] { "The other player can not interact now." }, s_Tips.ToArray());
-        NetWriteBuffer asked = Frame(GameMsgType.MSG_S2C_ChooseRes);
+        NetWriteBuffer asked = TestServer.Frame(GameMsgType.MSG_S2C_ChooseRes);
         asked.PutByte(0);
         NetworkMgr.OnReceiveFrame(asked.ToArray());
         Assert.Equal("Waiting for an answer...", TestUtil.Get<UILabel>(interact.AutoPathingInstance, "m_ContentLabel").text);
@@ -383,11 +357,11 @@ public class AmusementTests
         Assert.Equal("Amy", TestUtil.Get<UILabel>(amy, "m_LabelName").text);
         Click(invite, "BtnInvite");
         Assert.Equal(new[] { "Pick the players to invite first." }, s_Tips.ToArray());
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle));
 
         amy.SendMessage("OnClick");     // ticked
         Click(invite, "BtnInvite");
-        NetReadBuffer sent = SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle);
+        NetReadBuffer sent = TestServer.SentBody(server, GameMsgType.MSG_C2S_InviteCarpoolVehicle);
         Assert.Equal((ushort)SceneMove.Amusement, sent.GetUShort());
         Assert.Equal(1, sent.GetUShort());
         Assert.Equal(9u, sent.GetUInt());
@@ -415,9 +389,9 @@ public class AmusementTests
         Assert.Equal(LoveDance.Client.Logic.VIP.VIPData.GetVIPNameColor(3, Color.white), name.color);
         Assert.NotEqual(Color.white, name.color);
         Click(window, "BtnView");
-        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_GetPersonInfo).GetUInt());
+        Assert.Equal(9u, TestServer.SentBody(server, GameMsgType.MSG_C2S_GetPersonInfo).GetUInt());
         Click(window, "BtnConfirm");
-        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_AddFriend).GetUInt());
+        Assert.Equal(9u, TestServer.SentBody(server, GameMsgType.MSG_C2S_AddFriend).GetUInt());
         Assert.False(UIMgr.IsUIShowing(UIFlag.ui_heartbeatmakefriend));
         Close(listener);
     }
@@ -444,12 +418,12 @@ public class AmusementTests
         marker.gameObject.SetActive(false);
         unbound.InitSelectItem(0, select);      // no role: never valid
         unbound.SendMessage("OnSelectPartner");
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_SelectPartner));
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_SelectPartner));
         marker.InitSelectItem(9, select);
         marker.ShowSelectItem();
         Assert.True(marker.gameObject.activeSelf);
         marker.SendMessage("OnSelectPartner");
-        Assert.Equal(9u, SentBody(server, GameMsgType.MSG_C2S_SelectPartner).GetUInt());
+        Assert.Equal(9u, TestServer.SentBody(server, GameMsgType.MSG_C2S_SelectPartner).GetUInt());
         Assert.False(marker.gameObject.activeSelf);
 
         LoveDance.Client.Logic.Room.RoomData.DestroyRoom();
@@ -495,9 +469,9 @@ public class AmusementTests
         Assert.Equal(PlayerStyleType.Amusement, me.CurrentStyle);
 
         root.SendMessage("OnClickItem", swing);
-        Assert.Null(SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction));     // asked once there
+        Assert.Null(TestServer.SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction));     // asked once there
         TestUtil.Frames(2);
-        NetReadBuffer use = SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction);
+        NetReadBuffer use = TestServer.SentBody(server, GameMsgType.MSG_C2S_DoAmusementAction);
         Assert.Equal((byte)AmusementActionType.UseDevice, use.GetByte());
         Assert.Equal(3, use.GetByte());
 
@@ -571,7 +545,7 @@ public class AmusementTests
         Assert.Equal("Amy", TestUtil.Get<UILabel>(window, "m_LabelPlayerName").text);
         Assert.Equal("invites you to ride the Red Scooter.", TestUtil.Get<UILabel>(window, "m_LabelVehicleName").text);
         Click(window, "BtnConfirm");
-        NetReadBuffer yes = SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
+        NetReadBuffer yes = TestServer.SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
         Assert.Equal(9u, yes.GetUInt());
         Assert.Equal(1u, yes.GetUInt());
         Assert.Equal((ushort)SceneMove.Amusement, yes.GetUShort());
@@ -580,7 +554,7 @@ public class AmusementTests
 
         UIMgr.ShowUISync(UIFlag.ui_vehiclereceive, invite);
         TestUtil.Frames((int)(35f / Time.deltaTime));     // the countdown runs past 0
-        NetReadBuffer no = SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
+        NetReadBuffer no = TestServer.SentBody(server, GameMsgType.MSG_C2S_ReplyCarpoolVehicle);
         Assert.Equal(9u, no.GetUInt());
         no.GetUInt();
         no.GetUShort();

@@ -86,22 +86,7 @@ public class ClothTests : System.IDisposable
     // The body of the first frame of the type the client has sent since the last call.
     NetReadBuffer SentBody(GameMsgType type)
     {
-        Thread.Sleep(30);
-        NetReadBuffer found = null;
-        while (m_Server.DataAvailable)
-        {
-            int length = m_Server.ReadByte() | (m_Server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += m_Server.Read(frame, n, length - n);
-            }
-            if (found == null && (GameMsgType)(frame[0] | (frame[1] << 8)) == type)
-            {
-                found = new NetReadBuffer(frame, 2, length - 2);
-            }
-        }
-        return found;
+        return TestServer.SentBody(m_Server, type);
     }
 
     static T Part<T>(Component owner, string field)

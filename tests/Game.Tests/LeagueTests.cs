@@ -68,18 +68,11 @@ public class LeagueTests : System.IDisposable
 		return found;
 	}
 
-	static NetWriteBuffer Frame(GameMsgType type)
-	{
-		NetWriteBuffer frame = new NetWriteBuffer();
-		frame.PutUShort((ushort)type);
-		return frame;
-	}
-
 	// The server's sync: its clock (seconds since 1970, local time as the client shows it) and the
 	// player's challenges left.
 	static void Sync(System.DateTime now, ushort count)
 	{
-		NetWriteBuffer sync = Frame(GameMsgType.MSG_S2C_DiamondLeague_Sync);
+		NetWriteBuffer sync = TestServer.Frame(GameMsgType.MSG_S2C_DiamondLeague_Sync);
 		sync.PutUInt((uint)(now.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds);
 		sync.PutUShort(count);
 		NetworkMgr.OnReceiveFrame(sync.ToArray());
@@ -126,7 +119,7 @@ public class LeagueTests : System.IDisposable
 		Assert.Equal(0, request.GetInt());
 		Assert.Equal(6, request.GetInt());
 
-		NetWriteBuffer ranking = Frame(GameMsgType.MSG_S2C_DiamondLeague_PersonRankingList);
+		NetWriteBuffer ranking = TestServer.Frame(GameMsgType.MSG_S2C_DiamondLeague_PersonRankingList);
 		ranking.PutInt(0);
 		ranking.PutInt(2);
 		ranking.PutUShort(2);
@@ -167,7 +160,7 @@ public class LeagueTests : System.IDisposable
 	// player's own entry, its clock, the friends praised and given gifts today.
 	static void SelectionInfo(System.DateTime now, ushort rank)
 	{
-		NetWriteBuffer info = Frame(GameMsgType.MSG_S2C_RequestSelectionInfoRes);
+		NetWriteBuffer info = TestServer.Frame(GameMsgType.MSG_S2C_RequestSelectionInfoRes);
 		info.PutUShort(0);
 		info.PutUShort(0);
 		PutContestant(info, 5, "Me", 12, rank);
@@ -195,7 +188,7 @@ public class LeagueTests : System.IDisposable
 		Assert.True(UIMgr.IsUIShowing(UIFlag.ui_selectionjudge));
 		NetReadBuffer refresh = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Refresh));
 		Assert.True(refresh.GetBool());         // the first look asks for new contestants for free
-		NetWriteBuffer pair = Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
+		NetWriteBuffer pair = TestServer.Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
 		pair.PutByte(0);
 		pair.PutUShort(2);
 		PutContestant(pair, 31, "Cora", 40, 2);
@@ -210,7 +203,7 @@ public class LeagueTests : System.IDisposable
 		NetReadBuffer praise = Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Praise));
 		Assert.Equal(31u, praise.GetUInt());
 		Assert.False(praise.GetBool());
-		NetWriteBuffer praised = Frame(GameMsgType.MSG_S2C_Selection_PraiseRes);
+		NetWriteBuffer praised = TestServer.Frame(GameMsgType.MSG_S2C_Selection_PraiseRes);
 		praised.PutByte(0);
 		PutContestant(praised, 31, "Cora", 41, 2);
 		NetworkMgr.OnReceiveFrame(praised.ToArray());
@@ -226,7 +219,7 @@ public class LeagueTests : System.IDisposable
 		SelectionInfo(new System.DateTime(2027, 3, 1), 0);
 		UIMgr.ShowUISync(UIFlag.ui_selectionjudge, UIFlag.ui_selection, null, UIFlag.ui_selection);
 		TestUtil.Frames(1);
-		NetWriteBuffer pair = Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
+		NetWriteBuffer pair = TestServer.Frame(GameMsgType.MSG_S2C_Selection_RefreshRes);
 		pair.PutByte(0);
 		pair.PutUShort(2);
 		PutContestant(pair, 31, "Cora", 40, 2);
@@ -279,7 +272,7 @@ public class LeagueTests : System.IDisposable
 		Assert.Equal(1, sent.GetUShort());      // the rose
 		Assert.Equal(1, sent.GetUShort());      // its second count, 9
 		Assert.False(sent.GetBool());
-		NetWriteBuffer given = Frame(GameMsgType.MSG_S2C_Selection_PresentRes);
+		NetWriteBuffer given = TestServer.Frame(GameMsgType.MSG_S2C_Selection_PresentRes);
 		given.PutByte(0);
 		given.PutUInt(32);
 		NetworkMgr.OnReceiveFrame(given.ToArray());
@@ -299,7 +292,7 @@ public class LeagueTests : System.IDisposable
 		Assert.Equal(0, ask.GetInt());
 		Assert.Equal(8, ask.GetInt());
 
-		NetWriteBuffer friends = Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
+		NetWriteBuffer friends = TestServer.Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
 		friends.PutInt(0);
 		friends.PutInt(2);
 		friends.PutUShort(2);
@@ -333,7 +326,7 @@ public class LeagueTests : System.IDisposable
 		NetReadBuffer ask = Sent(GameMsgType.MSG_C2S_Selection_GetRankingData).FindLast(delegate(NetReadBuffer b) { return true; });
 		Assert.Equal((byte)LoveDance.Client.Network.Selection.SelectionRankingType.eSelectionRankingType_PraiseRank, ask.GetByte());
 
-		NetWriteBuffer rows = Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
+		NetWriteBuffer rows = TestServer.Frame(GameMsgType.MSG_S2C_Selection_GetRankingDataRes);
 		rows.PutInt(0);
 		rows.PutInt(1);
 		rows.PutUShort(1);
@@ -388,7 +381,7 @@ public class LeagueTests : System.IDisposable
 			CommonLogicData.MainPlayer.RoleAttr.Money = 600;
 			Part<UIImageButton>(detail, "m_BtnExchange").SendMessage("OnClick");
 			Assert.Equal(1, Assert.Single(Sent(GameMsgType.MSG_C2S_Selection_Exchange)).GetUShort());
-			NetWriteBuffer done = Frame(GameMsgType.MSG_S2C_Selection_ExchangeRes);
+			NetWriteBuffer done = TestServer.Frame(GameMsgType.MSG_S2C_Selection_ExchangeRes);
 			done.PutByte(0);
 			NetworkMgr.OnReceiveFrame(done.ToArray());
 			Assert.False(detail.gameObject.activeSelf);
@@ -402,7 +395,7 @@ public class LeagueTests : System.IDisposable
 
 	static NetWriteBuffer VoteResult(uint roleId, uint votes, DiamondVoteError error)
 	{
-		NetWriteBuffer res = Frame(GameMsgType.MSG_S2C_DiamondLeague_VoteForRes);
+		NetWriteBuffer res = TestServer.Frame(GameMsgType.MSG_S2C_DiamondLeague_VoteForRes);
 		res.PutUInt(roleId);
 		res.PutUInt(votes);
 		res.PutByte((byte)error);
@@ -417,7 +410,7 @@ public class LeagueTests : System.IDisposable
 		TestUtil.Frames(2);
 		UIDiamondLeagueWnd wnd = (UIDiamondLeagueWnd)UIMgr.GetUIWnd(UIFlag.ui_diamondleague);
 		Assert.StartsWith("Vote:", Part<UILabel>(Part<DiamondLeagueStageMgr>(wnd, "m_StageMgr"), "m_OverviewLbl").text);
-		NetWriteBuffer ranking = Frame(GameMsgType.MSG_S2C_DiamondLeague_PersonRankingList);
+		NetWriteBuffer ranking = TestServer.Frame(GameMsgType.MSG_S2C_DiamondLeague_PersonRankingList);
 		ranking.PutInt(0);
 		ranking.PutInt(1);
 		ranking.PutUShort(1);

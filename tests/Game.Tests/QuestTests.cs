@@ -201,26 +201,6 @@ public class QuestTests
         return listener.AcceptTcpClient().GetStream();
     }
 
-    // The body of the first frame of the type the client has sent since the last call.
-    static NetReadBuffer SentBody(NetworkStream server, GameMsgType type)
-    {
-        Thread.Sleep(20);
-        NetReadBuffer found = null;
-        while (server.DataAvailable)
-        {
-            int length = server.ReadByte() | (server.ReadByte() << 8);
-            byte[] frame = new byte[length];
-            for (int n = 0; n < length; )
-            {
-                n += server.Read(frame, n, length - n);
-            }
-            if (found == null && (GameMsgType)(frame[0] | (frame[1] << 8)) == type)
-            {
-                found = new NetReadBuffer(frame, 2, length - 2);
-            }
-        }
-        return found;
-    }
 
     [Fact]
     public void TheQuestWindowShowsTheDailyQuestsAndClaimingOneAsksTheServerAndShowsTheReward()
@@ -247,15 +227,15 @@ public class QuestTests
         }
         Assert.Equal(4, rewards);           // exp, money, VIP bound coins and the item
 
-        SentBody(server, GameMsgType.MSG_C2S_GetReward);
+        TestServer.SentBody(server, GameMsgType.MSG_C2S_GetReward);
         TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").SendMessage("OnClick");     // as a player clicks it
-        Assert.Equal(101, SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
+        Assert.Equal(101, TestServer.SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
         NetWriteBuffer result = new NetWriteBuffer();
         result.PutUShort((ushort)GameMsgType.MSG_S2C_GetQuestRewardResult);
         result.PutByte(0);
         NetworkMgr.OnReceiveFrame(result.ToArray());
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_rewardwithvip));
-        Assert.NotNull(SentBody(server, GameMsgType.MSG_C2S_GetQuestState));     // the states asked again
+        Assert.NotNull(TestServer.SentBody(server, GameMsgType.MSG_C2S_GetQuestState));     // the states asked again
 
         observer.Disable();
         UIMgr.DestoryAllUI();
@@ -297,9 +277,9 @@ public class QuestTests
         item.RefreshItem();
         Assert.False(jump.gameObject.activeSelf);
         Assert.Equal("Claim", claimText.text);
-        SentBody(server, GameMsgType.MSG_C2S_GetReward);
+        TestServer.SentBody(server, GameMsgType.MSG_C2S_GetReward);
         item.SendMessage("OnClickGetReward");
-        Assert.Equal(101, SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
+        Assert.Equal(101, TestServer.SentBody(server, GameMsgType.MSG_C2S_GetReward).GetUShort());
 
         observer.Disable();
         Object.Destroy(item.gameObject);
