@@ -129,10 +129,13 @@ public class ChildShopCtrl : UIWnd
         MainLogic.RequestRecharge();
     }
 
-    // No first-commit line names the mall's buy request, so a good the player can pay for is
-    // not asked for; the mall's buy answer is still shown when it comes.
+    // The mall's buy answer tells a refusal.
     private void OnMoneyEnough()
     {
+        GameMsg_C2S_MallBuy msg = new GameMsg_C2S_MallBuy();
+        msg.m_nType = m_ChoosedItem.MallGoodInfo.m_nType;
+        msg.m_nPayType = m_ChoosedItem.MallGoodInfo.m_nPayType;
+        NetworkMgr.SendMsg(msg);
     }
 
     private void OnAllMallGoodsInfo(GameMsgBase msg)

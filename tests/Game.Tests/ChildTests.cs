@@ -126,7 +126,7 @@ public class ChildTests : System.IDisposable
     }
 
     [Fact]
-    public void TheShopAsksForTheChildGoodsShowsThemAndBuyingWithoutMBOffersTheStore()
+    public void TheShopAsksForTheChildGoodsShowsThemAndBuyingWithoutMBOffersTheStoreAndWithItAsksTheServer()
     {
         ChildShopData.DestroyData();
         UIMgr.ShowUISync(UIFlag.ui_childshop);
@@ -159,6 +159,12 @@ public class ChildTests : System.IDisposable
         m_Yes();
         Assert.Equal(payments + 1, Billing.BillingService.Requests.Count);
         Assert.Empty(m_Server.Sent());
+
+        CommonLogicData.MainPlayer.RoleAttr.Pt = 100;
+        Click(item, "BuyBtn");
+        NetReadBuffer buy = m_Server.Sent()[GameMsgType.MSG_C2S_MallBuy];
+        Assert.Equal(60001u, buy.GetUInt());
+        Assert.Equal((byte)Pay_Type.MB, buy.GetByte());
     }
 
     // The server's home info while the adventure window is up opens the child home, the child in

@@ -154,6 +154,8 @@ namespace LoveDance.Client.Network
         MSG_C2S_RefreshMysticalStore = NetMsgTypeDef.MSG_TYPE_MALL + 13,
         MSG_S2C_RefreshMysticalStoreResult = NetMsgTypeDef.MSG_TYPE_MALL + 14,
         MSG_S2C_SyncMysticalStoreInfo = NetMsgTypeDef.MSG_TYPE_MALL + 15,
+        // The mall's buy request (ChildShopCtrl.BuyMallGoods), which no first-commit line names.
+        MSG_C2S_MallBuy = NetMsgTypeDef.MSG_TYPE_MALL + 16,
 
         // MSG_TYPE_ROOM
         MSG_C2S_ChangeMusicInfo = NetMsgTypeDef.MSG_TYPE_ROOM + 1,
