@@ -44,11 +44,6 @@ public class ActivityCenterUI_Control : UIWnd
         get { return UIFlag.ui_activitycenter; }
     }
 
-    public ActivityType CurActType
-    {
-        get { return m_CurActType; }
-    }
-
     void Start()
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult, OnGetDailyRechargeSpendRewardResult);

@@ -20,11 +20,6 @@ public class AmusementUI_Control : UIWnd
         get { return UIFlag.ui_amusementroom; }
     }
 
-    public AmusementUI_InteractMainCtrl InteractMainCtrl
-    {
-        get { return m_InteractMainCtrl; }
-    }
-
     public override void OnShowWnd(WndData wndData)
     {
         base.OnShowWnd(wndData);

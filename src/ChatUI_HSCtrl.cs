@@ -2,7 +2,7 @@ using UnityEngine;
 using LoveDance.Client.Common;
 
 /// <summary>
-/// The chat a window carries inside it (the lantern world's): which window it belongs to, the
+/// The chat a window carries inside it (the lantern world's): the
 /// state it starts in (only its button, the small window or the big one), and whether the player
 /// may switch it between them (its switch button).
 /// </summary>
@@ -19,18 +19,10 @@ public class ChatUI_HSCtrl : MonoBehaviour
 
     private bool m_CanSwitch = true;
     private EChatWindowState m_State = EChatWindowState.Button;
-    private UIFlag m_BelongUI = UIFlag.none;
-
-    public UIFlag BelongUI
-    {
-        get { return m_BelongUI; }
-    }
-
     public void SetBelongUI(bool canSwitch, EChatWindowState state, UIFlag belongUI)
     {
         m_CanSwitch = canSwitch;
         m_State = state;
-        m_BelongUI = belongUI;
     }
 
     /// <summary>

@@ -25,7 +25,6 @@ public class ChildShopCtrl : UIWnd
 
     private GoodsType m_CurGoodsType = GoodsType.ChildAll;
     private ChildShopItem m_ChoosedItem = null;
-    private List<MallGood> m_DesireGoods = new List<MallGood>();
 
     public override UIFlag UIID
     {
@@ -73,13 +72,9 @@ public class ChildShopCtrl : UIWnd
         m_LabelChoosed.LabelShow(good != null && good.m_ItemInfo != null ? good.m_ItemInfo.m_strName : string.Empty);
     }
 
+    // No first-commit message or window carries a wished-for good, so a wish goes nowhere.
     public void DesireMallGoods(ChildShopItem item)
     {
-        MallGood good = item != null ? item.MallGoodInfo : null;
-        if (good != null && !m_DesireGoods.Contains(good))
-        {
-            m_DesireGoods.Add(good);
-        }
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LoveDance.Client.Network.DanceGroup;
 
 /// <summary>
 /// The dance group's applications screen: pages of applicants (DanceApplyGrid), the page label,
@@ -23,20 +22,6 @@ public class MyDanceGroupUI_Manage_Application : MonoBehaviour
     public Dictionary<uint, bool> ItemMarkDic
     {
         get { return m_ItemMarkDic; }
-    }
-
-    /// <summary>
-    /// Shows the applicants from the first page; the marks of the last list are dropped. The grid
-    /// is first built with two cells that take turns showing the pages.
-    /// </summary>
-    public void ShowApplyList(List<ApplyMemberInfo> applicants)
-    {
-        m_ItemMarkDic.Clear();
-        if (m_ApplyGrid != null)
-        {
-            m_ApplyGrid.DanceUseCases.SetDataSource(applicants);
-            m_ApplyGrid.ShowGrid(2);
-        }
     }
 
     public void MarkApply(uint roleID, bool isAgree)

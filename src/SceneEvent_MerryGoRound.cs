@@ -9,14 +9,8 @@ using LoveDance.Client.Network.Amusement;
 /// </summary>
 public class SceneEvent_MerryGoRound : MonoBehaviour, ISceneEventInit
 {
-    private AmusementEvent m_EventType = AmusementEvent.None;
     private Animation m_Animation = null;
     private float m_LeftTime = 0f;
-
-    public AmusementEvent EventType
-    {
-        get { return m_EventType; }
-    }
 
     public bool IsRunning
     {
@@ -25,7 +19,6 @@ public class SceneEvent_MerryGoRound : MonoBehaviour, ISceneEventInit
 
     public void Init(AmusementEvent eventType)
     {
-        m_EventType = eventType;
         ISceneEventItem eventItem = CommonLogicData.CurrentSceneBehaviour != null ? CommonLogicData.CurrentSceneBehaviour.GetSceneEventItemByID((int)eventType) : null;
         if (eventItem != null && eventItem.Go != null)
         {

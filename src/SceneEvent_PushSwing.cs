@@ -12,11 +12,6 @@ public class SceneEvent_PushSwing : MonoBehaviour, ISceneEventHandle
     private float m_LeftTime = 0f;
     private byte m_PowerLev = 0;
 
-    public byte PowerLev
-    {
-        get { return m_PowerLev; }
-    }
-
     public void OnHandleEvent(AmusementEventParam param)
     {
         AmusementEventParam_PushSwing swing = param as AmusementEventParam_PushSwing;

@@ -15,11 +15,6 @@ public class SceneEvent_Transport : MonoBehaviour, ISceneTransport, ISceneEventI
     private int m_DesDock = 0;
     private float m_LeftTime = 0f;
 
-    public int CurDock
-    {
-        get { return m_CurDock; }
-    }
-
     public void Init(AmusementEvent eventType)
     {
         m_EventType = eventType;

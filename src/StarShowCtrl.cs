@@ -22,11 +22,6 @@ public class StarShowCtrl : UIWnd
         get { return UIFlag.ui_starshow; }
     }
 
-    public StarShowTabType CurTab
-    {
-        get { return m_CurTab; }
-    }
-
     public override void OnShowWnd(WndData wndData)
     {
         base.OnShowWnd(wndData);

@@ -650,7 +650,7 @@ public class ActivityTests
             pictures.gameObject.SendMessage("OnPress", (object)true);
             pictures.gameObject.SendMessage("OnPress", (object)false);
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
-            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, TestUtil.Get<ActivityType>(UIMgr.GetUIWnd(UIFlag.ui_activitycenter), "m_CurActType"));
         }
         finally
         {
@@ -802,7 +802,7 @@ public class ActivityTests
             NetworkMgr.OnReceiveFrame(AllActivities(0));
             Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_DailyRechargeSpendCtrl"));
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_activitycenter));
-            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+            Assert.Equal(ActivityType.Activity_ExpenseAndRecharge, TestUtil.Get<ActivityType>(UIMgr.GetUIWnd(UIFlag.ui_activitycenter), "m_CurActType"));
             Assert.True(TestUtil.Get<UIImageButton>(Row(7), "m_GetRewardBtn").isEnabled);     // 300 of 100 topped up
 
             TestServer.SentBody(server, GameMsgType.MSG_C2S_GetDailyRechargeSpendReward);
@@ -979,7 +979,7 @@ public class ActivityTests
             UIMgr.ShowUISync(UIFlag.ui_world);
             TestUtil.Frames(2);
             Click(UIMgr.GetUIWnd(UIFlag.ui_world).transform.Find("m_OnlineRewardCtrl"));
-            Assert.Equal(ActivityType.Activity_OnLineTime, ((ActivityCenterUI_Control)UIMgr.GetUIWnd(UIFlag.ui_activitycenter)).CurActType);
+            Assert.Equal(ActivityType.Activity_OnLineTime, TestUtil.Get<ActivityType>(UIMgr.GetUIWnd(UIFlag.ui_activitycenter), "m_CurActType"));
             ActivityUI_OnLineTimeRewardItem row = (ActivityUI_OnLineTimeRewardItem)Object.FindObjectsOfType(typeof(ActivityUI_OnLineTimeRewardItem))[0];
             Assert.True(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn").isEnabled);
             Assert.Equal(2, TestUtil.Get<UISimpleGrid>(row, "m_RewardsGrid").transform.childCount);     // the item and the money
@@ -1096,7 +1096,7 @@ public class ActivityTests
                     Rewards(f, 20);
                 }
             }));
-            Assert.Equal(ActivityType.Activity_HourlyOnline, centre.CurActType);
+            Assert.Equal(ActivityType.Activity_HourlyOnline, TestUtil.Get<ActivityType>(centre, "m_CurActType"));
             ActivityUI_HourlyOnlineItem[] rows = Shown<ActivityUI_HourlyOnlineItem>();
             Assert.Equal(2, rows.Length);
             System.Array.Sort(rows, delegate(ActivityUI_HourlyOnlineItem a, ActivityUI_HourlyOnlineItem b)

@@ -270,7 +270,7 @@ public class AmusementTests
         EnterPark(1f);
         UIMgr.ShowUISync(UIFlag.ui_amusementroom);
         TestUtil.Frames(2);
-        AmusementUI_InteractMainCtrl interact = ((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementroom)).InteractMainCtrl;
+        AmusementUI_InteractMainCtrl interact = TestUtil.Get<AmusementUI_InteractMainCtrl>(UIMgr.GetUIWnd(UIFlag.ui_amusementroom), "m_InteractMainCtrl");
 
         NetWriteBuffer invite = TestServer.Frame(GameMsgType.MSG_S2C_InteractRequest);
         invite.PutUInt(9);
@@ -299,7 +299,7 @@ public class AmusementTests
         EnterPark(10f);
         UIMgr.ShowUISync(UIFlag.ui_amusementroom);
         TestUtil.Frames(2);
-        AmusementUI_InteractMainCtrl interact = ((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_amusementroom)).InteractMainCtrl;
+        AmusementUI_InteractMainCtrl interact = TestUtil.Get<AmusementUI_InteractMainCtrl>(UIMgr.GetUIWnd(UIFlag.ui_amusementroom), "m_InteractMainCtrl");
         AmusementUI_InteractionCtrl actions = TestUtil.Get<AmusementUI_InteractionCtrl>(interact, "m_InteractionCtrl");
         LoveDance.Client.Logic.Prefab.ToastTips toast = LoveDance.Client.Logic.Prefab.DynamicPrefabMgr.Instance.ToastTips;
         LoveDance.Client.Network.Amusement.AmusementPlayer amy = LoveDance.Client.Logic.Amusement.AmusementData.GetAmusementGuestById(9);

@@ -378,7 +378,7 @@ public class ClothTests : System.IDisposable
         Assert.True(Part<GameObject>(tabs[0], "m_GoCheckedIcon").activeSelf);     // it opens on the agent tab
 
         tabs[1].SendMessage("OnClick");
-        Assert.Equal(LoveDance.Client.Logic.StarShow.StarShowTabType.Announce, show.CurTab);
+        Assert.Equal(LoveDance.Client.Logic.StarShow.StarShowTabType.Announce, TestUtil.Get<LoveDance.Client.Logic.StarShow.StarShowTabType>(show, "m_CurTab"));
         Assert.True(Part<GameObject>(tabs[1], "m_GoCheckedIcon").activeSelf);
         Assert.False(Part<GameObject>(tabs[0], "m_GoCheckedIcon").activeSelf);
     }

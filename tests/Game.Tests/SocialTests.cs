@@ -209,7 +209,9 @@ public class SocialTests : System.IDisposable
             info.m_strRoleName = "Dancer" + i;
             applicants.Add(info);
         }
-        wnd.ShowApplyList(applicants);
+        DanceApplyGrid grid = TestUtil.Get<DanceApplyGrid>(wnd, "m_ApplyGrid");
+        grid.DanceUseCases.SetDataSource(applicants);
+        grid.ShowGrid(2);
         TestUtil.Frames(10);
         Assert.Equal("1/2", TestUtil.Get<UILabel>(wnd, "m_LabelPage").text);
         MyDanceGroupUI_Manage_ApplyItem[] items = wnd.GetComponentsInChildren<MyDanceGroupUI_Manage_ApplyItem>(false);

@@ -11,7 +11,6 @@ namespace LoveDance.Client.Logic.Chat
     public class ChatInfo
     {
         public ChatChannel Channel = ChatChannel.None;
-        public uint SendRoleID = 0;
         public string SendRoleName = string.Empty;
         public ushort SendVIPLevel = 0;
         public string Txt = string.Empty;
