@@ -73,6 +73,25 @@ public class ChildTests : System.IDisposable
     }
 
     // One dock of the explore map: task, state, no children, end time, no exp, no rewards.
+    // The main player: a boy (role id roleID) holding count of the item itemID in his bag.
+    static void BoyHolding(uint itemID, ushort count, uint roleID)
+    {
+        NetWriteBuffer bag = new NetWriteBuffer();
+        bag.PutUShort(1);
+        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
+        bag.PutUShort(0);
+        bag.PutUInt(itemID);
+        bag.PutUShort(count);
+        bag.PutInt(-1);
+        bag.PutBool(false);
+        bag.PutUInt(0);
+        byte[] items = bag.ToArray();
+        BriefAttr boy = new BriefAttr();
+        boy.m_bIsBoy = true;
+        boy.m_nRoleID = roleID;
+        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+    }
+
     static NetWriteBuffer DockInfo(ushort taskID, ChildExploreState state)
     {
         NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_GetChildExploreInfo);
@@ -246,19 +265,7 @@ public class ChildTests : System.IDisposable
     [Fact]
     public void AnExplorationUnderWayIsSpedUpWithAFeatherFromTheBag()
     {
-        NetWriteBuffer bag = new NetWriteBuffer();
-        bag.PutUShort(1);
-        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
-        bag.PutUShort(0);
-        bag.PutUInt(60002);
-        bag.PutUShort(2);
-        bag.PutInt(-1);
-        bag.PutBool(false);
-        bag.PutUInt(0);
-        byte[] items = bag.ToArray();
-        BriefAttr boy = new BriefAttr();
-        boy.m_bIsBoy = true;
-        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        BoyHolding(60002, 2, 0);
         NetWriteBuffer home = TestServer.Frame(GameMsgType.MSG_S2C_GetHomeInfoRes);
         home.PutUShort(0);
         TestServer.Receive(home);
@@ -304,20 +311,7 @@ public class ChildTests : System.IDisposable
     [Fact]
     public void ARoomPropFromTheBagIsUsedOnTheChildOutAndTheAnswerClosesTheWindow()
     {
-        NetWriteBuffer bag = new NetWriteBuffer();
-        bag.PutUShort(1);
-        bag.PutByte((byte)Item_Column.ItemBagColumn_Expandable);
-        bag.PutUShort(0);
-        bag.PutUInt(60003);
-        bag.PutUShort(1);
-        bag.PutInt(-1);
-        bag.PutBool(false);
-        bag.PutUInt(0);
-        byte[] items = bag.ToArray();
-        BriefAttr boy = new BriefAttr();
-        boy.m_bIsBoy = true;
-        boy.m_nRoleID = 7;
-        CommonLogicData.MainPlayer = PlayerManager.CreateLogic(boy, true, new NetReadBuffer(items, 0, items.Length), null, true);
+        BoyHolding(60003, 1, 7);
         TestServer.Receive(HomeInfo(7, 7));
 
         UIMgr.ShowUISync(UIFlag.ui_childroomprops);
