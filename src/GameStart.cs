@@ -47,6 +47,7 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
         CommonLogicData.UnityLogic = this;
         gameObject.AddComponent<NetworkMgr>();
         LoveDance.Client.Logic.Role.PlayerLogic.CreateLogic(NetObserver).RegistNetMessage();
+        SystemSettingLogic.CreateLogic(NetObserver).RegistNetMessage();
         MsgBoxLogic.CreateLogic(NetObserver).RegistNetMessage();
         ChildLogic.CreateLogic(NetObserver).RegistNetMessage();
         GrowMonthCardLogic.CreateLogic(NetObserver).RegistNetMessage();

@@ -7,6 +7,7 @@ using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Scene;
 using LoveDance.Client.Network;
+using LoveDance.Client.Network.SystemSetting;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +68,7 @@ public class WorldTests
         {
             if (value is bool) frame.PutBool((bool)value);
             else if (value is ushort) frame.PutUShort((ushort)value);
+            else if (value is byte) frame.PutByte((byte)value);
             else frame.PutUInt((uint)value);
         }
         NetworkMgr.OnReceiveFrame(frame.ToArray());
@@ -165,5 +167,35 @@ public class WorldTests
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lovefund));
             Leave();
         }
+    }
+
+    // The server's settings open the switches they name and shut the rest: the bar's magic array
+    // button asks for its config only while its switch is on.
+    [Fact]
+    public void TheServersSettingsOpenTheSwitchesTheyNameAndShutTheRest()
+    {
+        NetMsgObserver logics = new NetMsgObserver();
+        SystemSettingLogic.CreateLogic(logics).RegistNetMessage();
+        logics.Enable();
+        using (TestServer server = new TestServer())
+        {
+            GameObject button = EnterWorld().transform.Find("m_MagicArrayEffectCtrl").gameObject;
+            button.SendMessage("OnClick");
+            Assert.False(server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestMagicArrayConfig));
+
+            ServerSays(GameMsgType.MSG_S2C_SyncSystemSetting, (ushort)2, (ushort)FunctionSwitch.MagicArray, (ushort)FunctionSwitch.Recharge, true, false, (byte)PlayerMoveType.Fly);
+            button.SendMessage("OnClick");
+            Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestMagicArrayConfig));
+            Assert.False(SystemManager.SysMgr.GetFunctionState(FunctionSwitch.ChildGrowUp));
+            Assert.True(SystemManager.SysMgr.m_RechargeOpen);
+            Assert.Equal(PlayerMoveType.Fly, SystemManager.SysMgr.m_DefPlayerMoveType);
+
+            ServerSays(GameMsgType.MSG_S2C_SyncSystemSetting, (ushort)0, false, false, (byte)PlayerMoveType.Walk);
+            button.SendMessage("OnClick");
+            Assert.False(server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestMagicArrayConfig));
+            Assert.False(SystemManager.SysMgr.GetFunctionState(FunctionSwitch.Recharge));
+            Leave();
+        }
+        logics.Disable();
     }
 }

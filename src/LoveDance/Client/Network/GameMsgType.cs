@@ -22,6 +22,8 @@ namespace LoveDance.Client.Network
         // MSG_TYPE_SERVER
         MSG_C2S_SwitchLine = NetMsgTypeDef.MSG_TYPE_SERVER + 1,
         MSG_S2C_SwitchLineRes = NetMsgTypeDef.MSG_TYPE_SERVER + 2,
+        // The system settings (SystemManager), which no first-commit line names.
+        MSG_S2C_SyncSystemSetting = NetMsgTypeDef.MSG_TYPE_SERVER + 3,
 
         // MSG_TYPE_PLAYER
         MSG_S2C_AddGeneNew = NetMsgTypeDef.MSG_TYPE_PLAYER + 1,

@@ -4,8 +4,7 @@ using LoveDance.Client.Common;
 namespace LoveDance.Client.Network.SystemSetting
 {
     /// <summary>
-    /// 服务器下发的系统设置：各功能的开关、充值开关、默认的移动方式
-    /// 首次提交中没有携带这些设置的消息，所以它们保持默认值（功能全部关闭、步行）
+    /// 服务器下发的系统设置（GameMsg_S2C_SyncSystemSetting）：各功能的开关、充值开关、默认的移动方式
     /// </summary>
     public class SystemManager
     {
