@@ -5,9 +5,17 @@
 // seconds) it is pressed, released and sent OnClick, as NGUI's camera sends a mouse click, and the
 // windows shown after it are printed.
 // A line "PATH = TEXT" stands in for the keyboard: TEXT is typed into the UIInput at PATH.
+// Three more lines stand in for callers the engine or a missing file holds: "PATH -> METHOD" sends
+// METHOD to the object at PATH, as a building's tap reaches its scene script; "open FLAG" opens the
+// window of that UIFlag through UIMgr.ShowUISync; "scene TYPE" switches to that ScenceType through
+// SceneSwitchMgr.TrySwitch, as the game's own openers and switches do.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
+using LoveDance.Client.Common;
+using LoveDance.Client.Logic;
+using LoveDance.Client.Logic.Scene;
 using UnityEngine;
 
 static class Program
@@ -34,8 +42,9 @@ static class Program
 				}
 			}
 			// A click waits a while for its object to show (the world opens after the connection).
-			GameObject target = click != null ? GameObject.Find(PathOf(click)) : null;
-			if (click != null && (target != null || ++waited > CLICK_WAIT_FRAMES))
+			bool command = click != null && (click.StartsWith(OPEN) || click.StartsWith(SCENE));
+			GameObject target = click != null && !command ? GameObject.Find(PathOf(click)) : null;
+			if (click != null && (command || target != null || ++waited > CLICK_WAIT_FRAMES))
 			{
 				lock (s_Clicks)
 				{
@@ -60,6 +69,22 @@ static class Program
 
 	const int CLICK_WAIT_FRAMES = 200;
 
+	/// <summary>Whether a script on the object has a method of that name, as SendMessage finds it.</summary>
+	static bool Receives(GameObject go, string method)
+	{
+		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+		{
+			for (Type t = script.GetType(); t != null; t = t.BaseType)
+			{
+				if (t.GetMember(method, MemberTypes.Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Length > 0)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
 	static void ReadClicks()
 	{
 		string line;
@@ -76,19 +101,58 @@ static class Program
 	}
 
 	const string TYPED = " = ";
+	const string SENT = " -> ";
+	const string OPEN = "open ";
+	const string SCENE = "scene ";
 
 	static string PathOf(string line)
 	{
-		int typed = line.IndexOf(TYPED);
-		return typed < 0 ? line : line.Substring(0, typed);
+		int end = line.IndexOf(TYPED) >= 0 ? line.IndexOf(TYPED) : line.IndexOf(SENT);
+		return end < 0 ? line : line.Substring(0, end);
 	}
 
 	static void Click(string line, GameObject go)
 	{
+		if (line.StartsWith(OPEN))
+		{
+			string flag = line.Substring(OPEN.Length).Trim();
+			if (!Enum.IsDefined(typeof(UIFlag), flag))
+			{
+				Console.WriteLine("open: no window " + flag);
+				return;
+			}
+			Console.WriteLine("open: " + flag);
+			UIMgr.ShowUISync((UIFlag)Enum.Parse(typeof(UIFlag), flag));
+			return;
+		}
+		if (line.StartsWith(SCENE))
+		{
+			string type = line.Substring(SCENE.Length).Trim();
+			if (!Enum.IsDefined(typeof(ScenceType), type))
+			{
+				Console.WriteLine("scene: no scene type " + type);
+				return;
+			}
+			Console.WriteLine("scene: " + type);
+			SceneSwitchMgr.TrySwitch(new ScenceTypeSwitch((ScenceType)Enum.Parse(typeof(ScenceType), type)));
+			return;
+		}
 		string path = PathOf(line);
 		if (go == null)
 		{
 			Console.WriteLine("click: nothing shown at " + path);
+			return;
+		}
+		if (line.IndexOf(SENT) == path.Length)
+		{
+			string method = line.Substring(path.Length + SENT.Length).Trim();
+			if (!Receives(go, method))
+			{
+				Console.WriteLine("send: no method " + method + " at " + path);
+				return;
+			}
+			Console.WriteLine("send: " + path + SENT + method);
+			go.SendMessage(method);
 			return;
 		}
 		if (path != line)
