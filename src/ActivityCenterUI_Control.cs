@@ -48,6 +48,8 @@ public class ActivityCenterUI_Control : UIWnd
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult, OnGetDailyRechargeSpendRewardResult);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PlayerReturnShareResult, OnPlayerReturnShareResult);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc, OnGetCumulativeRechargeRewardSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineRewardSuc, OnGetOnlineRewardSuc);
     }
 
     public override void OnShowWnd(WndData wndData)
@@ -160,6 +162,23 @@ public class ActivityCenterUI_Control : UIWnd
         else
         {
             TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("SpendReward_GetFail"));
+        }
+    }
+
+    // ActivityLogic, registered before this window, has marked the tier or step taken.
+    private void OnGetCumulativeRechargeRewardSuc(GameMsgBase msg)
+    {
+        if (m_CurActType == ActivityType.Activity_ChargeReward)
+        {
+            m_ChargeRewardControl.Init(false);
+        }
+    }
+
+    private void OnGetOnlineRewardSuc(GameMsgBase msg)
+    {
+        if (m_CurActType == ActivityType.Activity_OnLineTime)
+        {
+            m_OnLineTimeRewardControl.Init(false);
         }
     }
 

@@ -941,6 +941,13 @@ public class ActivityTests
             NetworkMgr.OnReceiveFrame(claimed.ToArray());
             Assert.Equal(1, AllActivityData.GetChargeRewardNum(out notAllGot));
             Assert.True(notAllGot);
+            foreach (ActivityUI_ChargeRewardLevItem row in Object.FindObjectsOfType(typeof(ActivityUI_ChargeRewardLevItem)))
+            {
+                if (row.gameObject.activeInHierarchy && TestUtil.Get<ChargeRewardInfo>(row, "m_info").m_nIndex == 100)
+                {
+                    Assert.False(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn").isEnabled);      // the open panel shows it taken
+                }
+            }
         }
         finally
         {
@@ -985,6 +992,13 @@ public class ActivityTests
             Assert.Equal(2, TestUtil.Get<UISimpleGrid>(row, "m_RewardsGrid").transform.childCount);     // the item and the money
             Click(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn"));
             Assert.True(server.Sent().ContainsKey(GameMsgType.MSG_C2S_GetOnlineReward));
+
+            NetWriteBuffer claimed = TestServer.Frame(GameMsgType.MSG_S2C_GetOnlineRewardSuc);
+            claimed.PutInt(2);
+            claimed.PutUInt(0);
+            NetworkMgr.OnReceiveFrame(claimed.ToArray());
+            TestUtil.Frames(1);
+            Assert.False(TestUtil.Get<UIImageButton>(row, "m_GetRewardBtn").isEnabled);      // the open panel shows it taken
         }
         finally
         {
