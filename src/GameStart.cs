@@ -366,29 +366,23 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
     public IScenceType AddCompent(ScenceType type)
     {
         // The guide and ceremony scripts read their scene's behaviour on their own object
-        // (Awake), so they go on the scene's root object.
+        // (Awake), so they go on the root object of their scene.
         CSceneBehaviour current = CSceneBehaviour.Current;
         switch (type)
         {
             case ScenceType.Novice:
-                return current != null ? current.gameObject.AddComponent<GuideScene>() : null;
+                return LoadScene(type).AddComponent<GuideScene>();
             case ScenceType.CeremonyIn_Scene:
-                return current != null ? current.gameObject.AddComponent<CeremonyInScene>() : null;
+                return LoadScene(type).AddComponent<CeremonyInScene>();
             case ScenceType.CeremonyOut_Scene:
-                return current != null ? current.gameObject.AddComponent<CeremonyOutScene>() : null;
+                return LoadScene(type).AddComponent<CeremonyOutScene>();
             case ScenceType.StarShow_Scene:
                 // Its headlines (StarShowSceneEvent) look for it on the current scene's object.
                 return current != null ? current.gameObject.AddComponent<StarShowScene>() : null;
             case ScenceType.ChildCG:
-                // The cutscene's scene as its file holds it (Scene/ChildCG: the scene logic with its
-                // stand, a place by Sex_Type value), the scene left before going as loading a scene
-                // unloads it; then the cutscene and the scene script that reads both when it wakes.
-                if (current != null)
-                {
-                    Destroy(current.gameObject);
-                }
-                GameObject cutscene = (GameObject)Instantiate(Resources.Load("Scene/ChildCG"));
-                cutscene.name = type.ToString();
+                // The cutscene's scene (Scene/ChildCG: a place by Sex_Type value on its stand), then
+                // the cutscene and the scene script that reads both when it wakes.
+                GameObject cutscene = LoadScene(type);
                 cutscene.AddComponent<ChildCGBehaviour>();
                 return cutscene.AddComponent<ChildCGScene>();
         }
@@ -402,6 +396,22 @@ public class GameStart : NetMonoBehaviour, IUnityLogic
                 Destroy(scene);
                 return null;
         }
+    }
+
+    /// <summary>
+    /// The scene of that type as its file holds it (Scene/TYPE: the scene logic with the stands and
+    /// links its script reads), in place of the scene left before, as loading a scene unloads it.
+    /// </summary>
+    private GameObject LoadScene(ScenceType type)
+    {
+        CSceneBehaviour current = CSceneBehaviour.Current;
+        if (current != null)
+        {
+            Destroy(current.gameObject);
+        }
+        GameObject scene = (GameObject)Instantiate(Resources.Load("Scene/" + type));
+        scene.name = type.ToString();
+        return scene;
     }
 
     /// <summary>

@@ -97,6 +97,33 @@ public class SceneTests : IDisposable
         }
     }
 
+    // The scene's script on the root of its scene, as the switch puts it, and the player entering.
+    static T Enter<T>(CSceneBehaviour scene) where T : IScenceType
+    {
+        T script = scene.gameObject.AddComponent<T>();
+        IEnumerator itor = script.IEPlayerEnterScene(true);
+        while (itor.MoveNext())
+        {
+        }
+        return script;
+    }
+
+    [Fact]
+    public void SwitchingToTheGuideLoadsItsSceneInTheWorldsPlaceAndStandsThePlayerInFront()
+    {
+        GameObject world = new GameObject("WorldScene");
+        world.AddComponent<CSceneBehaviour>();
+        CommonLogicData.MainPlayer = Player(5);
+
+        Enter(ScenceType.Novice);
+        TestUtil.Frames(1);
+
+        Assert.True(world == null);             // the world scene goes as the guide's comes
+        Assert.NotNull(CSceneBehaviour.Current.GetComponent<GuideScene>());
+        Assert.Equal(new Vector3(0, 0, -1), CommonLogicData.MainPlayer.cachedTransform.position);
+        Assert.Equal(PlayerStyleType.Guide, CommonLogicData.MainPlayer.CurrentStyle);
+    }
+
     [Fact]
     public void TheGuideScenePutsTheGuideAndThePlayerOnTheTwoDancerStandWithTheirEffects()
     {
@@ -104,11 +131,9 @@ public class SceneTests : IDisposable
         CommonLogicData.MainPlayer = Player(5);
         CommonLogicData.NpcPlayer = Player(900);
 
-        Enter(ScenceType.Novice);
+        GuideScene guide = Enter<GuideScene>(scene);
         TestUtil.Frames(1);
 
-        GuideScene guide = scene.GetComponent<GuideScene>();
-        Assert.NotNull(guide);
         Assert.Equal(new Vector3(10, 0, 5), CommonLogicData.NpcPlayer.cachedTransform.position);
         Assert.Equal(new Vector3(20, 0, -1), CommonLogicData.MainPlayer.cachedTransform.position);   // the player stands in front
         Assert.Equal(PlayerStyleType.Guide, CommonLogicData.MainPlayer.CurrentStyle);
@@ -137,9 +162,8 @@ public class SceneTests : IDisposable
         DanceGroupCeremonyData.m_ListShowPlayers.Add(CommonLogicData.MainPlayer);
         DanceGroupCeremonyData.m_ListShowPlayers.Add(guest);
 
-        Enter(ScenceType.CeremonyOut_Scene);
+        Enter<CeremonyOutScene>(scene);
 
-        Assert.NotNull(scene.GetComponent<CeremonyOutScene>());
         Assert.Equal(new Vector3(10, 0, 5), CommonLogicData.MainPlayer.cachedTransform.position);
         Assert.Equal(new Vector3(3, 0.01f, 4), guest.cachedTransform.position);
         Assert.Equal(90f, guest.cachedTransform.rotation.eulerAngles.y, 3);
@@ -174,7 +198,7 @@ public class SceneTests : IDisposable
         DanceGroupCeremonyData.m_ListShowPlayers.Add((PlayerBase)second.m_Player);
         DanceGroupCeremonyData.m_ListShowPlayers.Add(Player(9));    // someone outside, not on the stage
 
-        Enter(ScenceType.CeremonyIn_Scene);
+        Enter<CeremonyInScene>(scene);
         TestUtil.Frames(1);
 
         Assert.NotNull(applicantStand.GetComponent<PlayerBase>());
