@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
+using LoveDance.Client.Data;
+using LoveDance.Client.Data.Scene;
 /*
 <summary>
 /// 场景选择及List自动居中
@@ -155,6 +157,25 @@ public class MusicChooseUI_SceneList : MonoBehaviour
             }
         }
     }
+
+	/// <summary>
+	/// Builds one element per scene of the table, then scrolls to a scene asked for before.
+	/// </summary>
+	void Start()
+	{
+		foreach (CSceneInfo sceneInfo in StaticData.SceneDataMgr.SceneList)
+		{
+			GameObject item = (GameObject)Instantiate(m_ElemPreb);
+			item.GetComponent<MusicChooseUI_SceneItem>().InitScene(sceneInfo);
+			m_Grid.AddItemToGrid(item);
+		}
+		SetScene();
+		mStart = true;
+		if (mIgnore)
+		{
+			MoveToScene(mStartSceneID);
+		}
+	}
 
 	/// <summary>
 	/// Before mStart is set, the ID is only stored for later and no scroll happens.

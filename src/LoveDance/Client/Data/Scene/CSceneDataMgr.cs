@@ -33,6 +33,14 @@ namespace LoveDance.Client.Data.Scene
         }
 
         /// <summary>
+        /// The table's scenes in its order.
+        /// </summary>
+        public List<CSceneInfo> SceneList
+        {
+            get { return new List<CSceneInfo>(m_SceneDic.Values); }
+        }
+
+        /// <summary>
         /// Null for a scene not in the table.
         /// </summary>
         public CSceneInfo GetSceneByID(byte sceneId)

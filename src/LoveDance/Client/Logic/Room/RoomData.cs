@@ -24,7 +24,8 @@ namespace LoveDance.Client.Logic.Room
         public static int ChoosedScene = 0;
         public static int ChoosedSongID = 0;
         public static SongMode ChoosedSongMode = SongMode.None;
-        public static SongLevel ChoosedSongLevel;
+        // no first-commit message tells the room's level: a room starts on the first one
+        public static SongLevel ChoosedSongLevel = SongLevel.Easy;
 
         /// <summary>
         /// 比赛开始后实际跳的模式
