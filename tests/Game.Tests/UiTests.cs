@@ -210,6 +210,9 @@ public class UiTests
         MainLogic.FirstEnterWorld = false;
         rows[1].SendMessage("OnLineClick");     // what the row's button message sends
         Assert.True(MainLogic.FirstEnterWorld);
+        Assert.True(LoveDance.Client.Logic.Loading.MsgWaitMgr.IsWaiting);
+        NetworkMgr.OnReceiveFrame(new byte[] { 0x02, 0x04 });     // MSG_S2C_SwitchLineRes
+        Assert.False(LoveDance.Client.Logic.Loading.MsgWaitMgr.IsWaiting);     // the server's answer ends the wait
         Assert.Equal("Hello", AutoChatSetting.AutoContent);
         ChatData.s_AutoSpeechState = AutoSpeechState.Stop;
         UIMgr.CloseUI(wnd);
