@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using LoveDance.Client.Common;
+using LoveDance.Client.Common.Messengers;
 using LoveDance.Client.Data;
 using LoveDance.Client.Data.Setting;
 using LoveDance.Client.Logic;
@@ -6,6 +8,7 @@ using LoveDance.Client.Logic.Guide;
 using LoveDance.Client.Logic.MiShu;
 using LoveDance.Client.Logic.MusicList;
 using LoveDance.Client.Logic.Scene;
+using LoveDance.Client.Logic.Tips;
 using LoveDance.Client.Network;
 using LoveDance.Client.Network.SystemSetting;
 using UnityEngine;
@@ -131,6 +134,29 @@ public class WorldTests
 
         NewGuideData.m_NewGuideStep = NewGuideStep.None;
         NewGuideData.m_CurrentStep = 1;
+        Leave();
+    }
+
+    // A building shut by its switch or its time says why: the wedding hall opens only while its
+    // switch is on, and the festival tree says the festival is over.
+    [Fact]
+    public void TheWorldScenesWeddingHallWaitsOnItsSwitchAndTheFestivalTreeSaysItIsOver()
+    {
+        List<string> tips = new List<string>();
+        Callback<string, CallBKNoData> onTip = delegate(string text, CallBKNoData ok) { tips.Add(text); };
+        Messenger<string, CallBKNoData>.AddListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+        EnterWorld();
+        GameObject scene = CSceneBehaviour.Current.gameObject;
+        scene.SendMessage("OnWeddingClick");
+        scene.SendMessage("OnXmasTreeClick");
+        SystemManager.SysMgr.SetFunctionState(FunctionSwitch.WeddingHall, true);
+        scene.SendMessage("OnWeddingClick");
+        TestUtil.Frames(2);
+        Messenger<string, CallBKNoData>.RemoveListener("TIPBOX_SHOW_OK_PARAM2", onTip);
+
+        Assert.Equal(new[] { "The wedding hall is not open.", "The festival is over." }, tips.ToArray());
+        Assert.True(UIMgr.IsUIShowing(UIFlag.ui_weddinghall));
+        SystemManager.SysMgr.SetFunctionState(FunctionSwitch.WeddingHall, false);
         Leave();
     }
 
