@@ -126,6 +126,25 @@ public class MiniGameTests : IDisposable
         Assert.True(score.Value.GetInt() >= 2);
     }
 
+    // The stage comes from the server's answer, kept by the logic the start registers, before the window wakes.
+    [Fact]
+    public void TheServersStageIsTheOneTheHitDuckMatchPlays()
+    {
+        AmusementData.s_byteStage = null;
+        NetMsgObserver observer = new NetMsgObserver();
+        HitDuckLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_HitDuck_StageInfo);
+        frame.PutString("OFFSET:4\nROUNDTIME:1\n#ROUND:11\n#PATEND\n");
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        CHitDuckStageInfo stage = (CHitDuckStageInfo)TestUtil.Get<CHitDuckMatch>(OpenHitDuck(), "m_HitDuckMatch").StageInfo;
+        Assert.Equal(4f, stage.mOffset);
+        Assert.Equal(new[] { HitDuckBallType.Appear, HitDuckBallType.Appear }, Assert.Single(stage.RoundInfoList).m_BallList);
+    }
+
     static byte[] RankingFrame(HitDuckRankingType type, int total, params string[] names)
     {
         NetWriteBuffer frame = new NetWriteBuffer();

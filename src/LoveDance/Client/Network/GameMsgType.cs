@@ -353,6 +353,8 @@ namespace LoveDance.Client.Network
         MSG_S2C_SyncOtherStartInteract = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 36,
         MSG_C2S_TryEnterAmusementRoom = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 37,
         MSG_C2S_HitDuck_ScoreResult = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 38,
+        // The hit-duck stage, the answer to MSG_C2S_HitDuck_StageInfo, which no first-commit line names.
+        MSG_S2C_HitDuck_StageInfo = NetMsgTypeDef.MSG_TYPE_AMUSEMENT + 39,
 
         // MSG_TYPE_LANTERN
         MSG_C2S_ExchangeLanternItem = NetMsgTypeDef.MSG_TYPE_LANTERN + 1,
