@@ -320,7 +320,8 @@ public class CHitDuckMatch : CMatchBase
 
     private void MissAction()
     {
-        if (m_HpSlider != null)
+        // A duck that sinks after the run ended takes no HP: the run ends, and sends its score, once.
+        if (m_HpSlider != null && m_HpSlider.sliderValue > 0)
         {
             // One miss removes one slider step. With 6 steps that is 0.2, so five misses end the
             // game.

@@ -126,6 +126,30 @@ public class MiniGameTests : IDisposable
         Assert.True(score.Value.GetInt() >= 2);
     }
 
+    // Three hits make the run end while a missed duck still sinks: its miss ends nothing more.
+    [Fact]
+    public void ARunSendsItsScoreOnceThoughADuckSinksAfterItEnded()
+    {
+        HitDuckCtrl wnd = OpenHitDuck();
+        GameObject restart = TestUtil.Get<GameObject>(wnd, "m_RestartGo");
+        TestUtil.Get<GameObject>(wnd, "m_StartGo").SendMessage("OnClick");
+        List<Duck> hit = new List<Duck>();
+        for (int i = 0; i < 1500 && !restart.activeSelf; i++)
+        {
+            EngineLoop.RunFrame();
+            foreach (Duck duck in LiveDucks())
+            {
+                if (hit.Count < 3 && !hit.Contains(duck) && duck.transform.parent.name == "m_ShowParent")
+                {
+                    duck.SendMessage("OnClick");
+                    hit.Add(duck);
+                }
+            }
+        }
+        TestUtil.Frames(60);
+        Assert.Single(Sent().FindAll(delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key == GameMsgType.MSG_C2S_HitDuck_ScoreResult; }));
+    }
+
     // The stage comes from the server's answer, kept by the logic the start registers, before the window wakes.
     [Fact]
     public void TheServersStageIsTheOneTheHitDuckMatchPlays()
