@@ -126,6 +126,49 @@ public class MiniGameTests : IDisposable
         Assert.True(score.Value.GetInt() >= 2);
     }
 
+    // Three hits make the run end while a missed duck still sinks: its miss ends nothing more.
+    [Fact]
+    public void ARunSendsItsScoreOnceThoughADuckSinksAfterItEnded()
+    {
+        HitDuckCtrl wnd = OpenHitDuck();
+        GameObject restart = TestUtil.Get<GameObject>(wnd, "m_RestartGo");
+        TestUtil.Get<GameObject>(wnd, "m_StartGo").SendMessage("OnClick");
+        List<Duck> hit = new List<Duck>();
+        for (int i = 0; i < 1500 && !restart.activeSelf; i++)
+        {
+            EngineLoop.RunFrame();
+            foreach (Duck duck in LiveDucks())
+            {
+                if (hit.Count < 3 && !hit.Contains(duck) && duck.transform.parent.name == "m_ShowParent")
+                {
+                    duck.SendMessage("OnClick");
+                    hit.Add(duck);
+                }
+            }
+        }
+        TestUtil.Frames(60);
+        Assert.Single(Sent().FindAll(delegate(KeyValuePair<GameMsgType, NetReadBuffer> m) { return m.Key == GameMsgType.MSG_C2S_HitDuck_ScoreResult; }));
+    }
+
+    // The stage comes from the server's answer, kept by the logic the start registers, before the window wakes.
+    [Fact]
+    public void TheServersStageIsTheOneTheHitDuckMatchPlays()
+    {
+        AmusementData.s_byteStage = null;
+        NetMsgObserver observer = new NetMsgObserver();
+        HitDuckLogic.CreateLogic(observer).RegistNetMessage();
+        observer.Enable();
+        NetWriteBuffer frame = new NetWriteBuffer();
+        frame.PutUShort((ushort)GameMsgType.MSG_S2C_HitDuck_StageInfo);
+        frame.PutString("OFFSET:4\nROUNDTIME:1\n#ROUND:11\n#PATEND\n");
+        NetworkMgr.OnReceiveFrame(frame.ToArray());
+        observer.Disable();
+
+        CHitDuckStageInfo stage = (CHitDuckStageInfo)TestUtil.Get<CHitDuckMatch>(OpenHitDuck(), "m_HitDuckMatch").StageInfo;
+        Assert.Equal(4f, stage.mOffset);
+        Assert.Equal(new[] { HitDuckBallType.Appear, HitDuckBallType.Appear }, Assert.Single(stage.RoundInfoList).m_BallList);
+    }
+
     static byte[] RankingFrame(HitDuckRankingType type, int total, params string[] names)
     {
         NetWriteBuffer frame = new NetWriteBuffer();
