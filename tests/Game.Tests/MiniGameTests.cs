@@ -158,8 +158,7 @@ public class MiniGameTests : IDisposable
         NetMsgObserver observer = new NetMsgObserver();
         HitDuckLogic.CreateLogic(observer).RegistNetMessage();
         observer.Enable();
-        NetWriteBuffer frame = new NetWriteBuffer();
-        frame.PutUShort((ushort)GameMsgType.MSG_S2C_HitDuck_StageInfo);
+        NetWriteBuffer frame = TestServer.Frame(GameMsgType.MSG_S2C_HitDuck_StageInfo);
         frame.PutString("OFFSET:4\nROUNDTIME:1\n#ROUND:11\n#PATEND\n");
         NetworkMgr.OnReceiveFrame(frame.ToArray());
         observer.Disable();
