@@ -3,7 +3,7 @@
 // count given on the command line runs out. Standard input stands in for the mouse: each line names
 // a GameObject by its path (UIRoot/ui_world/...); once that object shows (it is waited for a few
 // seconds) it is pressed, released and sent OnClick, as NGUI's camera sends a mouse click, and the
-// windows shown after it are printed.
+// windows shown after it are printed; a disabled button takes no click.
 // A line "PATH = TEXT" stands in for the keyboard: TEXT is typed into the UIInput at PATH.
 // Three more lines stand in for callers the engine or a missing file holds: "PATH -> METHOD" sends
 // METHOD to the object at PATH, as a building's tap reaches its scene script; "open FLAG" opens the
@@ -165,6 +165,14 @@ static class Program
 			}
 			input.text = line.Substring(path.Length + TYPED.Length);
 			Console.WriteLine("type: " + path + " = " + input.text);
+			return;
+		}
+		// NGUI's camera hits only a collider that is on, and a disabled button turns its collider off.
+		UIImageButton image = go.GetComponent<UIImageButton>();
+		UIButton button = go.GetComponent<UIButton>();
+		if ((image != null && !image.isEnabled) || (button != null && !button.isEnabled))
+		{
+			Console.WriteLine("click: " + path + " is disabled");
 			return;
 		}
 		Console.WriteLine("click: " + path);
