@@ -186,6 +186,10 @@ public class ActivityUI_PictureList : MonoBehaviour
                     MovePicture(m_index);    
                 }
             }
+            else if (m_IsMoving && m_sp != null && !m_sp.enabled)
+            {
+                MovePicture(m_index);
+            }
 
             m_IsDrag = false;
             m_DragDuration = 0f;

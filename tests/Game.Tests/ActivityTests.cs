@@ -665,6 +665,38 @@ public class ActivityTests
     }
 
     [Fact]
+    public void TheHallsPicturesTurnByThemselvesAndGoOnAfterAShortDragAgainstATurn()
+    {
+        UIMgr.DestoryAllUI();
+        StaticData.LoadStaticData(StaticData.DataDir);
+        for (int i = 0; i < 3; i++)
+        {
+            AllActivityData.m_HotActList.Add(new HotActivityInfo());
+        }
+        try
+        {
+            UIMgr.ShowUISync(UIFlag.ui_activity);
+            ActivityUI_PictureList pictures = TestUtil.Get<ActivityUI_PictureList>(UIMgr.GetUIWnd(UIFlag.ui_activity), "m_PictureList");
+            Transform panel = TestUtil.Get<UIDraggablePanel>(pictures, "m_DragPanel").transform;
+            float cell = TestUtil.Get<UIDraggableGrid>(pictures, "m_PicGrid").CellWidth;
+            TestUtil.Frames(5 * 30 + 5);        // five seconds on, the first turn is under way
+            pictures.gameObject.SendMessage("OnPress", (object)true);
+            pictures.gameObject.SendMessage("OnDrag", (object)new Vector2(5, 0));      // too short to turn back
+            pictures.gameObject.SendMessage("OnPress", (object)false);
+            TestUtil.Frames(60);
+            Assert.Equal(-cell, panel.localPosition.x, 1);
+            TestUtil.Frames(5 * 30 + 60);
+            Assert.Equal(-2 * cell, panel.localPosition.x, 1);
+        }
+        finally
+        {
+            AllActivityData.m_HotActList.Clear();
+            UIMgr.DestoryAllUI();
+            TestUtil.Frames(1);
+        }
+    }
+
+    [Fact]
     public void TheOneYuanRoleDressesACopyOfThePlayerInItsClothOverFramesAndUnloadTakesItAway()
     {
         StaticData.LoadStaticData(StaticData.DataDir);
