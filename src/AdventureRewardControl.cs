@@ -111,10 +111,10 @@ public class AdventureRewardControl : NetMonoBehaviour
 		if (dir == 0)
 		{
 			m_isRefreshing = true;
-			// Going forward, the block two windows behind the current start is hidden before
-			// CurIndex moves ten levels on. With CurIndex 21, levels 1 to 10 are hidden and 31 to
-			// 40 are shown.
-			for (int i = m_CurIndex - 20; i < m_CurIndex - 10; i++)
+			// Going forward, the block just behind the current start is hidden before CurIndex
+			// moves ten levels on. With CurIndex 21, levels 11 to 20 are hidden and 41 to 50 are
+			// shown.
+			for (int i = m_CurIndex - 10; i < m_CurIndex; i++)
 			{
 				if (m_RewardItemDic != null && m_RewardItemDic.ContainsKey(i))
 				{
@@ -123,7 +123,7 @@ public class AdventureRewardControl : NetMonoBehaviour
 				}
 			}
 			CurIndex += 10;
-			for (int i = m_CurIndex; i < m_CurIndex + 10; i++)
+			for (int i = m_CurIndex + 10; i < m_CurIndex + 20; i++)
 			{
 				if (m_RewardItemDic != null && m_RewardItemDic.ContainsKey(i))
 				{

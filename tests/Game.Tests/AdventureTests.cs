@@ -51,9 +51,14 @@ public class AdventureTests : System.IDisposable
         f.PutUShort(0);
     }
 
-    // The config the server sends: open, one quest (3 points, done once of twice), and ten
-    // levels of 100 points each, levelling up for 20 of money type 1.
+    // The config the server sends: open, one quest (3 points, done once of twice), and ten (or
+    // the given count of) levels of 100 points each, levelling up for 20 of money type 1.
     static NetWriteBuffer Config()
+    {
+        return Config(10);
+    }
+
+    static NetWriteBuffer Config(int levels)
     {
         NetWriteBuffer f = TestServer.Frame(GameMsgType.MSG_S2C_Adventure_RequestConfigRes);
         f.PutBool(true);
@@ -88,8 +93,8 @@ public class AdventureTests : System.IDisposable
         f.PutInt(10);
         f.PutInt(0);
         f.PutInt(1);
-        f.PutUShort(10);
-        for (int level = 1; level <= 10; level++)
+        f.PutUShort((ushort)levels);
+        for (int level = 1; level <= levels; level++)
         {
             f.PutInt(1);
             f.PutInt(level);
@@ -134,6 +139,27 @@ public class AdventureTests : System.IDisposable
         Assert.True(sent.ContainsKey(GameMsgType.MSG_C2S_Adventure_RequestPlayerInfo));
         Assert.Equal("3", TestUtil.Get<UILabel>(wnd, "m_LevelLbl").text);
         Assert.Equal(0.3f, TestUtil.Get<UISprite>(wnd, "m_ProgressSprite").fillAmount, 3);
+    }
+
+    [Fact]
+    public void ScrollingTheRewardListToItsEndShowsTheNextTenLevels()
+    {
+        TestServer.Receive(Config(30));
+        TestServer.Receive(PlayerInfo(3, 30, SuitType.None));
+        UIMgr.ShowUISync(UIFlag.ui_adventure);
+        AdventureUIControl wnd = (AdventureUIControl)UIMgr.GetUIWnd(UIFlag.ui_adventure);
+        AdventureRewardControl rewards = TestUtil.Get<AdventureRewardControl>(wnd, "m_RewardControl");
+        TestUtil.Frames(40);
+        AdventureRewardItem levelTwentyOne = null;
+        foreach (AdventureRewardItem item in wnd.GetComponentsInChildren<AdventureRewardItem>(true))
+        {
+            levelTwentyOne = item.Level == 21 ? item : levelTwentyOne;
+        }
+        Assert.False(levelTwentyOne.gameObject.activeSelf);     // levels 1 to 20 are shown first
+
+        TestUtil.Get<UIScrollBar>(rewards, "m_ScrollBar").scrollValue = 1f;
+        TestUtil.Frames(40);
+        Assert.True(levelTwentyOne.gameObject.activeSelf);
     }
 
     [Fact]
