@@ -123,6 +123,10 @@ public class CHitDuckMatch : CMatchBase
         float srcDuckShowTime = 0;
         for (int i = 0; i < number; ++i)
         {
+            if (i == number - 1)
+            {
+                AddDuckBallRewind(m_ShootTime);
+            }
             // Speed grows linearly per loop. With base 100 and rate 0.2, loop 3 gives 100 +
             // 2*0.2*100 = 140.
             m_Speed = m_SrcSpeed + (m_LoopNum - 1) * m_SpeedAddRate * m_SrcSpeed;
@@ -182,10 +186,6 @@ public class CHitDuckMatch : CMatchBase
                 m_ShootTime += m_StageInfo.RoundTime / m_Pitch;    
             }
             m_LoopNum += 1;
-            if (i == 0)
-            {
-                AddDuckBallRewind(m_ShootTime);
-            }
         }
         SortEvent();
     }
