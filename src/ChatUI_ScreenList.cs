@@ -851,9 +851,9 @@ public class ChatUI_ScreenList : MonoBehaviour
             int time = 0;
             int.TryParse(sec, out time);
             item.VoiceBg.gameObject.SetActive(true);
-            item.VoiceBg.cachedTransform.localPosition = new Vector3(linewidth + GetVoiceBgWidth(int.Parse(sec)) * scale / 2 + item.ContentLabel.cachedTransform.localPosition.x,
+            item.VoiceBg.cachedTransform.localPosition = new Vector3(linewidth + GetVoiceBgWidth(time) * scale / 2 + item.ContentLabel.cachedTransform.localPosition.x,
                  (lineCount - 1) * fontScale / 2 - linenum * fontScale, 0);
-            item.VoiceBg.cachedTransform.localScale = new Vector3(GetVoiceBgWidth(int.Parse(sec)) * scale, 26 * scale, 1);
+            item.VoiceBg.cachedTransform.localScale = new Vector3(GetVoiceBgWidth(time) * scale, 26 * scale, 1);
             item.VoiceBg.pivot = UIWidget.Pivot.Center;
 
             Vector3 pos = item.VoiceBg.cachedTransform.localPosition;
