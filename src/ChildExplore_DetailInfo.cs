@@ -92,6 +92,9 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
         if (null == info)
             return;
 
+        if (info != m_CurrentInfo)
+            m_SelectChildList.Clear();
+
         m_CurrentInfo = info;
         m_CurrentDock = dock;
 
@@ -179,7 +182,9 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
                         if (isDoing)
                         {
                             m_ChildFirst.ChangeDoingMask(isDoing);
+                            m_SelectChildList.Remove(attr.ChildID);
                         }
+                        m_ChildFirst.ChangeSelectChild(m_SelectChildList.Contains(attr.ChildID));
                     }
                 }
 
@@ -200,7 +205,9 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
                         if (isDoing2)
                         {
                             m_ChildSecond.ChangeDoingMask(isDoing2);
+                            m_SelectChildList.Remove(attr2.ChildID);
                         }
+                        m_ChildSecond.ChangeSelectChild(m_SelectChildList.Contains(attr2.ChildID));
                     }
                 }
 

@@ -144,6 +144,37 @@ public class ChildTests : System.IDisposable
         Assert.False(detail.gameObject.activeSelf);
     }
 
+    // A child picked in the detail stays picked when another dock's exploration ends and the
+    // detail redraws, and exploring then sends that child.
+    [Fact]
+    public void AChildPickedInTheDetailStaysPickedWhenTheDetailRedraws()
+    {
+        TestServer.Receive(HomeInfo(0, 0));
+        UIMgr.ShowUISync(UIFlag.ui_childexplore);
+        TestUtil.Frames(3);
+        ChildExploreCtrl wnd = (ChildExploreCtrl)UIMgr.GetUIWnd(UIFlag.ui_childexplore);
+        ChildExplore_DetailInfo detail = TestUtil.Get<ChildExplore_DetailInfo>(wnd, "m_DetailUI");
+        TestServer.Receive(DockInfo(1, ChildExploreState.NotDo));
+        GameObject picked = TestUtil.Get<GameObject>(TestUtil.Get<ChildExplore_ChildInfo>(detail, "m_ChildFirst"), "m_SelectMask");
+        detail.SendMessage("OnClickFirstChild");
+        Assert.True(picked.activeSelf);
+
+        NetWriteBuffer done = TestServer.Frame(GameMsgType.MSG_S2C_CompleteExploreTask);
+        done.PutUShort(2);
+        done.PutUShort(0);
+        done.PutUInt(0);
+        TestServer.Receive(done);
+        Assert.True(picked.activeSelf);
+
+        m_Server.Sent();
+        TestUtil.Get<GameObject>(detail, "m_NotDoBtn").SendMessage("OnClick");
+        m_Yes();
+        NetReadBuffer sent = m_Server.Sent()[GameMsgType.MSG_C2S_RequestExploreTask];
+        Assert.Equal(1, sent.GetUShort());
+        Assert.Equal(1, sent.GetUShort());
+        Assert.Equal(11u, sent.GetUInt());
+    }
+
     [Fact]
     public void TheShopAsksForTheChildGoodsShowsThemAndBuyingWithoutMBOffersTheStoreAndWithItAsksTheServer()
     {
