@@ -47,13 +47,13 @@ public class ChildLevelUpCtrl : UIWnd
     // LoveDance.Client.Data.Child.ChildLevelConfig.ChildLevel
     private string GetChildLevel(ChildLevelConfig config)
     {
-        return config.ChildLevel.ToString();
+        return config == null ? string.Empty : config.ChildLevel.ToString();
     }
 
     // LoveDance.Client.Data.Child.ChildLevelConfig.FatigueValue
     private string GetFatigueValue(ChildLevelConfig config)
     {
-        return config.FatigueValue.ToString();
+        return config == null ? string.Empty : config.FatigueValue.ToString();
     }
 
     // LoveDance.Client.Data.Child.ChildLevelConfig.TitaiAddtion
@@ -65,7 +65,7 @@ public class ChildLevelUpCtrl : UIWnd
     // LoveDance.Client.Data.Child.ChildLevelConfig.EatTimes
     private string GetEatTimes(ChildLevelConfig config)
     {
-        return config.EatTimes.ToString();
+        return config == null ? string.Empty : config.EatTimes.ToString();
     }
 
     public override void OnShowWnd(WndData wndData)
@@ -116,8 +116,8 @@ public class ChildLevelUpCtrl : UIWnd
         UIUtils.LabelShow(m_ChildNameLabel, ChildData.GetNameByID(childAttr.ChildID));
  
 
-        // Either config may be null; each row then passes null to its callback, which reads the
-        // config without a check.
+        // Either config may be null; each row then passes null to its callback, which shows an
+        // empty value for it.
         ChildLevelConfig beforeEatChildLevelConfig   = StaticData.ChildDataMgr.GetConfigByLevel(beforeEatLevel);
         ChildLevelConfig afterEatgrowUpChildLevelConfig = StaticData.ChildDataMgr.GetConfigByLevel(afterEatLevel);
 
