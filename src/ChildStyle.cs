@@ -601,7 +601,7 @@ public class ChildStyle : MonoBehaviour {
     /// <param name="aniList"></param>
     private void PlayAniByLoop(List<string> aniList)
     {
-        if (aniList != null)
+        if (aniList != null && aniList.Count > 0)
         {
             if (m_CurIndex < aniList.Count)
             {
