@@ -74,12 +74,11 @@ public class ChildTitle : MonoBehaviour
                 {
                     if(m_SpriteTitle!=null)
                     {
-                        // The source flag is read from the room icon, but the sprite name comes
-                        // from the UI icon entry.
+                        // The source flag and the sprite name are both read from the room icon.
                         if(info.m_RoomIconName.GetFlagType == TitleResFrom.FromAtlas)
                         {
                             UIUtils.SetActive(m_SpriteTitle,true);
-                            m_SpriteTitle.spriteName=info.m_UIIconName.m_strName;
+                            m_SpriteTitle.spriteName=info.m_RoomIconName.m_strName;
                            
                             m_SpriteTitle.transform.localScale = GlobalFunc.SpriteScale(m_SpriteTitle.atlas,info.m_RoomIconName.m_strName) * 1.5f;
                             
