@@ -54,11 +54,14 @@ public class ChildExplore_SpeedCtrl : MonoBehaviour,IUpdatePageHandler
     {
         if (m_UsePropsOverlapped != null)
         {
-            // With five or fewer entries the scroll bar is hidden; nothing here shows it again
-            // when the list grows past five.
+            // With five or fewer entries the scroll bar is hidden; more entries show it again.
             if ((m_ItemList != null && m_ItemList.Count <= 5) || m_ItemList == null)
             {
                 UIUtils.SetActive(m_ScrollBarObj, false);
+            }
+            else
+            {
+                UIUtils.SetActive(m_ScrollBarObj, true);
             }
         }
     }

@@ -108,6 +108,10 @@ public class ChildRoomPropsCtrl : UIMenuWnd, IUpdatePageHandler
             {
                 UIUtils.SetActive(m_ScrollBarObj, false);
             }
+            else
+            {
+                UIUtils.SetActive(m_ScrollBarObj, true);
+            }
         }
     }
 

@@ -88,11 +88,15 @@ public class ChildUseProps : MonoBehaviour, IUpdatePageHandler
     {
         if (m_UsePropsOverlapped != null)
         {
-            // Five or fewer entries, or no list, hide the scroll bar. Nothing here turns it back
-            // on, so a later open with more items still finds it hidden.
+            // Five or fewer entries, or no list, hide the scroll bar. More entries show it
+            // again, so a later open with more items can scroll.
             if ((m_ItemList != null && m_ItemList.Count <= 5) || m_ItemList == null)
             {
                 UIUtils.SetActive(m_ScrollBarObj, false);
+            }
+            else
+            {
+                UIUtils.SetActive(m_ScrollBarObj, true);
             }
         }
     }
