@@ -189,8 +189,15 @@ public class DailyRewardItem : OverlappedItemBase, MiShuUI_Control.RewardItemCac
                     if (m_MainCtrl != null && m_MainCtrl.MiShuCtrl != null)
                     {
                         // The callback registered here fills the medal once the server returns its
-                        // info. Dictionary.Add throws if this medal id is already waiting.
-                        m_MainCtrl.MiShuCtrl.MedalCallBackDic.Add(m_MedalItemInfo.m_MedalId, InitMedalItem);
+                        // info. A medal id already waiting gets this tile's callback as well.
+                        if (m_MainCtrl.MiShuCtrl.MedalCallBackDic.ContainsKey(m_MedalItemInfo.m_MedalId))
+                        {
+                            m_MainCtrl.MiShuCtrl.MedalCallBackDic[m_MedalItemInfo.m_MedalId] += InitMedalItem;
+                        }
+                        else
+                        {
+                            m_MainCtrl.MiShuCtrl.MedalCallBackDic.Add(m_MedalItemInfo.m_MedalId, InitMedalItem);
+                        }
                     }
 
                     if (m_listIDs == null)
@@ -314,9 +321,9 @@ public class DailyRewardItem : OverlappedItemBase, MiShuUI_Control.RewardItemCac
     /// <param name="go">Go.</param>
     void OnClickItem(GameObject go)
     {
-        // This throws when the tile is not a resolvable item reward, because ItemInfoArr is then
+        // Nothing happens when the tile is not a resolvable item reward, because ItemInfoArr is then
         // null.
-        CItemInfo info = ItemInfoArr[0];
+        CItemInfo info = ItemInfoArr != null ? ItemInfoArr[0] : null;
         if (info != null)
         {
             // For equipment, the shared control records this tile and the tile switches to its

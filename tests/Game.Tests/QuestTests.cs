@@ -221,11 +221,19 @@ public class QuestTests
         Assert.Equal("0/2", TestUtil.Get<UILabel>(dance, "m_Progress").text);
         Assert.True(TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").activeSelf);
         int rewards = 0;
+        DailyRewardItem exp = null;
         foreach (DailyRewardItem reward in Object.FindObjectsOfType(typeof(DailyRewardItem)))
         {
             rewards += reward.gameObject.activeInHierarchy ? 1 : 0;
+            exp = reward.gameObject.activeInHierarchy && TestUtil.Get<object>(reward, "m_NumericalInfo") != null ? reward : exp;
         }
         Assert.Equal(4, rewards);           // exp, money, VIP bound coins and the item
+        StringWriter log = new StringWriter();
+        TextWriter err = System.Console.Error;
+        System.Console.SetError(log);
+        TestUtil.Get<GameObject>(exp, "m_ItemArea").SendMessage("OnClick");       // a number tile has no item to show
+        System.Console.SetError(err);
+        Assert.DoesNotContain("Exception", log.ToString());
 
         TestServer.SentBody(server, GameMsgType.MSG_C2S_GetReward);
         TestUtil.Get<GameObject>(dance, "m_GetRewardBtn").SendMessage("OnClick");     // as a player clicks it
