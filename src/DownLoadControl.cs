@@ -278,6 +278,7 @@ public class DownLoadControl : MonoBehaviour
                     else
                     {
                         Debug.Log("DownLoadControl LoadResVersion, Config is null. " + strFileDir);
+                        ParseServerResourcesConfig(strResVer, null);
                     }
                 }
 			}
