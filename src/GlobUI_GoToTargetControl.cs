@@ -34,10 +34,10 @@ public class GlobUI_GoToTargetControl : MonoBehaviour
 
     #region Private
     /// <summary>
-    /// The table is static, but its delegates are bound to the instance that first reads it. Later
-    /// instances still call the handlers of that first instance and use its m_PreUIFlag.
+    /// The table is built per instance, so its delegates are bound to this instance and use its
+    /// m_PreUIFlag.
     /// </summary>
-    private static Dictionary<JumpType, Callback> s_JumpDic = null;
+    private Dictionary<JumpType, Callback> s_JumpDic = null;
     private Dictionary<JumpType, Callback> JumpDic
     {
         get
