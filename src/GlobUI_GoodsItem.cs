@@ -38,6 +38,7 @@ public class GlobUI_GoodsItem : DragpanelItem
 
     private CItemInfo               m_CurItemInfo;
     private bool                    m_IsVipReward = false;
+    private string                  m_CurIconName;
 
     /// <summary>
     /// 物品信息
@@ -522,6 +523,7 @@ public class GlobUI_GoodsItem : DragpanelItem
         public void InitGlobItem(string iconName, string describeName, uint itemCount)
     {
         FreeResourcesAll();
+        m_CurIconName = iconName;
         EnableLoadingTexture(true);
         IconLoader.LoadTextureAsync(iconName, LoadIconFinish);
         SetName(describeName);
@@ -657,6 +659,13 @@ public class GlobUI_GoodsItem : DragpanelItem
             IconLoader.ReleaseTexture(m_CurItemInfo.m_strIcon, LoadIconFinish);
             EnableLoadingTexture(false);
             m_CurItemInfo = null;
+        }
+        if (m_CurIconName != null)
+        {
+            SetIcon(m_DefaultTexture);
+            IconLoader.ReleaseTexture(m_CurIconName, LoadIconFinish);
+            EnableLoadingTexture(false);
+            m_CurIconName = null;
         }
     }
 
