@@ -34,8 +34,8 @@ public class LevelUp_RewardList : MonoBehaviour
 
     private List<GlobUI_GoodsItem> m_ListItems = new List<GlobUI_GoodsItem>();
     /// <summary>
-    /// Stores the given list itself rather than a copy, so a later ClearAll empties the caller's
-    /// list too. A null list is logged and leaves only the money and coin slots.
+    /// Stores the given list itself rather than a copy; a later ClearAll drops the reference
+    /// without emptying the caller's list. A null list is logged and leaves only the money and coin slots.
     /// </summary>
     public void CreateRewardItems(List<RewardItemElem> listItems, int nMoney, int nMCoin, string strTitle)
     {
@@ -188,10 +188,7 @@ public class LevelUp_RewardList : MonoBehaviour
 
     private void ClearRewardData()
     {
-        if (m_Rewards != null)
-        {
-            m_Rewards.Clear();
-        }
+        m_Rewards = null;
 
         m_nMoney = 0;
         m_nMCoin = 0;
