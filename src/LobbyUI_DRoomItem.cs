@@ -445,6 +445,11 @@ public class LobbyUI_DRoomItem : MonoBehaviour
                 if (backgroundAtlas != null)
                 {
                     SetRoomItemBackground(backgroundAtlas, pRoomBadgeInfo.m_Background.m_SpriteName );
+                    if (m_RoomBG != null)
+                    {
+                        UIUtils.SetActive(m_RoomBG, true);
+                        UIUtils.SetActive(m_RoomBG.target, true);
+                    }
                 }
                 else
                 {
@@ -533,6 +538,8 @@ public class LobbyUI_DRoomItem : MonoBehaviour
                 m_clip.InitItem(TL, BR);
                 // The indexer on m_effectDic is used with no key check, so every matched room type
                 // needs an entry.
+                if (m_CreatEffectPre != null)
+                    m_CreatEffectPre.ReleaseItem();
                 m_CreatEffectPre = m_effectDic[TransfromRoomType.XingCheng];
                 if (m_CreatEffectPre != null)
                     m_CreatEffectPre.CreateItemPrefab();
@@ -544,6 +551,8 @@ public class LobbyUI_DRoomItem : MonoBehaviour
             {
                 m_clip.enabled = true;
                 m_clip.InitItem(TL, BR);
+                if (m_CreatEffectPre != null)
+                    m_CreatEffectPre.ReleaseItem();
                 m_CreatEffectPre = m_effectDic[TransfromRoomType.HuoYan];
                 if (m_CreatEffectPre != null)
                     m_CreatEffectPre.CreateItemPrefab();
@@ -555,6 +564,8 @@ public class LobbyUI_DRoomItem : MonoBehaviour
             {
                 m_clip.enabled = true;
                 m_clip.InitItem(TL, BR);
+                if (m_CreatEffectPre != null)
+                    m_CreatEffectPre.ReleaseItem();
                 m_CreatEffectPre = m_effectDic[TransfromRoomType.YunJing];
                 if (m_CreatEffectPre != null)
                     m_CreatEffectPre.CreateItemPrefab();
@@ -566,6 +577,8 @@ public class LobbyUI_DRoomItem : MonoBehaviour
             {
                 m_clip.enabled = true;
                 m_clip.InitItem(TL, BR);
+                if (m_CreatEffectPre != null)
+                    m_CreatEffectPre.ReleaseItem();
                 m_CreatEffectPre = m_effectDic[TransfromRoomType.XiangSu];
                 if (m_CreatEffectPre != null)
                     m_CreatEffectPre.CreateItemPrefab();
