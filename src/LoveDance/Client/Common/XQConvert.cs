@@ -75,6 +75,22 @@ namespace LoveDance.Client.Common
             }
         }
 
+        public override object this[object key]
+        {
+            get
+            {
+                return base[key];
+            }
+            set
+            {
+                if (!this.Contains(key))
+                {
+                    list.Add(key);// 记录key的加入顺序
+                }
+                base[key] = value;
+            }
+        }
+
         public override void Clear()
         {
             base.Clear();
