@@ -8,7 +8,7 @@ namespace LoveDance.Client.Data.MiShu
     public class QuestCompleteFlowers : IQuestComplete
     {
         /// <summary>
-        /// The file stores this target as a 32-bit int, while the Value setter takes a ushort.
+        /// The file stores this target as a 32-bit int; the Value setter converts what it is given to int.
         /// </summary>
         int m_nRequiredTimes = 0;	///< 需收集的花数量
         int m_nCompleteTimes = 0;	///< 已完成的花数量
@@ -34,7 +34,7 @@ namespace LoveDance.Client.Data.MiShu
             }
             set
             {
-                m_nRequiredTimes = (ushort)value;
+                m_nRequiredTimes = System.Convert.ToInt32(value);
             }
         }
 

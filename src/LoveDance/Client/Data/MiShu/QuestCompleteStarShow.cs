@@ -310,8 +310,8 @@ namespace LoveDance.Client.Data.MiShu
             }
             set
             {
-                // Unboxes the object as ushort, then widens to int. Assigning a boxed int throws.
-                m_nRequiredTimes = (ushort)value;
+                // Converts the object to int, so a boxed int or ushort is accepted.
+                m_nRequiredTimes = System.Convert.ToInt32(value);
             }
         }
 
