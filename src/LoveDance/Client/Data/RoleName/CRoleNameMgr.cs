@@ -157,7 +157,7 @@ namespace LoveDance.Client.Data.RoleName
                                                       , GetShowSymbol(0.7f), GetName(sexType)
                                                       , GetShowSymbol(0.7f));
 
-            if (originalName == roleName && roleName!=string.Empty && CommonFunc.GetTextCharCount(roleName) <= maxLength)
+            if (roleName != string.Empty && (originalName == roleName || CommonFunc.GetTextCharCount(roleName) > maxLength))
             {
                 roleName = GetRandomName(sexType, originalName, maxLength);
             }
