@@ -27,6 +27,7 @@ namespace LoveDance.Client.Data.Setting
                 {
                     m_nVSyncCount = cout;
                 }
+                QualitySettings.vSyncCount = m_nVSyncCount;
             }
         }
 
