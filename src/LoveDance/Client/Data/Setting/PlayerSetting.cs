@@ -473,12 +473,12 @@ namespace LoveDance.Client.Data.Setting
 		}
 
 		/// <summary>
-		/// Uses s_PlayerSetting directly, not the lazy loader, so it relies on some other property
+		/// Goes through the lazy loader first, so it does not rely on some other property
 		/// having been read first.
 		/// </summary>
 		public static bool HasOpenMonthCard(string roleId)
 		{
-			if (null == s_PlayerSetting.m_MonthCardShowList)
+			if (null == playersetting.m_MonthCardShowList)
 				return false;
 			return s_PlayerSetting.m_MonthCardShowList.Contains(roleId);
 		}
@@ -489,7 +489,7 @@ namespace LoveDance.Client.Data.Setting
 		/// </summary>
 		public static void OpenMonthCard( string roleId )
 		{
-			if (null == s_PlayerSetting.m_MonthCardShowList) {
+			if (null == playersetting.m_MonthCardShowList) {
 				Debug.LogWarning("PlayerSetting.AddMonthCardId temp should not be null");
 				s_PlayerSetting.m_MonthCardShowList = new List<string>();
 			}
@@ -552,14 +552,14 @@ namespace LoveDance.Client.Data.Setting
 		}
 
 		/// <summary>
-		/// Uses the dictionary without a null check, so the loader must already have run; an
+		/// Runs the lazy loader before using the dictionary; an
 		/// unchanged date returns early without writing.
 		/// </summary>
 		public static void SetLastClothDyeClickTime(uint roleId, DateTime dateTime)
 		{
 			string strDate = dateTime.ToString(s_TimeFormat);
 			string strDict = null;
-			if (s_LastClothDyeClickTime.ContainsKey(roleId)) {
+			if (null != playersetting && s_LastClothDyeClickTime.ContainsKey(roleId)) {
 				if (s_LastClothDyeClickTime[roleId] == strDate) {
 					return;
 				}
@@ -595,7 +595,7 @@ namespace LoveDance.Client.Data.Setting
 		{
 			string strDate = dateTime.ToString(s_TimeFormat);
 			string strDict = null;
-			if (s_LastDiamondClickTime.ContainsKey(roleId)) {
+			if (null != playersetting && s_LastDiamondClickTime.ContainsKey(roleId)) {
 				if (s_LastDiamondClickTime[roleId] == strDate) {
 					return;
 				}
