@@ -62,8 +62,8 @@ namespace LoveDance.Client.Data.ShiningJewelry
             m_ActionEffectDic.Clear();
             foreach (CShiningActionInfo info in m_ShiningActionInfoDic.Values)
             {
-                // Add throws if two rows share an action name, which aborts the load.
-                m_ActionEffectDic.Add(info.ActionName, info.ActionEffect);
+                // If two rows share an action name, the later row's effect is kept.
+                m_ActionEffectDic[info.ActionName] = info.ActionEffect;
             }
         }
     }
