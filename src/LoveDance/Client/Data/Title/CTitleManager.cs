@@ -20,8 +20,7 @@ namespace LoveDance.Client.Data.Title
 
         public bool Load(XQFileStream file)
         {
-            // Clears earlier data so a reload does not hit duplicate keys, though the child title
-            // dictionary is not cleared here.
+            // Clears earlier data so a reload does not hit duplicate keys.
             DestroyModel();
             if (file != null && file.IsOpen())
             {
@@ -168,6 +167,7 @@ namespace LoveDance.Client.Data.Title
             m_TitleTabList.Clear();
             m_TitleInfoDic.Clear();
             m_TabTitleDic.Clear();
+            m_ChildTitleInfoDic.Clear();
         }
     }
 }
