@@ -339,9 +339,9 @@ namespace LoveDance.Client.Logic.Child
             List<GoodsType> types = GoodsCategory.GetChildTypeList(aGood);
             for (byte i = 0; i < types.Count; i++)
             {
-                ChildShopItemDataKey key = new ChildShopItemDataKey(i, 0);
+                ChildShopItemDataKey key = new ChildShopItemDataKey((byte)types[i], 0);
                 if (s_dicDataByGoodsType.ContainsKey(key))
-                    s_dicDataByGoodsType[key].Clear();
+                    s_dicDataByGoodsType[key].RemoveAll(g => g != null && g.m_nType == aGood.m_nType);
             }
         }
 
@@ -541,11 +541,12 @@ namespace LoveDance.Client.Logic.Child
 
         static int CompareGoodsPriceDown(MallGood x, MallGood y)
         {
-            // Any two precious goods compare as -1, in either order.
+            // Any two precious goods compare by descending id.
             int ret = -1;
             if (x.IsPrecious &&
                 y.IsPrecious)
             {
+                ret = y.m_nType.CompareTo(x.m_nType);
                 return ret;
             }
             if (x.ShowPrice < y.ShowPrice)
@@ -571,6 +572,7 @@ namespace LoveDance.Client.Logic.Child
             if (x.IsPrecious &&
                 y.IsPrecious)
             {
+                ret = y.m_nType.CompareTo(x.m_nType);
                 return ret;
             }
             if (x.ShowPrice > y.ShowPrice)
