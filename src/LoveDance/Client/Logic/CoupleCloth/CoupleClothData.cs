@@ -738,8 +738,12 @@ namespace LoveDance.Client.Logic.CoupleCloth
                     m_SimpleCoupleInfo.Add(simpleInfo.m_GroupId, simpleCouple);
                 }
 
-                // The indexer throws if the group was not added above, for example when simpleInfo
+                // The group is missing if it was not added above, for example when simpleInfo
                 // is null or the partner is not in the scene.
+                if (simpleInfo == null || !m_SimpleCoupleInfo.ContainsKey(simpleInfo.m_GroupId))
+                {
+                    return;
+                }
                 SimpleCoupleInfo simpleCouple1 = m_SimpleCoupleInfo[simpleInfo.m_GroupId];
                 PlayerBase fPlay = null;
                 PlayerBase sPlay = null;
