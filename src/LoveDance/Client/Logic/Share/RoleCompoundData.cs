@@ -131,10 +131,10 @@ namespace LoveDance.Client.Logic.Share
 			Vector3 Screent1 = showCamera.WorldToScreenPoint(topLeft);
 			Vector3 Screent2 = showCamera.WorldToScreenPoint(bottomRight);
 			Rect t = new Rect(Screent1.x / Screen.width, Screent2.y / Screen.height, (Screent2.x - Screent1.x) / Screen.width, (Screent1.y - Screent2.y) / Screen.height);
-			// A new camera's rect is full screen, so the computed rect t ends up unused and the
-			// rect stays full screen.
+			// A new camera's rect is full screen, so it is set to the computed rect t when the
+			// two differ.
 			if (t != roleCam.rect)
-				roleCam.rect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
+				roleCam.rect = t;
 			roleCam.clearFlags = CameraClearFlags.Depth;
 			roleCam.orthographic = true;
 			// The camera renders only the player layer and clears depth only, so the character is
