@@ -494,7 +494,7 @@ namespace LoveDance.Client.Logic.Vehicle
                     }
 
                     // The owner may be null if not present in the scene; OnOtherVehicle
-                    // dereferences it when a movement motor exists.
+                    // then skips following it.
                     OnOtherVehicle(vehicleID, vehiclePos, ownerID, playerInScene, owner);
                 }
             }
@@ -828,7 +828,7 @@ namespace LoveDance.Client.Logic.Vehicle
             {
                 player.RoleAttr.VehiclePos = vehiclePos;
 
-                if (null != player.MovementMotor)
+                if (null != player.MovementMotor && null != owner)
                 {
                     player.MovementMotor.SetFollowTarget(owner.transform);
 
