@@ -566,8 +566,10 @@ namespace LoveDance.Client.Logic.Amusement
                 }
                 m_dicPlayer.Add(guest.m_RoleId, player);
                 
-                // This runs even when player is null, because no null check guards it.
-                CommonLogicData.UnityLogic.CreatNewChild(player);
+                if (player != null)
+                {
+                    CommonLogicData.UnityLogic.CreatNewChild(player);
+                }
 
                 IAmusementScene scene = GetAmusementScene();
                 if (scene != null)
@@ -577,7 +579,7 @@ namespace LoveDance.Client.Logic.Amusement
                     // Physics is created for at most m_RoomCapacityMax - 1 other players, which
                     // leaves one seat for the local player. Anyone past that count gets no physics
                     // and is not counted.
-                    if (m_nViewPlayerCount < m_RoomCapacityMax - 1)
+                    if (m_nViewPlayerCount < m_RoomCapacityMax - 1 && player != null)
                     {
                         IEnumerator itor = player.CreatePhysics(true, PhysicsType.Player);
                         while (itor.MoveNext())

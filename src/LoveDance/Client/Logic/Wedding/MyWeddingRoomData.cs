@@ -262,11 +262,14 @@ namespace LoveDance.Client.Logic.Wedding
                 m_WeddingPlayer.Add(player);
                 guest.m_Player = player;
 
-                // CreatNewChild is called even if role creation returned null, and the scene
-                // branch then uses the player; both assume UnityLogic produced one.
-                CommonLogicData.UnityLogic.CreatNewChild(player);
+                // CreatNewChild and the scene branch run only when role creation produced a
+                // player.
+                if (player != null)
+                {
+                    CommonLogicData.UnityLogic.CreatNewChild(player);
+                }
                 IWeddingOutScene weddingScene = GetWeddingOutScene();
-                if (weddingScene != null)
+                if (weddingScene != null && player != null)
                 {
                     IEnumerator itor = player.CreatePhysics(true);
                     while (itor.MoveNext())
@@ -595,6 +598,10 @@ namespace LoveDance.Client.Logic.Wedding
         {
             for (int i = 0; i < m_WeddingPlayer.Count; i++)
             {
+                if (m_WeddingPlayer[i] == null)
+                {
+                    continue;
+                }
                 m_WeddingPlayer[i].HideChatBubble();
                 m_WeddingPlayer[i].HidePlayerEmoji();
             }
