@@ -100,6 +100,8 @@ public class LuckyToFlip_PreviewItem : OverlappedItemBase
     }
     else
     {
+      m_ItemInfo = null;
+      UIUtils.SetActive(m_PreviewBtn, false);
       // Money types other than these three leave the goods item unchanged.
       switch (m_PreviewInfo.m_MoneyType)
       {
