@@ -159,10 +159,10 @@ public class MagicArray_ControlWnd : UIWnd
       TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("MagicArray_NotGetConfig"), delegate()
       {
         // Falls back to the last array, or the default if that has no config. Only indices 1 to 3
-        // are retried; anything else closes the window.
+        // are retried, and only while the feature is open; anything else closes the window.
         ushort showIndex = MagicArrayData.GetMagicArrayInfoByIndex(m_nLastArrayIndex) != null ? m_nLastArrayIndex : MagicArrayData.GetDefaultShowMagicIndex();
        
-        if (showIndex > 0 && showIndex < 4)
+        if (MagicArrayData.IsOpen && showIndex > 0 && showIndex < 4)
         {
           InitMagicArrayInfo(showIndex);
           if (m_SwitchControl)
