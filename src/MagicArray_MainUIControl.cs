@@ -758,6 +758,14 @@ public class MagicArray_MainUIControl : MonoBehaviour
             // The destroy call goes through a local copy.
             PlayerBase play = player;
             player = null;
+            if (play == m_PlayerMale)
+            {
+                m_PlayerMale = null;
+            }
+            if (play == m_PlayerFemale)
+            {
+                m_PlayerFemale = null;
+            }
             play.DestroyPlayerImmediate();
         }
     }
