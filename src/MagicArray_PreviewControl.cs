@@ -127,13 +127,25 @@ public partial class MagicArray_PreviewControl : NetMonoBehaviour
         {
             m_WindowCtrl.SetShowModelVisible(GameLayer.Default);
         }
+        bool hasItem = false;
+        bool needDownload = false;
         for (int i = 0; i < itemInfoList.Count; ++i)
         {
             if (itemInfoList[i] != null)
             {
+                hasItem = true;
                 // An item not flagged new on a New package type needs the full resource package,
                 // so a download prompt is shown instead of dressing.
                 if ((!itemInfoList[i].m_bIsNew) && (CommonValue.s_PackageType == Package_Type.New))
+                {
+                    needDownload = true;
+                }
+            }
+        }
+        if (hasItem)
+        {
+            {
+                if (needDownload)
                 {
                     string content = LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("UpdateResource_DownTips", new string[] {string.Empty,CommonValue.PackageSize });
                     LoveDance.Client.Logic.Tips.TipsBoxMgr.ShowYesNoTipsBox(content, OnDownPackageCallBk, null);
