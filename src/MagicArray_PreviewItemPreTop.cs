@@ -20,14 +20,15 @@ public class MagicArray_PreviewItemPreTop : DragpanelItem
     private string m_TextureName                          = null;
     private MagicArray_PreviewControl m_PreviewControl = null;
     /// <summary>
-    /// Filled with every preview id that resolves; it is cleared in OnDisable, so reuse without
-    /// disabling appends.
+    /// Filled with every preview id that resolves; it is cleared in OnDisable and at the start
+    /// of each InitUI.
     /// </summary>
     private List<CItemInfo> m_ItemInfoList             = new List<CItemInfo>();
 
     public void InitUI(MagicArrayPreviewItem previewItem, string strIconName, string strPreviewName, MagicArray_PreviewControl previewControl)
     {
         m_PreviewControl = previewControl;
+        m_ItemInfoList.Clear();
         if (previewItem != null)
         {
             for (int i = 0; i < previewItem.m_listPreviewIds.Count; ++i)
