@@ -91,13 +91,13 @@ public class MatchTopInfoCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// The toggle is set to the inverse of guide while the setting stores guide itself.
+    /// The toggle and the setting are both set to guide.
     /// </summary>
     public void SetGuide(bool guide)
     {
         if (m_GuideRadio != null)
         {
-            m_GuideRadio.CheckedInstantly = !guide;
+            m_GuideRadio.CheckedInstantly = guide;
             LoveDance.Client.Data.Setting.PlayerSetting.GuideRadio = guide;
         }
     }
