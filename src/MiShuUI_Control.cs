@@ -293,6 +293,8 @@ public class MiShuUI_Control : UIMenuWnd, IUpdatePageHandler
         // Passing null hides every page, because no list entry equals null once the null check in
         // SetGameObjActive applies; the OnClick call below then shows the chosen one.
         SetGameObjActive(null);
+        ClearDataByType(m_CurPageType);
+        m_CurPageType = MiShuType.None;
 
         // && binds tighter than ||, so the daily page opens either while the Mishu guide step is
         // unfinished or when EVERYDAY was asked for. The guide checks come before the requested
