@@ -18,8 +18,8 @@ public class MusicChooseUI_ModeItem : DragablePanelItemBase
     private SongMode m_SongMode;
     private string m_ModeName = string.Empty;
     /// <summary>
-    /// Name before the last InitMode, kept so its loaded icon can be released on the next atlas
-    /// load.
+    /// Icon name of the mode before the last InitMode, kept so its loaded icon can be released on
+    /// the next atlas load.
     /// </summary>
     private string m_strLastModeName = string.Empty;
     private CModelInfo m_ModeInfo;
@@ -64,7 +64,7 @@ public class MusicChooseUI_ModeItem : DragablePanelItemBase
 
     public void InitMode(CModelInfo modeInfo)
     {
-        m_strLastModeName = m_ModeName;
+        m_strLastModeName = m_ModeInfo != null ? m_ModeInfo.m_strChooseMusicIcon : string.Empty;
         // modeInfo must not be null; its model ID is cast straight to SongMode.
         m_SongMode = (SongMode)modeInfo.m_nModelID;
         m_ModeName = modeInfo.m_strModelName;
@@ -76,7 +76,7 @@ public class MusicChooseUI_ModeItem : DragablePanelItemBase
     /// </summary>
     private void LoadModeAtlas(bool isLoad)
     {
-        if (string.IsNullOrEmpty(m_strLastModeName))
+        if (!string.IsNullOrEmpty(m_strLastModeName))
         {
             IconLoader.ReleaseTexture(m_strLastModeName, LoadIconFinish);
         }
