@@ -68,6 +68,10 @@ using LoveDance.Client.Logic;
             m_Started = true;
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MusicList_RankingList, OnGetRankingListRes);
             gameObject.SetActive(m_InitActived);
+            if (m_InitActived && m_OverlapGird != null)
+            {
+                m_OverlapGird.InitGrid(2);
+            }
         }
 
         protected override void OnEnable()
