@@ -41,6 +41,10 @@ public class MusicListSelectSongGrid: MonoBehaviour
         m_SongGrid.AttachData<CallbackReturn<bool, int>>(this.SelectSongEquals);
         m_SongGrid.AttachData(m_DragPanel);
         m_SongGrid.AttachData(transform);
+
+        // A 0/1 mask per axis: RefreshGrid moves the list only along the axes the panel drags on.
+        mScale.x = Mathf.Approximately(m_DragPanel.scale.x, 0) ? 0 : 1;
+        mScale.y = Mathf.Approximately(m_DragPanel.scale.y, 0) ? 0 : 1;
     }
 
     public void RefreshGrid()
