@@ -580,12 +580,12 @@ public class NewChild : NetMonoBehaviour
 		// 获取资源名称
 		string strFileName = SystemSetting.GetInitChildEquipResStr( childClothType, m_ChildAttr.IsBoy);
 		if ( string.IsNullOrEmpty(strFileName) ||
-			 !CheckHasLocalRes(strFileName) )
+			 !CheckHasLocalRes(strFileName + ".clh") )
 		{
 			return null;
 		}
 
-		return ChildRoleLoader.GetChildBodyLoader(strFileName, childClothType);
+		return ChildRoleLoader.GetChildBodyLoader(strFileName + ".clh", childClothType);
 	}
 
 	/// <summary>
@@ -704,7 +704,7 @@ public class NewChild : NetMonoBehaviour
 					GameObject child = renderList[i];
 					if(null != child && null != child.renderer)
 					{
-						SkinnedMeshRenderer sr = (SkinnedMeshRenderer)child.renderer;
+						Renderer sr = child.renderer;
 						Material[] mats = sr.materials;
 						foreach (var item in mats)
 						{
@@ -968,7 +968,7 @@ public class NewChild : NetMonoBehaviour
 							sr.useLightProbes = m_bUseLightProb;
 
 							CommonFunc.SetLayer(child, m_CurrentChildLayer);
-							if (iRender < boneNameList.Count && boneNameList[iRender] != null)
+							if (i < boneNameList.Count && boneNameList[i] != null)
 							{
 								List<Transform> boneList = new List<Transform>();
 								string[] searchFields = boneNameList[i];
@@ -1475,6 +1475,8 @@ public class NewChild : NetMonoBehaviour
 			{
 				releaseTypeList.Add(clothType);
 			}
+
+			ReleaseAsyncBodyLoader(clothType);
 
 			List<ChildRoleLoader> attachLoaderList = GetAttachRoleBodyLoaderList(arrAttachLoader);
 
