@@ -567,6 +567,8 @@ public class PersonalBoard_MainControl : NetMonoBehaviour
         {
             if (totalExp > 0)
             {
+                m_SpriteExpBar.gameObject.SetActive(true);
+                m_SpriteExpBarCopy.gameObject.SetActive(true);
                 if (exp > totalExp)
                     exp = totalExp;
                 length = exp / totalExp * m_nMaxExpBarLength;
