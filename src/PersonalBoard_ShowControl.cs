@@ -206,9 +206,8 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
         {
             GameMsg_S2C_GetPersonInfoResult personInfoResult = msg as GameMsg_S2C_GetPersonInfoResult;
             // Only a reply for the current partner's role id starts creation, so replies meant for
-            // other requests are ignored. This dereferences m_MyCoupleInfo, which ShowPlayer
-            // checked before sending the request.
-            if (personInfoResult != null && personInfoResult.personInfo.m_nRoleId == CoupleData.m_MyCoupleInfo.m_CoupleRoleId)
+            // other requests are ignored. m_MyCoupleInfo is null when there is no partner.
+            if (personInfoResult != null && CoupleData.m_MyCoupleInfo != null && personInfoResult.personInfo.m_nRoleId == CoupleData.m_MyCoupleInfo.m_CoupleRoleId)
             {
                 StartCoroutine("ShowPlayers", personInfoResult.personInfo);
             }
@@ -600,7 +599,10 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
             while (itor.MoveNext())
                 yield return null;
 
-            tempSexType = GetPlayerSexType(m_CouplePlayer);
+            if (m_CouplePlayer != null)
+            {
+                tempSexType = GetPlayerSexType(m_CouplePlayer);
+            }
 
             itor = ClearEventNoticer(m_CouplePlayer);
             while (itor.MoveNext())

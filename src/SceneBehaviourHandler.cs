@@ -521,7 +521,7 @@ public class SceneBehaviourHandler : MonoBehaviour
                     this.PlayExpressLoveEffect(relationType);
                 }
 				//表白特效
-				uint uCoupleRoleId = CoupleData.m_MyCoupleInfo.m_CoupleRoleId;
+				uint uCoupleRoleId = CoupleData.CoupleRoleId;
 				// The couple effect loads only when one of the two players is the local player's
 				// couple. CallBackSceneEffect parents it under the item's couple effect transform.
 				if((uCoupleRoleId == otherPlayer.RoleAttr.RoleID)||(uCoupleRoleId == this.m_Player.RoleAttr.RoleID))

@@ -482,6 +482,12 @@ public class AmusementTests
         Assert.Null(me.cachedTransform.parent);
         Assert.True(UIMgr.IsUIShowing(UIFlag.ui_amusementroom));
 
+        // Amy sits on the swing and the player, who has no partner, gets on beside her.
+        LoveDance.Client.Logic.Amusement.AmusementData.RecordItemUseState(9, 3);
+        LoveDance.Client.Logic.Amusement.AmusementData.RecordItemUseState(1, 3);
+        LoveDance.Client.Logic.Amusement.AmusementData.DoActionUseItem(1, 3, 0, 0f, true);
+        Assert.Same(seat, me.cachedTransform.parent);
+
         Object.Destroy(root);
         Object.Destroy(stand.gameObject);
         LeavePark(listener);

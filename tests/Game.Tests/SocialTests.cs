@@ -195,6 +195,20 @@ public class SocialTests : System.IDisposable
         PersonalBoard_BoardControl big = TestUtil.Get<PersonalBoard_BoardControl>(board, "m_BoardControl");
         Assert.Equal("Tom", TestUtil.Get<UILabel>(big, "m_LabelName").text);
         Assert.True(TestUtil.Get<GameObject>(big, "m_GoBoard").activeSelf);
+
+        // The board's show animation ends and Tom, who has no partner, is shown alone; another
+        // window's answer about a player does not break it.
+        board.SendMessage("FinishShowBoard");
+        TestUtil.Frames(2);
+        NetWriteBuffer person = TestServer.Frame(GameMsgType.MSG_S2C_GetPersonInfoResult);
+        person.PutUInt(11);
+        person.PutString("Ann");
+        person.PutByte((byte)Sex_Type.Female);
+        person.PutByte(1);          // skin
+        person.PutUShort(0);        // no items
+        person.PutUShort(0);        // no genes
+        TestServer.Receive(person);
+        Assert.Null(TestUtil.Get<PlayerBase>(TestUtil.Get<PersonalBoard_ShowControl>(board, "m_ShowControl"), "m_CouplePlayer"));
     }
 
     [Fact]
