@@ -257,7 +257,7 @@ public class RoomMenuGrid : MonoBehaviour
     {
         StarShowData.RegistOnChangeTips(ShowStarShowTips);
         // A later entry with the same EntryPoint string replaces the earlier one in the lookup.
-        m_EntryPointList.ForEach(each => { m_EntryMenuDict[each.EntryPoint] = each; });
+        m_EntryPointList.ForEach(each => { m_EntryMenuDict[each.EntryPoint] = each; each.SetActive(RoomData.RoomType); });
         // Called directly so the music list entry is set once the lookup is filled; Unity's own
         // OnEnable after Awake repeats it.
         OnEnable();
