@@ -66,6 +66,11 @@ public class SelectionGiftControl : UIWnd
                 m_CurPlayerName = info.RankingInfo.Name;
                 m_CurPlayerRoleId = info.RankingInfo.RoleId;
             }
+            else
+            {
+                m_CurPlayerName = string.Empty;
+                m_CurPlayerRoleId = 0;
+            }
 
             m_IsSpecial = info.IsSpecial;
         }
