@@ -70,6 +70,8 @@ public class SelectionMallCtrl : UIMenuWnd
 
 	private PlayerBase m_Player;
 
+	private IEnumerator m_InitListItor;
+
 	/// <summary>
 	/// Creates the detail panel on first access. If creation fails, the prefab slot is released and
 	/// this keeps returning null, so callers must null-check.
@@ -230,10 +232,13 @@ public class SelectionMallCtrl : UIMenuWnd
 			SelectionData.m_ExchangeInfoList = StaticData.SelectionMallExchangeMgr.GetMallExchangeListByType(SelectionShopType.XINYI);
 		}
 		List<SelectionMallExchangeInfo> exchangListBytePage = SelectionData.GetExchangListBytePage(page, count);
-		// Cancels any pending InitList and also any PreparePlayer or ProcDressPlayer still running
-		// on this component.
-		StopAllCoroutines();
-		StartCoroutine(InitList(page, SelectionData.m_ExchangeInfoList.Count, exchangListBytePage));
+		// Cancels any pending InitList; PreparePlayer and ProcDressPlayer keep running.
+		if (m_InitListItor != null)
+		{
+			StopCoroutine(m_InitListItor);
+		}
+		m_InitListItor = InitList(page, SelectionData.m_ExchangeInfoList.Count, exchangListBytePage);
+		StartCoroutine(m_InitListItor);
 	}
 
 	/// <summary>
