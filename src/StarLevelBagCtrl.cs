@@ -608,6 +608,7 @@ public class StarLevelBagCtrl : MonoBehaviour,IUISearchHandler,IUpdatePageHandle
         // This resets the toggle state so that the next OnClick_ChangeSort opens the sort group
         // again instead of closing it.
         m_isSortGroupShow = false;
+        m_BoxColliderSort.enabled = false;
 
         if (m_FSMBtnChangeSort != null)
         {
