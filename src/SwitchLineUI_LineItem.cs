@@ -21,6 +21,9 @@ public class SwitchLineUI_LineItem : DragpanelItem
     public SwitchLineUI_Controle m_EventReciv;
     private int m_LineId;
     private byte m_LineStateLev;
+    private Color m_NameColor;
+    private Color m_StateColor;
+    private bool m_ColorsSaved;
 
 
     public void SetLineInfo(CGameServerInfo info)
@@ -31,11 +34,23 @@ public class SwitchLineUI_LineItem : DragpanelItem
         m_LineId = info.m_nLineId;
         m_LineName.text = info.m_strServerName;
         this.ShowState(info.m_nOnlinePlayersNum, info.m_nLimitNum);
+        if (!m_ColorsSaved)
+        {
+            m_NameColor = m_LineName.color;
+            m_StateColor = m_LineState.color;
+            m_ColorsSaved = true;
+        }
         if (m_LineId == SwitchLineData.m_CurrentLineID)
         {
-            // Only the current line gets the white, disabled look. Pooled items are never reset to
-            // normal colors or re-enabled here.
+            // Only the current line gets the white, disabled look. Other pooled items are reset to
+            // their normal colors and re-enabled.
             this.SetAsCurrentLine();
+        }
+        else
+        {
+            m_LineName.color = m_NameColor;
+            m_LineState.color = m_StateColor;
+            m_LineButton.isEnabled = true;
         }
 
         m_AuditionLine.SetActive(info.m_bIsAuditionLine);
