@@ -74,9 +74,14 @@ public class TeamMatchResultUI_Control : MonoBehaviour
 		// 先把有的放上去
 		RoomTeamColor ownColor = RoomTeamColor.NONE;
 		// The own marker is placed at the leading team's slot using the colour value minus 1, so
-		// mOwnPos is ordered by colour starting from RED. It reads teamInfo[0], so the list must
-		// be non-null and non-empty.
-		mOwnGo.transform.localPosition = mOwnPos[teamInfo[0].m_eRoomTeamColor - 1];
+		// mOwnPos is ordered by colour starting from RED. It reads teamInfo[0], so it is skipped
+		// when the list is empty.
+		if (teamInfo == null) {
+			teamInfo = new System.Collections.Generic.List<RoleTeamMarkInfo> ();
+		}
+		if (teamInfo.Count > 0) {
+			mOwnGo.transform.localPosition = mOwnPos[teamInfo[0].m_eRoomTeamColor - 1];
+		}
 		// With only one team reported, a zero-score entry is added for each missing colour so both
 		// score labels are filled. This runs after the sort, so the added team comes last.
 		if (teamInfo.Count < 2) {
