@@ -87,6 +87,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
 		public CallBKNoData m_YesCallback;
 		public CallBKNoData m_NoCallback;
         public PayTypeParams[] m_Argus;
+        public List<KeyValuePair<AtlasSpriteString, Vector3>> m_Icons;
 		
 		public override void TipsBoxOnOK()
 		{
@@ -398,6 +399,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
     /// </summary>
     private void ShowYesNoBox(string strTips, string strYes, CallBKNoData yesCallback, CallBKNoData noCallback, params PayTypeParams[] argus)
     {
+        List<KeyValuePair<AtlasSpriteString, Vector3>> icons = new List<KeyValuePair<AtlasSpriteString, Vector3>>();
         if (argus.Length > 0)
         {
             UISprite sprite = null;
@@ -425,6 +427,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
                 if (spriteString != null)
                 {
                     sprite = m_MoneySprites[i];
+                    sprite.gameObject.SetActive(true);
                     sprite.atlas = spriteString.Atlas;
                     sprite.spriteName = spriteString.SpriteName;
                     sb.Append(argus[i].Num);
@@ -441,6 +444,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
 
                     sprite.cachedTransform.localPosition = m_TipsLabel.cachedTransform.localPosition + new Vector3(0.5f * printedSize, -lineCount * m_fontSize);
                     sprite.cachedTransform.localScale = new Vector3(m_fontSize, m_fontSize, 1f);
+                    icons.Add(new KeyValuePair<AtlasSpriteString, Vector3>(spriteString, sprite.cachedTransform.localPosition));
 
                     // The number of padding spaces equals the sprite's relative width, so the
                     // following text starts after the icon.
@@ -472,6 +476,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
 
                     space = (int)sprite.relativeSize.x;
                     sb.Append(new string(' ', space));
+                    icons.Add(new KeyValuePair<AtlasSpriteString, Vector3>(spriteString, sprite.cachedTransform.localPosition));
                     m_MoneySprites.Add(sprite);
                 }
             }
@@ -488,6 +493,7 @@ public class TipsBoxControlTemp : MonoBehaviour {
             strTips = sb.ToString();
         }
 		TipsBoxNoData tipsBox = new TipsBoxNoData(strTips, strYes, yesCallback, noCallback, argus);
+		tipsBox.m_Icons = icons;
 		m_TipsBoxStack.Push(tipsBox);
 		
 		HandleTips();
@@ -520,6 +526,20 @@ public class TipsBoxControlTemp : MonoBehaviour {
 		m_TipsLabel.text = tipsBox.m_strTips;
         // Scroll back to the top so a long previous prompt does not leave the new one scrolled.
         m_TipsPanel.ResetPosition();
+
+        TipsBoxNoData noData = tipsBox as TipsBoxNoData;
+        int used = (noData != null && noData.m_Icons != null) ? noData.m_Icons.Count : 0;
+        for (int k = 0; k < m_MoneySprites.Count; k++)
+        {
+            UISprite icon = m_MoneySprites[k];
+            icon.gameObject.SetActive(k < used);
+            if (k < used)
+            {
+                icon.atlas = noData.m_Icons[k].Key.Atlas;
+                icon.spriteName = noData.m_Icons[k].Key.SpriteName;
+                icon.cachedTransform.localPosition = noData.m_Icons[k].Value;
+            }
+        }
 		
 		if(tipsBox.m_bOkMode)
 		{
