@@ -64,10 +64,12 @@ public class TweenCameraViewRectMoveControl : MonoBehaviour
 
 	void Update()
 	{
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.A))
         {
             Play();
         }
+#endif
 
         if (m_nIsPlaying == false)
             return;

@@ -206,10 +206,12 @@ public class TweenMaterialColor : MonoBehaviour {
 
 	void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.A))
         {
             Play();
         }
+#endif
 
         if (m_isPlaying == false)
             return;
