@@ -178,10 +178,6 @@ public class TweenMaterialColor : MonoBehaviour {
 
         for (int i = 0; i < m_TweenMatColorItem.Length; ++i)
         {
-            // This steps each item again, so on a playing frame Update advances every item twice
-            // and the tween runs at double speed.
-            m_TweenMatColorItem[i].DoUpdate();
-
             float fCur = m_TweenMatColorItem[i].CurValue / 255f;
 
             switch (m_TweenMatColorItem[i].Type)
