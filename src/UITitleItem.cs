@@ -113,7 +113,7 @@ public class UITitleItem : DragpanelItem
             }
             m_LName.text = m_TitleInfo.m_strName;
             // A lookup result of 0 means the player does not own the title.
-            SetNotGetInfo(TitleData.FindTitleResult(m_TitleInfo.m_nId) == 0);
+            SetNotGetInfo(TitleData.FindTitleResult(m_TitleInfo.m_nId) != 0);
         }
     }
     #endregion

@@ -351,7 +351,7 @@ public class ClothTests : System.IDisposable
 
         ServerSends(GameMsgType.MSG_S2C_SyncTitleInfo, 0u);
         Assert.Equal(0u, LoveDance.Client.Logic.Title.TitleData.CurrentTitle);
-        Assert.Equal(1, LoveDance.Client.Logic.Title.TitleData.FindTitleResult(102));      // no longer owned
+        Assert.Equal(0, LoveDance.Client.Logic.Title.TitleData.FindTitleResult(102));      // no longer owned
     }
 
     [Fact]

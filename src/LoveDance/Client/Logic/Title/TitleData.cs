@@ -64,12 +64,12 @@ namespace LoveDance.Client.Logic.Title
         }
 
         /// <summary>
-        /// The result of looking the title up among the player's: 0 when found (owned), 1 when not
+        /// The result of looking the title up among the player's: 1 when found (owned), 0 when not
         /// (the title list shows its lock then).
         /// </summary>
         public static int FindTitleResult(uint titleID)
         {
-            return GetSurplusTime(titleID) != 0 ? 0 : 1;
+            return GetSurplusTime(titleID) != 0 ? 1 : 0;
         }
 
         /// <summary>
