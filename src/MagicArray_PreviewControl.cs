@@ -144,32 +144,30 @@ public partial class MagicArray_PreviewControl : NetMonoBehaviour
         }
         if (hasItem)
         {
+            if (needDownload)
             {
-                if (needDownload)
-                {
-                    string content = LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("UpdateResource_DownTips", new string[] {string.Empty,CommonValue.PackageSize });
-                    LoveDance.Client.Logic.Tips.TipsBoxMgr.ShowYesNoTipsBox(content, OnDownPackageCallBk, null);
-                }
-                else if (m_LastItemInfo == itemInfoList[0] && (!itemInfoList[0].IsVehicle()) && m_PlayerModel != null)
-                {
-                    //播放托管表演
-                    PlayMakerFSM[] tempFSMs = m_PlayerModel.GetComponentsInChildren<PlayMakerFSM>();
-                    List<PlayMakerFSM> tempFSMsList = new List<PlayMakerFSM>();
-                    GlobalFunc.CollectPlayMaker(tempFSMs, tempFSMsList, "_ShowTime");
-                    // ClearItemList is passed as the close callback so the remembered list is
-                    // dropped when this replayed show ends.
-                    m_FullShow.ShowPlayer(m_AllBase, ClearItemList, PlayerStyleType.StyleType_Cabaret, (byte)ActionSet_Cabaret.Urban);
-                    m_FullShow.InitShowTimeArea(tempFSMsList);
-                }
-                else
-                {
-                    
-                    m_LastItemInfo = null;
-                    // Stopping by name before starting keeps a single dressing coroutine; a
-                    // string-started coroutine can only be stopped by the same name.
-                    StopCoroutine("ProcDressPlayer");
-                    StartCoroutine("ProcDressPlayer", itemInfoList);
-                }
+                string content = LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("UpdateResource_DownTips", new string[] {string.Empty,CommonValue.PackageSize });
+                LoveDance.Client.Logic.Tips.TipsBoxMgr.ShowYesNoTipsBox(content, OnDownPackageCallBk, null);
+            }
+            else if (m_LastItemInfo == itemInfoList[0] && (!itemInfoList[0].IsVehicle()) && m_PlayerModel != null)
+            {
+                //播放托管表演
+                PlayMakerFSM[] tempFSMs = m_PlayerModel.GetComponentsInChildren<PlayMakerFSM>();
+                List<PlayMakerFSM> tempFSMsList = new List<PlayMakerFSM>();
+                GlobalFunc.CollectPlayMaker(tempFSMs, tempFSMsList, "_ShowTime");
+                // ClearItemList is passed as the close callback so the remembered list is
+                // dropped when this replayed show ends.
+                m_FullShow.ShowPlayer(m_AllBase, ClearItemList, PlayerStyleType.StyleType_Cabaret, (byte)ActionSet_Cabaret.Urban);
+                m_FullShow.InitShowTimeArea(tempFSMsList);
+            }
+            else
+            {
+                
+                m_LastItemInfo = null;
+                // Stopping by name before starting keeps a single dressing coroutine; a
+                // string-started coroutine can only be stopped by the same name.
+                StopCoroutine("ProcDressPlayer");
+                StartCoroutine("ProcDressPlayer", itemInfoList);
             }
         }
     }
