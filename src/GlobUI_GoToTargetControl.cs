@@ -37,61 +37,61 @@ public class GlobUI_GoToTargetControl : MonoBehaviour
     /// The table is built per instance, so its delegates are bound to this instance and use its
     /// m_PreUIFlag.
     /// </summary>
-    private Dictionary<JumpType, Callback> s_JumpDic = null;
+    private Dictionary<JumpType, Callback> m_JumpDic = null;
     private Dictionary<JumpType, Callback> JumpDic
     {
         get
         {
-            if (null == s_JumpDic)
+            if (null == m_JumpDic)
             {
-                s_JumpDic = new Dictionary<JumpType, Callback>();
-                s_JumpDic.Add(JumpType.SwitchUIToActivity, SwitchToActivity);
-                s_JumpDic.Add(JumpType.SwitchUIToAmusement, SwitchToAmusement);
-                s_JumpDic.Add(JumpType.SwitchUIToCatTreasure, SwitchToCatTreasure);
-                s_JumpDic.Add(JumpType.SwitchUIToDanceGroup, SwitchToDanceGroup);
+                m_JumpDic = new Dictionary<JumpType, Callback>();
+                m_JumpDic.Add(JumpType.SwitchUIToActivity, SwitchToActivity);
+                m_JumpDic.Add(JumpType.SwitchUIToAmusement, SwitchToAmusement);
+                m_JumpDic.Add(JumpType.SwitchUIToCatTreasure, SwitchToCatTreasure);
+                m_JumpDic.Add(JumpType.SwitchUIToDanceGroup, SwitchToDanceGroup);
                 // The lobby and lantern room share one handler and differ only in the room type
                 // passed to it.
-                s_JumpDic.Add(JumpType.SwitchUIToLobby, () => { SwitchToLobby(LobbyRoomType.NormalRoom); });
-                s_JumpDic.Add(JumpType.SwitchUIToMagicArray, SwitchToMagicArray);
-                s_JumpDic.Add(JumpType.SwitchUIToMall, SwitchToMall);
-                s_JumpDic.Add(JumpType.SwitchUIToPuzzle, SwitchToPuzzle);
-                s_JumpDic.Add(JumpType.SwitchUIToRanking, SwitchToRanking);
-                s_JumpDic.Add(JumpType.SwitchUIToSetting, SwitchToSetting);
-                s_JumpDic.Add(JumpType.SwitchUIToTutorial, SwitchToTutorial);
-                s_JumpDic.Add(JumpType.SwitchUIToSevenGoal, SwitchToSevenGoal);
-                s_JumpDic.Add(JumpType.SwitchUIToSevenReward, SwitchToSevenReward);
-                s_JumpDic.Add(JumpType.SwitchUIToSignIn, SwitchToSignIn);
-                s_JumpDic.Add(JumpType.SwitchUIToStarShow, SwitchToStarShow);
-                s_JumpDic.Add(JumpType.SwitchUIToVIP, SwitchToVIP);
-                s_JumpDic.Add(JumpType.SwitchUIToWedding, SwitchToWedding);
-                s_JumpDic.Add(JumpType.SwitchUIToWelfare, SwitchToWelfare);
-                s_JumpDic.Add(JumpType.SwitchUIToWorld, SwitchToWorld);
-                s_JumpDic.Add(JumpType.SwitchUIToStarShowMall, SwitchToStarShowMall);
-                s_JumpDic.Add(JumpType.SwitchUIToSpecialMall, SwitchToSpecialMall);
-                s_JumpDic.Add(JumpType.SwitchUIToLanternMall,SwitchToLanternMall);
-                s_JumpDic.Add(JumpType.SwitchUIToDancGroupMall,SwitchToDancGroupMall);
-                s_JumpDic.Add(JumpType.SwitchUIToLanternRoom, () => { SwitchToLobby(LobbyRoomType.LanternRoom); });
+                m_JumpDic.Add(JumpType.SwitchUIToLobby, () => { SwitchToLobby(LobbyRoomType.NormalRoom); });
+                m_JumpDic.Add(JumpType.SwitchUIToMagicArray, SwitchToMagicArray);
+                m_JumpDic.Add(JumpType.SwitchUIToMall, SwitchToMall);
+                m_JumpDic.Add(JumpType.SwitchUIToPuzzle, SwitchToPuzzle);
+                m_JumpDic.Add(JumpType.SwitchUIToRanking, SwitchToRanking);
+                m_JumpDic.Add(JumpType.SwitchUIToSetting, SwitchToSetting);
+                m_JumpDic.Add(JumpType.SwitchUIToTutorial, SwitchToTutorial);
+                m_JumpDic.Add(JumpType.SwitchUIToSevenGoal, SwitchToSevenGoal);
+                m_JumpDic.Add(JumpType.SwitchUIToSevenReward, SwitchToSevenReward);
+                m_JumpDic.Add(JumpType.SwitchUIToSignIn, SwitchToSignIn);
+                m_JumpDic.Add(JumpType.SwitchUIToStarShow, SwitchToStarShow);
+                m_JumpDic.Add(JumpType.SwitchUIToVIP, SwitchToVIP);
+                m_JumpDic.Add(JumpType.SwitchUIToWedding, SwitchToWedding);
+                m_JumpDic.Add(JumpType.SwitchUIToWelfare, SwitchToWelfare);
+                m_JumpDic.Add(JumpType.SwitchUIToWorld, SwitchToWorld);
+                m_JumpDic.Add(JumpType.SwitchUIToStarShowMall, SwitchToStarShowMall);
+                m_JumpDic.Add(JumpType.SwitchUIToSpecialMall, SwitchToSpecialMall);
+                m_JumpDic.Add(JumpType.SwitchUIToLanternMall,SwitchToLanternMall);
+                m_JumpDic.Add(JumpType.SwitchUIToDancGroupMall,SwitchToDancGroupMall);
+                m_JumpDic.Add(JumpType.SwitchUIToLanternRoom, () => { SwitchToLobby(LobbyRoomType.LanternRoom); });
                 //增量玩法跳转
-                s_JumpDic.Add(JumpType.SwitchUIToClothDecompose,SwitchToClothDecompose);
-                s_JumpDic.Add(JumpType.SwitchUIToLwStar,SwitchToLwStar);
+                m_JumpDic.Add(JumpType.SwitchUIToClothDecompose,SwitchToClothDecompose);
+                m_JumpDic.Add(JumpType.SwitchUIToLwStar,SwitchToLwStar);
                 //补充活动跳转
-                s_JumpDic.Add(JumpType.SwitchUIToExchange, SwitchToExchange);
-                s_JumpDic.Add(JumpType.SwitchUIToChildHome, SwitchToChildHome);
-                s_JumpDic.Add(JumpType.SwitchUIToCumulativeSpend, SwitchToCumulativeSpend);
-                s_JumpDic.Add(JumpType.SwitchUIToMagicWorkChop, SwitchToMagicWorkShop);
-                s_JumpDic.Add(JumpType.SwitchUIToRelationCircle, SwitchToRelationCircle);
-                s_JumpDic.Add(JumpType.SwitchUIToLoveFund,SwitchToLoveFund);
-                s_JumpDic.Add(JumpType.SwitchUIToMonthCard,SwitchToMonthCard);
-                s_JumpDic.Add(JumpType.SwitchUIToMusicList,SwitchToMusicList);
-                s_JumpDic.Add(JumpType.SwitchUIToClothDyeing,SwitchToClothDyeing);
-                s_JumpDic.Add(JumpType.SwitchUIToStarLevel,SwitchToStarLevel);
-				s_JumpDic.Add(JumpType.SwitchUIToDiamondLeague,SwitchToDiamondLeague);
+                m_JumpDic.Add(JumpType.SwitchUIToExchange, SwitchToExchange);
+                m_JumpDic.Add(JumpType.SwitchUIToChildHome, SwitchToChildHome);
+                m_JumpDic.Add(JumpType.SwitchUIToCumulativeSpend, SwitchToCumulativeSpend);
+                m_JumpDic.Add(JumpType.SwitchUIToMagicWorkChop, SwitchToMagicWorkShop);
+                m_JumpDic.Add(JumpType.SwitchUIToRelationCircle, SwitchToRelationCircle);
+                m_JumpDic.Add(JumpType.SwitchUIToLoveFund,SwitchToLoveFund);
+                m_JumpDic.Add(JumpType.SwitchUIToMonthCard,SwitchToMonthCard);
+                m_JumpDic.Add(JumpType.SwitchUIToMusicList,SwitchToMusicList);
+                m_JumpDic.Add(JumpType.SwitchUIToClothDyeing,SwitchToClothDyeing);
+                m_JumpDic.Add(JumpType.SwitchUIToStarLevel,SwitchToStarLevel);
+				m_JumpDic.Add(JumpType.SwitchUIToDiamondLeague,SwitchToDiamondLeague);
 
                 // Each JumpType may be added only once; a duplicate key makes Dictionary.Add throw
                 // on first access.
-                s_JumpDic.Add(JumpType.SwitchUIToSelection, SwitchToSelectionGame);
+                m_JumpDic.Add(JumpType.SwitchUIToSelection, SwitchToSelectionGame);
             }
-            return s_JumpDic;
+            return m_JumpDic;
         }
     }
     #endregion
