@@ -1010,7 +1010,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 	{
 		int num = (LWStarData.IsHaveNewEvent ? 1 : 0);
 		num += (LWStarData.IsCanPromote() ? 1 : 0);
-		// The logic is inverted here: the medal not yet gained counts as a pending point.
+		// The medal not yet gained today counts as a pending point.
 		num += (LWStarData.IsGainMedal ? 0 : 1);
 		m_RedPointsCount += num;
 		if (m_LWStarEffectCtrl != null)
