@@ -439,10 +439,9 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
             }
 
             List<ExploreNormalReward> itemList = StaticData.ChildDataMgr.ExploreRewardListByID(id);
-            // A missing reward table returns before the grid refresh, so the grid keeps whatever
-            // it showed for the previous task.
+            // A missing reward table leaves only the experience to show.
             if (null == itemList)
-                return;
+                itemList = new List<ExploreNormalReward>();
 
             for (int i = 0; i < itemList.Count; i++)
             {
@@ -624,8 +623,7 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
     {
         if (null == m_CurrentInfo)
         {
-            // With no task info, the request goes out immediately, and the callback then reads
-            // m_CurrentInfo.TaskID.
+            // With no task info, RequestExploreTask sends nothing.
             RequestExploreTask();
         }
         else
@@ -705,6 +703,11 @@ public class ChildExplore_DetailInfo : MonoBehaviour, IUpdatePageHandler
     /// </summary>
     void RequestExploreTask()
     {
+        if (null == m_CurrentInfo)
+        {
+            return;
+        }
+
         MsgSender.SendMsg<GameMSG_C2S_RequestExploreTask>((msg) =>
         {
             if (null != msg)

@@ -142,6 +142,12 @@ public class ChildTests : System.IDisposable
         res.PutUShort(0);
         TestServer.Receive(res);
         Assert.False(detail.gameObject.activeSelf);
+
+        // A dock whose task has no row shows the detail without a task: exploring sends nothing.
+        wnd.OpenDetailExplore(99);
+        Assert.True(detail.gameObject.activeSelf);
+        typeof(ChildExplore_DetailInfo).GetMethod("OnClickExplore", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(detail, null);
+        Assert.False(m_Server.Sent().ContainsKey(GameMsgType.MSG_C2S_RequestExploreTask));
     }
 
     // A child picked in the detail stays picked when another dock's exploration ends and the
@@ -202,6 +208,9 @@ public class ChildTests : System.IDisposable
         ChildShopCtrl wnd = (ChildShopCtrl)UIMgr.GetUIWnd(UIFlag.ui_childshop);
         ChildShopItem item = wnd.GetComponentsInChildren<ChildShopItem>(true)[0];
         Assert.Equal("Baby Overalls", TestUtil.Get<UILabel>(TestUtil.Get<MallGoodsItem>(item, "m_ChildShopItem"), "m_LabelName").text);
+        // Asked for one currency, the shop lists only the goods paid in it.
+        Assert.Single(ChildShopData.GetGoodsListByTypeArray(new GoodsType[] { GoodsType.ChildAll }, GoodsCoinCategory.MB));
+        Assert.Empty(ChildShopData.GetGoodsListByTypeArray(new GoodsType[] { GoodsType.ChildAll }, GoodsCoinCategory.GlodCoin));
 
         int payments = Billing.BillingService.Requests.Count;
         Click(item, "BuyBtn");
