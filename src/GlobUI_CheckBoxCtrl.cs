@@ -46,8 +46,6 @@ public class GlobUI_CheckBoxCtrl : MonoBehaviour
 
     private void Awake()
     {
-        // Awake sets the limit to 0, so SetChooseLimit must be called after Awake, or every first
-        // tick overflows.
         InitChooseState();
     }
     #region API
@@ -118,7 +116,6 @@ public class GlobUI_CheckBoxCtrl : MonoBehaviour
     #region inner function
     private void InitChooseState()
     {
-        chooseLimit = 0;
         count = 0;
     }
 

@@ -414,6 +414,11 @@ public class ActivityTests
                 gold = TestUtil.Get<uint>(option, "m_ChooseIndex") == 9 ? option : gold;
             }
             Click(gold.CheckBox);
+            // Clearing the picks keeps the group's limit: a pick after it holds.
+            wnd.GetComponentInChildren<OptionalRewardUI_Group>().CheckBoxCtrl.InitAllCheckBox();
+            Assert.False(gold.CheckBox.isChecked);
+            Click(gold.CheckBox);
+            Assert.True(gold.CheckBox.isChecked);
             Click(wnd.transform.Find("m_ConfirmBtn"));
             Assert.Equal(LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("OptionalReward_ChooseEnough"), boxText.text);
             TestServer.SentBody(server, GameMsgType.MSG_C2S_OpenOptionalBox);
