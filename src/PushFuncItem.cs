@@ -150,11 +150,10 @@ public class PushFuncItem : MiShuItemBase
         m_PushFuncInfo = data as IPushFunctionInfo;
 
         IRewardBase rewardBase = m_PushFuncInfo.GetCompleteReward(CommonLogic.GetMainPlayerSexType());
-        // With no reward the previous m_RewardItemList is kept, so a reused entry can show old
-        // rewards.
+        // With no reward the list stays empty, so a reused entry shows no old rewards.
+        m_RewardItemList = new List<RewardItemOrMoney>();
         if (rewardBase != null)
         {
-            m_RewardItemList = new List<RewardItemOrMoney>();
             RewardItemOrMoney rewardItemOrMoney = null;
             if (rewardBase.Money > 0)
             {
