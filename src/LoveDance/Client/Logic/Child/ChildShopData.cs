@@ -188,8 +188,7 @@ namespace LoveDance.Client.Logic.Child
             List<MallGood> list = GetGoodsListByType(type);
             if (list == null) return new List<MallGood>();
 
-            // Sex filtering applies only when a sex is chosen; with none, the cached list itself
-            // is returned and no currency filter is applied either.
+            // Sex filtering applies only when a sex is chosen; the currency filter applies either way.
             if (CurSexType != (Sex_Type)0)
             {
                 List<MallGood> sexGoodList = new List<MallGood>();
@@ -218,7 +217,7 @@ namespace LoveDance.Client.Logic.Child
             }
             else
             {
-                return list;
+                return list.FindAll(delegate(MallGood good) { return good != null && CheckGoodsCoinType(coinType, (Pay_Type)good.m_nPayType); });
             }
         }
 
