@@ -84,6 +84,7 @@ public class SceneBehaviourHandler : MonoBehaviour
 
             switch (behaviourID)
             {
+                case (byte)BehaviourID.PlayerExpressLoveOnDevice:
                 case (byte)BehaviourID.PlayerMoveAndAnimation: // player move and animation attached
                     {
                         // show ui
@@ -200,6 +201,7 @@ public class SceneBehaviourHandler : MonoBehaviour
 
                 switch (behaviourID)
                 {
+                    case (byte)BehaviourID.PlayerExpressLoveOnDevice:
                     case (byte)BehaviourID.PlayerMoveAndAnimation: // player move and animation attached
                         {
                             if (this.m_SceneItem.IsTransport)

@@ -454,7 +454,8 @@ public class AmusementTests
         TestUtil.Set(device, "m_ItemIndex", 3);
         TestUtil.Set(device, "m_Distance", 0.5f);
         Transform seat = new GameObject("seat").transform;
-        TestUtil.Set(swing.AddComponent<BehaviourOperation>(), "m_PlayerMoveTo", seat);
+        BehaviourOperation behaviour = swing.AddComponent<BehaviourOperation>();
+        TestUtil.Set(behaviour, "m_PlayerMoveTo", seat);
         root.SetActive(true);
         AmusementScene park = root.AddComponent<AmusementScene>();
         scene.CurScene = park;
@@ -487,6 +488,17 @@ public class AmusementTests
         LoveDance.Client.Logic.Amusement.AmusementData.RecordItemUseState(1, 3);
         LoveDance.Client.Logic.Amusement.AmusementData.DoActionUseItem(1, 3, 0, 0f, true);
         Assert.Same(seat, me.cachedTransform.parent);
+
+        // On a device for declaring love, the lovers ride it the same way and its effect plays.
+        LoveDance.Client.Logic.Amusement.AmusementData.StopActionUseItem(1);
+        TestUtil.Set(behaviour, "m_BehaviourID", BehaviourID.PlayerExpressLoveOnDevice);
+        ParticleSystem love = new GameObject("love").AddComponent<ParticleSystem>();
+        TestUtil.Set(behaviour, "m_ExpressLoveEffect", love);
+        LoveDance.Client.Logic.Amusement.AmusementData.DoActionUseItem(1, 3, (byte)RelationType.Lover, 0f, true);
+        Assert.Same(seat, me.cachedTransform.parent);
+        Assert.True(love.isPlaying);
+        LoveDance.Client.Logic.Amusement.AmusementData.StopActionUseItem(1);
+        Assert.Null(me.cachedTransform.parent);
 
         Object.Destroy(root);
         Object.Destroy(stand.gameObject);
